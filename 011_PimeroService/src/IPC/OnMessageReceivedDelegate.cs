@@ -1,0 +1,6 @@
+using BLL.Shared;
+
+namespace PimeroService.IPC
+{
+    public delegate object OnMessageReceivedDelegate(MessageTypes message, string sender);
+}

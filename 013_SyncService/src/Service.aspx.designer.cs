@@ -1,0 +1,9 @@
+namespace SyncService {
+
+    public partial class Service {
+
+        protected global::System.Web.UI.HtmlControls.HtmlForm form1;
+
+        protected global::System.Web.UI.WebControls.TextBox TextBox1;
+    }
+}

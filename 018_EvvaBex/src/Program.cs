@@ -1,0 +1,6 @@
+namespace EvvaBex
+{
+    internal class Program
+    {
+    }
+}
