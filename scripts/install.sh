@@ -1,0 +1,11 @@
+#!/usr/bin/env bash
+# Installs from Debian what the builds, programs and tests need, when missing.
+set -e
+need=""
+for p in mono-complete xvfb firebird3.0-server firebird3.0-utils; do
+  dpkg -s "$p" >/dev/null 2>&1 || need="$need $p"
+done
+if [ -n "$need" ]; then
+  apt-get update -qq
+  DEBIAN_FRONTEND=noninteractive apt-get install -y -qq $need >/dev/null
+fi
