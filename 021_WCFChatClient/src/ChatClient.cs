@@ -183,9 +183,12 @@ namespace WCFChatClient
                 binding.ReaderQuotas.MaxStringContentLength = int.MaxValue;
                 binding.ReaderQuotas.MaxBytesPerRead = int.MaxValue;
                 binding.ReaderQuotas.MaxNameTableCharCount = int.MaxValue;
-                binding.ReliableSession.Enabled = true;
-                binding.ReliableSession.Ordered = true;
-                binding.ReliableSession.InactivityTimeout = new TimeSpan(0, 1, 0);
+                if (binding.ReliableSession != null) // null under Mono, which has no reliable sessions
+                {
+                    binding.ReliableSession.Enabled = true;
+                    binding.ReliableSession.Ordered = true;
+                    binding.ReliableSession.InactivityTimeout = new TimeSpan(0, 1, 0);
+                }
                 binding.Security.Mode = SecurityMode.None;
                 binding.Security.Message.ClientCredentialType = MessageCredentialType.Windows;
                 binding.Security.Transport.ClientCredentialType = TcpClientCredentialType.Windows;
