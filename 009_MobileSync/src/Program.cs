@@ -3632,7 +3632,6 @@ namespace MobileSync
                 }
 
                     
-                String webpage;
 
                 if (contact.WebPage != null)
                 {
