@@ -44,7 +44,7 @@ namespace ServerAdmin
             layer = new DAL.FirebirdServerDataLayer();
         }
 
-        private bool ServiceInstalled(System.ServiceProcess.ServiceController serviceController)
+        private bool ServiceInstalled(ServiceController serviceController)
         {
             try
             {
@@ -63,7 +63,7 @@ namespace ServerAdmin
         {
             try
             {
-                System.ServiceProcess.ServiceController serviceController = new System.ServiceProcess.ServiceController("PimeroService");
+                ServiceController serviceController = new ServiceController("PimeroService");
                 Boolean serviceRunning = false;
                 if (this.ServiceInstalled(serviceController))
                 {
@@ -144,7 +144,7 @@ namespace ServerAdmin
         {
             try
             {
-                System.ServiceProcess.ServiceController sc = new System.ServiceProcess.ServiceController("PimeroService");
+                ServiceController sc = new ServiceController("PimeroService");
                 if (sc.Status == System.ServiceProcess.ServiceControllerStatus.Stopped)
                 {
                     sc.Start();

@@ -1,0 +1,47 @@
+using System;
+using System.Net;
+using System.Net.Sockets;
+using System.Windows.Forms;
+using BLL.Trace;
+using Gartarel;
+
+namespace ServerAdmin
+{
+    static class Program
+    {
+        /// <summary>
+        /// Loopback port held while an instance runs (named mutexes are not shared between processes under Mono).
+        /// </summary>
+        const int InstancePort = 8089;
+
+        [STAThread]
+        static void Main(string[] args)
+        {
+            StartupArgs startupArgs = StartupArgs.FromArgs(args);
+            TcpListener instanceLock = new TcpListener(IPAddress.Loopback, InstancePort);
+            try
+            {
+                instanceLock.Start();
+            }
+            catch (SocketException)
+            {
+                if (!startupArgs.AllowMultipleInstances)
+                {
+                    Tracer.WriteLine("ServerAdmin is already running.", Tracer.MessageTypes.Info);
+                    return;
+                }
+                instanceLock = null;
+            }
+            try
+            {
+                Application.EnableVisualStyles();
+                Application.SetCompatibleTextRenderingDefault(false);
+                Application.Run(new MainView(false, null));
+            }
+            finally
+            {
+                if (instanceLock != null) instanceLock.Stop();
+            }
+        }
+    }
+}

@@ -1,0 +1,102 @@
+using System;
+using System.Diagnostics;
+using System.IO;
+using System.ServiceProcess;
+using System.Threading;
+using System.Windows.Forms;
+
+namespace ServerAdmin
+{
+    /// <summary>
+    /// Controls the service 011 under Mono, where System.ServiceProcess.ServiceController does not work:
+    /// the service runs in mono-service beside this program, its lock file (in the temp folder, named after the service)
+    /// holds the process id. Start starts mono-service (under xvfb-run, as the service's IPC host is a Form), Stop sends SIGTERM.
+    /// </summary>
+    public class ServiceController
+    {
+        private readonly string serviceName;
+
+        public ServiceController(string serviceName)
+        {
+            this.serviceName = serviceName;
+        }
+
+        private string ServiceExe
+        {
+            get { return Path.Combine(Application.StartupPath, serviceName + ".exe"); }
+        }
+
+        private string LockFile
+        {
+            get { return Path.Combine(Path.GetTempPath(), serviceName + ".lock"); }
+        }
+
+        private int RunningPid
+        {
+            get
+            {
+                int pid;
+                try
+                {
+                    if (!File.Exists(LockFile) || !int.TryParse(File.ReadAllText(LockFile).Trim(), out pid)) return 0;
+                    Process.GetProcessById(pid);
+                    return pid;
+                }
+                catch (ArgumentException)
+                {
+                    return 0; // no such process any more
+                }
+                catch (IOException)
+                {
+                    return 0;
+                }
+            }
+        }
+
+        /// <summary>
+        /// Throws InvalidOperationException when the service program is not installed beside this program.
+        /// </summary>
+        public ServiceControllerStatus Status
+        {
+            get
+            {
+                if (!File.Exists(ServiceExe))
+                {
+                    throw new InvalidOperationException("Service " + serviceName + " was not found on this computer.");
+                }
+                return RunningPid != 0 ? ServiceControllerStatus.Running : ServiceControllerStatus.Stopped;
+            }
+        }
+
+        public void Start()
+        {
+            if (Status != ServiceControllerStatus.Stopped)
+            {
+                throw new InvalidOperationException("Service " + serviceName + " is already running.");
+            }
+            ProcessStartInfo psi = new ProcessStartInfo("xvfb-run",
+                string.Format("-a mono-service --debug -l:\"{0}\" \"{1}\"", LockFile, ServiceExe));
+            psi.UseShellExecute = false;
+            psi.WorkingDirectory = Application.StartupPath;
+            Process.Start(psi);
+        }
+
+        public void Stop()
+        {
+            int pid = RunningPid;
+            if (pid == 0)
+            {
+                throw new InvalidOperationException("Service " + serviceName + " is not running.");
+            }
+            Process.Start(new ProcessStartInfo("kill", "-TERM " + pid) { UseShellExecute = false }).WaitForExit();
+        }
+
+        public void WaitForStatus(ServiceControllerStatus desiredStatus)
+        {
+            while (Status != desiredStatus)
+            {
+                Thread.Sleep(250);
+            }
+        }
+    }
+}
