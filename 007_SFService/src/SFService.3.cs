@@ -11,7 +11,6 @@ namespace SFService
     using System.Data.SqlClient;
     using BLL.Trace;
     using BLL;
-    using BLL.NewErrorHandling;
 
     /// <summary>
     /// Sync adapter for the ContactFilter table. Every command is a stored procedure, so the

@@ -19,7 +19,10 @@ namespace SFConvert
         public SyncAgentGenerator(String filename, String database, String user, String password, Boolean client)
         {
             _filename = filename;
+            ftsf = new FirebirdToSyncFramework(client);
+            ftsf.OpenDatabase("DataSource=localhost;Database=" + database + ";User=" + user + ";Password=" + password + ";Charset=UTF8");
             tables = ftsf.GetTablesFromDatabase();
+            ftsf.CloseDatabase();
         }
 
         /// <summary>
