@@ -67,7 +67,7 @@ namespace PimeroService
         private void InitializeComponent()
         {
             this.components = new System.ComponentModel.Container();
-            this.ServiceName = "Service1";
+            this.ServiceName = "PimeroService";
         }
 
         #endregion
@@ -110,9 +110,12 @@ namespace PimeroService
                 tcpBinding.ReaderQuotas.MaxBytesPerRead = int.MaxValue;
                 tcpBinding.ReaderQuotas.MaxNameTableCharCount = int.MaxValue;
 
-                tcpBinding.ReliableSession.Enabled = true;
-                tcpBinding.ReliableSession.Ordered = true;
-                tcpBinding.ReliableSession.InactivityTimeout = new TimeSpan(24, 0, 0);
+                if (tcpBinding.ReliableSession != null) // null under Mono, which has no reliable sessions
+                {
+                    tcpBinding.ReliableSession.Enabled = true;
+                    tcpBinding.ReliableSession.Ordered = true;
+                    tcpBinding.ReliableSession.InactivityTimeout = new TimeSpan(24, 0, 0);
+                }
 
                 tcpBinding.Security.Mode = SecurityMode.None;
                 tcpBinding.Security.Transport.ClientCredentialType = TcpClientCredentialType.Windows;
@@ -193,9 +196,12 @@ namespace PimeroService
                 tcpBinding.ReaderQuotas.MaxBytesPerRead = int.MaxValue;
                 tcpBinding.ReaderQuotas.MaxNameTableCharCount = int.MaxValue;
 
-                tcpBinding.ReliableSession.Enabled = true;
-                tcpBinding.ReliableSession.Ordered = true;
-                tcpBinding.ReliableSession.InactivityTimeout = new TimeSpan(0, 1, 0);
+                if (tcpBinding.ReliableSession != null) // null under Mono, which has no reliable sessions
+                {
+                    tcpBinding.ReliableSession.Enabled = true;
+                    tcpBinding.ReliableSession.Ordered = true;
+                    tcpBinding.ReliableSession.InactivityTimeout = new TimeSpan(0, 1, 0);
+                }
 
                 tcpBinding.Security.Mode = SecurityMode.None;
 
@@ -277,7 +283,7 @@ namespace PimeroService
 
                 if (this.lconfig.EnableSyncService)
                 {
-                    string phisicalPath = Path.Combine(System.Windows.Forms.Application.StartupPath, "SyncService");
+                    string phisicalPath = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "SyncService");
 
                     this.webServerIOS = new Server(this.lconfig.ServerSyncServicePort, @"/PimeroSyncService/", phisicalPath);
                     Tracer.WriteLine("Starting SyncService. PhysicalPath: " + phisicalPath + ", URL:" + this.webServerIOS.RootUrl, Tracer.MessageTypes.Info);
@@ -289,7 +295,7 @@ namespace PimeroService
 
                 if (this.lconfig.EnableGoogleSyncService)
                 {
-                    string phisicalPath = Path.Combine(System.Windows.Forms.Application.StartupPath, "GoogleSyncService");
+                    string phisicalPath = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "GoogleSyncService");
 
                     this.webServerGoogle = new Server(this.lconfig.ServerGoogleSyncServicePort, @"/GoogleSyncService/", phisicalPath);
                     Tracer.WriteLine("Starting GoogleSyncService. PhysicalPath: " + phisicalPath + ", URL:" + this.webServerGoogle.RootUrl, Tracer.MessageTypes.Info);

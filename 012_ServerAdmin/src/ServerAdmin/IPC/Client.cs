@@ -21,7 +21,8 @@ namespace ServerAdmin.IPC
 				if (ipcChannel == null)
 				{
 					ipcChannel = new IpcChannel("MessageClient");
-					ChannelServices.RegisterChannel(ipcChannel, true);
+					// not secured: Mono's IPC channel is not securable, and the service asks for no impersonation
+					ChannelServices.RegisterChannel(ipcChannel, false);
 				}
 
 				// Instantiate the Remote Object 
