@@ -16,7 +16,11 @@ namespace EvvaBex
         public enum ClientStates
         {
             Unknown, Initializing, Connecting, Synchronizing, CompleteSuccess,
-            FailureCanNotConnect, FailureInvalidCredentials, FailureInsufficientLicenses, FailureInvalidVersion,FailureInvalidServer
+            FailureCanNotConnect, FailureInvalidCredentials, FailureInsufficientLicenses, FailureInvalidVersion,FailureInvalidServer,
+            // the failures under the names the setup page (004) checks
+            CANT_STARTJ_OR_NO_JOBMANAGER = FailureCanNotConnect, SERVERS_HANDSHAKE_FAILED = FailureInvalidVersion,
+            DOMAIN_AUTHORIZATION_FAILED = FailureInvalidCredentials, CONNECTING_TO_SERVER = FailureInvalidServer,
+            ERRORS_OCCURED = FailureInsufficientLicenses
         }
 
         /// <summary>
@@ -197,7 +201,7 @@ namespace EvvaBex
         private int currentSyncTableNum;
         private string serverDisplayName;
         private WCFTest.Service1Client wcfClient;
-        private GartarelSyncAgent syncAgent;
+        private PimeroSyncAgent syncAgent;
         private Microsoft.Synchronization.Data.SyncStatistics syncStats;
 
         private string serverName;
@@ -274,9 +278,12 @@ namespace EvvaBex
                 wcfBinding.ReaderQuotas.MaxStringContentLength = 2147483647;
                 wcfBinding.ReaderQuotas.MaxBytesPerRead = 2147483647;
                 wcfBinding.ReaderQuotas.MaxNameTableCharCount = 2147483647;
+                if (wcfBinding.ReliableSession != null) // null under Mono, which has no reliable sessions
+                {
                 wcfBinding.ReliableSession.Enabled = true;
                 wcfBinding.ReliableSession.Ordered = true;
                 wcfBinding.ReliableSession.InactivityTimeout = new TimeSpan(24, 0, 0);
+                }
 
                 wcfBinding.Security.Mode = System.ServiceModel.SecurityMode.None;
 
@@ -288,7 +295,7 @@ namespace EvvaBex
                 this.wcfClient = new EvvaBex.WCFTest.Service1Client(wcfBinding, endpoint);
                 this.wcfClient.Open();
 
-                this.syncAgent = new GartarelSyncAgent(this.wcfClient, this.connStr);
+                this.syncAgent = new PimeroSyncAgent(this.wcfClient, this.connStr);
                 this.syncAgent.SyncProgressChanged += new EventHandler<SyncProgressEventArgs>(syncAgent_SyncProgressChanged);
             
                 return true;

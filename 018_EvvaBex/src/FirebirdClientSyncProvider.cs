@@ -7,6 +7,7 @@ using System.Text;
 using Microsoft.Synchronization;
 using Microsoft.Synchronization.Data;
 using Microsoft.Synchronization.Data.Server;
+using SFService;
 
 namespace EvvaBex
 {
