@@ -393,10 +393,10 @@ namespace PimeroService
                         Service1.DeletePartnership(value);
                         return null;
 
-                    case MessageTypes.GetDataDir:
+                    case MessageTypes.GetDataBaseDir:
                         return App.DataDir;
 
-                    case MessageTypes.ReloadConfig:
+                    case MessageTypes.UpdateConfig:
                         LoadServerConfig();
                         return null;
 

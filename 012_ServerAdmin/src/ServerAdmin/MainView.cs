@@ -90,7 +90,7 @@ namespace ServerAdmin
                     // The data directory is asked of the running service over IPC. If the call
                     // throws, the outer catch only traces it, so the tab control and tray icon
                     // keep their values from the last tick.
-                    this.labelControlServiceDataDir.Text = string.Concat(IPC.Client.SendMessage(BLL.Shared.MessageTypes.MonitorGetDataDir, null));
+                    this.labelControlServiceDataDir.Text = string.Concat(IPC.Client.SendMessage(BLL.Shared.MessageTypes.GetDataBaseDir, null));
                     xtraTabControl1.Enabled = true;
                 }
                 else
@@ -164,7 +164,7 @@ namespace ServerAdmin
         {
             try
             {
-                BindingList<BLL.Shared.PartnershipInfo> bl = (BindingList<BLL.Shared.PartnershipInfo>)IPC.Client.SendMessage(BLL.Shared.MessageTypes.ClientFetchDevices, "localhost");
+                BindingList<BLL.Shared.PartnershipInfo> bl = (BindingList<BLL.Shared.PartnershipInfo>)IPC.Client.SendMessage(BLL.Shared.MessageTypes.GetPartnershipInfos, "localhost");
                 this.gridControlDevices.DataSource = bl;
             }
             catch (Exception ex)
@@ -195,10 +195,10 @@ namespace ServerAdmin
                 {
                     // The device key is the server id followed directly by the client id, with no
                     // separator.
-                    IPC.Client.SendMessage(BLL.Shared.MessageTypes.ClientDeleteDevice, string.Concat(this.SelectedPartnershipInfo.ServerId, this.SelectedPartnershipInfo.ClientId));
+                    IPC.Client.SendMessage(BLL.Shared.MessageTypes.DeletePartnership, string.Concat(this.SelectedPartnershipInfo.ServerId, this.SelectedPartnershipInfo.ClientId));
                     // The list is fetched again after the delete so the grid shows what the
                     // service now has.
-                    BindingList<BLL.Shared.PartnershipInfo> bl = (BindingList<BLL.Shared.PartnershipInfo>)IPC.Client.SendMessage(BLL.Shared.MessageTypes.ClientFetchDevices, "localhost");
+                    BindingList<BLL.Shared.PartnershipInfo> bl = (BindingList<BLL.Shared.PartnershipInfo>)IPC.Client.SendMessage(BLL.Shared.MessageTypes.GetPartnershipInfos, "localhost");
                     this.gridControlDevices.DataSource = bl;
                 }
             }
@@ -474,7 +474,7 @@ namespace ServerAdmin
                 // The file is saved before the service is told, so the service reads the new
                 // settings when it reloads.
                 this.config.Save(Path.Combine(configPath, "serverConfig"));
-                IPC.Client.SendMessage(BLL.Shared.MessageTypes.MonitorUpdateBackup, "localhost");
+                IPC.Client.SendMessage(BLL.Shared.MessageTypes.UpdateConfig, "localhost");
                 // Disabling the button marks the settings as saved; the tab-change prompt checks
                 // this flag.
                 this.simpleButtonBackupUpdate.Enabled = false;
