@@ -24,6 +24,9 @@ namespace Server.Tests
                 using (var wc = new WebClient())
                 {
                     Assert.Equal("sum=3 LOGIN_CHECK", wc.DownloadString(server.RootUrl + "Service.aspx?command=LOGIN_CHECK"));
+                    // the phone posts its fields
+                    var form = new System.Collections.Specialized.NameValueCollection { { "command", "SYNC_APPTS" } };
+                    Assert.Equal("sum=3 SYNC_APPTS", System.Text.Encoding.UTF8.GetString(wc.UploadValues(server.RootUrl + "Service.aspx", form)));
                 }
             }
             finally
