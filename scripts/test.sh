@@ -5,6 +5,7 @@ cd "$(dirname "$0")/.."
 export MONO_IOMAP=all
 dotnet build All.sln -nologo -v:q -clp:NoSummary || { echo "0 passed, 1 failed"; exit 1; }
 bash scripts/firebird.sh || { echo "0 passed, 1 failed"; exit 1; }
+bash scripts/mailservers.sh || { echo "0 passed, 1 failed"; exit 1; }
 bash scripts/mobile-device.sh || { echo "0 passed, 1 failed"; exit 1; }
 pkgs=$(dotnet nuget locals global-packages -l | sed 's/^global-packages: //')
 runner="$pkgs/xunit.runner.console/2.9.3/tools/net48/xunit.console.exe"
