@@ -1,0 +1,71 @@
+// Stand-in for DevExpress.Xpo.Generators: turns the parts of a criteria that name plain columns
+// into a SQL condition that narrows what the store reads. The session still evaluates the whole
+// criteria in memory on the objects read (CriteriaEvaluator), so the condition only has to keep
+// every object that could fit; a part it can't express is left out (it keeps all rows).
+using System;
+using System.Collections.Generic;
+using System.Text;
+using DevExpress.Data.Filtering;
+using DevExpress.Xpo.DB;
+using DevExpress.Xpo.Helpers;
+using DevExpress.Xpo.Metadata;
+using FirebirdSql.Data.FirebirdClient;
+
+namespace DevExpress.Xpo.Generators
+{
+    public static class SqlCriteria
+    {
+        /// <summary>A SQL condition over the class's table chain (aliases t0..tn) with @p0.. parameters, or null.</summary>
+        public static string Translate(XPClassInfo info, CriteriaOperator criteria, out object[] args)
+        {
+            List<object> list = new List<object>();
+            string sql = ReferenceEquals(criteria, null) ? null : Narrow(info, info.TableChain, criteria, list);
+            args = list.ToArray();
+            return sql;
+        }
+
+        // Only an And of simple comparisons is narrowed; anything else keeps every row.
+        private static string Narrow(XPClassInfo info, List<XPClassInfo> chain, CriteriaOperator op, List<object> args)
+        {
+            GroupOperator g = op as GroupOperator;
+            if (!ReferenceEquals(g, null)) {
+                if (g.OperatorType != GroupOperatorType.And) return null;
+                List<string> parts = new List<string>();
+                foreach (CriteriaOperator child in g.Operands) {
+                    if (ReferenceEquals(child, null)) continue;
+                    string s = Narrow(info, chain, child, args);
+                    if (s != null) parts.Add("(" + s + ")");
+                }
+                return parts.Count == 0 ? null : string.Join(" AND ", parts.ToArray());
+            }
+            BinaryOperator b = op as BinaryOperator;
+            if (!ReferenceEquals(b, null) && b.OperatorType == BinaryOperatorType.Equal) {
+                OperandProperty p = b.LeftOperand as OperandProperty;
+                OperandValue v = b.RightOperand as OperandValue;
+                if (ReferenceEquals(p, null) || ReferenceEquals(v, null) || v.Value == null) return null;
+                XPMemberInfo m = info.FindMember(p.PropertyName);
+                if (m == null || m.Kind != MemberKind.Column || m.Converter != null || m.IsDelayed) return null;
+                Type t = Nullable.GetUnderlyingType(m.MemberType) ?? m.MemberType;
+                if (!(t == typeof(Guid) || t == typeof(int) || t == typeof(long) || (t == typeof(string) && m.Size > 0 && m.Size <= 8191))) return null;
+                if (v.Value.GetType() != t) return null;
+                args.Add(v.Value);
+                return FirebirdStore.ColumnRef(chain, m) + " = @p" + (args.Count - 1);
+            }
+            return null;
+        }
+    }
+
+    public static class SequenceGenerator
+    {
+        /// <summary>The next number of the table's generator "sq_&lt;table&gt;", above every key the table holds.</summary>
+        internal static int NextNumber(FbConnection con, FbTransaction tx, XPClassInfo root)
+        {
+            string seq = SqlTypes.Quote("sq_" + root.TableName);
+            object max = FirebirdStore.Command(con, tx, "SELECT MAX(" + SqlTypes.Quote(root.KeyProperty.MappingField) + ") FROM " + SqlTypes.Quote(root.TableName)).ExecuteScalar();
+            long top = max == null || max is DBNull ? 0 : Convert.ToInt64(max);
+            long next = Convert.ToInt64(FirebirdStore.Command(con, tx, "SELECT GEN_ID(" + seq + ", 1) FROM RDB$DATABASE").ExecuteScalar());
+            if (next <= top) next = Convert.ToInt64(FirebirdStore.Command(con, tx, "SELECT GEN_ID(" + seq + ", " + (top + 1 - next) + ") FROM RDB$DATABASE").ExecuteScalar());
+            return (int)next;
+        }
+    }
+}
