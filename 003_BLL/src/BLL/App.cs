@@ -721,8 +721,8 @@ namespace BLL {
 				CriteriaOperator filterCriteria = new BinaryOperator("OID", new Guid(folderId));
 				group.Operands.Add(filterCriteria);
 			}
-			CriteriaOperator filterCriteria2 = new ContainsOperator("Folders", group);
-			XPCollection<FolderApptItem> appointments2 = new XPCollection<FolderApptItem>(session, filterCriteria2);
+			CriteriaOperator filterCriteria3 = new ContainsOperator("Folders", group);
+			XPCollection<FolderApptItem> appointments2 = new XPCollection<FolderApptItem>(session, filterCriteria3);
 			return appointments2;
 		}
 

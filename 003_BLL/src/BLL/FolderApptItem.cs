@@ -679,7 +679,7 @@ namespace BLL
         /// folder has no owner or belongs to the acting user, and with no folders it stays hidden.
         /// Errors are logged and treated as hidden.
         /// </summary>
-        public override bool UserCanSeeDetails(User actingUser)
+        public bool UserCanSeeDetails(User actingUser)
         {
             try
             {

@@ -1,5 +1,4 @@
 using System;
-using SyncSharp;
 
 using System.IO;
 using System.Xml.Serialization;

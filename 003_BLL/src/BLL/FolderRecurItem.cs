@@ -3,7 +3,6 @@ using DevExpress.Xpo;
 using DevExpress.Xpo.DB;
 using DevExpress.Data.Filtering;
 using DevExpress.Xpo.Metadata;
-using LowLevelTools.Serialization;
 using System.Xml.Serialization;
 using System.Drawing;
 using Microsoft.Office.Interop.Outlook;

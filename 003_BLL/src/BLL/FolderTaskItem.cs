@@ -7,7 +7,6 @@ using DevExpress.Xpo;
 using DevExpress.Data.Filtering;
 using DevExpress.Utils;
 using LowLevelTools;
-using BLL.DTO;
 
 namespace BLL
 {

@@ -39,7 +39,7 @@ namespace BLL
         {
             get
             {
-                return Folder.FolderTypes.NoteFolder;
+                return FolderTypes.NoteFolder;
             }
         }
         #endregion

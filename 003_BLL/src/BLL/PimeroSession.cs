@@ -4,7 +4,6 @@ using System.Xml.Serialization;
 using DevExpress.Xpo.DB;
 using System.Resources;
 using BLL.Resources;
-using EWSoftware.PDI.Data;
 using System.Data.SqlClient;
 using System.Windows.Forms;
 

@@ -11,7 +11,7 @@ namespace BLL {
     /// <summary>
     /// Base class for all db-objects that require GUID-keys to be synchronized.
     /// </summary>
-    public abstract class SyncronizableItem : XPCustomObject {
+    public abstract class SyncronizableItem : XPCustomObject, ObjectBase {
         /// <summary>The GUID key of this object</summary>
         [Persistent, Key(true)]
         public Guid OID;

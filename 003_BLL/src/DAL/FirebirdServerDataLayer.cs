@@ -11,12 +11,8 @@ using System.Runtime.CompilerServices;
 using System.ServiceProcess;
 using System.Windows.Forms;
 using BLL; 
-using BLL.Data;
-using BLL.Data.Sync;
-using BLL.Data.SyncBase;
 using BLL.SyncClient;
 using BLL.Trace;
-using BLL.Utils;
 using BLL.Views;
 using FirebirdSql.Data.FirebirdClient;
 
@@ -66,6 +62,7 @@ namespace DAL
         {
             get
             {
+                if (OnUnix) return "/usr/bin/gsec";
                 return Path.Combine(ServerPath, @"bin\gsec.exe");
             }
         }
@@ -77,6 +74,7 @@ namespace DAL
         {
             get
             {
+                if (OnUnix) return "/usr/bin/gbak";
                 return Path.Combine(ServerPath, @"bin\gbak.exe");
             }
         }
@@ -89,6 +87,7 @@ namespace DAL
         {
             get
             {
+                if (OnUnix) return "/var/lib/firebird/3.0/system/security3.fdb";
                 return Path.Combine(ServerPath, "security2.fdb");
             }
         }
@@ -102,8 +101,18 @@ namespace DAL
         {
             get
             {
+                if (OnUnix) return "/etc/firebird/3.0/databases.conf";
                 return Path.Combine(ServerPath, "aliases.conf");
             }
+        }
+
+        /// <summary>
+        /// On Linux the paths above are those of Debian's Firebird 3 (packages firebird3.0-server
+        /// and firebird3.0-utils).
+        /// </summary>
+        private static bool OnUnix
+        {
+            get { return Environment.OSVersion.Platform == PlatformID.Unix; }
         }
         #endregion
 
@@ -294,8 +303,9 @@ namespace DAL
                 Tracer.WriteLine("FirebirdServerDataLayer::WaitForDatabaseServer() - serviceController is null", Tracer.MessageTypes.Error);
                 return false;
             }
-            catch (InvalidOperationException ex)
+            catch (Exception ex) when (ex is InvalidOperationException || ex is NotImplementedException)
             {
+                // NotImplementedException: no service controller (Mono on Linux), the server runs on its own.
                 Tracer.WriteLine("Cannot execute WaitForDatabaseServer(): " + ex.Message, Tracer.MessageTypes.Warning);
                 return true;
             }
@@ -355,7 +365,7 @@ namespace DAL
 
                 string rootConnectionString = GetRootConnectionString_UTF8(database);
                 Tracer.WriteLine("Create new db with: " + database, Tracer.MessageTypes.Information);
-                FbConnection.CreateDatabase(rootConnectionString, true);
+                FbConnection.CreateDatabase(rootConnectionString, overwrite: true);
 
                 CreatePimeroRole(database);
                 

@@ -565,7 +565,7 @@ namespace PimeroMobile
                     SfhSync.SfhSync.Appointment au = (SfhSync.SfhSync.Appointment)MobileRecAppts[i];
                     if (string.IsNullOrEmpty(au.PimeroId))
                     {
-                        BLL.FolderApptItem newpmoappt = SyncHelper.CreatePimeroAppt(session, au, Guid.NewGuid(), au.ItemId, device, (int)BLL.FolderTypes.AppointmentTypes.RecurringStart, MobileAppts);
+                        BLL.FolderApptItem newpmoappt = SyncHelper.CreatePimeroAppt(session, au, Guid.NewGuid(), au.ItemId, device, (int)BLL.PimeroMobile.AppointmentTypeDef.RecurringStart, MobileAppts);
                         if (newpmoappt != null)
                         {
                             BLL.ApptFolder folder = (BLL.ApptFolder)(BLL.ObjectBase)actingUser.GetFirstFolderOfType(BLL.FolderTypes.AppointmentFolder);  // There will always be at least the Inbox
@@ -884,7 +884,7 @@ namespace PimeroMobile
                     SfhSync.SfhSync.Appointment au = (SfhSync.SfhSync.Appointment)MobileRecAppts[i];
                     if (string.IsNullOrEmpty(au.PimeroId))
                     {
-                        BLL.FolderApptItem newpmoappt = SyncHelper.CreatePimeroAppt(session, au, Guid.NewGuid(), au.ItemId, device, (int)BLL.FolderTypes.AppointmentTypes.RecurringStart, MobileRecAppts);
+                        BLL.FolderApptItem newpmoappt = SyncHelper.CreatePimeroAppt(session, au, Guid.NewGuid(), au.ItemId, device, (int)BLL.PimeroMobile.AppointmentTypeDef.RecurringStart, MobileRecAppts);
                         if (newpmoappt != null)
                         {
                             BLL.ApptFolder folder = (BLL.ApptFolder)(BLL.ObjectBase)actingUser.GetFirstFolderOfType(BLL.FolderTypes.AppointmentFolder);  // There will always be at least the Inbox

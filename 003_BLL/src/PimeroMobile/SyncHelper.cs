@@ -712,9 +712,9 @@ namespace PimeroMobile
                 }
                 catch (Exception)
                 {
-                    Trace.Tracer.WriteLine("SyncHelper::GetWebSiteUrl(" + 
+                    BLL.Trace.Tracer.WriteLine("SyncHelper::GetWebSiteUrl(" + 
                         p + ") can not be converted to URI. Sending empty URL.", 
-                        Trace.Tracer.MessageTypes.FailureAudit);
+                        BLL.Trace.Tracer.MessageTypes.FailureAudit);
                     return "";
                 }
             }

@@ -6,7 +6,6 @@ using Microsoft.Win32;
 
 using DevExpress.Xpo;
 using System.Collections.Generic;
-using StringFormater = LowLevelTools.StringFormater;
 using DAL;
 
 namespace BLL.DAL

@@ -1,15 +1,17 @@
 namespace BLL.PimeroMobile
 {
     /// <summary>
-    /// Kinds of appointment as stored in FolderRecurItem.AppointmentType: 0 and 1 recurrence
-    /// instances, 3 and 4 starts of a series or its exceptions (see the mobile sync), 2 an alarm.
+    /// Kinds of appointment as stored in FolderRecurItem.AppointmentType: the scheduler's own kinds
+    /// (0 normal, 1 start of a recurring series, 2 occurrence, 3 changed and 4 deleted occurrence),
+    /// and alarms, whose push reminders stay on after a send.
     /// </summary>
     public enum AppointmentTypeDef
     {
         Normal = 0,
-        Occurrence = 1,
-        Alarm = 2,
-        RecurringStart = 3,
-        RecurringException = 4
+        RecurringStart = 1,
+        Occurrence = 2,
+        ChangedOccurrence = 3,
+        DeletedOccurrence = 4,
+        Alarm = 5
     }
 }

@@ -1,4 +1,3 @@
-using FMPhone.PimeroMobile.CrmService;
 using System.Collections.Generic;
 using System.Xml.Serialization;
 

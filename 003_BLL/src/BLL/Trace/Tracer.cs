@@ -30,6 +30,14 @@ namespace BLL.Trace {
 			}
 		}
 
+		/// <summary>
+		/// The flag asks for the message to be shown to the user as well; a library has no window
+		/// of its own, so it is logged like the others.
+		/// </summary>
+		public static void WriteLine(string message, MessageTypes type, bool showToUser) {
+			WriteLine(message, type, null);
+		}
+
 		public static void WriteLine(Exception exception, string message, MessageTypes type) {
 			WriteLine(message + Environment.NewLine + exception, type, null);
 		}

@@ -6,7 +6,6 @@ using System.Management;
 using System.Runtime.InteropServices;
 using Microsoft.Win32;
 
-using EWSoftware.PDI.Data;
 using DAL;
 using BLL.Config;
 using BLL.Trace;
@@ -753,7 +752,7 @@ namespace BLL.Utilities {
             // path.
             loginSession.WriteSessionFile(new Session(), Path.Combine(dataDir, "session"), dbPassword);
 			// we have to update DataDir in App still:
-			App.ReloadLoginSession(Path.Combine(dataDir, "session"));
+			App.ReloadLoginSession(dataDir);
 
 			// create database using firebird server datalayer
 			FirebirdServerDataLayer fbDB = new FirebirdServerDataLayer();
@@ -767,11 +766,11 @@ namespace BLL.Utilities {
 			if ( ! dbCreated) { return false; }
 			//and a server admin
 			fbDB.CreateDatabaseUser(loginSession.DbName, dbUserName, dbUserPassword);
-			fbDB.AddUserToGartarelRole(loginSession.DbName, dbUserName);
+			fbDB.AddUserToPimeroRole(loginSession.DbName, dbUserName);
 
 			//create user (CCX user), no role needed
 			fbDB.CreateDatabaseUser(loginSession.Sf_DbName, userName, sf_userPassword);
-			fbDB.AddUserToGartarelRole(loginSession.Sf_DbName, userName);
+			fbDB.AddUserToPimeroRole(loginSession.Sf_DbName, userName);
 
 			// pause the UI, we are doing to much work inside the UI Updates
 			Application.DoEvents();
@@ -1143,6 +1142,8 @@ namespace BLL.Utilities {
 
 			// A positive exit code from AliasHelper is treated as failure and stops CreateNewData
 			// with an exception. Zero or negative codes count as success.
+			// The server reads the path as it is: the data dir's backslashes become the system's separator.
+			dbFullPath = dbFullPath.Replace('\\', Path.DirectorySeparatorChar);
 			int i = ProcessHelper.StartProcess("AliasHelper", databaseName + " \"" + dbFullPath + "\"");
 			if ( i > 0 ) {
 				Tracer.WriteLine("Could not create database alias. Giving up.", Tracer.MessageTypes.Error);

@@ -6,7 +6,6 @@ using System.IO;
 using System.Drawing;
 using System.Runtime.InteropServices;
 using System.Diagnostics;
-using BLL.Forms;
 
 
 namespace BLL.Utilities
