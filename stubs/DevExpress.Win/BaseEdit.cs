@@ -71,6 +71,7 @@ namespace DevExpress.XtraEditors
         public string ToolTipTitle { get; set; }
         public ToolTipIconType ToolTipIconType { get; set; }
         public SuperToolTip SuperTip { get; set; }
+        public bool ShowToolTips { get; set; } = true;
         public UserLookAndFeel LookAndFeel { get { return Properties.LookAndFeel; } }
         public BorderStyles BorderStyle { get { return Properties.BorderStyle; } set { Properties.BorderStyle = value; OnPropertiesChangedCore(); } }
         public virtual bool IsEditorActive { get { return ContainsFocus; } }

@@ -234,6 +234,8 @@ namespace DevExpress.XtraEditors
     public partial class SplitGroupPanel : GroupControl
     {
         public SplitGroupPanel() { ShowCaption = false; BorderStyle = BorderStyles.NoBorder; }
+        /// <summary>The least size (width or height) the splitter leaves this panel.</summary>
+        public int MinSize { get; set; }
     }
 
     /// <summary>Two panels side by side (Horizontal) or stacked, with a draggable splitter.</summary>
@@ -298,6 +300,8 @@ namespace DevExpress.XtraEditors
             if (horizontal) fixedOne.Width = Math.Max(0, position); else fixedOne.Height = Math.Max(0, position);
             splitter.Dock = side;
             splitter.Size = new Size(5, 5);
+            splitter.MinSize = Math.Max(1, fixedOne.MinSize);
+            splitter.MinExtra = Math.Max(1, fillOne.MinSize);
             fillOne.Dock = DockStyle.Fill;
             // Docking order: the fill panel first in z-order index (docked last), then splitter, then the fixed one.
             Controls.SetChildIndex(fillOne, 0);

@@ -121,6 +121,7 @@ namespace DevExpress.XtraEditors.ViewInfo
         public Rectangle Bounds { get; set; }
         public Rectangle ClientRect { get { return Bounds; } }
         public AppearanceObject PaintAppearance { get; private set; }
+        public AppearanceObject Appearance { get { return PaintAppearance; } }
         /// <summary>What the host puts here for the painter (a grid puts its cell info).</summary>
         public object Tag { get; set; }
         public bool Focused { get; set; }

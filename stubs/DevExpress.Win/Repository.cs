@@ -547,6 +547,7 @@ namespace DevExpress.XtraEditors.Repository
         public override string EditorTypeName { get { return "RadioGroup"; } }
         public RadioGroupItemCollection Items { get; private set; }
         public int Columns { get; set; }
+        public HorzAlignment GlyphAlignment { get; set; }
         public event EventHandler SelectedIndexChanged { add { Events.AddHandler(selectedIndexChanged, value); } remove { Events.RemoveHandler(selectedIndexChanged, value); } }
         protected internal void RaiseSelectedIndexChanged(object sender, EventArgs e) { RaiseEvent(selectedIndexChanged, sender, e); }
         public override string GetDisplayText(FormatInfo format, object editValue)

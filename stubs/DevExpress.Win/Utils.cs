@@ -284,6 +284,7 @@ namespace DevExpress.Utils
         public int LeftIndent { get; set; }
         public AppearanceObject Appearance { get; private set; }
         public bool AllowHtmlText { get; set; }
+        public Font Font { get { return Appearance.Font; } set { Appearance.Font = value; } }
         public override string GetText() { return Text; }
     }
 

@@ -461,7 +461,8 @@ namespace DevExpress.XtraBars
 
     public partial class StandaloneBarDockControl : Panel
     {
-        public StandaloneBarDockControl() { Height = 26; }
+        public StandaloneBarDockControl() { Height = 26; Appearance = new AppearanceObject(); Appearance.Changed += delegate { if (Appearance.Options.UseBackColor) BackColor = Appearance.BackColor; }; }
+        public AppearanceObject Appearance { get; private set; }
         public BarManager Manager { get; set; }
         public bool AutoSizeInLayoutControl { get; set; }
         internal void Show(ToolStrip strip)
@@ -647,6 +648,7 @@ namespace DevExpress.XtraBars
         public string MenuCaption { get; set; }
         public bool ShowCaption { get; set; }
         public bool MultiColumn { get; set; }
+        public int MenuBarWidth { get; set; }
         public object MenuAppearance { get; set; }
         protected override void AddExtraItems(ToolStripDropDown dropDown)
         {
