@@ -131,7 +131,7 @@ namespace DevExpress.XtraPrinting
             public float X = 36;
         }
 
-        static string PdfString(string s, float maxWidth, float size)
+        public static string PdfString(string s, float maxWidth, float size)
         {
             StringBuilder sb = new StringBuilder("(");
             int maxChars = Math.Max(1, (int)(maxWidth / (size * 0.5f)));
@@ -164,8 +164,13 @@ namespace DevExpress.XtraPrinting
                         .Append(" Td ").Append(PdfString(l.Cells[i], l.CellWidth - 4, l.Size)).Append(" Tj ET\n");
             }
             if (page != null) pages.Add(page.ToString());
-            if (pages.Count == 0) pages.Add("");
+            WritePdfPages(pages, 595, 842, path);
+        }
 
+        /// <summary>Writes a PDF whose pages have the given content streams (Helvetica as /F1, Helvetica-Bold as /F2).</summary>
+        public static void WritePdfPages(List<string> pages, float width, float height, string path)
+        {
+            if (pages.Count == 0) pages.Add("");
             List<string> objects = new List<string>();
             // 1 catalog, 2 pages, 3 font regular, 4 font bold, then page/content pairs
             objects.Add("<< /Type /Catalog /Pages 2 0 R >>");
@@ -175,9 +180,10 @@ namespace DevExpress.XtraPrinting
             objects.Add("<< /Type /Font /Subtype /Type1 /BaseFont /Helvetica /Encoding /WinAnsiEncoding >>");
             objects.Add("<< /Type /Font /Subtype /Type1 /BaseFont /Helvetica-Bold /Encoding /WinAnsiEncoding >>");
             Encoding enc = Encoding.GetEncoding(28591);
+            string box = "[0 0 " + width.ToString("0.##", CultureInfo.InvariantCulture) + " " + height.ToString("0.##", CultureInfo.InvariantCulture) + "]";
             for (int i = 0; i < pages.Count; i++)
             {
-                objects.Add("<< /Type /Page /Parent 2 0 R /MediaBox [0 0 595 842] /Resources << /Font << /F1 3 0 R /F2 4 0 R >> >> /Contents " + (6 + 2 * i) + " 0 R >>");
+                objects.Add("<< /Type /Page /Parent 2 0 R /MediaBox " + box + " /Resources << /Font << /F1 3 0 R /F2 4 0 R >> >> /Contents " + (6 + 2 * i) + " 0 R >>");
                 objects.Add("<< /Length " + enc.GetByteCount(pages[i]) + " >>\nstream\n" + pages[i] + "endstream");
             }
             using (FileStream fs = File.Create(path))
