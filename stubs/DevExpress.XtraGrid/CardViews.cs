@@ -373,20 +373,9 @@ namespace DevExpress.XtraGrid.Views.Layout
     public partial class LayoutViewOptionsItemText { public int TextToControlDistance { get; set; } public DevExpress.Utils.Locations TextLocation { get; set; } public bool AlignControlsWithHiddenText { get; set; } }
 
     /// <summary>A field of the template card: where its column's value shows.</summary>
-    public partial class LayoutViewField : Component
+    public partial class LayoutViewField : DevExpress.XtraLayout.LayoutControlItem
     {
-        public string Name { get; set; }
-        public string Text { get; set; }
-        public string CustomizationFormText { get; set; }
-        public Point Location { get; set; }
-        public Size Size { get; set; }
-        public Size MinSize { get; set; }
-        public Size MaxSize { get; set; }
-        public Size TextSize { get; set; }
-        public bool TextVisible { get; set; } = true;
-        public int TextToControlDistance { get; set; }
         public ContentAlignment ImageAlignment { get; set; }
-        public Locations TextLocation { get; set; }
         public LayoutViewColumn Column { get; internal set; }
         public RepositoryItem RepositoryItem { get { return Column == null ? null : Column.ColumnEdit; } }
         public string FieldName { get { return Column == null ? "" : Column.FieldName; } }
@@ -394,15 +383,9 @@ namespace DevExpress.XtraGrid.Views.Layout
     }
 
     /// <summary>The template card of a layout view: its fields and their places.</summary>
-    public partial class LayoutViewCard : Component
+    public partial class LayoutViewCard : DevExpress.XtraLayout.LayoutControlGroup
     {
-        public string Name { get; set; }
-        public string Text { get; set; }
-        public string CustomizationFormText { get; set; }
-        public DefaultBoolean EnableIndentsWithoutBorders { get; set; }
         public GroupElementLocation ExpandButtonLocation { get; set; }
-        public bool GroupBordersVisible { get; set; }
-        public LayoutViewOptionsItemText OptionsItemText { get; } = new LayoutViewOptionsItemText();
     }
 
     /// <summary>The rows shown as cards laid out like the template card.</summary>

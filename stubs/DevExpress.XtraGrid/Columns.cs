@@ -266,7 +266,8 @@ namespace DevExpress.XtraGrid.Columns
     /// <summary>A column of a LayoutView; its field is the card cell that shows it.</summary>
     public partial class LayoutViewColumn : GridColumn
     {
-        public DevExpress.XtraGrid.Views.Layout.LayoutViewField LayoutViewField { get; set; }
+        DevExpress.XtraGrid.Views.Layout.LayoutViewField field;
+        public DevExpress.XtraGrid.Views.Layout.LayoutViewField LayoutViewField { get { return field; } set { field = value; if (value != null) value.Column = this; } }
         public DevExpress.XtraGrid.Views.Layout.OptionsField OptionsField { get; } = new DevExpress.XtraGrid.Views.Layout.OptionsField();
     }
 }
