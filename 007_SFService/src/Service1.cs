@@ -170,7 +170,7 @@ namespace SFService
                 FbCommand myCommand = new FbCommand(selectCountSql, myConnection);
                 myCommand.Parameters.AddWithValue("@clientId", clientId);
                 //is Client in Database?
-                if ((int)myCommand.ExecuteScalar() == 1)
+                if (Convert.ToInt32(myCommand.ExecuteScalar()) == 1)
                 {
                     myCommand = new FbCommand(updateSql, myConnection);
                     myCommand.Parameters.AddWithValue("@lastLogin", updateLogin);
@@ -185,7 +185,7 @@ namespace SFService
                 else
                 {
                     myCommand = new FbCommand(selectAllSql, myConnection);
-                    if ((int)myCommand.ExecuteScalar() >= licenseCount)
+                    if (Convert.ToInt32(myCommand.ExecuteScalar()) >= licenseCount)
                     {
                         myConnection.Close();
 

@@ -294,6 +294,7 @@ namespace EvvaBex
                 
                 this.wcfClient = new EvvaBex.WCFTest.Service1Client(wcfBinding, endpoint);
                 this.wcfClient.Open();
+                System.Transactions.Transaction.Current = null; // Mono's channel open leaves an ambient transaction behind
 
                 this.syncAgent = new PimeroSyncAgent(this.wcfClient, this.connStr);
                 this.syncAgent.SyncProgressChanged += new EventHandler<SyncProgressEventArgs>(syncAgent_SyncProgressChanged);
