@@ -390,6 +390,13 @@ namespace DAL
                 fbcon.Open();
                 FbCommand foo = new FbCommand(cmd, fbcon);
                 foo.ExecuteNonQuery();
+                // Firebird 3 lets only the owner create objects unless granted: the role's users
+                // make the schema (XPO) and the sync objects.
+                foreach (string ddl in new string[] { "CREATE TABLE", "ALTER ANY TABLE", "CREATE SEQUENCE", "ALTER ANY SEQUENCE", "CREATE PROCEDURE" })
+                {
+                    try { new FbCommand("GRANT " + ddl + " TO ROLE PIMEROROLE", fbcon).ExecuteNonQuery(); }
+                    catch (FbException ex) { Tracer.WriteLine(ex.Message, Tracer.MessageTypes.Warning); }
+                }
             }
             catch (Exception ex)
             {
