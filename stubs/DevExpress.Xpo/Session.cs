@@ -164,8 +164,9 @@ namespace DevExpress.Xpo
             if (key == null) return null;
             XPMemberInfo keyMember = info.KeyProperty;
             key = SqlTypes.FromDb(SqlTypes.ToDb(key), keyMember.StorageType);
-            foreach (XPBaseObject n in newObjects)
-                if (info.ClassType.IsInstanceOfType(n) && Equals(keyMember.GetValue(n), key)) return n;
+            if (Batching)
+                foreach (XPBaseObject n in newObjects)
+                    if (info.ClassType.IsInstanceOfType(n) && Equals(keyMember.GetValue(n), key)) return n;
             XPBaseObject found = FindInIdentity(info, key);
             if (found != null && !alwaysGetFromDb) return info.ClassType.IsInstanceOfType(found) ? found : null;
             List<XPClassInfo> chain = info.TableChain;
