@@ -12,7 +12,7 @@ namespace ConfigWizard
 	using BLL.Trace;
 	using BLL.Utilities;
 	using BLL.Resources;
-	using BLL.Utilities.Threading;
+	using static BLL.Utilities.Threading;
 
 	using DevExpress.XtraEditors;
 	using DevExpress.XtraWizard;
@@ -335,7 +335,7 @@ namespace ConfigWizard
 
 				// For example, with 5 users the label reads "5 " followed by the received-users
 				// text.
-				this.labelControlStatus.Text	= users.Count + " " + Strings.USERS_RECEIVED;
+				this.labelControlStatus.Text	= users.Count + " " + BLL.Resources.Strings.USERS_RECEIVED;
 
 				this.gridControl1.DataSource	= users;
 				this.gridControl1.Visible		= true;
@@ -365,7 +365,7 @@ namespace ConfigWizard
 			this.labelControlNextTask.Visible	= false;
 			this.checkEditAddUser.Visible		= false;
 			this.checkEditFinish.Visible		= false;
-			string strMessage					= String.Format(Strings.ERROR_CAN_CONNECT, this.evvaBex.LocalizedReadableState);
+			string strMessage					= String.Format(BLL.Resources.Strings.ERROR_CAN_CONNECT, this.evvaBex.LocalizedReadableState);
 			Tracer.WriteLine("ConfigWizard / ClientSyncCtrl::ShowSyncError() = " + strMessage, Tracer.MessageTypes.Warning);
 			XtraMessageBox.Show(strMessage);
 		}
