@@ -121,8 +121,7 @@ namespace DevExpress.XtraReports.UI
         static Graphics CreateMeasureGraphics()
         {
             Graphics g = Graphics.FromImage(new Bitmap(1, 1));
-            g.PageUnit = GraphicsUnit.Document;
-            g.ScaleTransform(3f, 3f);
+            g.PageUnit = GraphicsUnit.Pixel;
             return g;
         }
 
@@ -318,7 +317,8 @@ namespace DevExpress.XtraReports.UI
             if (c.CanGrow && text.Length > 0 && (c.Multiline || c.WordWrap))
             {
                 float inner = Math.Max(1, r.Width - c.Padding.Left - c.Padding.Right);
-                SizeF s = measure.MeasureString(text, c.Font, (int)inner);
+                SizeF s;
+                using (Font f = WorldFont(c.Font)) s = measure.MeasureString(text, f, (int)inner);
                 h = Math.Max(h, s.Height + c.Padding.Top + c.Padding.Bottom + 2);
             }
             page.Items.Add(new RenderItem
@@ -389,10 +389,13 @@ namespace DevExpress.XtraReports.UI
                 RectangleF tr = new RectangleF(i.Bounds.X + i.Padding.Left, i.Bounds.Y + i.Padding.Top, Math.Max(1, i.Bounds.Width - i.Padding.Left - i.Padding.Right), Math.Max(1, i.Bounds.Height - i.Padding.Top - i.Padding.Bottom));
                 using (StringFormat sf = Format(i.Alignment, i.WordWrap))
                 using (Brush b = new SolidBrush(i.ForeColor))
-                    g.DrawString(text ?? "", i.Font ?? XRControl.DefaultFont, b, tr, sf);
+                using (Font f = WorldFont(i.Font))
+                    g.DrawString(text ?? "", f, b, tr, sf);
             }
             g.Restore(state);
         }
+        /// <summary>The font sized in world units (hundredths of an inch), so it scales with the page like everything else.</summary>
+        static Font WorldFont(Font f) { f = f ?? XRControl.DefaultFont; return new Font(f.FontFamily, f.SizeInPoints * 100f / 72f, f.Style, GraphicsUnit.World); }
         static void DrawImage(Graphics g, Image img, RectangleF r)
         {
             float k = Math.Min(r.Width / img.Width, r.Height / img.Height);
@@ -437,8 +440,8 @@ namespace DevExpress.XtraReports.UI
             using (Graphics g = Graphics.FromImage(bmp))
             {
                 g.Clear(PageColor.IsEmpty ? Color.White : PageColor);
-                g.PageUnit = GraphicsUnit.Document;
-                g.ScaleTransform(3f, 3f);
+                g.PageUnit = GraphicsUnit.Pixel;
+                g.ScaleTransform(dpi / 100f, dpi / 100f);
                 g.TextRenderingHint = System.Drawing.Text.TextRenderingHint.AntiAlias;
                 DrawPage(g, n);
             }
