@@ -225,13 +225,6 @@ namespace DevExpress.Xpo.DB
             typeNames = names;
         }
 
-        /// <summary>Reads the XPObjectType rows again (other programs may have added types).</summary>
-        public void RefreshTypes()
-        {
-            EnsureObjectTypeTable();
-            lock (sync) using (FbConnection con = Open()) LoadTypes(con);
-        }
-
         /// <summary>The XPObjectType.OID of a class, registering the class when it has none yet.</summary>
         public int GetTypeId(Type type)
         {
@@ -256,15 +249,27 @@ namespace DevExpress.Xpo.DB
             }
         }
 
-        /// <summary>The registered type ids of the given class and its loaded subclasses.</summary>
-        public List<KeyValuePair<Type, int>> GetConcreteTypes(Type baseType)
+        /// <summary>The classes (with their XPObjectType ids) of the rows of the class's chain that fit the condition.</summary>
+        public List<KeyValuePair<Type, int>> GetStoredTypes(XPClassInfo info, string condition, object[] args)
         {
+            List<int> ids = new List<int>();
+            using (FbConnection con = Open())
+            using (FbCommand cmd = Command(con, null, "SELECT DISTINCT t0.\"ObjectType\" FROM " + FromClause(info.TableChain) + " WHERE " + condition, args))
+            using (FbDataReader r = cmd.ExecuteReader()) {
+                while (r.Read()) if (!r.IsDBNull(0)) ids.Add(r.GetInt32(0));
+            }
             List<KeyValuePair<Type, int>> result = new List<KeyValuePair<Type, int>>();
+            if (ids.Count == 0) return result;
+            EnsureObjectTypeTable();
             lock (sync) {
-                foreach (Type t in XPDictionary.GetKnownTypes()) {
-                    int id;
-                    if (!t.IsAbstract && baseType.IsAssignableFrom(t) && typeIds.TryGetValue(t.FullName, out id))
-                        result.Add(new KeyValuePair<Type, int>(t, id));
+                if (typeNames == null || ids.Exists(id => !typeNames.ContainsKey(id)))
+                    using (FbConnection con = Open()) LoadTypes(con);
+                List<Type> known = XPDictionary.GetKnownTypes();
+                foreach (int id in ids) {
+                    string name;
+                    if (!typeNames.TryGetValue(id, out name)) continue;
+                    Type t = known.Find(k => k.FullName == name);
+                    if (t != null && !t.IsAbstract && info.ClassType.IsAssignableFrom(t)) result.Add(new KeyValuePair<Type, int>(t, id));
                 }
             }
             return result;

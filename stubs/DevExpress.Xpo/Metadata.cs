@@ -200,9 +200,24 @@ namespace DevExpress.Xpo.Metadata
         /// <summary>Every persistent class of the assemblies loaded now.</summary>
         public static List<Type> GetKnownTypes()
         {
+            Assembly[] assemblies = AppDomain.CurrentDomain.GetAssemblies();
+            lock (sync) {
+                if (knownTypes == null || knownFrom != assemblies.Length) {
+                    knownTypes = FindKnownTypes(assemblies);
+                    knownFrom = assemblies.Length;
+                }
+                return new List<Type>(knownTypes);
+            }
+        }
+
+        private static List<Type> knownTypes;
+        private static int knownFrom;
+
+        private static List<Type> FindKnownTypes(Assembly[] assemblies)
+        {
             List<Type> result = new List<Type>();
             AssemblyName xpoName = typeof(XPBaseObject).Assembly.GetName();
-            foreach (Assembly asm in AppDomain.CurrentDomain.GetAssemblies()) {
+            foreach (Assembly asm in assemblies) {
                 bool refers = false;
                 foreach (AssemblyName r in asm.GetReferencedAssemblies()) if (r.Name == xpoName.Name) refers = true;
                 if (!refers) continue;

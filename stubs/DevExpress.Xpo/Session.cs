@@ -214,14 +214,10 @@ namespace DevExpress.Xpo
             store.EnsureClass(info);
             XPClassInfo root = info.Root;
             if (!store.TableExists(info)) return result;
-            List<KeyValuePair<Type, int>> types;
             bool typed = store.HasObjectType(root);
-            if (typed) {
-                store.RefreshTypes();
-                types = store.GetConcreteTypes(info.ClassType);
-            } else {
-                types = new List<KeyValuePair<Type, int>> { new KeyValuePair<Type, int>(info.ClassType, 0) };
-            }
+            List<KeyValuePair<Type, int>> types = typed
+                ? store.GetStoredTypes(info, BaseCondition(info, where, includeDeleted), args ?? new object[0])
+                : new List<KeyValuePair<Type, int>> { new KeyValuePair<Type, int>(info.ClassType, 0) };
             List<KeyValuePair<XPBaseObject, KeyValuePair<XPMemberInfo, object>>> references = new List<KeyValuePair<XPBaseObject, KeyValuePair<XPMemberInfo, object>>>();
             List<XPBaseObject> created = new List<XPBaseObject>();
             loadingDepth++;
@@ -239,10 +235,8 @@ namespace DevExpress.Xpo
                         foreach (XPClassInfo tc in chain)
                             foreach (XPMemberInfo m in tc.OwnColumns)
                                 if (!m.IsDelayed) { columns.Add(m); sql.Append(", ").Append(FirebirdStore.ColumnRef(chain, m)); }
-                        sql.Append(" FROM ").Append(FirebirdStore.FromClause(chain)).Append(" WHERE 1 = 1");
+                        sql.Append(" FROM ").Append(FirebirdStore.FromClause(chain)).Append(" WHERE ").Append(BaseCondition(info, where, includeDeleted));
                         if (typed) sql.Append(" AND t0.\"ObjectType\" = ").Append(t.Value);
-                        if (!includeDeleted && root.HasDeferredDeletion) sql.Append(" AND t0.\"GCRecord\" IS NULL");
-                        if (!string.IsNullOrEmpty(where)) sql.Append(" AND (").Append(where).Append(')');
                         using (FbCommand cmd = FirebirdStore.Command(con, null, sql.ToString(), args ?? new object[0]))
                         using (FbDataReader r = cmd.ExecuteReader()) {
                             while (r.Read()) {
@@ -295,6 +289,14 @@ namespace DevExpress.Xpo
             }
             foreach (XPBaseObject o in created) o.FireLoaded();
             return result;
+        }
+
+        private static string BaseCondition(XPClassInfo info, string where, bool includeDeleted)
+        {
+            string condition = "1 = 1";
+            if (!includeDeleted && info.Root.HasDeferredDeletion) condition += " AND t0.\"GCRecord\" IS NULL";
+            if (!string.IsNullOrEmpty(where)) condition += " AND (" + where + ")";
+            return condition;
         }
 
         internal XPBaseObject CreateForLoad(Type type)
