@@ -3,7 +3,7 @@ using System.Xml.Serialization;
 
 namespace BLL.PimeroMobile
 {
-    class MsgClass
+    public class MsgClass
     {
         public List<PushNotifyMsg> messages;
         /// <summary>
