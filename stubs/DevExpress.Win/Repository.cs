@@ -44,13 +44,18 @@ namespace DevExpress.XtraEditors.Repository
         public virtual string EditorTypeName { get { return "BaseEdit"; } }
         public string Name { get; set; }
         public object Tag { get; set; }
-        public bool ReadOnly { get; set; }
-        public bool Enabled { get; set; }
+        bool fReadOnly;
+        public bool ReadOnly { get { return fReadOnly; } set { fReadOnly = value; OnPropertiesChanged(); } }
+        bool fEnabled;
+        public bool Enabled { get { return fEnabled; } set { fEnabled = value; OnPropertiesChanged(); } }
         public bool AutoHeight { get; set; }
-        public bool AllowFocused { get; set; }
+        bool fAllowFocused;
+        public bool AllowFocused { get { return fAllowFocused; } set { fAllowFocused = value; OnPropertiesChanged(); } }
         public bool UseParentBackground { get; set; }
-        public BorderStyles BorderStyle { get; set; }
-        public string NullText { get; set; }
+        BorderStyles fBorderStyle;
+        public BorderStyles BorderStyle { get { return fBorderStyle; } set { fBorderStyle = value; OnPropertiesChanged(); } }
+        string fNullText;
+        public string NullText { get { return fNullText; } set { fNullText = value; OnPropertiesChanged(); } }
         public string AccessibleName { get; set; }
         public string AccessibleDescription { get; set; }
         public AccessibleRole AccessibleRole { get; set; }
@@ -226,11 +231,16 @@ namespace DevExpress.XtraEditors.Repository
         public RepositoryItemTextEdit() { Mask = new MaskProperties(); NullValuePrompt = ""; }
         public override string EditorTypeName { get { return "TextEdit"; } }
         public MaskProperties Mask { get; private set; }
-        public int MaxLength { get; set; }
-        public char PasswordChar { get; set; }
-        public bool UseSystemPasswordChar { get; set; }
-        public CharacterCasing CharacterCasing { get; set; }
-        public string NullValuePrompt { get; set; }
+        int fMaxLength;
+        public int MaxLength { get { return fMaxLength; } set { fMaxLength = value; OnPropertiesChanged(); } }
+        char fPasswordChar;
+        public char PasswordChar { get { return fPasswordChar; } set { fPasswordChar = value; OnPropertiesChanged(); } }
+        bool fUseSystemPasswordChar;
+        public bool UseSystemPasswordChar { get { return fUseSystemPasswordChar; } set { fUseSystemPasswordChar = value; OnPropertiesChanged(); } }
+        CharacterCasing fCharacterCasing;
+        public CharacterCasing CharacterCasing { get { return fCharacterCasing; } set { fCharacterCasing = value; OnPropertiesChanged(); } }
+        string fNullValuePrompt;
+        public string NullValuePrompt { get { return fNullValuePrompt; } set { fNullValuePrompt = value; OnPropertiesChanged(); } }
         public bool NullValuePromptShowForEmptyValue { get; set; }
         public bool HideSelection { get; set; } = true;
         public bool ValidateOnEnterKey { get; set; }
@@ -247,7 +257,7 @@ namespace DevExpress.XtraEditors.Repository
         /// <summary>With a mask used as display format, values are shown in the mask's pattern.</summary>
         public override string GetDisplayText(FormatInfo format, object editValue)
         {
-            if (Mask.UseMaskAsDisplayFormat && !string.IsNullOrEmpty(Mask.EditMask) && editValue is IFormattable && (format == null || format.IsEmpty))
+            if (Mask.UseMaskAsDisplayFormat && !string.IsNullOrEmpty(Mask.EditMask) && (Mask.MaskType == MaskType.Numeric || Mask.MaskType == MaskType.DateTime || Mask.MaskType == MaskType.DateTimeAdvancingCaret) && editValue is IFormattable && (format == null || format.IsEmpty))
             {
                 FormatInfo f = new FormatInfo();
                 f.FormatType = FormatType.Custom; f.FormatString = Mask.EditMask;
@@ -261,8 +271,10 @@ namespace DevExpress.XtraEditors.Repository
     {
         public RepositoryItemMemoEdit() { WordWrap = true; ScrollBars = ScrollBars.Vertical; AcceptsReturn = true; AutoHeight = false; }
         public override string EditorTypeName { get { return "MemoEdit"; } }
-        public bool WordWrap { get; set; }
-        public ScrollBars ScrollBars { get; set; }
+        bool fWordWrap;
+        public bool WordWrap { get { return fWordWrap; } set { fWordWrap = value; OnPropertiesChanged(); } }
+        ScrollBars fScrollBars;
+        public ScrollBars ScrollBars { get { return fScrollBars; } set { fScrollBars = value; OnPropertiesChanged(); } }
         public bool AcceptsReturn { get; set; }
         public bool AcceptsTab { get; set; }
         public int LinesCount { get; set; }
@@ -288,7 +300,8 @@ namespace DevExpress.XtraEditors.Repository
         protected virtual ButtonPredefines DefaultButtonKind { get { return ButtonPredefines.Ellipsis; } }
         public override string EditorTypeName { get { return "ButtonEdit"; } }
         public EditorButtonCollection Buttons { get; private set; }
-        public TextEditStyles TextEditStyle { get; set; }
+        TextEditStyles fTextEditStyle;
+        public TextEditStyles TextEditStyle { get { return fTextEditStyle; } set { fTextEditStyle = value; OnPropertiesChanged(); } }
         public BorderStyles ButtonsStyle { get; set; }
         public event ButtonPressedEventHandler ButtonClick { add { Events.AddHandler(buttonClick, value); } remove { Events.RemoveHandler(buttonClick, value); } }
         public event ButtonPressedEventHandler ButtonPressed { add { Events.AddHandler(buttonPressed, value); } remove { Events.RemoveHandler(buttonPressed, value); } }
@@ -455,8 +468,10 @@ namespace DevExpress.XtraEditors.Repository
         public RepositoryItemSpinEdit() { Increment = 1; }
         protected override ButtonPredefines DefaultButtonKind { get { return ButtonPredefines.SpinUp; } }
         public override string EditorTypeName { get { return "SpinEdit"; } }
-        public decimal MinValue { get; set; }
-        public decimal MaxValue { get; set; }
+        decimal fMinValue;
+        public decimal MinValue { get { return fMinValue; } set { fMinValue = value; OnPropertiesChanged(); } }
+        decimal fMaxValue;
+        public decimal MaxValue { get { return fMaxValue; } set { fMaxValue = value; OnPropertiesChanged(); } }
         public decimal Increment { get; set; }
         public bool IsFloatValue { get; set; } = true;
         public SpinStyles SpinStyle { get; set; }
@@ -488,8 +503,10 @@ namespace DevExpress.XtraEditors.Repository
         static readonly object checkedChanged = new object(), checkStateChanged = new object(), queryCheckStateByValue = new object();
         public RepositoryItemCheckEdit() { ValueChecked = true; ValueUnchecked = false; Caption = "Check"; DisplayValueChecked = ""; DisplayValueUnchecked = ""; DisplayValueGrayed = ""; RadioGroupIndex = -1; }
         public override string EditorTypeName { get { return "CheckEdit"; } }
-        public string Caption { get; set; }
-        public CheckStyles CheckStyle { get; set; }
+        string fCaption;
+        public string Caption { get { return fCaption; } set { fCaption = value; OnPropertiesChanged(); } }
+        CheckStyles fCheckStyle;
+        public CheckStyles CheckStyle { get { return fCheckStyle; } set { fCheckStyle = value; OnPropertiesChanged(); } }
         public StyleIndeterminate NullStyle { get; set; }
         public object ValueChecked { get; set; }
         public object ValueUnchecked { get; set; }
@@ -497,10 +514,14 @@ namespace DevExpress.XtraEditors.Repository
         public string DisplayValueChecked { get; set; }
         public string DisplayValueUnchecked { get; set; }
         public string DisplayValueGrayed { get; set; }
-        public int RadioGroupIndex { get; set; }
-        public bool AllowGrayed { get; set; }
-        public Image PictureChecked { get; set; }
-        public Image PictureUnchecked { get; set; }
+        int fRadioGroupIndex;
+        public int RadioGroupIndex { get { return fRadioGroupIndex; } set { fRadioGroupIndex = value; OnPropertiesChanged(); } }
+        bool fAllowGrayed;
+        public bool AllowGrayed { get { return fAllowGrayed; } set { fAllowGrayed = value; OnPropertiesChanged(); } }
+        Image fPictureChecked;
+        public Image PictureChecked { get { return fPictureChecked; } set { fPictureChecked = value; OnPropertiesChanged(); } }
+        Image fPictureUnchecked;
+        public Image PictureUnchecked { get { return fPictureUnchecked; } set { fPictureUnchecked = value; OnPropertiesChanged(); } }
         public Image PictureGrayed { get; set; }
         public HorzAlignment GlyphAlignment { get; set; }
         public event EventHandler CheckedChanged { add { Events.AddHandler(checkedChanged, value); } remove { Events.RemoveHandler(checkedChanged, value); } }
@@ -546,7 +567,8 @@ namespace DevExpress.XtraEditors.Repository
         }
         public override string EditorTypeName { get { return "RadioGroup"; } }
         public RadioGroupItemCollection Items { get; private set; }
-        public int Columns { get; set; }
+        int fColumns;
+        public int Columns { get { return fColumns; } set { fColumns = value; OnPropertiesChanged(); } }
         public HorzAlignment GlyphAlignment { get; set; }
         public event EventHandler SelectedIndexChanged { add { Events.AddHandler(selectedIndexChanged, value); } remove { Events.RemoveHandler(selectedIndexChanged, value); } }
         protected internal void RaiseSelectedIndexChanged(object sender, EventArgs e) { RaiseEvent(selectedIndexChanged, sender, e); }
@@ -568,9 +590,11 @@ namespace DevExpress.XtraEditors.Repository
         static readonly object imageChanged = new object();
         public RepositoryItemPictureEdit() { ShowMenu = true; PictureAlignment = ContentAlignment.MiddleCenter; }
         public override string EditorTypeName { get { return "PictureEdit"; } }
-        public PictureSizeMode SizeMode { get; set; }
+        PictureSizeMode fSizeMode;
+        public PictureSizeMode SizeMode { get { return fSizeMode; } set { fSizeMode = value; OnPropertiesChanged(); } }
         public ContentAlignment PictureAlignment { get; set; }
-        public bool ShowMenu { get; set; }
+        bool fShowMenu;
+        public bool ShowMenu { get { return fShowMenu; } set { fShowMenu = value; OnPropertiesChanged(); } }
         public int CustomHeight { get; set; }
         public PictureStoreMode PictureStoreMode { get; set; }
         public Image ErrorImage { get; set; }
@@ -604,8 +628,10 @@ namespace DevExpress.XtraEditors.Repository
 
     public partial class RepositoryItemBaseProgressBar : RepositoryItem
     {
-        public bool ShowTitle { get; set; }
-        public bool PercentView { get; set; } = true;
+        bool fShowTitle;
+        public bool ShowTitle { get { return fShowTitle; } set { fShowTitle = value; OnPropertiesChanged(); } }
+        bool fPercentView = true;
+        public bool PercentView { get { return fPercentView; } set { fPercentView = value; OnPropertiesChanged(); } }
         public Color StartColor { get; set; }
         public Color EndColor { get; set; }
         public ProgressViewStyle ProgressViewStyle { get; set; }
@@ -617,8 +643,10 @@ namespace DevExpress.XtraEditors.Repository
     {
         public RepositoryItemProgressBar() { Maximum = 100; Step = 10; }
         public override string EditorTypeName { get { return "ProgressBarControl"; } }
-        public int Minimum { get; set; }
-        public int Maximum { get; set; }
+        int fMinimum;
+        public int Minimum { get { return fMinimum; } set { fMinimum = value; OnPropertiesChanged(); } }
+        int fMaximum;
+        public int Maximum { get { return fMaximum; } set { fMaximum = value; OnPropertiesChanged(); } }
         public int Step { get; set; }
         public override string GetDisplayText(FormatInfo format, object editValue)
         {
@@ -633,11 +661,14 @@ namespace DevExpress.XtraEditors.Repository
         static readonly object valueChanged = new object();
         public RepositoryItemTrackBar() { Maximum = 10; SmallChange = 1; LargeChange = 5; TickFrequency = 1; }
         public override string EditorTypeName { get { return "TrackBarControl"; } }
-        public int Minimum { get; set; }
-        public int Maximum { get; set; }
+        int fMinimum;
+        public int Minimum { get { return fMinimum; } set { fMinimum = value; OnPropertiesChanged(); } }
+        int fMaximum;
+        public int Maximum { get { return fMaximum; } set { fMaximum = value; OnPropertiesChanged(); } }
         public int SmallChange { get; set; }
         public int LargeChange { get; set; }
-        public int TickFrequency { get; set; }
+        int fTickFrequency;
+        public int TickFrequency { get { return fTickFrequency; } set { fTickFrequency = value; OnPropertiesChanged(); } }
         public TickStyle TickStyle { get; set; }
         public Orientation Orientation { get; set; }
         public bool ShowValueToolTip { get; set; }

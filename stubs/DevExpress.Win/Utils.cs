@@ -29,12 +29,15 @@ namespace DevExpress.Utils
     /// <summary>Which values of an appearance are in force.</summary>
     public partial class AppearanceOptions
     {
-        public bool UseFont { get; set; }
-        public bool UseForeColor { get; set; }
-        public bool UseBackColor { get; set; }
-        public bool UseBorderColor { get; set; }
-        public bool UseTextOptions { get; set; }
-        public bool UseImage { get; set; }
+        bool useFont, useForeColor, useBackColor, useBorderColor, useTextOptions, useImage;
+        internal Action Changed;
+        void Set(ref bool f, bool v) { if (f == v) return; f = v; if (Changed != null) Changed(); }
+        public bool UseFont { get { return useFont; } set { Set(ref useFont, value); } }
+        public bool UseForeColor { get { return useForeColor; } set { Set(ref useForeColor, value); } }
+        public bool UseBackColor { get { return useBackColor; } set { Set(ref useBackColor, value); } }
+        public bool UseBorderColor { get { return useBorderColor; } set { Set(ref useBorderColor, value); } }
+        public bool UseTextOptions { get { return useTextOptions; } set { Set(ref useTextOptions, value); } }
+        public bool UseImage { get { return useImage; } set { Set(ref useImage, value); } }
         public void Assign(AppearanceOptions o)
         {
             UseFont = o.UseFont; UseForeColor = o.UseForeColor; UseBackColor = o.UseBackColor;
@@ -45,10 +48,16 @@ namespace DevExpress.Utils
     /// <summary>Alignment, wrapping and trimming of an appearance's text.</summary>
     public partial class TextOptions
     {
-        public HorzAlignment HAlignment { get; set; }
-        public VertAlignment VAlignment { get; set; }
-        public WordWrap WordWrap { get; set; }
-        public Trimming Trimming { get; set; }
+        HorzAlignment hAlignment;
+        VertAlignment vAlignment;
+        WordWrap wordWrap;
+        Trimming trimming;
+        internal Action Changed;
+        void Notify() { if (Changed != null) Changed(); }
+        public HorzAlignment HAlignment { get { return hAlignment; } set { hAlignment = value; Notify(); } }
+        public VertAlignment VAlignment { get { return vAlignment; } set { vAlignment = value; Notify(); } }
+        public WordWrap WordWrap { get { return wordWrap; } set { wordWrap = value; Notify(); } }
+        public Trimming Trimming { get { return trimming; } set { trimming = value; Notify(); } }
         public HKeyPrefix HotkeyPrefix { get; set; }
         public void Assign(TextOptions o)
         {
@@ -93,7 +102,7 @@ namespace DevExpress.Utils
         Color backColor = Color.Empty, backColor2 = Color.Empty, foreColor = Color.Empty, borderColor = Color.Empty;
         Font font;
         Image image;
-        public AppearanceObject() { Options = new AppearanceOptions(); TextOptions = new TextOptions(); }
+        public AppearanceObject() { Options = new AppearanceOptions(); TextOptions = new TextOptions(); Options.Changed = OnChanged; TextOptions.Changed = OnChanged; }
         public AppearanceObject(string name) : this() { Name = name; }
         public string Name { get; set; }
         public event EventHandler Changed;

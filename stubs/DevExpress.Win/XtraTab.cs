@@ -43,6 +43,8 @@ namespace DevExpress.XtraTab
         public DefaultBoolean ShowCloseButton { get; set; }
         public PageAppearance Appearance { get; private set; }
         public XtraTabControl TabControlOwner { get; internal set; }
+        /// <summary>The tab control holding this page.</summary>
+        public XtraTabControl TabControl { get { return TabControlOwner ?? Parent as XtraTabControl; } }
     }
 
     public partial class PageAppearance
