@@ -41,7 +41,8 @@ namespace MobileSync.Tests
 
         public static void Clear()
         {
-            foreach (string f in new[] { "pim.xml", "ahash.txt", "thash.txt", "chash.txt", "nhash.xml", "command.xml", "response.xml", "errors.txt", "DalravikSyncRec.exe" })
+            foreach (string f in new[] { "pim.xml", "ahash.txt", "thash.txt", "chash.txt", "nhash.xml", "command.xml", "response.xml", "errors.txt", "DalravikSyncRec.exe",
+                "MobileSync.exe", "Microsoft.WindowsMobile.PocketOutlook.dll", "libcoredll.so" })
                 File.Delete(Path.Combine(Temp, f));
         }
 
