@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using BLL.BusinessObjects;
 using System.IO;
 using Rebex.Net;
 using BLL.Trace;

@@ -6,7 +6,6 @@ using ModuleBase;
 using BLL;
 using Rebex.Net;
 using BLL.Trace;
-using BLL.BusinessObjects;
 using System.IO;
 
 namespace EmailModule

@@ -80,7 +80,7 @@ namespace EmailModule {
                                                         string.Format(EmailModule.Res.Strings.IMAP_LOADHEADERS, mf.FolderName)));
                                                 }
                                                 HashSet<string> onlineList = new HashSet<string>();
-                                                List<string> offlineList = EmailApp.Instance.MailFolderDict[mf.FolderID].EmailList.Uids;
+                                                List<string> offlineList = new List<string>(EmailApp.Instance.MailFolderDict[mf.FolderID].EmailList.Uids);
                                                 imap.SelectFolder(mf.FolderName);
                                                 ImapMessageCollection emails = imap.GetMessageList(ImapListFields.Envelope | ImapListFields.Flags);
                                                 ImapMessageCollection downloads = new ImapMessageCollection();

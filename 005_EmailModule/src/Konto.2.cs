@@ -5,17 +5,12 @@ using DevExpress.XtraEditors;
 using BLL;
 using System.Net.Mail;
 using BLL.Trace;
-using BLL.Util;
 using DevExpress.XtraRichEdit.API.Native;
 using DevExpress.XtraRichEdit;
 using Rebex.Net;
 using System.IO;
-using BLL.Controls;
-using Rebex.Security.Cryptography;
 using Rebex.Mail;
 using Microsoft.Win32;
-using EmailModule.Controller;
-using EmailModule.Classes;
 using System.Drawing.Printing;
 using Rebex;
 

@@ -11,8 +11,6 @@ using DevExpress.XtraWizard;
 using Microsoft.Win32;
 using DevExpress.XtraEditors.DXErrorProvider;
 using BLL;
-using BLL.Activation;
-using EmailModule.Data;
 using DevExpress.XtraEditors.Repository;
 using DevExpress.LookAndFeel;
 using DevExpress.XtraEditors.Controls;
@@ -20,9 +18,6 @@ using DevExpress.XtraEditors.Filtering;
 using DevExpress.XtraEditors.Filtering.Templates;
 using DevExpress.Data.Filtering;
 using DevExpress.XtraTab;
-using BLL.Lokalisierung;
-using BLL.OutlookClasses;
-using Krypto;
 using System.Resources;
 
 #endregion

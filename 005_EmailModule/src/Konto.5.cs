@@ -1,13 +1,10 @@
 using BLL;
-using BLL.Logik;
-using BLL.Model;
 using DevExpress.Xpo;
 using DevExpress.XtraEditors;
 using DevExpress.XtraEditors.DXErrorProvider;
 using System;
 using System.Runtime.CompilerServices;
 using System.Windows.Forms;
-using bl = BLL.EmailModuleBL;
 
 namespace EmailModule
 {

@@ -5,19 +5,14 @@ using System.ComponentModel;
 using System.Drawing;
 using Rebex.Mail;
 using Rebex.Net;
-using Rebex.Net.Imap;
-using Rebex.Net.Pop3;
 using System.Windows.Forms;
-using Rebex.Net.Smtp;
 using System.Data;
 
 
 using DevExpress.XtraEditors;
 using DevExpress.XtraEditors.Mask;
 using DevExpress.XtraEditors.DXErrorProvider;
-using Rebex.IO;
 using DevExpress.XtraLayout;
-using Rebex.IO.Mime;
 using BLL;
 using DevExpress.XtraGrid.Columns;
 using DevExpress.XtraGrid.Views.Base;

@@ -5,9 +5,7 @@ using System.Windows.Forms;
 using Rebex.Mail;
 using DevExpress.XtraEditors;
 using DevExpress.XtraEditors.Repository;
-using AccountWizard;
 using DevExpress.XtraRichEdit;
-using BLL.ExchangeServer;
 
 namespace EmailModule
 {

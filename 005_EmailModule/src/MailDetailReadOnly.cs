@@ -9,7 +9,6 @@ namespace EmailModule {
     using Rebex.Mime;
     using EmailModule.Reports;
     using DevExpress.XtraBars;
-    using Utility = BLL.Utility;
     using DevExpress.XtraBars.Ribbon;
     public partial class MailDetailReadOnly : DevExpress.XtraBars.Ribbon.RibbonForm {
         private MailMessage mailMsg;

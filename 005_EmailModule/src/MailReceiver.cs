@@ -8,7 +8,6 @@ using System.Collections.Generic;
 using System.Windows.Forms;
 using DevExpress.XtraEditors;
 using EmailModule.Res;
-using BLL.EventArguments;
 using BLL.Trace;
 using EmailModule.Rules;
 

@@ -75,7 +75,7 @@ namespace EmailModule
                 Guid outboxKey = EmailApp.Instance.SpecialFolderKeys["outbox"];
                 Guid sentBoxKey = EmailApp.Instance.SpecialFolderKeys["sent"];
                 EmailApp.Instance.loadMailsInDictionary(outboxKey);
-                EmailList outbox = EmailApp.Instance.MailFolderDict[outboxKey];
+                EmailList outbox = EmailApp.Instance.MailFolderDict[outboxKey].EmailList;
 
                 // Alle Mails holen
                 List<Email> mails = EmailApp.getMailsInOutbox();

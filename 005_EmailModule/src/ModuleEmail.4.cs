@@ -8,13 +8,10 @@ using System.Windows.Forms;
 using System.IO;
 using System.Linq;
 
-using Rebex.Data;
 using Rebex.Mail;
 using Rebex.Mime;
 using Rebex.Mime.Headers;
-using Rebex.Recovery;
 using Rebex.Net;
-using Rebex.Security.Certificates;
 
 
 using ModuleBase;
@@ -26,7 +23,6 @@ using DevExpress.XtraEditors;
 using Outlook = Microsoft.Office.Interop.Outlook;
 using DevExpress.XtraBars;
 using DevExpress.XtraTreeList.Nodes;
-using MimeDetect;
 using BLL.Trace;
 using DevExpress.XtraGrid.Views.Grid;
 using Microsoft.Win32;

@@ -16,8 +16,6 @@ using System.IO;
 using BLL;
 using BLL.Config;
 using BLL.Trace;
-using BLL.LanguageSetup;
-using BLL.ToolTips;
 using DevExpress.XtraTreeList.Columns;
 using EmailModule.Res;
 using ModuleBase;

@@ -22,11 +22,8 @@ using DevExpress.XtraGrid.Columns;
 using System.Diagnostics;
 using EmailModule.Res;
 using DevExpress.XtraGrid;
-using BLL.Utils;
 using Microsoft.Office.Interop.Outlook;
-using EmailModule.VS.SettingsNET;
 using BLL;
-using BLL.Xpo;
 using DevExpress.Data.Filtering;
 using DevExpress.Utils;
 

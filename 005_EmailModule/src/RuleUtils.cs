@@ -4,7 +4,6 @@ using BLL;
 using System.Runtime.Serialization;
 using DevExpress.Xpo;
 using DevExpress.Data.Filtering;
-using Rebex.IO.Mime.Header;
 using DevExpress.XtraEditors;
 using System.Windows.Forms;
 using DevExpress.XtraEditors.Controls;

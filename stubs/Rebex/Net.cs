@@ -158,6 +158,12 @@ namespace Rebex.Net
         public ImapMessageFlags PermanentFlags { get; private set; }
     }
 
+    /// <summary>What GetFolderInfo tells about one folder.</summary>
+    public class ImapFolderInfo : ImapFolder
+    {
+        internal ImapFolderInfo(IMailFolder f) : base(f) { }
+    }
+
     public class ImapFolderCollection : List<ImapFolder> { }
 
     /// <summary>What a message list holds about one message.</summary>
@@ -244,7 +250,7 @@ namespace Rebex.Net
             return list;
         }
 
-        public ImapFolder GetFolderInfo(string name) { return new ImapFolder(Folder(name)); }
+        public ImapFolderInfo GetFolderInfo(string name) { return new ImapFolderInfo(Folder(name)); }
 
         public bool FolderExists(string name)
         {

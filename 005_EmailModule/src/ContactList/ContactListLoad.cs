@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Windows.Forms;
 using DevExpress.XtraEditors;
 using System.IO;
-using BLL.ContactBLL;
 
 namespace EmailModule.ContactList
 {
