@@ -247,6 +247,7 @@ namespace BLL {
 							if (dataDirMode == DataDirModes.WindowsUser) {
 								XtraMessageBox.Show("Could not connect to Firebird database server. Please make sure that the server is installed and running.");
 							}
+							app = null;
 							return null;
 						}
 
@@ -264,6 +265,8 @@ namespace BLL {
 						app.LoadMruDictionary();
 					} catch (Exception e) {
 						Trace.Tracer.WriteLine(e.ToString(), Trace.Tracer.MessageTypes.Error, "Cannot initialize application.");
+						// a half-built App is not handed out; the next call tries again
+						app = null;
 					}
 				}
 				return app;
@@ -1675,6 +1678,7 @@ Category.Fields.IsAppointmentCategory == new OperandValue(true)), false);
 				if (Directory.Exists(backupPath)) {
 					Directory.Delete(backupPath, true);
 				}
+				Directory.CreateDirectory(backupPath);
 
 				// datenordner kopieren
 				CopyFolder(DataDir, backupPath);
