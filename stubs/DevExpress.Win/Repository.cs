@@ -708,6 +708,8 @@ namespace DevExpress.XtraEditors.Repository
         static readonly object queryDisplayText = new object(), queryResultValue = new object(), queryPopupValue = new object();
         PopupContainerControl popupControl;
         public override string EditorTypeName { get { return "PopupContainerEdit"; } }
+        /// <summary>The item itself, for code that reaches its settings as an editor's would.</summary>
+        public RepositoryItemPopupContainerEdit Properties { get { return this; } }
         public PopupContainerControl PopupControl { get { return popupControl; } set { popupControl = value; OnPropertiesChanged(); } }
         public bool PopupSizeable { get; set; } = true;
         public bool CloseOnLostFocus { get; set; } = true;
