@@ -95,7 +95,7 @@ namespace UIControls
         public XPCollection<Folder> Folders
         {
             get { return folders; }
-            set { folders = value; }
+            set { folders = value; DataSource = value; }
         }
 
         /// <summary>

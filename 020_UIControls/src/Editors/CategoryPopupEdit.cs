@@ -8,6 +8,7 @@ using System.Windows.Forms.Design;
 using System.Drawing.Design;
 
 using BLL;
+using Trace = BLL.Trace;
 
 using DevExpress.Xpo;
 using DevExpress.XtraTreeList;

@@ -6,6 +6,7 @@ using System.Windows.Forms;
 using System.Drawing.Design;
 
 using BLL;
+using Trace = BLL.Trace;
 
 using DevExpress.Xpo;
 using DevExpress.XtraTreeList;
@@ -199,6 +200,10 @@ namespace UIControls.Editors
         public XPCollection<Folder> Folders {
             get {
                 return this.folders;
+            }
+            set {
+                this.folders = value;
+                treeList.DataSource = value;
             }
         }
 
