@@ -158,7 +158,7 @@ namespace BLL.Config
 
         /// <summary>
         /// Reads the user's settings from path, or starts new ones there. A new configuration opens
-        /// every folder that is not a root.
+        /// every folder below the roots that the acting user may read.
         /// </summary>
         public static UserLocalConfig Load(string path, Session session, User user)
         {
@@ -181,7 +181,7 @@ namespace BLL.Config
             {
                 foreach (Folder folder in new XPCollection<Folder>(session))
                 {
-                    if (folder.IsRoot)
+                    if (folder.IsRoot || !folder.CanReadContent)
                         continue;
                     List<string> ids;
                     if (!config.openFolders.TryGetValue(folder.GetType().Name, out ids))
