@@ -10,6 +10,22 @@ using DevExpress.Xpo.Metadata;
 
 namespace DevExpress.Xpo
 {
+    public delegate void ObjectChangeEventHandler(object sender, ObjectChangeEventArgs e);
+
+    public class ObjectChangeEventArgs : EventArgs
+    {
+        public ObjectChangeEventArgs(string propertyName, object oldValue, object newValue)
+        {
+            PropertyName = propertyName;
+            OldValue = oldValue;
+            NewValue = newValue;
+        }
+
+        public string PropertyName { get; private set; }
+        public object OldValue { get; private set; }
+        public object NewValue { get; private set; }
+    }
+
     public abstract class XPBaseObject : INotifyPropertyChanged
     {
         private readonly Session session;
@@ -24,6 +40,9 @@ namespace DevExpress.Xpo
         internal bool isDeleted;
 
         public event PropertyChangedEventHandler PropertyChanged;
+
+        /// <summary>Raised after a member changed through SetPropertyValue (not while loading).</summary>
+        public event ObjectChangeEventHandler Changed;
 
         protected XPBaseObject() : this(null) { }
 
@@ -83,6 +102,8 @@ namespace DevExpress.Xpo
             XPMemberInfo member = ClassInfo.FindMember(propertyName);
             if (member != null && member.Kind == MemberKind.Reference && member.Counterpart != null)
                 Session.MoveBetweenCollections(this, member, oldValue as XPBaseObject, newValue as XPBaseObject);
+            ObjectChangeEventHandler changed = Changed;
+            if (changed != null) changed(this, new ObjectChangeEventArgs(propertyName, oldValue, newValue));
             PropertyChangedEventHandler handler = PropertyChanged;
             if (handler != null) handler(this, new PropertyChangedEventArgs(propertyName));
         }

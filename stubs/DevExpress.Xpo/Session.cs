@@ -199,6 +199,11 @@ namespace DevExpress.Xpo
             foreach (XPBaseObject o in LoadObjects(info, where, args, selectDeleted, false)) {
                 if ((selectDeleted || !o.IsDeleted) && CriteriaEvaluator.Fit(o, criteria)) result.Add(o);
             }
+            // Objects changed in this session are judged by their values here, not by their rows.
+            if (where != null) {
+                foreach (XPBaseObject o in SessionObjects(info.ClassType))
+                    if (!o.isNew && (o.isModified || HasLinkChanges(o)) && (selectDeleted || !o.IsDeleted) && !result.Contains(o) && CriteriaEvaluator.Fit(o, criteria)) result.Add(o);
+            }
             if (behavior == PersistentCriteriaEvaluationBehavior.InTransaction || Batching) {
                 foreach (XPBaseObject n in newObjects.ToArray())
                     if (info.ClassType.IsInstanceOfType(n) && !n.IsDeleted && !result.Contains(n) && CriteriaEvaluator.Fit(n, criteria)) result.Add(n);
@@ -297,6 +302,12 @@ namespace DevExpress.Xpo
             if (!includeDeleted && info.Root.HasDeferredDeletion) condition += " AND t0.\"GCRecord\" IS NULL";
             if (!string.IsNullOrEmpty(where)) condition += " AND (" + where + ")";
             return condition;
+        }
+
+        private bool HasLinkChanges(XPBaseObject o)
+        {
+            foreach (LinkOp op in linkOps.Values) if (ReferenceEquals(op.Owner, o) || ReferenceEquals(op.Element, o)) return true;
+            return false;
         }
 
         internal XPBaseObject CreateForLoad(Type type)

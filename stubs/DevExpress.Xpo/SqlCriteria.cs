@@ -24,34 +24,88 @@ namespace DevExpress.Xpo.Generators
             return sql;
         }
 
-        // Only an And of simple comparisons is narrowed; anything else keeps every row.
+        // And narrows by every part it can express, Or only when it can express all its parts;
+        // comparisons of a plain column with a value and contains-conditions over a many-to-many
+        // collection by key are expressed, anything else keeps every row.
         private static string Narrow(XPClassInfo info, List<XPClassInfo> chain, CriteriaOperator op, List<object> args)
         {
             GroupOperator g = op as GroupOperator;
             if (!ReferenceEquals(g, null)) {
-                if (g.OperatorType != GroupOperatorType.And) return null;
                 List<string> parts = new List<string>();
                 foreach (CriteriaOperator child in g.Operands) {
                     if (ReferenceEquals(child, null)) continue;
                     string s = Narrow(info, chain, child, args);
                     if (s != null) parts.Add("(" + s + ")");
+                    else if (g.OperatorType == GroupOperatorType.Or) return null;
                 }
-                return parts.Count == 0 ? null : string.Join(" AND ", parts.ToArray());
+                if (parts.Count == 0) return null;
+                return string.Join(g.OperatorType == GroupOperatorType.And ? " AND " : " OR ", parts.ToArray());
             }
             BinaryOperator b = op as BinaryOperator;
-            if (!ReferenceEquals(b, null) && b.OperatorType == BinaryOperatorType.Equal) {
-                OperandProperty p = b.LeftOperand as OperandProperty;
-                OperandValue v = b.RightOperand as OperandValue;
-                if (ReferenceEquals(p, null) || ReferenceEquals(v, null) || v.Value == null) return null;
-                XPMemberInfo m = info.FindMember(p.PropertyName);
-                if (m == null || m.Kind != MemberKind.Column || m.Converter != null || m.IsDelayed) return null;
-                Type t = Nullable.GetUnderlyingType(m.MemberType) ?? m.MemberType;
-                if (!(t == typeof(Guid) || t == typeof(int) || t == typeof(long) || (t == typeof(string) && m.Size > 0 && m.Size <= 8191))) return null;
-                if (v.Value.GetType() != t) return null;
-                args.Add(v.Value);
-                return FirebirdStore.ColumnRef(chain, m) + " = @p" + (args.Count - 1);
+            if (!ReferenceEquals(b, null)) {
+                string column = Column(info, chain, b.LeftOperand as OperandProperty, b.RightOperand as OperandValue);
+                if (column == null) return null;
+                string sign;
+                switch (b.OperatorType) {
+                    case BinaryOperatorType.Equal: sign = " = "; break;
+                    case BinaryOperatorType.Greater: sign = " > "; break;
+                    case BinaryOperatorType.Less: sign = " < "; break;
+                    case BinaryOperatorType.GreaterOrEqual: sign = " >= "; break;
+                    case BinaryOperatorType.LessOrEqual: sign = " <= "; break;
+                    default: return null;
+                }
+                args.Add(((OperandValue)b.RightOperand).Value);
+                return column + sign + "@p" + (args.Count - 1);
+            }
+            ContainsOperator c = op as ContainsOperator;
+            if (!ReferenceEquals(c, null) && !ReferenceEquals(c.CollectionProperty, null)) {
+                XPMemberInfo m = info.FindMember(c.CollectionProperty.PropertyName);
+                if (m == null || !m.IsManyToMany || ReferenceEquals(c.Condition, null)) return null;
+                XPClassInfo element = XPDictionary.GetClassInfo(m.ReferenceType);
+                string keys = ElementKeys(element, c.Condition, SqlTypes.Quote(m.LinkElementColumn), args);
+                if (keys == null) return null;
+                return FirebirdStore.Alias(0) + "." + SqlTypes.Quote(info.KeyProperty.MappingField) + " IN (SELECT " + SqlTypes.Quote(m.LinkOwnerColumn)
+                    + " FROM " + SqlTypes.Quote(m.LinkTable) + " WHERE " + keys + ")";
             }
             return null;
+        }
+
+        // "[OID] = x" or an Or of them, over the key column of the link table.
+        private static string ElementKeys(XPClassInfo element, CriteriaOperator condition, string linkColumn, List<object> args)
+        {
+            GroupOperator g = condition as GroupOperator;
+            if (!ReferenceEquals(g, null)) {
+                if (g.OperatorType != GroupOperatorType.Or && g.Operands.Count != 1) return null;
+                List<string> parts = new List<string>();
+                foreach (CriteriaOperator child in g.Operands) {
+                    if (ReferenceEquals(child, null)) continue;
+                    string s = ElementKeys(element, child, linkColumn, args);
+                    if (s == null) return null;
+                    parts.Add(s);
+                }
+                return parts.Count == 0 ? null : "(" + string.Join(" OR ", parts.ToArray()) + ")";
+            }
+            BinaryOperator b = condition as BinaryOperator;
+            if (ReferenceEquals(b, null) || b.OperatorType != BinaryOperatorType.Equal) return null;
+            OperandProperty p = b.LeftOperand as OperandProperty;
+            OperandValue v = b.RightOperand as OperandValue;
+            if (ReferenceEquals(p, null) || ReferenceEquals(v, null) || v.Value == null) return null;
+            XPMemberInfo key = element.KeyProperty;
+            if (p.PropertyName != key.Name || v.Value.GetType() != key.MemberType) return null;
+            args.Add(v.Value);
+            return linkColumn + " = @p" + (args.Count - 1);
+        }
+
+        // The column of a plain member compared with a value of its own type, or null.
+        private static string Column(XPClassInfo info, List<XPClassInfo> chain, OperandProperty p, OperandValue v)
+        {
+            if (ReferenceEquals(p, null) || ReferenceEquals(v, null) || v.Value == null) return null;
+            XPMemberInfo m = info.FindMember(p.PropertyName);
+            if (m == null || m.Kind != MemberKind.Column || m.Converter != null || m.IsDelayed) return null;
+            Type t = Nullable.GetUnderlyingType(m.MemberType) ?? m.MemberType;
+            if (!(t == typeof(Guid) || t == typeof(int) || t == typeof(long) || t == typeof(DateTime) || (t == typeof(string) && m.Size > 0 && m.Size <= 8191))) return null;
+            if (v.Value.GetType() != t) return null;
+            return FirebirdStore.ColumnRef(chain, m);
         }
     }
 
