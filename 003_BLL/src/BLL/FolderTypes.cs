@@ -9,6 +9,8 @@ namespace BLL
 		AppointmentFolder,
 		TaskFolder,
 		NoteFolder,
-		ContactFolder
+		ContactFolder,
+		/// <summary>No folder type chosen yet (020's custom field control before it is given one).</summary>
+		Any
 	}
 }
