@@ -40,17 +40,45 @@ namespace DevExpress.Xpo
     {
         private static Session session;
 
-        public static string ConnectionString { get; set; }
-        public static IDataLayer DataLayer { get; set; }
+        private static string connectionString;
+        private static IDataLayer dataLayer;
+
+        public static string ConnectionString {
+            get { return connectionString; }
+            set { connectionString = value; ForgetSharedDataLayers(); }
+        }
+
+        public static IDataLayer DataLayer {
+            get { return dataLayer; }
+            set { dataLayer = value; ForgetSharedDataLayers(); }
+        }
 
         public static Session Session {
             get { return session ?? (session = new Session()); }
             set { session = value; }
         }
 
+        private static readonly Dictionary<string, IDataLayer> shared = new Dictionary<string, IDataLayer>();
+
         public static IDataLayer GetDataLayer(string connectionString, AutoCreateOption autoCreateOption)
         {
             return new FirebirdStore(connectionString, autoCreateOption);
+        }
+
+        internal static void ForgetSharedDataLayers()
+        {
+            lock (shared) shared.Clear();
+        }
+
+        // Sessions made without a data layer share one per connection string, with its schema knowledge.
+        internal static IDataLayer GetSharedDataLayer(string connectionString)
+        {
+            lock (shared) {
+                IDataLayer layer;
+                string key = connectionString ?? "";
+                if (!shared.TryGetValue(key, out layer)) shared[key] = layer = GetDataLayer(connectionString, AutoCreateOption.DatabaseAndSchema);
+                return layer;
+            }
         }
     }
 
@@ -76,7 +104,7 @@ namespace DevExpress.Xpo
         public IDataLayer DataLayer {
             get {
                 if (dataLayer == null)
-                    dataLayer = XpoDefault.DataLayer ?? XpoDefault.GetDataLayer(XpoDefault.ConnectionString, AutoCreateOption.DatabaseAndSchema);
+                    dataLayer = XpoDefault.DataLayer ?? XpoDefault.GetSharedDataLayer(XpoDefault.ConnectionString);
                 return dataLayer;
             }
         }
@@ -130,7 +158,11 @@ namespace DevExpress.Xpo
             foreach (Type t in types) Store.EnsureClass(XPDictionary.GetClassInfo(t));
         }
 
-        public void Disconnect() { FbConnection.ClearAllPools(); }
+        public void Disconnect()
+        {
+            FbConnection.ClearAllPools();
+            XpoDefault.ForgetSharedDataLayers();
+        }
 
         public void DropCache()
         {
