@@ -76,7 +76,7 @@ namespace PimeroService
         {
             App.IsWindowsService = true;
 
-            App.DataDirMode = App.DataDirModes.CommonAppData;
+            App.DataDirMode = App.DataDirModes.CommonUser;
 
             Tracer.WriteLine("+++ Creating Pimero Service.", Tracer.MessageTypes.Info);
 
@@ -414,7 +414,7 @@ namespace PimeroService
 
         private void LoadServerConfig()
         {
-            App.DataDirMode = App.DataDirModes.CommonAppData;
+            App.DataDirMode = App.DataDirModes.CommonUser;
 
             string serverSettingsDir = Path.Combine(App.DataDir, "Server settings");
 

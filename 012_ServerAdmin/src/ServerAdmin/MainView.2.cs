@@ -50,12 +50,12 @@ namespace ServerAdmin
                     Exception InstallException = null;
                     // The program must be closed and the service stopped before the database file
                     // is overwritten. Either check returns before the file is touched.
-                    if (Install.PimeroProgramRunning(ref InstallException))
+                    if (Install.GartarelProgramRunning(ref InstallException))
                     {
                         XtraMessageBox.Show(Strings.CLOSE_BEFORE_RESTORE);
                         return;
                     }
-                    if (!Install.StopPimeroService(ref InstallException))
+                    if (!Install.StopGartarelService(ref InstallException))
                     {
                         XtraMessageBox.Show(Strings.CLOSE_SERVICE_BEFORE_RESTORE);
                         return;
@@ -131,12 +131,12 @@ namespace ServerAdmin
                     FocusedBackup.Extension == ".FDB")
                 {
                     Exception InstallException = null;
-                    if (Install.PimeroProgramRunning(ref InstallException))
+                    if (Install.GartarelProgramRunning(ref InstallException))
                     {
                         XtraMessageBox.Show(Strings.CLOSE_BEFORE_RESTORE);
                         return;
                     }
-                    if (!Install.StopPimeroService(ref InstallException))
+                    if (!Install.StopGartarelService(ref InstallException))
                     {
                         XtraMessageBox.Show(Strings.CLOSE_SERVICE_BEFORE_RESTORE);
                         return;
@@ -247,8 +247,8 @@ namespace ServerAdmin
                 // Disconnects any open database and switches the application to shared data and
                 // server mode before the server layer below is created.
                 App.DisconnectDatabase();
-                App.DataDirMode = App.DataDirModes.Shared;
-                App.DatabaseMode = App.DatabaseModes.Server;
+                App.DataDirMode = App.DataDirModes.CommonUser;
+                App.DatabaseMode = App.DatabaseModes.FirebirdServerDB;
                 FirebirdServerDataLayer layer = new FirebirdServerDataLayer();
                 int itemCount;
                 DateTime dateTime;

@@ -31,8 +31,8 @@ namespace ServerAdmin
         {
             // The database and data-directory modes are set before InitializeComponent and before
             // App.DataDir is used, so every path below resolves to the shared server data folder.
-            App.DatabaseMode = App.DatabaseModes.Server;
-            App.DataDirMode = App.DataDirModes.CommonApplicationData;
+            App.DatabaseMode = App.DatabaseModes.FirebirdServerDB;
+            App.DataDirMode = App.DataDirModes.CommonUser;
 
             InitializeComponent();
             this.admin_password_was_provided = admin_password_was_provided;
@@ -418,7 +418,7 @@ namespace ServerAdmin
                 {
                     // The mode is set again so that App.DataDir points to the shared folder before
                     // the config path is built.
-                    App.DataDirMode = App.DataDirModes.CommonApplicationData;
+                    App.DataDirMode = App.DataDirModes.CommonUser;
                     string configPath = Path.Combine(App.DataDir, "Server settings");
                     if (!Directory.Exists(configPath))
                     {
