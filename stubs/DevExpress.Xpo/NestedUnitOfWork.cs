@@ -23,6 +23,8 @@ namespace DevExpress.Xpo
 
         public Session Parent { get { return parent; } }
 
+        internal override bool ReadsRowsDirectly { get { return false; } }
+
         /// <summary>The copy in this unit of work of an object of the parent session.</summary>
         public T GetNestedObject<T>(T obj)
         {

@@ -227,9 +227,12 @@ namespace DevExpress.Xpo
         {
             List<object> result = new List<object>();
             object[] args;
-            string where = SqlCriteria.Translate(info, criteria, out args);
+            bool exact;
+            string where = SqlCriteria.Translate(info, criteria, out args, out exact);
             foreach (XPBaseObject o in LoadObjects(info, where, args, selectDeleted, false)) {
-                if ((selectDeleted || !o.IsDeleted) && CriteriaEvaluator.Fit(o, criteria)) result.Add(o);
+                // Rows read as they are stored fit an exact condition already.
+                bool asStored = exact && ReadsRowsDirectly && !o.isModified && !HasLinkChanges(o);
+                if ((selectDeleted || !o.IsDeleted) && (asStored || CriteriaEvaluator.Fit(o, criteria))) result.Add(o);
             }
             // Objects changed in this session are judged by their values here, not by their rows.
             if (where != null) {
@@ -335,6 +338,9 @@ namespace DevExpress.Xpo
             if (!string.IsNullOrEmpty(where)) condition += " AND (" + where + ")";
             return condition;
         }
+
+        /// <summary>False where objects carry a parent session's unsaved values.</summary>
+        internal virtual bool ReadsRowsDirectly { get { return true; } }
 
         private bool HasLinkChanges(XPBaseObject o)
         {

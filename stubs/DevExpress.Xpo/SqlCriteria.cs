@@ -18,55 +18,66 @@ namespace DevExpress.Xpo.Generators
         /// <summary>A SQL condition over the class's table chain (aliases t0..tn) with @p0.. parameters, or null.</summary>
         public static string Translate(XPClassInfo info, CriteriaOperator criteria, out object[] args)
         {
+            bool exact;
+            return Translate(info, criteria, out args, out exact);
+        }
+
+        /// <summary>As Translate; exact tells that the condition says all the criteria says (for rows as they are stored).</summary>
+        public static string Translate(XPClassInfo info, CriteriaOperator criteria, out object[] args, out bool exact)
+        {
             List<object> list = new List<object>();
-            string sql = ReferenceEquals(criteria, null) ? null : Narrow(info, info.TableChain, criteria, list);
+            Context context = new Context();
+            string sql = ReferenceEquals(criteria, null) ? null : Narrow(info, info.TableChain, criteria, list, context);
             args = list.ToArray();
+            exact = sql != null && context.Exact;
             return sql;
         }
+
+        private class Context { public bool Exact = true; }
 
         // And narrows by every part it can express, Or only when it can express all its parts;
         // comparisons of a plain column with a value and contains-conditions over a many-to-many
         // collection by key are expressed, anything else keeps every row.
-        private static string Narrow(XPClassInfo info, List<XPClassInfo> chain, CriteriaOperator op, List<object> args)
+        private static string Narrow(XPClassInfo info, List<XPClassInfo> chain, CriteriaOperator op, List<object> args, Context context)
         {
             GroupOperator g = op as GroupOperator;
             if (!ReferenceEquals(g, null)) {
                 List<string> parts = new List<string>();
                 foreach (CriteriaOperator child in g.Operands) {
                     if (ReferenceEquals(child, null)) continue;
-                    string s = Narrow(info, chain, child, args);
+                    string s = Narrow(info, chain, child, args, context);
                     if (s != null) parts.Add("(" + s + ")");
-                    else if (g.OperatorType == GroupOperatorType.Or) return null;
+                    else if (g.OperatorType == GroupOperatorType.Or) { context.Exact = false; return null; }
                 }
-                if (parts.Count == 0) return null;
+                if (parts.Count == 0) { context.Exact = false; return null; }
                 return string.Join(g.OperatorType == GroupOperatorType.And ? " AND " : " OR ", parts.ToArray());
             }
             BinaryOperator b = op as BinaryOperator;
             if (!ReferenceEquals(b, null)) {
-                string column = Column(info, chain, b.LeftOperand as OperandProperty, b.RightOperand as OperandValue);
-                if (column == null) return null;
-                string sign;
+                string column = Column(info, chain, b.LeftOperand as OperandProperty, b.RightOperand as OperandValue, b.OperatorType == BinaryOperatorType.Equal);
+                string sign = null;
                 switch (b.OperatorType) {
                     case BinaryOperatorType.Equal: sign = " = "; break;
                     case BinaryOperatorType.Greater: sign = " > "; break;
                     case BinaryOperatorType.Less: sign = " < "; break;
                     case BinaryOperatorType.GreaterOrEqual: sign = " >= "; break;
                     case BinaryOperatorType.LessOrEqual: sign = " <= "; break;
-                    default: return null;
                 }
+                if (column == null || sign == null) { context.Exact = false; return null; }
                 args.Add(((OperandValue)b.RightOperand).Value);
                 return column + sign + "@p" + (args.Count - 1);
             }
             ContainsOperator c = op as ContainsOperator;
             if (!ReferenceEquals(c, null) && !ReferenceEquals(c.CollectionProperty, null)) {
                 XPMemberInfo m = info.FindMember(c.CollectionProperty.PropertyName);
-                if (m == null || !m.IsManyToMany || ReferenceEquals(c.Condition, null)) return null;
+                if (m == null || !m.IsManyToMany || ReferenceEquals(c.Condition, null)) { context.Exact = false; return null; }
                 XPClassInfo element = XPDictionary.GetClassInfo(m.ReferenceType);
                 string keys = ElementKeys(element, c.Condition, SqlTypes.Quote(m.LinkElementColumn), args);
-                if (keys == null) return null;
+                if (keys == null) { context.Exact = false; return null; }
                 return FirebirdStore.Alias(0) + "." + SqlTypes.Quote(info.KeyProperty.MappingField) + " IN (SELECT " + SqlTypes.Quote(m.LinkOwnerColumn)
                     + " FROM " + SqlTypes.Quote(m.LinkTable) + " WHERE " + keys + ")";
             }
+            context.Exact = false;
             return null;
         }
 
@@ -97,13 +108,14 @@ namespace DevExpress.Xpo.Generators
         }
 
         // The column of a plain member compared with a value of its own type, or null.
-        private static string Column(XPClassInfo info, List<XPClassInfo> chain, OperandProperty p, OperandValue v)
+        private static string Column(XPClassInfo info, List<XPClassInfo> chain, OperandProperty p, OperandValue v, bool equality)
         {
             if (ReferenceEquals(p, null) || ReferenceEquals(v, null) || v.Value == null) return null;
             XPMemberInfo m = info.FindMember(p.PropertyName);
             if (m == null || m.Kind != MemberKind.Column || m.Converter != null || m.IsDelayed) return null;
             Type t = Nullable.GetUnderlyingType(m.MemberType) ?? m.MemberType;
-            if (!(t == typeof(Guid) || t == typeof(int) || t == typeof(long) || t == typeof(DateTime) || (t == typeof(string) && m.Size > 0 && m.Size <= 8191))) return null;
+            if (!(t == typeof(Guid) || t == typeof(int) || t == typeof(long) || t == typeof(DateTime) || (equality && t == typeof(bool))
+                || (t == typeof(string) && m.Size > 0 && m.Size <= 8191))) return null;
             if (v.Value.GetType() != t) return null;
             return FirebirdStore.ColumnRef(chain, m);
         }
