@@ -82,7 +82,7 @@ namespace DevExpress.Xpo
         }
     }
 
-    public class Session : IDisposable
+    public class Session : IDisposable, System.ComponentModel.ISupportInitialize
     {
         [ThreadStatic] internal static bool creatingForLoad;
         private IDataLayer dataLayer;
@@ -171,6 +171,9 @@ namespace DevExpress.Xpo
         }
 
         public virtual void Dispose() { DropCache(); }
+
+        void System.ComponentModel.ISupportInitialize.BeginInit() { }
+        void System.ComponentModel.ISupportInitialize.EndInit() { }
 
         protected virtual void OnBeforeCommitNestedUnitOfWork(SessionManipulationEventArgs e) { }
         protected virtual void OnAfterCommitNestedUnitOfWork(SessionManipulationEventArgs e) { }
