@@ -1569,7 +1569,7 @@ namespace DAL
 
                 FbCommand foo = new FbCommand(selectCommand, fbcon);
                 foo.Parameters.AddWithValue("@owner", BLL.App.Instance.GetActingUser(BLL.App.Instance.GetAppSession()).OidString);
-                int count = (int)foo.ExecuteScalar();
+                int count = Convert.ToInt32(foo.ExecuteScalar());
 
                 return count;
             }
@@ -1612,7 +1612,7 @@ namespace DAL
                 FbCommand foo = new FbCommand(selectCommand, fbcon);
                 foo.Parameters.AddWithValue("@owner", BLL.App.Instance.GetActingUser(BLL.App.Instance.GetAppSession()).OidString);
                 foo.Parameters.AddWithValue("@letter", "%" + letter + "%");
-                int count = (int)foo.ExecuteScalar();
+                int count = Convert.ToInt32(foo.ExecuteScalar());
 
                 return count;
             }
@@ -1729,7 +1729,7 @@ namespace DAL
 
                 FbCommand foo = new FbCommand(selectCommand, fbcon);
                 foo.Parameters.AddWithValue("@owner", BLL.App.Instance.GetActingUser(BLL.App.Instance.GetAppSession()).OidString);
-                int count = (int)foo.ExecuteScalar();
+                int count = Convert.ToInt32(foo.ExecuteScalar());
 
                 return count;
             }
@@ -2622,7 +2622,7 @@ namespace DAL
 				
 				// count all items which are not removed
 				iDBCommand.CommandText = selectCommand1;
-				syncItemCount = (int)iDBCommand.ExecuteScalar();
+				syncItemCount = Convert.ToInt32(iDBCommand.ExecuteScalar());
 				
 				return true;
 			}

@@ -874,9 +874,9 @@ namespace BLL.Utilities {
                 //check if updates where made
                 string checkUpdate = "SELECT COUNT (*) FROM RDB$RELATION_FIELDS WHERE RDB$RELATION_NAME = 'REGISTEREDCLIENTS' AND RDB$FIELD_NAME = 'CLIENTIDHASH'";
                 FirebirdSql.Data.FirebirdClient.FbCommand command = new FirebirdSql.Data.FirebirdClient.FbCommand(checkUpdate, conn);
-                // COUNT(*) on Firebird comes back as an int. A result of zero means the
+                // COUNT(*) comes back as an int (Firebird 2) or a long (Firebird 3). A result of zero means the
                 // CLIENTIDHASH column is missing, so it is added only once.
-                int checkUpdateResult = (int)command.ExecuteScalar();
+                int checkUpdateResult = Convert.ToInt32(command.ExecuteScalar());
 
                 //Not so pretty update, but replacing CLIENTID by Integer because Firebird doesn't allow Primary Keys of CHAR Type
                 if (checkUpdateResult <= 0) {
