@@ -663,7 +663,7 @@ namespace EmailModule
                     {
                         // Keeps only the part after the last backslash, so the prefix test sees
                         // the file name and not the directory path.
-                        sidx = fileNames[i].LastIndexOf('\\');
+                        sidx = fileNames[i].LastIndexOfAny(new[] { '\\', '/' });
                         string filename = fileNames[i].Substring(sidx + 1);
                         if (filename.EndsWith(".pmac") && filename.StartsWith("1"))
                             POP3fileNames.Add(fileNames[i]);
@@ -695,7 +695,7 @@ namespace EmailModule
                     List<string> IMAPfileNames = new List<string>();
                     for (int i = 0; i < fileNames.Length; i++)
                     {
-                        sidx = fileNames[i].LastIndexOf('\\');
+                        sidx = fileNames[i].LastIndexOfAny(new[] { '\\', '/' });
                         string filename = fileNames[i].Substring(sidx + 1);
                         if (filename.EndsWith(".pmac") && filename.StartsWith("2"))
                             IMAPfileNames.Add(fileNames[i]);

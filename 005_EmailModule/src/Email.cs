@@ -244,7 +244,7 @@ namespace EmailModule
         {
             if (File.Exists(path))
             {             
-                int pos = path.LastIndexOf('\\');
+                int pos = path.LastIndexOfAny(new[] { '\\', '/' });
                 // If the path has no backslash separator, or the name has no underscore, the
                 // account number is 0.
                 if (pos < 0)
@@ -280,7 +280,7 @@ namespace EmailModule
         {
             if (File.Exists(path))
             {
-                int pos = path.LastIndexOf('\\');
+                int pos = path.LastIndexOfAny(new[] { '\\', '/' });
                 if (pos < 0)
                 {
                     // If the file name does not match the expected pattern, a new random GUID is

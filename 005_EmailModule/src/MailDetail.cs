@@ -92,7 +92,7 @@ namespace EmailModule
         }
 
         /// <summary>Fills the fields from the predefined values or from the mail answered or forwarded.</summary>
-        internal void Prefill()
+        public void Prefill()
         {
             string text = "";
             if (original != null && originalFolder != null)
@@ -167,7 +167,7 @@ namespace EmailModule
         partial void InsertMergeField();
 
         /// <summary>Builds the mail, writes it to the outbox and closes; a bad address is refused.</summary>
-        internal bool Send()
+        public bool Send()
         {
             foreach (string list in new[] { teTo.Text, teCC.Text, teBCC.Text })
                 foreach (string adr in (list ?? "").Split(new[] { ',', ';' }, StringSplitOptions.RemoveEmptyEntries))

@@ -135,7 +135,7 @@ namespace EmailModule
                 // ...\Local\Work renamed to Jobs gives ...\Local\Jobs. A path with no backslash
                 // would make Substring throw, and the catch below would log that.
                 string folderpath = CurrentMailFolder.PathAbsolute;
-                int lastbackslash = folderpath.LastIndexOf('\\');
+                int lastbackslash = folderpath.LastIndexOfAny(new[] { '\\', '/' });
                 folderpath = folderpath.Substring(0, lastbackslash);
                 folderpath = Path.Combine(folderpath, newFolderName);
                 // The folder's cached contents must be released before Directory.Move, or the move

@@ -35,7 +35,7 @@ namespace EmailModule
         /// <returns>the last directory in the path</returns>
         internal static string stripFolderName( string fullPath )
         {
-            int Start = fullPath.LastIndexOf( '\\' );
+            int Start = fullPath.LastIndexOfAny( new[] { '\\', '/' } );
             return ( fullPath.Substring( Start + 1 ) );
         }
 
@@ -48,7 +48,7 @@ namespace EmailModule
         internal static string stripImapFolderName( string fullpath, EmailApp eapp )
         {
             string Result = fullpath.Substring( eapp.MailDataRoot.Length + 1 );
-            int Start = Result.IndexOf( '\\' );
+            int Start = Result.IndexOfAny( new[] { '\\', '/' } );
 
             // Start is 0 or -1 when no separator follows the account part, so an account folder
             // itself maps to an empty IMAP name.
@@ -79,14 +79,14 @@ namespace EmailModule
             // account's own IMAP delimiter, so "INBOX\Sub" becomes "INBOX.Sub" when the delimiter
             // is ".".
             string Result = fullpath.Substring( eapp.MailDataRoot.Length + 1 );
-            int Start = Result.IndexOf( '\\' );
+            int Start = Result.IndexOfAny( new[] { '\\', '/' } );
 
             if ( Start > 0 )
             {
                 // strip the account(checking account) part
                 string FolderPath = Result.Substring( Start + 1 );
                 // replace the Path delimiters
-                FolderPath = FolderPath.Replace( "\\", acc.ImapDelimiter );
+                FolderPath = FolderPath.Replace( "\\", acc.ImapDelimiter ).Replace( "/", acc.ImapDelimiter );
                 return FolderPath;
             }
             else
@@ -112,7 +112,7 @@ namespace EmailModule
 
             string file = "";
 
-            int start = completeFilePath.LastIndexOf( '\\' );
+            int start = completeFilePath.LastIndexOfAny( new[] { '\\', '/' } );
             file = completeFilePath.Substring( start + 1 );
             // Drops the five characters of ".pmac", so "C:\cfg\12.pmac" gives "12".
             file = file.Remove( file.Length - 5, 5 ); // remove .pmac
@@ -456,7 +456,7 @@ namespace EmailModule
         private static string stripMailAdressFormPath( string imapFolderPath, EmailApp eapp )
         {
             string Result = imapFolderPath.Substring( eapp.MailDataRoot.Length + 1 );
-            int Start = Result.IndexOf( "\\" );
+            int Start = Result.IndexOfAny( new[] { '\\', '/' } );
             if ( Start > 0 )
             {
                 Result = Result.Remove( Start );

@@ -367,7 +367,7 @@ namespace EmailModule.Rules
             // Takes the part after the last backslash and drops the four characters of ".pmr", so
             // "C:\\rules\\1003.pmr" yields 1003. Any non-integer file name returns -1 instead of
             // throwing.
-            int j = path.LastIndexOf('\\');
+            int j = path.LastIndexOfAny(new[] { '\\', '/' });
             string s = path.Substring(j + 1);
             s = s.Remove(s.Length - 4, 4);
 

@@ -1,0 +1,65 @@
+using System;
+using System.Collections.Generic;
+using System.Diagnostics;
+using System.IO;
+using System.Linq;
+using BLL;
+using BLL.Utilities;
+using DAL;
+
+namespace EmailModule.Tests
+{
+    /// <summary>
+    /// A logged-in client on a new standalone database (made by the setup's own
+    /// Install.CreateNewData under /tmp, dropped at the end), so that the module's data goes under
+    /// that folder; the mail accounts point at the servers of scripts/mailservers.sh.
+    /// </summary>
+    public class MailFixture : IDisposable
+    {
+        public readonly string DataDir = Path.Combine("/tmp", "mailtest_" + Guid.NewGuid().ToString("N"));
+        readonly List<string> placed = new List<string>();
+
+        public MailFixture()
+        {
+            Directory.CreateDirectory(DataDir);
+            Process.Start("chmod", "777 " + DataDir).WaitForExit();
+            // Install starts AliasHelper.exe from the program's folder, here the runner's.
+            string bin = Path.GetDirectoryName(typeof(MailFixture).Assembly.Location);
+            string startup = System.Windows.Forms.Application.StartupPath;
+            foreach (string file in Directory.GetFiles(bin, "*.dll").Concat(new[] { Path.Combine(bin, "AliasHelper.exe") }))
+            {
+                string target = Path.Combine(startup, Path.GetFileName(file));
+                if (Path.GetFileName(file).StartsWith("xunit"))
+                    continue;
+                if (!File.Exists(target))
+                    placed.Add(target);
+                File.Copy(file, target, true);
+            }
+            if (!Install.CreateNewData(Install.GartarelInstallationTypes.Standalone, DataDir, "admin-secret", false,
+                    8081, 8083, "127.0.0.1", 8084, false, 8085, false))
+                throw new Exception("Install.CreateNewData failed");
+        }
+
+        public void Dispose()
+        {
+            try
+            {
+                string alias = App.LoginSession != null ? App.LoginSession.DbName : null;
+                if (alias == null)
+                    return;
+                App.DisconnectDatabase();
+                FirebirdSql.Data.FirebirdClient.FbConnection.ClearAllPools();
+                FirebirdSql.Data.FirebirdClient.FbConnection.DropDatabase(
+                    "User=SYSDBA;Password=masterkey;DataSource=127.0.0.1;Database=" + Path.Combine(DataDir, alias));
+                string conf = FirebirdServerDataLayer.AliasesPath;
+                File.WriteAllLines(conf, File.ReadAllLines(conf).Where(l => !l.StartsWith(alias + " = ")).ToArray());
+            }
+            finally
+            {
+                foreach (string file in placed)
+                    File.Delete(file);
+                Directory.Delete(DataDir, true);
+            }
+        }
+    }
+}

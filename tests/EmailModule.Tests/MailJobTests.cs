@@ -1,0 +1,152 @@
+using System;
+using System.IO;
+using System.Linq;
+using System.Threading;
+using EmailModule.Rules;
+using Rebex.Mail;
+using Xunit;
+
+namespace EmailModule.Tests
+{
+    [CollectionDefinition("mail")]
+    public class MailCollection : ICollectionFixture<MailFixture> { }
+
+    /// <summary>
+    /// The mail jobs through the module's own classes against the servers of scripts/mailservers.sh:
+    /// user "test" is a POP3 account, user "test2" an IMAP account, both sending over SMTP.
+    /// </summary>
+    [Collection("mail")]
+    public class MailJobTests
+    {
+        const string PopAddress = "test@mail.test", ImapAddress = "test2@mail.test";
+        static readonly TimeSpan Wait = TimeSpan.FromSeconds(60);
+        readonly EmailApp app;
+        readonly MailAccount pop, imap;
+
+        public MailJobTests(MailFixture fx)
+        {
+            app = EmailApp.Instance;
+            Assert.NotNull(app);
+            pop = Account(1001, false, PopAddress, "test");
+            imap = Account(2001, true, ImapAddress, "test2");
+            app.ReloadAccountList();
+            app.RulesList.Clear();
+        }
+
+        static MailAccount Account(int nr, bool isImap, string address, string user)
+        {
+            MailAccount acc = new MailAccount
+            {
+                AccountNr = nr, AccountName = user, OwnerName = user, MailAddress = address, IsImap = isImap,
+                PopServer = "127.0.0.1", PopPort = 110, PopUsername = user, PopPassword = user, PopInterval = 10,
+                ImapServer = "127.0.0.1", ImapPort = 143, ImapUser = user, ImapPass = user, ImapInterval = 10,
+                ImapDelimiter = "/", ImapSentFolderName = "Sent", ImapDraftFolderName = "Drafts", ImapDelFolderName = "Trash",
+                ImapOffline = true, ImapSynchAuto = true,
+                SmtpServer = "127.0.0.1", SmtpPort = 2525,
+                RespondReadReceipt = MailAccount.receiptOptions.never
+            };
+            acc.WriteAccountFile();
+            return acc;
+        }
+
+        /// <summary>A new mail written by the editor into the outbox, then the outbox sent.</summary>
+        void Write(MailAccount from, string to, string subject)
+        {
+            using (MailDetail md = new MailDetail(from))
+            {
+                md.PreDefReceiver = to;
+                md.PreDefSubject = subject;
+                md.PreDefBody = "text of " + subject;
+                md.Prefill();
+                Assert.True(md.Send());
+            }
+            SendOutbox();
+        }
+
+        void SendOutbox()
+        {
+            using (ManualResetEvent done = new ManualResetEvent(false))
+            {
+                EventHandler<BoolDataEventRags> h = delegate { done.Set(); };
+                app.MailSender.SendingComplete += h;
+                app.MailSender.Send();
+                Assert.True(done.WaitOne(Wait), "sending did not end");
+                app.MailSender.SendingComplete -= h;
+            }
+            Thread.Sleep(500);  // the SMTP server hands the mail on to dovecot
+        }
+
+        void ReceivePop()
+        {
+            using (ManualResetEvent done = new ManualResetEvent(false))
+            {
+                EventHandler<IntDataEventArgs> h = delegate { done.Set(); };
+                app.MailReciever.ReceivingComplete += h;
+                app.MailReciever.Receive(-1);
+                Assert.True(done.WaitOne(Wait), "receiving did not end");
+                app.MailReciever.ReceivingComplete -= h;
+            }
+        }
+
+        static string[] Subjects(string dir)
+        {
+            return Directory.GetFiles(dir, "*.eml").Select(f => { MailMessage m = new MailMessage(); m.Load(f); return m.Subject; }).ToArray();
+        }
+
+        [Fact]
+        public void SentMailIsReceivedOverPop3()
+        {
+            string subject = "pop " + Guid.NewGuid();
+            Write(imap, PopAddress, subject);
+            Assert.Contains(subject, Subjects(app.MailDataSent));
+            Assert.Empty(Directory.GetFiles(app.MailDataOutbox, "*.eml"));
+
+            ReceivePop();
+            Assert.Contains(subject, Subjects(app.MailDataInbox));
+            // not left on the server: a second run fetches nothing new
+            int before = Directory.GetFiles(app.MailDataInbox, "*.eml").Length;
+            ReceivePop();
+            Assert.Equal(before, Directory.GetFiles(app.MailDataInbox, "*.eml").Length);
+        }
+
+        [Fact]
+        public void RuleMovesReceivedMailToArchive()
+        {
+            MailRule rule = new MailRule { RuleNr = 1, Name = "archive", Active = true, AccountNr = pop.AccountNr, Match = MailRule.Matching.All };
+            rule.Conditions.Add(new MailRuleCondition { Field = MailRuleCondition.Fields.Subject, Operator = MailRuleCondition.Operators.Contains, Value = "[archive]" });
+            rule.Actions.Add(new MailRuleAction { Action = MailRuleAction.Actions.Move, Value = app.MailDataArchive });
+            app.RulesList.Add(rule);
+            string subject = "[archive] " + Guid.NewGuid();
+            Write(imap, PopAddress, subject);
+
+            ReceivePop();
+            Assert.Contains(subject, Subjects(app.MailDataArchive));
+            Assert.DoesNotContain(subject, Subjects(app.MailDataInbox));
+        }
+
+        [Fact]
+        public void ReplyReachesTheServerAndImapSyncFetchesIt()
+        {
+            string subject = "ask " + Guid.NewGuid();
+            Write(imap, PopAddress, subject);
+            ReceivePop();
+            string inbox = app.MailDataInbox;
+            Email original = new Email();
+            original.ReadFromfile(Directory.GetFiles(inbox, "*.eml").First(f => { MailMessage m = new MailMessage(); m.Load(f); return m.Subject == subject; }));
+            MailFolder inboxFolder = app.MailFolderDict[app.SpecialFolderKeys["inbox"]];
+
+            using (MailDetail md = new MailDetail(pop, original, inboxFolder, MailDetail.Actions.Reply))
+            {
+                md.Prefill();
+                Assert.True(md.Send());
+            }
+            SendOutbox();
+
+            using (Rebex.Net.Imap session = EmailApp.GetImap(imap))
+            {
+                session.SelectFolder("INBOX");
+                Assert.Contains(session.GetMessageList(Rebex.Net.ImapListFields.Envelope), i => i.Subject == "Re: " + subject);
+            }
+        }
+    }
+}
