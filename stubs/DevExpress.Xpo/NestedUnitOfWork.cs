@@ -115,13 +115,7 @@ namespace DevExpress.Xpo
                     if (!o.IsDeleted && !result.Contains(o) && ReferenceEquals(member.Counterpart.GetValue(o), owner)) result.Add(o);
                 return result;
             }
-            foreach (LinkOp op in linkOps.Values) {
-                if (op.Table != member.LinkTable) continue;
-                XPBaseObject other = op.Other(owner, member);
-                if (other == null) continue;
-                if (op.Add && !result.Contains(other)) result.Add(other);
-                if (!op.Add) result.Remove(other);
-            }
+            ApplyLinkChanges(owner, member, result);
             return result;
         }
 

@@ -430,6 +430,13 @@ namespace DevExpress.Xpo
                 foreach (XPBaseObject o in LoadObjects(element, where, new object[] { ownerKey }, false, false))
                     if (!o.IsDeleted) result.Add(o);
             }
+            ApplyLinkChanges(owner, member, result);
+            return result;
+        }
+
+        /// <summary>Adds and removes the objects that unsaved link changes add to or remove from the collection.</summary>
+        internal void ApplyLinkChanges(XPBaseObject owner, XPMemberInfo member, List<object> result)
+        {
             foreach (LinkOp op in linkOps.Values) {
                 if (op.Table != member.LinkTable) continue;
                 XPBaseObject other = op.Other(owner, member);
@@ -437,7 +444,6 @@ namespace DevExpress.Xpo
                 if (op.Add && !result.Contains(other)) result.Add(other);
                 if (!op.Add) result.Remove(other);
             }
-            return result;
         }
 
         internal void AddToAssociation(XPBaseObject owner, XPMemberInfo member, XPBaseObject element)
