@@ -194,7 +194,7 @@ namespace DevExpress.XtraGrid.Views.Base
             return s;
         }
         public int SortedColumnCount { get { return GetSortedColumns().Count; } }
-        public virtual int GroupCount { get { return 0; } }
+        public virtual int GroupCount { get { return 0; } set { designGroupCount = value; } }
         protected virtual bool AllowGrouping { get { return false; } }
         public void ClearSorting() { BeginUpdate(); foreach (GridColumn c in Columns) if (c.GroupIndex < 0) c.SetSortRaw(ColumnSortOrder.None, -1); EndUpdate(); }
 

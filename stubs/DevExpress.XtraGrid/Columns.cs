@@ -244,7 +244,7 @@ namespace DevExpress.XtraGrid.Columns
         public new int Count { get { return view.GetSortedColumns().Count; } }
         public void Add(GridColumnSortInfo info) { view.BeginUpdate(); info.Column.SetSortRaw(info.SortOrder, view.NextSortIndex()); view.EndUpdate(); }
         public void Add(GridColumn column, ColumnSortOrder order) { Add(new GridColumnSortInfo(column, order)); }
-        public void AddRange(GridColumnSortInfo[] infos) { view.BeginUpdate(); foreach (GridColumnSortInfo i in infos) Add(i); view.EndUpdate(); }
+        public void AddRange(GridColumnSortInfo[] infos) { if (view.designGroupCount > 0) { int n = view.designGroupCount; view.designGroupCount = 0; ClearAndAddRange(infos, n); return; } view.BeginUpdate(); foreach (GridColumnSortInfo i in infos) Add(i); view.EndUpdate(); }
         public void ClearAndAddRange(GridColumnSortInfo[] infos) { view.BeginUpdate(); ClearSorting(); AddRange(infos); view.EndUpdate(); }
         public void ClearAndAddRange(GridColumnSortInfo[] infos, int groupCount)
         {

@@ -14,12 +14,9 @@ using DevExpress.Utils;
 
 using BLL.Config;
 using BLL;
-using BLL.Xpo;
-using BLL.Xpo.Accessors;
 using UIControls;
 using LowLevelTools;
 
-using DevExpress.XtraScheduler.Native;
 using DevExpress.XtraScheduler;
 using DevExpress.XtraNavBar;
 using DevExpress.XtraBars; 

@@ -907,7 +907,7 @@ namespace ContactControls
                 // further down.
                 if (pictureEdit1.Image == null)
                 {
-                    if (contact.GenderBestGuess == FolderContactItem.Genders.Male)
+                    if (contact.GenderBestGuess == FolderContactItem.Genders.MALE)
                         pictureEdit1.Image = BLL.Resources.Images.user_male_bw;
                     else
                         pictureEdit1.Image = BLL.Resources.Images.user_female_bw;

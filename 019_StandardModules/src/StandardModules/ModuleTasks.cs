@@ -25,7 +25,6 @@ using BLL.Trace;
 using System.Runtime.CompilerServices;
 using ChartsForTasks;
 using Gartarel.Reports;
-using Gartarel.Reports.Base;
 using UIControls.Editors;
 
 namespace StandardModules

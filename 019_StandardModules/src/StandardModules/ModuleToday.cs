@@ -527,7 +527,7 @@ namespace StandardModules
 					if ((bool)row["AllDay"])
 					{
 						// All-day instances show a fixed label instead of a start–end time range.
-						dr["Time"] = Resources.Strings.ALLDAY;
+						dr["Time"] = BLL.Resources.Strings.ALLDAY;
 					}
 					else
 					{

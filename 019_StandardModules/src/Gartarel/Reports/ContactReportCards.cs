@@ -30,7 +30,7 @@ namespace Gartarel.Reports
                 // other than Female gets the male image.
                 if (contact.Picture == null)
                 {
-                    if (contact.Gender == FolderContactItem.Genders.Female)
+                    if (contact.Gender == FolderContactItem.Genders.FEMALE)
                     {
                         bitmap = BLL.Resources.Images.female;
                     }
