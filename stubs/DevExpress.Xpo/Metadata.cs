@@ -218,6 +218,7 @@ namespace DevExpress.Xpo.Metadata
             List<Type> result = new List<Type>();
             AssemblyName xpoName = typeof(XPBaseObject).Assembly.GetName();
             foreach (Assembly asm in assemblies) {
+                if (asm.IsDynamic) continue;
                 bool refers = false;
                 foreach (AssemblyName r in asm.GetReferencedAssemblies()) if (r.Name == xpoName.Name) refers = true;
                 if (!refers) continue;
