@@ -462,6 +462,21 @@ namespace DevExpress.XtraEditors
             b.BackColor = SystemColors.Control;
             b.Width = eb.Width > 0 ? eb.Width : 18;
             b.Click += delegate { OnButtonControlClick(b, (EditorButton)eb); };
+            if (eb.Arrow.HasValue)
+            {
+                ArrowDirection dir = eb.Arrow.Value;
+                b.Paint += delegate (object s, PaintEventArgs pe)
+                {
+                    Rectangle r = b.ClientRectangle;
+                    int w = Math.Min(8, r.Width - 6), h = w / 2 + 1;
+                    int cx = r.X + r.Width / 2, cy = r.Y + r.Height / 2;
+                    Point[] tri = dir == ArrowDirection.Down ? new[] { new Point(cx - w / 2, cy - h / 2), new Point(cx + w / 2 + 1, cy - h / 2), new Point(cx, cy + h / 2 + 1) }
+                        : dir == ArrowDirection.Up ? new[] { new Point(cx - w / 2, cy + h / 2), new Point(cx + w / 2 + 1, cy + h / 2), new Point(cx, cy - h / 2 - 1) }
+                        : dir == ArrowDirection.Right ? new[] { new Point(cx - h / 2, cy - w / 2), new Point(cx - h / 2, cy + w / 2 + 1), new Point(cx + h / 2 + 1, cy) }
+                        : new[] { new Point(cx + h / 2, cy - w / 2), new Point(cx + h / 2, cy + w / 2 + 1), new Point(cx - h / 2 - 1, cy) };
+                    pe.Graphics.FillPolygon(b.Enabled ? SystemBrushes.ControlText : SystemBrushes.GrayText, tri);
+                };
+            }
             Controls.Add(b);
             buttonControls.Add(b);
             return b;
@@ -569,10 +584,22 @@ namespace DevExpress.XtraEditors
             host.Padding = Padding.Empty;
             host.Size = size;
             dropDown.Items.Add(host);
+            // A hosted control may size itself anew in the drop-down (a calendar does); the drop-down follows it.
+            if (popupContent.Width > size.Width || popupContent.Height > size.Height)
+            {
+                size = new Size(Math.Max(size.Width, popupContent.Width), Math.Max(size.Height, popupContent.Height));
+                host.Size = size;
+            }
             dropDown.Size = new Size(size.Width + 2, size.Height + 2);
             dropDown.Closed += delegate (object s, ToolStripDropDownClosedEventArgs e) { OnDropDownClosed(e.CloseReason); };
             popupContent.Visible = true;
             dropDown.Show(this, new Point(0, Height));
+            if (popupContent.Width > host.Width || popupContent.Height > host.Height)
+            {
+                host.Size = new Size(Math.Max(host.Width, popupContent.Width), Math.Max(host.Height, popupContent.Height));
+                dropDown.Size = new Size(host.Width + 2, host.Height + 2);
+                popupContent.Location = Point.Empty;
+            }
             if (Popup != null) Popup(this, EventArgs.Empty);
             Properties.RaisePopup(this, EventArgs.Empty);
         }

@@ -133,7 +133,7 @@ namespace DevExpress.XtraEditors
             if (EditValue is DateTime && (DateTime)EditValue > calendar.MinDate && (DateTime)EditValue < calendar.MaxDate) calendar.SetDate((DateTime)EditValue);
             picked = false;
             calendar.DateSelected += delegate { picked = true; ClosePopup(); };
-            calendar.Size = calendar.PreferredSize;
+            calendar.Size = calendar.SingleMonthSize;
             return calendar;
         }
 
@@ -201,8 +201,8 @@ namespace DevExpress.XtraEditors
             foreach (Control c in new List<Control>(ControlsOfType<Button>())) { Controls.Remove(c); c.Dispose(); }
             EditorButton up = new EditorButton(ButtonPredefines.SpinUp), down = new EditorButton(ButtonPredefines.SpinDown);
             up.Width = down.Width = 16;
-            AddButtonControl(up, "▴", null, up);
-            AddButtonControl(down, "▾", null, down);
+            AddButtonControl(up, "", null, up);
+            AddButtonControl(down, "", null, down);
         }
 
         IEnumerable<T> ControlsOfType<T>() where T : Control { foreach (Control c in Controls) if (c is T) yield return (T)c; }

@@ -52,21 +52,37 @@ namespace DevExpress.XtraEditors.Controls
         public int Index { get { return Collection == null ? -1 : Collection.IndexOf(this); } }
         internal EditorButtonCollection Collection { get; set; }
         /// <summary>The text on the button: its caption or a sign for its kind.</summary>
+        /// <summary>The arrow drawn on the button, if its kind has one.</summary>
+        public System.Windows.Forms.ArrowDirection? Arrow
+        {
+            get
+            {
+                if (!string.IsNullOrEmpty(Caption) || Image != null) return null;
+                switch (Kind)
+                {
+                    case ButtonPredefines.Combo: case ButtonPredefines.DropDown: case ButtonPredefines.Down: case ButtonPredefines.SpinDown: return System.Windows.Forms.ArrowDirection.Down;
+                    case ButtonPredefines.Up: case ButtonPredefines.SpinUp: return System.Windows.Forms.ArrowDirection.Up;
+                    case ButtonPredefines.Right: case ButtonPredefines.SpinRight: return System.Windows.Forms.ArrowDirection.Right;
+                    case ButtonPredefines.Left: case ButtonPredefines.SpinLeft: return System.Windows.Forms.ArrowDirection.Left;
+                    default: return null;
+                }
+            }
+        }
+
         public string GetDisplayText()
         {
             if (!string.IsNullOrEmpty(Caption)) return Caption;
             switch (Kind)
             {
-                case ButtonPredefines.Combo: case ButtonPredefines.DropDown: case ButtonPredefines.Down: case ButtonPredefines.SpinDown: return "▾";
-                case ButtonPredefines.Up: case ButtonPredefines.SpinUp: return "▴";
-                case ButtonPredefines.Right: case ButtonPredefines.SpinRight: return "›";
-                case ButtonPredefines.Left: case ButtonPredefines.SpinLeft: return "‹";
-                case ButtonPredefines.Close: case ButtonPredefines.Delete: return "×";
+                case ButtonPredefines.Combo: case ButtonPredefines.DropDown: case ButtonPredefines.Down: case ButtonPredefines.SpinDown:
+                case ButtonPredefines.Up: case ButtonPredefines.SpinUp: case ButtonPredefines.Right: case ButtonPredefines.SpinRight:
+                case ButtonPredefines.Left: case ButtonPredefines.SpinLeft: return "";
+                case ButtonPredefines.Close: case ButtonPredefines.Delete: return "x";
                 case ButtonPredefines.Plus: return "+";
-                case ButtonPredefines.Minus: return "−";
-                case ButtonPredefines.OK: return "✓";
-                case ButtonPredefines.Glyph: return Image == null ? "…" : "";
-                default: return "…";
+                case ButtonPredefines.Minus: return "-";
+                case ButtonPredefines.OK: return "OK";
+                case ButtonPredefines.Glyph: return Image == null ? "..." : "";
+                default: return "...";
             }
         }
     }
@@ -74,8 +90,11 @@ namespace DevExpress.XtraEditors.Controls
     public partial class EditorButtonCollection : CollectionBase
     {
         public event CollectionChangeEventHandler CollectionChanged;
+        bool onlyDefault;
         public EditorButton this[int index] { get { return (EditorButton)List[index]; } }
-        public int Add(EditorButton button) { return List.Add(button); }
+        /// <summary>The first button added from outside replaces the editor's own default button (a designer writes that one out itself).</summary>
+        public int Add(EditorButton button) { if (onlyDefault) { onlyDefault = false; Clear(); } return List.Add(button); }
+        internal void AddDefault(EditorButton button) { List.Add(button); onlyDefault = true; }
         public void AddRange(EditorButton[] buttons) { foreach (EditorButton b in buttons) Add(b); }
         public int IndexOf(EditorButton b) { return List.IndexOf(b); }
         public void Insert(int index, EditorButton b) { List.Insert(index, b); }
@@ -83,6 +102,7 @@ namespace DevExpress.XtraEditors.Controls
         public int VisibleCount { get { int n = 0; foreach (EditorButton b in List) if (b.Visible) n++; return n; } }
         public void Assign(EditorButtonCollection source)
         {
+            onlyDefault = false;
             Clear();
             foreach (EditorButton b in source) Add(b);
         }

@@ -294,7 +294,7 @@ namespace DevExpress.XtraEditors.Repository
         {
             Buttons = new EditorButtonCollection();
             Buttons.CollectionChanged += delegate { OnPropertiesChanged(); };
-            if (CreatesDefaultButton) Buttons.Add(new EditorButton(DefaultButtonKind));
+            if (CreatesDefaultButton) Buttons.AddDefault(new EditorButton(DefaultButtonKind));
         }
         protected virtual bool CreatesDefaultButton { get { return true; } }
         protected virtual ButtonPredefines DefaultButtonKind { get { return ButtonPredefines.Ellipsis; } }

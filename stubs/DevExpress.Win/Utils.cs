@@ -301,7 +301,7 @@ namespace DevExpress.Utils
 
     public partial class ToolTipSeparatorItem : BaseToolTipItem
     {
-        public override string GetText() { return "—"; }
+        public override string GetText() { return "-----"; }
     }
 
     public partial class ToolTipItemCollection : CollectionBase

@@ -219,7 +219,9 @@ namespace DevExpress.XtraNavBar
                 Rectangle text = new Rectangle(r.X + 6, r.Y, r.Width - r.Height - 6, r.Height);
                 TextRenderer.DrawText(e.Graphics, c.Key.Caption, a.Options.UseFont ? a.Font : bold, text, a.Options.UseForeColor ? a.ForeColor : SystemColors.ControlText, TextFormatFlags.VerticalCenter | TextFormatFlags.EndEllipsis);
                 Rectangle btn = new Rectangle(r.Right - r.Height, r.Y, r.Height, r.Height);
-                TextRenderer.DrawText(e.Graphics, c.Key.Expanded ? "▴" : "▾", Font, btn, SystemColors.ControlText, TextFormatFlags.HorizontalCenter | TextFormatFlags.VerticalCenter);
+                int cx = btn.X + btn.Width / 2, cy = btn.Y + btn.Height / 2;
+                Point[] tri = c.Key.Expanded ? new[] { new Point(cx - 4, cy + 2), new Point(cx + 5, cy + 2), new Point(cx, cy - 3) } : new[] { new Point(cx - 4, cy - 2), new Point(cx + 5, cy - 2), new Point(cx, cy + 3) };
+                e.Graphics.FillPolygon(SystemBrushes.ControlText, tri);
             }
             bold.Dispose();
             base.OnPaint(e);
