@@ -291,7 +291,13 @@ namespace DevExpress.XtraEditors
         public override string Text
         {
             get { return showingPrompt ? "" : maskBox.Text; }
-            set { EditValue = value; if (EditValue == null) { updatingText = true; maskBox.Text = value ?? ""; updatingText = false; } }
+            set
+            {
+                object v;
+                try { v = Properties.ParseText(value ?? ""); }
+                catch (FormatException) { v = value; }
+                EditValue = v;
+            }
         }
 
         public int SelectionStart { get { return maskBox.SelectionStart; } set { maskBox.SelectionStart = value; } }

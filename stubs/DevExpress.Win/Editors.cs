@@ -356,10 +356,35 @@ namespace DevExpress.XtraEditors
         public new RepositoryItemRadioGroup Properties { get { return base.Properties as RepositoryItemRadioGroup; } }
         protected override bool HasBorder { get { return true; } }
 
+        int selectedIndex = -1;
+
+        /// <summary>The chosen item; kept apart from EditValue, as several items may share a value.</summary>
         public int SelectedIndex
         {
-            get { return Properties.Items.GetItemIndexByValue(EditValue); }
-            set { EditValue = value >= 0 && value < Properties.Items.Count ? Properties.Items[value].Value : null; }
+            get
+            {
+                if (selectedIndex >= 0 && selectedIndex < Properties.Items.Count && Equals(Properties.Items[selectedIndex].Value, EditValue)) return selectedIndex;
+                return EditValue == null ? -1 : Properties.Items.GetItemIndexByValue(EditValue);
+            }
+            set { Select(value, false); }
+        }
+
+        void Select(int index, bool byUser)
+        {
+            if (index < 0 || index >= Properties.Items.Count) { selectedIndex = -1; SetEditValue(null, byUser); UpdateDisplay(); return; }
+            bool changedIndex = index != selectedIndex;
+            object old = EditValue;
+            selectedIndex = index;
+            object v = Properties.Items[index].Value;
+            if (Equals(old, v)) { UpdateDisplay(); if (changedIndex) RaiseIndexChanged(); }
+            else if (!SetEditValue(v, byUser)) selectedIndex = Properties.Items.GetItemIndexByValue(old);
+            UpdateDisplay();
+        }
+
+        public override object EditValue
+        {
+            get { return base.EditValue; }
+            set { selectedIndex = value == null ? -1 : Properties.Items.GetItemIndexByValue(value); base.EditValue = value; }
         }
 
         protected override void ApplyProperties()
@@ -375,7 +400,7 @@ namespace DevExpress.XtraEditors
                 b.AutoCheck = false;
                 b.BackColor = Color.Transparent;
                 int index = i;
-                b.Click += delegate { if (!Properties.ReadOnly) { object v = Properties.Items[index].Value; if (SetEditValue(v, true)) UpdateDisplay(); } };
+                b.Click += delegate { if (!Properties.ReadOnly) Select(index, true); };
                 HookInner(b);
                 Controls.Add(b);
                 buttons.Add(b);
@@ -413,6 +438,11 @@ namespace DevExpress.XtraEditors
         {
             UpdateDisplay();
             base.OnEditValueChanged();
+            RaiseIndexChanged();
+        }
+
+        void RaiseIndexChanged()
+        {
             if (SelectedIndexChanged != null) SelectedIndexChanged(this, EventArgs.Empty);
             Properties.RaiseSelectedIndexChanged(this, EventArgs.Empty);
         }
