@@ -244,6 +244,7 @@ namespace WCFChatClient
                 if (chatProxy.State != CommunicationState.Opened)
                 {
                     chatProxy.Open();
+                    System.Transactions.Transaction.Current = null; // Mono's channel open leaves an ambient transaction behind
                 }
             }
             catch (Exception ex)

@@ -59,6 +59,7 @@ namespace Server.Tests
             finally
             {
                 host.Close();
+                System.Transactions.Transaction.Current = null; // Mono's channel open leaves an ambient transaction behind
             }
         }
     }

@@ -1,0 +1,154 @@
+using System;
+using System.Collections.Generic;
+using System.ComponentModel;
+using System.Diagnostics;
+using System.IO;
+using System.Linq;
+using System.Net.Sockets;
+using System.Reflection;
+using BLL;
+using BLL.Config;
+using BLL.Shared;
+using BLL.Utilities;
+using DAL;
+using Xunit;
+
+namespace Server.Tests
+{
+    /// <summary>
+    /// The server's data made by the setup's own Install.CreateNewData (in the service's data folder), and
+    /// the service 011 started in this process as the service control would start it (OnStart), stopped at the end.
+    /// </summary>
+    public class ServiceFixture : IDisposable
+    {
+        public const int SyncPort = 18081, ChatPort = 18083;
+        public readonly string DataDir;
+        public readonly PimeroService.PimeroService Service;
+        readonly bool dataDirExisted;
+        readonly List<string> placed = new List<string>();
+
+        public ServiceFixture()
+        {
+            App.DataDirMode = App.DataDirModes.CommonUser;
+            DataDir = App.DataDir;
+            dataDirExisted = File.Exists(Path.Combine(DataDir, "session"));
+            Process.Start("chmod", "777 \"" + DataDir.Replace('\\', '/') + "\"").WaitForExit();
+            // Install starts AliasHelper.exe from the program's folder, here the test runner's
+            string bin = Path.GetDirectoryName(typeof(ServiceFixture).Assembly.Location);
+            string startup = System.Windows.Forms.Application.StartupPath;
+            foreach (string file in Directory.GetFiles(bin, "*.dll").Concat(new[] { Path.Combine(bin, "AliasHelper.exe") }))
+            {
+                string target = Path.Combine(startup, Path.GetFileName(file));
+                if (Path.GetFileName(file).StartsWith("xunit") || File.Exists(target))
+                    continue;
+                placed.Add(target);
+                File.Copy(file, target);
+            }
+            try
+            {
+                Assert.True(Install.CreateNewData(Install.GartarelInstallationTypes.Server, DataDir, "admin-secret", false,
+                    SyncPort, ChatPort, "127.0.0.1", 18084, false, 18085, false), "Install.CreateNewData failed");
+                App.DisconnectDatabase();
+                Service = new PimeroService.PimeroService();
+                Call("OnStart", new object[] { new string[0] });
+            }
+            catch
+            {
+                Dispose();
+                throw;
+            }
+        }
+
+        public object Call(string method, params object[] args)
+        {
+            return typeof(PimeroService.PimeroService).GetMethod(method, BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public)
+                .Invoke(Service, args);
+        }
+
+        public void Dispose()
+        {
+            try
+            {
+                if (Service != null)
+                    Call("OnStop");
+                string alias = Path.GetFileName(App.LoginSession.DbName);
+                App.DisconnectDatabase();
+                FirebirdSql.Data.FirebirdClient.FbConnection.ClearAllPools();
+                try
+                {
+                    FirebirdSql.Data.FirebirdClient.FbConnection.DropDatabase("User=SYSDBA;Password=masterkey;DataSource=127.0.0.1;Database=" + Path.Combine(DataDir, alias));
+                }
+                catch (NullReferenceException)
+                {
+                    // the client library fails in its detach after the drop
+                }
+                string conf = FirebirdServerDataLayer.AliasesPath;
+                File.WriteAllLines(conf, File.ReadAllLines(conf).Where(l => !l.StartsWith(alias + " = ")).ToArray());
+            }
+            finally
+            {
+                foreach (string file in placed)
+                    File.Delete(file);
+                if (!dataDirExisted)
+                {
+                    // the data folder and the parents App.DataDir made for it
+                    Directory.Delete(DataDir, true);
+                    for (DirectoryInfo d = Directory.GetParent(DataDir); d.Name != "share" && d.GetFileSystemInfos().Length == 0; d = d.Parent)
+                        d.Delete();
+                }
+            }
+        }
+    }
+
+    public class ServiceTests : IClassFixture<ServiceFixture>
+    {
+        readonly ServiceFixture fx;
+
+        public ServiceTests(ServiceFixture fx)
+        {
+            this.fx = fx;
+        }
+
+        static object AdminSends(MessageTypes message, string value)
+        {
+            // the admin window's IPC client (internal to ServerAdmin)
+            Type client = typeof(ServerAdmin.ServiceController).Assembly.GetType("ServerAdmin.IPC.Client");
+            return client.GetMethod("SendMessage", BindingFlags.Static | BindingFlags.NonPublic).Invoke(null, new object[] { message, value });
+        }
+
+        [Fact]
+        public void TheStartedServiceHostsSyncAndChatAndAnswersTheAdminOverIpc()
+        {
+            using (var tcp = new TcpClient("127.0.0.1", ServiceFixture.SyncPort)) { }
+            using (var tcp = new TcpClient("127.0.0.1", ServiceFixture.ChatPort)) { }
+            Assert.Equal(fx.DataDir, AdminSends(MessageTypes.GetDataBaseDir, null));
+            var devices = Assert.IsType<BindingList<PartnershipInfo>>(AdminSends(MessageTypes.GetPartnershipInfos, "localhost"));
+            Assert.Empty(devices);
+        }
+
+        [Fact]
+        public void BackupSettingsSavedByTheAdminMakeTheTimerWriteABackup()
+        {
+            string backupDir = Path.Combine("/tmp", "srvbackup_" + Guid.NewGuid().ToString("N"));
+            string configPath = Path.Combine(fx.DataDir, "Server settings", "serverConfig");
+            ServerConfig config = ServerConfig.Load(configPath);
+            config.DoBackups = true;
+            config.BackupDir = backupDir;
+            config.BackupInterval = 0;
+            config.BackupGenerations = 2;
+            config.Save(configPath);
+            try
+            {
+                AdminSends(MessageTypes.UpdateConfig, "localhost");
+                fx.Call("backupTimer_Elapsed", null, null);
+                Assert.True(Directory.Exists(Path.Combine(backupDir, "Backup_0")));
+                Assert.NotEmpty(Directory.GetFiles(Path.Combine(backupDir, "Backup_0"), "*.FDB", SearchOption.AllDirectories));
+                Assert.Equal(1, ServerConfig.Load(configPath).BackupCount);
+            }
+            finally
+            {
+                if (Directory.Exists(backupDir)) Directory.Delete(backupDir, true);
+            }
+        }
+    }
+}
