@@ -175,6 +175,8 @@ namespace DevExpress.XtraEditors
         }
 
         protected override void OnEnabledChanged(EventArgs e) { base.OnEnabledChanged(e); ApplyProperties(); }
+        protected override void OnFontChanged(EventArgs e) { base.OnFontChanged(e); ApplyProperties(); UpdateDisplay(); }
+        protected override void OnForeColorChanged(EventArgs e) { base.OnForeColorChanged(e); UpdateDisplay(); }
 
         // The editor's own events also go to its Properties, as handlers set there expect.
         protected override void OnClick(EventArgs e) { base.OnClick(e); Properties.RaiseClick(this, e); }
@@ -375,8 +377,18 @@ namespace DevExpress.XtraEditors
             HorzAlignment h = p.Appearance.TextOptions.HAlignment;
             maskBox.TextAlign = h == HorzAlignment.Center ? HorizontalAlignment.Center : h == HorzAlignment.Far ? HorizontalAlignment.Right : HorizontalAlignment.Left;
             ApplyMultiline(maskBox);
-            if (p.AutoHeight && !maskBox.Multiline) Height = maskBox.PreferredHeight + 6;
+            if (AutoHeightActive) Height = AutoHeightValue;
             LayoutInner();
+        }
+
+        bool AutoHeightActive { get { return maskBox != null && !maskBox.Multiline && Properties.AutoHeight; } }
+        int AutoHeightValue { get { return maskBox.PreferredHeight + (Properties.BorderStyle == BorderStyles.NoBorder ? 0 : 6); } }
+
+        /// <summary>With AutoHeight, the height follows the font, whatever height is asked for.</summary>
+        protected override void SetBoundsCore(int x, int y, int width, int height, BoundsSpecified specified)
+        {
+            if (AutoHeightActive) height = AutoHeightValue;
+            base.SetBoundsCore(x, y, width, height, specified);
         }
 
         protected virtual bool TextEditorDisabled { get { return false; } }
