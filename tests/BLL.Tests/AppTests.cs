@@ -70,7 +70,9 @@ namespace BLL.Tests
         public void AppStartsFromTheSessionFileAndLogsIn()
         {
             App.ReloadLoginSession(db.DataDir);
-            Assert.Equal(Path.GetFileName(App.LoginSession.DbName), App.LoginSession.DbName);
+            LoginSession fromFile = LoginSession.ReadSessionFromFile(Path.Combine(db.DataDir, "session"));
+            Assert.Equal(fromFile.DbConnectionString, App.GetDefaultConnectionString());
+            Assert.Equal(fromFile.SfConnectionString, App.GetSfConnectionString());
             Assert.NotNull(App.Instance);
             Assert.NotNull(App.Instance.DataLayer);
             User user = LogIn("ann", "pw1");

@@ -38,6 +38,9 @@ namespace BLL.Tests
                     placed.Add(target);
                 File.Copy(file, target, true);
             }
+            // The server notices a changed alias file by its modification time (whole seconds): the
+            // alias written below must not fall in the same second as an earlier change.
+            System.Threading.Thread.Sleep(1100);
             try
             {
                 Created = Install.CreateNewData(Install.GartarelInstallationTypes.Standalone, DataDir, "admin-secret", false,
@@ -57,10 +60,10 @@ namespace BLL.Tests
                 string alias = App.LoginSession != null ? App.LoginSession.DbName : null;
                 if (alias == null)
                     return;
+                string conf = FirebirdServerDataLayer.AliasesPath;
+                File.WriteAllLines(conf, File.ReadAllLines(conf).Where(l => l != alias + " = " + Path.Combine(DataDir, alias)).ToArray());
                 App.DisconnectDatabase();
                 FbHelper.Drop(Path.Combine(DataDir, alias));
-                string conf = FirebirdServerDataLayer.AliasesPath;
-                File.WriteAllLines(conf, File.ReadAllLines(conf).Where(l => !l.StartsWith(alias + " = ")).ToArray());
             }
             finally
             {
