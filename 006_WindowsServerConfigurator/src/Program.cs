@@ -27,7 +27,7 @@ namespace WindowsServerConfigurator
                 bool deleteDatabaseIfExist = bool.Parse(args[9]);
                 
                 bool result = Install.CreateNewData(
-                    Install.GartarelInstallationTypes.LocalSQLServer,
+                    Install.GartarelInstallationTypes.Server,
                     connectionStringBase,
                     sqlAuthenticationPassword,
                     false,
