@@ -182,7 +182,7 @@ namespace EmailModule
     }
 }
 
-namespace EmailModule.OutlookEmailImport
+namespace OutlookEmailImport
 {
     /// <summary>
     /// The import of mails from Outlook into a local folder. Outlook is a Windows host program

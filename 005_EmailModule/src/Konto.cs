@@ -6,6 +6,7 @@ using Rebex.Mail;
 using DevExpress.XtraEditors;
 using DevExpress.XtraEditors.Repository;
 using DevExpress.XtraRichEdit;
+using static EmailModule.AccountWizard;
 
 namespace EmailModule
 {

@@ -2,6 +2,8 @@ using System;
 using System.IO;
 using System.Linq;
 using System.Threading;
+using System.Windows.Forms;
+using DevExpress.XtraWizard;
 using EmailModule.Rules;
 using Rebex.Mail;
 using Xunit;
@@ -88,6 +90,18 @@ namespace EmailModule.Tests
             }
         }
 
+        /// <summary>Waits as the window's thread does, handling its messages (the IMAP worker reports through them).</summary>
+        static bool Pump(WaitHandle done)
+        {
+            DateTime end = DateTime.Now + Wait;
+            while (!done.WaitOne(50))
+            {
+                if (DateTime.Now > end) return false;
+                Application.DoEvents();
+            }
+            return true;
+        }
+
         static string[] Subjects(string dir)
         {
             return Directory.GetFiles(dir, "*.eml").Select(f => { MailMessage m = new MailMessage(); m.Load(f); return m.Subject; }).ToArray();
@@ -146,6 +160,61 @@ namespace EmailModule.Tests
             {
                 session.SelectFolder("INBOX");
                 Assert.Contains(session.GetMessageList(Rebex.Net.ImapListFields.Envelope), i => i.Subject == "Re: " + subject);
+            }
+        }
+    
+        [Fact]
+        public void ImapSyncFetchesTheMailIntoTheAccountsInbox()
+        {
+            string subject = "imap " + Guid.NewGuid();
+            Write(pop, ImapAddress, subject);
+            Utility.InitialCheckImap(app);
+            Utility.ReInitializeFolders();
+
+            using (ManualResetEvent done = new ManualResetEvent(false))
+            {
+                EventHandler<IntDataEventArgs> h = delegate { done.Set(); };
+                app.ImapSlave.ReceivingComplete += h;
+                app.ImapSlave.DoWork(-1);
+                Assert.True(Pump(done), "IMAP sync did not end");
+                app.ImapSlave.ReceivingComplete -= h;
+            }
+            string dir = Path.Combine(app.MailDataRoot, ImapAddress, "INBOX");
+            MailFolder inbox = app.MailFolderList.FirstOrDefault(f => f.PathAbsolute == dir);
+            Assert.NotNull(inbox);
+            Assert.Contains(subject, Subjects(inbox.PathAbsolute));
+            Assert.Contains(inbox.EmailList.Mails, m => m.Subject == subject);
+        }
+
+        [Fact]
+        public void WizardRefusesAnEmptyOrMalformedAddress()
+        {
+            using (AccountWizard wizard = new AccountWizard())
+            {
+                wizard.Show();
+                WizardControl wc = (WizardControl)wizard.Controls.Find("wizardControl1", true)[0];
+                Button next = Buttons(wc).First(b => b.Text == wc.NextText);
+                next.PerformClick();
+                Assert.Equal(1, wc.SelectedPageIndex);
+                Control address = wizard.Controls.Find("tbMailAddress", true)[0];
+                foreach (string bad in new[] { "", "no address", "a@b" })
+                {
+                    address.Text = bad;
+                    next.PerformClick();
+                    Assert.Equal(1, wc.SelectedPageIndex);
+                }
+                address.Text = "new@mail.test";
+                next.PerformClick();
+                Assert.Equal(2, wc.SelectedPageIndex);
+            }
+        }
+
+        static System.Collections.Generic.IEnumerable<Button> Buttons(Control c)
+        {
+            foreach (Control child in c.Controls)
+            {
+                if (child is Button) yield return (Button)child;
+                foreach (Button b in Buttons(child)) yield return b;
             }
         }
     }
