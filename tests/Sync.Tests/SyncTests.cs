@@ -69,7 +69,8 @@ namespace Sync.Tests
             Assert.True(f.FirstSync.Downloaded > 0);
             Assert.Equal(0, f.FirstSync.DownloadFailed);
             Assert.True(f.FirstSync.HasSummary);
-            Assert.Equal(f.Server.Scalar("SELECT COUNT(*) FROM \"User\""), f.Client.Scalar("SELECT COUNT(*) FROM \"User\""));
+            Assert.True(Convert.ToInt32(f.Server.Scalar("SELECT COUNT(*) FROM \"Folder\"")) > 0);
+            Assert.Equal(f.Server.Scalar("SELECT COUNT(*) FROM \"Folder\""), f.Client.Scalar("SELECT COUNT(*) FROM \"Folder\""));
             Assert.Equal(f.Server.Scalar("SELECT GUIDMETA FROM METAGUID"), f.Client.Scalar("SELECT SERVERGUID FROM METAGUID"));
             Assert.Contains(f.Server.Partnerships(), p => p.EndsWith(f.Client.ClientId));
         }
