@@ -246,6 +246,7 @@ namespace DevExpress.XtraGrid.Views.Base
         public string GetListDisplayText(int listIndex, GridColumn column, object value)
         {
             string text;
+            if (column.ColumnEdit != null) column.ColumnEdit.EnsureLoaded();
             if (value is Image) text = "";
             else if (column.ColumnEdit != null && column.DisplayFormat.IsEmpty) text = column.ColumnEdit.GetDisplayText(column.ColumnEdit.DisplayFormat, value);
             else if (!column.DisplayFormat.IsEmpty) text = column.DisplayFormat.GetDisplayText(value);

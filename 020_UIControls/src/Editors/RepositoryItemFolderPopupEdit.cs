@@ -203,7 +203,8 @@ namespace UIControls.Editors
             }
             set {
                 this.folders = value;
-                treeList.DataSource = value;
+                if (treeList != null)
+                    treeList.DataSource = value;
             }
         }
 
