@@ -1,0 +1,92 @@
+using System;
+using System.Collections.Generic;
+using System.ServiceModel;
+using System.Threading;
+using BLL;
+using DevExpress.Xpo;
+using WCFChatClient;
+using WCFChatClient.ChatService;
+using Xunit;
+
+namespace Server.Tests
+{
+    /// <summary>
+    /// Anna chats in the chat client (021 ChatClient with its ChatView) against 022's service; Ben, on another computer,
+    /// is played by the client's own proxy.
+    /// </summary>
+    public class ChatClientTests
+    {
+        static bool WaitUntil(Func<bool> condition)
+        {
+            for (int i = 0; i < 200; i++) { if (condition()) return true; Thread.Sleep(50); }
+            return false;
+        }
+
+        class Peer : IChatServiceCallback
+        {
+            public readonly List<string> Lines = new List<string>();
+            public void UserEnter(string u) { lock (Lines) Lines.Add("join " + u); }
+            public void UserLeave(string u) { lock (Lines) Lines.Add("leave " + u); }
+            public void ReceiveMessage(string m, string u) { lock (Lines) Lines.Add(m + " from " + u); }
+            public bool WaitFor(string line) { return WaitUntil(() => { lock (Lines) return Lines.Contains(line); }); }
+        }
+
+        [Fact]
+        public void TwoUsersEnterMessageEachOtherAndAllBuzzLeaveAndADoubleLoginEndsTheOlderClient()
+        {
+            const int port = 18093;
+            var binding = new NetTcpBinding();
+            binding.Security.Mode = SecurityMode.None;
+            var host = new ServiceHost(typeof(WCFChatService.ChatService));
+            host.AddServiceEndpoint(typeof(WCFChatService.IChatService), binding, new Uri("net.tcp://localhost:" + port));
+            host.Open();
+            var uow = new UnitOfWork();
+            User anna = new User(uow), ben = new User(uow);
+            anna.FirstName = "Anna";
+            ben.FirstName = "Ben";
+            var annaClient = new ChatClient("localhost", port, anna);
+            var annaSees = new List<string>();
+            annaClient.chatEvent += (s, e) =>
+            {
+                lock (annaSees) annaSees.Add(e.callbackType == WCFChatEventArgs.CallbackType.Join ? "join " + e.userJoin
+                    : e.callbackType == WCFChatEventArgs.CallbackType.Leave ? "leave " + e.userLeave : e.message + " from " + e.messageUser);
+            };
+            Func<string, bool> annaSaw = line => WaitUntil(() => { lock (annaSees) return annaSees.Contains(line); });
+            Peer benPeer = new Peer(), annaElsewhere = new Peer();
+            var benClient = new ChatServiceClient(new InstanceContext(benPeer), binding, new EndpointAddress("net.tcp://localhost:" + port + "/"));
+            var annaSecond = new ChatServiceClient(new InstanceContext(annaElsewhere), binding, new EndpointAddress("net.tcp://localhost:" + port + "/"));
+            try
+            {
+                annaClient.Start();
+                Assert.True(WaitUntil(() => annaClient.IsUserOnline(anna.OID)));
+                Assert.Contains(anna.OidString, benClient.EnterChat(ben.OidString));
+                Assert.True(annaSaw("join " + ben.OidString));
+                Assert.True(annaClient.IsUserOnline(ben.OID));
+
+                benClient.sendMessage("hello Anna", anna.OidString);
+                Assert.True(annaSaw("hello Anna from " + ben.OidString));
+                annaClient.chatProxy.sendMessage("hello Ben", ben.OidString);
+                Assert.True(benPeer.WaitFor("hello Ben from " + anna.OidString));
+                annaClient.chatProxy.sendMessage("hello all", null);
+                Assert.True(benPeer.WaitFor("hello all from " + Guid.Empty));
+                benClient.sendMessage(ChatView.BuzzRtf, anna.OidString);
+                Assert.True(annaSaw(ChatView.BuzzRtf + " from " + ben.OidString));
+
+                benClient.LeaveChat(false);
+                Assert.True(annaSaw("leave " + ben.OidString));
+                Assert.False(annaClient.IsUserOnline(ben.OID));
+
+                // Anna logs in on a second computer: the older client is told and leaves
+                annaSecond.EnterChat(anna.OidString);
+                Assert.True(annaSaw("leave " + anna.OidString));
+                Assert.False(annaClient.IsUserOnline(anna.OID));
+                annaSecond.LeaveChat(false);
+            }
+            finally
+            {
+                host.Abort();
+                System.Transactions.Transaction.Current = null; // Mono's channel open leaves an ambient transaction behind
+            }
+        }
+    }
+}
