@@ -34,7 +34,7 @@ namespace PimeroCloser
       bool running = false;
       bool abort = false;
 
-      if (BLL.Utilities.Install.SetupWizardRunning(ref E) || BLL.Utilities.Install.PimeroProgramRunning(ref E))
+      if (BLL.Utilities.Install.SetupWizardRunning(ref E) || BLL.Utilities.Install.GartarelProgramRunning(ref E))
       {
         if (MessageBox.Show(Strings.RUNNING_MSG, 
           "Pimero Closer", MessageBoxButtons.YesNo) != DialogResult.Yes)
@@ -56,7 +56,7 @@ namespace PimeroCloser
         return;
       }
 
-      if (BLL.Utilities.Install.PimeroProgramRunning(ref E) || 
+      if (BLL.Utilities.Install.GartarelProgramRunning(ref E) || 
         BLL.Utilities.Install.SetupWizardRunning(ref E))
       {
         running = true;
@@ -67,19 +67,19 @@ namespace PimeroCloser
         // Budget of 60 seconds. Graceful close is tried while more than 10 s remain and the
         // process is killed once fewer remain. For example, 52 s in, 8 s remain, so it kills.
         finish = DateTime.Now + new TimeSpan(0, 0, 60);
-        while ((BLL.Utilities.Install.PimeroProgramRunning(ref E) 
+        while ((BLL.Utilities.Install.GartarelProgramRunning(ref E) 
           || BLL.Utilities.Install.SetupWizardRunning(ref E)) && 
           !abort)
         {
           Application.DoEvents();
-          BLL.Utilities.Install.closePimeroSetupWizard(ref E);
+          BLL.Utilities.Install.closeGartarelSetupWizard(ref E);
           if (finish - DateTime.Now > new TimeSpan(0, 0, 10))
           {
-            BLL.Utilities.Install.closePimero(ref E);
+            BLL.Utilities.Install.closeGartarel(ref E);
           }
           if (finish - DateTime.Now < new TimeSpan(0, 0, 10))
           {
-            BLL.Utilities.Install.killPimero(ref E);
+            BLL.Utilities.Install.killGartarel(ref E);
           }
           if (DateTime.Now > finish)
           {
@@ -118,15 +118,15 @@ namespace PimeroCloser
         }
       }
 
-      if (BLL.Utilities.Install.PimeroServiceRegistered(ref E))
+      if (BLL.Utilities.Install.GartarelServiceRegistered(ref E))
       {
         running = true;
         labelControl1.Text = Strings.SEARCH_SERVICE_MSG;
         finish = DateTime.Now + new TimeSpan(0, 0, 1);
-        if (BLL.Utilities.Install.PimeroServiceRegistered(ref E))
+        if (BLL.Utilities.Install.GartarelServiceRegistered(ref E))
         {
           labelControl1.Text = Strings.STOP_SERVICE_MSG;
-          BLL.Utilities.Install.StopPimeroService(ref E);
+          BLL.Utilities.Install.StopGartarelService(ref E);
         }
         while (DateTime.Now < finish)
         {

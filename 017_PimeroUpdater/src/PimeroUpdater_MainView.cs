@@ -112,7 +112,7 @@ namespace PimeroUpdater
 
                // The new data folder is created before the old database is imported into it. Ports
                // 8084 and 8085 match the sync defaults written below for old config files.
-               Install.CreateNewData(Install.PimeroInstallationTypes.ServerServer, targetPath, prevSession.NetworkPassword,
+               Install.CreateNewData(Install.GartarelInstallationTypes.Server, targetPath, prevSession.NetworkPassword,
                   true, oldLocalConfig.ServerPort, oldLocalConfig.ServerChatPort, null, 8084, true, 8085, true);
 
                Install.ImportServerDatabase(prevDir, previousVersion);
@@ -186,7 +186,7 @@ namespace PimeroUpdater
       void InstallService()
       {
          Exception startServiceError = null;
-         if (Install.PimeroServiceRegistered(ref startServiceError))
+         if (Install.GartarelServiceRegistered(ref startServiceError))
          {
             labelControl1.Text = Strings.START_SERVICE_MSG;
             // Each step is kept on screen for at least about one second so the user can read its
@@ -376,8 +376,8 @@ namespace PimeroUpdater
 
          //Update Local_Config_File
          Install.CreateNewData(oldLocalConfig.SyncWithServer ?
-            Install.PimeroInstallationTypes.ClientNetwork :
-            Install.PimeroInstallationTypes.ClientSingleUser, targetDir, oldLoginSession.NetworkPassword,
+            Install.GartarelInstallationTypes.Client :
+            Install.GartarelInstallationTypes.Standalone, targetDir, oldLoginSession.NetworkPassword,
             true, oldLocalConfig.ServerPort, oldLocalConfig.ServerChatPort, oldLocalConfig.ServerAddress,
             8084, false, 8085, false);
 

@@ -24,7 +24,7 @@ namespace BLL.Utilities {
 		// location of the .Net utility differs on Windows platforms
 		private static string installUtilPath = Path.Combine(RuntimeEnvironment.GetRuntimeDirectory(), "InstallUtil.exe");
 
-		private static string gartarelAppName = "Gartarel";
+		private static string gartarelAppName = "Pimero";
         private static string serverAdminAppName = "ServerAdmin";
         private static string gartarel_setup_wizardAppName = "SetupWizard";
 		private static string gartarel_service_reg_key = @"SYSTEM\CurrentControlSet\Services\GartarelService";
@@ -487,6 +487,27 @@ namespace BLL.Utilities {
 		}
 
 		#region Gartarel Application handling
+
+		/// <summary>
+		/// The program's name as Windows lists the process. Mono lists every program it runs as
+		/// "mono…", so there the name of the .exe on the process's command line counts.
+		/// </summary>
+		private static string ProgramName(System.Diagnostics.Process p) {
+			string name = p.ProcessName;
+			if ( !name.StartsWith("mono") ) {
+				return name;
+			}
+			try {
+				foreach ( string arg in File.ReadAllText("/proc/" + p.Id + "/cmdline").Split('\0') ) {
+					if ( arg.EndsWith(".exe", StringComparison.OrdinalIgnoreCase) ) {
+						return Path.GetFileNameWithoutExtension(arg);
+					}
+				}
+			} catch ( IOException ) {
+			} catch ( UnauthorizedAccessException ) {
+			}
+			return name;
+		}
 		
 		/// <summary>
 		/// Process names are compared exactly and without the .exe extension.
@@ -495,7 +516,7 @@ namespace BLL.Utilities {
 			
 			try {
 				foreach ( System.Diagnostics.Process p in System.Diagnostics.Process.GetProcesses() ) {
-					if ( p.ProcessName == gartarelAppName ) {
+					if ( ProgramName(p) == gartarelAppName ) {
 						return true;
 					}
 				}
@@ -511,7 +532,7 @@ namespace BLL.Utilities {
 			
 			try {
 				foreach ( System.Diagnostics.Process p in System.Diagnostics.Process.GetProcesses() ) {
-					if ( p.ProcessName == gartarelAppName ) {
+					if ( ProgramName(p) == gartarelAppName ) {
 						// Asks the first matching instance to close by sending a close to its main
 						// window, and does not wait. Other instances are left running.
 						p.CloseMainWindow();
@@ -530,7 +551,7 @@ namespace BLL.Utilities {
 
             try {
                 foreach (System.Diagnostics.Process p in System.Diagnostics.Process.GetProcesses()) {
-                    if (p.ProcessName == gartarel_setup_wizardAppName) {
+                    if (ProgramName(p) == gartarel_setup_wizardAppName) {
                         return true;
                     }
                 }
@@ -545,7 +566,7 @@ namespace BLL.Utilities {
         {
             try {
                 foreach (System.Diagnostics.Process p in System.Diagnostics.Process.GetProcesses()) {
-                    if (p.ProcessName == gartarel_setup_wizardAppName) {
+                    if (ProgramName(p) == gartarel_setup_wizardAppName) {
                         p.CloseMainWindow();
                         return true;
                     }
@@ -562,7 +583,7 @@ namespace BLL.Utilities {
 
             try {
                 foreach (System.Diagnostics.Process p in System.Diagnostics.Process.GetProcesses()) {
-                    if (p.ProcessName == gartarelAppName) {
+                    if (ProgramName(p) == gartarelAppName) {
                         // Kills only the first matching process.
                         p.Kill();
                         return true;
@@ -578,7 +599,7 @@ namespace BLL.Utilities {
 
             try {
                 foreach (System.Diagnostics.Process p in System.Diagnostics.Process.GetProcesses()) {
-                    if (p.ProcessName == serverAdminAppName) {
+                    if (ProgramName(p) == serverAdminAppName) {
                         return true;
                     }
                 }
@@ -594,7 +615,7 @@ namespace BLL.Utilities {
 
             try {
                 foreach (System.Diagnostics.Process p in System.Diagnostics.Process.GetProcesses()) {
-                    if (p.ProcessName == serverAdminAppName) {
+                    if (ProgramName(p) == serverAdminAppName) {
                         // ServerAdmin is killed, not asked to close, despite the method's name.
                         p.Kill();
                         return true;
