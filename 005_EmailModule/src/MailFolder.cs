@@ -22,6 +22,12 @@ namespace EmailModule
         public bool IsImap { get; set; }
         public MailFolder ParentFolder { get; set; }
 
+        /// <summary>The parent's id, by which the folder tree nests its nodes.</summary>
+        public Guid ParentFolderID
+        {
+            get { return ParentFolder != null ? ParentFolder.FolderID : Guid.Empty; }
+        }
+
         private List<MailFolder> childFolders = new List<MailFolder>();
         public List<MailFolder> ChildFolders
         {

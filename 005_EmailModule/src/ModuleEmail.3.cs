@@ -624,10 +624,10 @@ namespace EmailModule
                 {
                     // Only mails that are currently unread go to the server and change the
                     // counter. Mails already read are not sent again.
-                    if (mail.Status == (int)Email.Status.Unread)
+                    if (mail.Status == (int)EmailStatus.Unread)
                     {
                         uidSet.Add(mail.Uid);
-                        mail.Status = (int)Email.Status.Read;
+                        mail.Status = (int)EmailStatus.Read;
                         urc--;
                     }
                 }
@@ -717,10 +717,10 @@ namespace EmailModule
                 ImapMessageSet uidSet = new ImapMessageSet();
                 foreach (Email mail in this.SelectedMails)
                 {
-                    if (mail.Status == (int)Email.Status.Read)
+                    if (mail.Status == (int)EmailStatus.Read)
                     {
                         uidSet.Add(mail.Uid);
-                        mail.Status = (int)Email.Status.Unread;
+                        mail.Status = (int)EmailStatus.Unread;
                         // Each mail that was read adds one to the unread counter. There is no
                         // upper clamp, because the counter only grows here.
                         urc++;
@@ -1163,15 +1163,15 @@ namespace EmailModule
 
         private System.Drawing.Image getStatusImage(Email mail)
         {
-            if (mail.Status == (int)Email.Status.Unread)
+            if (mail.Status == (int)EmailStatus.Unread)
             {
                 return MailRes.email_icon_unread;
             }
-            if (mail.Status == (int)Email.Status.Forward)
+            if (mail.Status == (int)EmailStatus.Forward)
             {
                 return MailRes.email_icon_forward;
             }
-            if (mail.Status == (int)Email.Status.Reply)
+            if (mail.Status == (int)EmailStatus.Reply)
             {
                 return MailRes.email_icon_reply;
             }

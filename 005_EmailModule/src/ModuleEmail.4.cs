@@ -516,7 +516,7 @@ namespace EmailModule
         /// </summary>
         private void openImapMail(Email mail)
         {
-            if (mail.Status == EmailStatus.New)
+            if (mail.Status == (int)EmailStatus.New)
             {
                 try
                 {
@@ -533,7 +533,7 @@ namespace EmailModule
                     }
 
                     imap2.SetMessageFlags(mail.Uid, ImapFlagAction.Add, ImapMessageFlags.Seen);
-                    mail.Status = EmailStatus.Old;
+                    mail.Status = (int)EmailStatus.Old;
 
                     EmailApp.Instance.SaveList(CurrentMailFolder.EmailList);
                     string countpath = Path.Combine(CurrentMailFolder.PathAbsolute, "list.unr");

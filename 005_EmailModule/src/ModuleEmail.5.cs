@@ -846,9 +846,9 @@ namespace EmailModule
 
         private void bbi_options_ItemClick(object sender, ItemClickEventArgs e)
         {
-            if (aa != null)
+            if (OptionsClicked != null)
             {
-                aa(this, new EventArgs());
+                OptionsClicked(this, new EventArgs());
             }
         }
 

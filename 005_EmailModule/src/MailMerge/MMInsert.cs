@@ -89,7 +89,7 @@ namespace EmailModule.MailMerge
             dt.Rows.Add(MMStrings.COL_HOME_COUNTRY, "HomeAddressCountry");
             dt.Rows.Add(MMStrings.COL_HOME_POSTOFFICEBOX, "HomeAddressPostOfficeBox");
 
-            XPCollection<CustomField> cfCollection = BLL.App.Instance.GetCustomFields(session, BLL.FolderTypes.Contact);
+            XPCollection<CustomField> cfCollection = BLL.App.Instance.GetCustomFields(session, BLL.FolderTypes.ContactFolder);
             foreach (CustomField cf in cfCollection)
             {
                 // Custom keys carry the "Custom:" prefix so listeners can tell them from standard

@@ -7,3 +7,13 @@ namespace DevExpress.XtraEditors.Repository
         public DevExpress.XtraGrid.Views.Grid.GridView View { get; set; }
     }
 }
+
+namespace DevExpress.XtraGrid.Columns
+{
+    public partial class GridColumn
+    {
+        /// <summary>Groups the view by this column (added for 005's date groups).</summary>
+        public void Group() { if (GroupIndex < 0) GroupIndex = 0; }
+        public void UnGroup() { GroupIndex = -1; }
+    }
+}
