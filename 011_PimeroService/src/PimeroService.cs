@@ -283,7 +283,7 @@ namespace PimeroService
 
                 if (this.lconfig.EnableSyncService)
                 {
-                    string phisicalPath = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "SyncService");
+                    string phisicalPath = Path.Combine(Path.GetDirectoryName(typeof(PimeroService).Assembly.Location), "SyncService");
 
                     this.webServerIOS = new Server(this.lconfig.ServerSyncServicePort, @"/PimeroSyncService/", phisicalPath);
                     Tracer.WriteLine("Starting SyncService. PhysicalPath: " + phisicalPath + ", URL:" + this.webServerIOS.RootUrl, Tracer.MessageTypes.Info);
@@ -295,7 +295,7 @@ namespace PimeroService
 
                 if (this.lconfig.EnableGoogleSyncService)
                 {
-                    string phisicalPath = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "GoogleSyncService");
+                    string phisicalPath = Path.Combine(Path.GetDirectoryName(typeof(PimeroService).Assembly.Location), "GoogleSyncService");
 
                     this.webServerGoogle = new Server(this.lconfig.ServerGoogleSyncServicePort, @"/GoogleSyncService/", phisicalPath);
                     Tracer.WriteLine("Starting GoogleSyncService. PhysicalPath: " + phisicalPath + ", URL:" + this.webServerGoogle.RootUrl, Tracer.MessageTypes.Info);
