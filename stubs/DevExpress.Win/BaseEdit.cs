@@ -138,18 +138,32 @@ namespace DevExpress.XtraEditors
             if (PropertiesChanged != null) PropertiesChanged(this, EventArgs.Empty);
         }
 
+        /// <summary>An error shown by the editor: an icon (with the text as its tip) inside a text editor, beside other editors.</summary>
         public virtual string ErrorText
         {
             get { return errorText; }
             set
             {
                 errorText = value ?? "";
+                if (DrawsErrorIcon)
+                {
+                    if (errorTip == null) errorTip = new ToolTip();
+                    errorTip.SetToolTip(this, errorText.Length == 0 ? null : errorText);
+                    PerformLayout();
+                    Invalidate();
+                    return;
+                }
                 if (errorText.Length == 0 && errorProvider == null) return;
-                if (errorProvider == null) errorProvider = new ErrorProvider();
+                if (errorProvider == null) { errorProvider = new ErrorProvider(); errorProvider.BlinkStyle = ErrorBlinkStyle.NeverBlink; }
                 errorProvider.SetError(this, errorText);
             }
         }
+        ToolTip errorTip;
         public Image ErrorIcon { get; set; }
+        /// <summary>Whether the editor draws the error icon itself (in its client area).</summary>
+        protected virtual bool DrawsErrorIcon { get { return false; } }
+        protected int ErrorIconWidth { get { return DrawsErrorIcon && errorText.Length > 0 ? 18 : 0; } }
+        protected virtual int ButtonsWidthForError { get { return 0; } }
         public virtual string DisplayText { get { return Properties.GetDisplayText(editValue); } }
         public object OldEditValue { get; protected set; }
 
@@ -246,12 +260,19 @@ namespace DevExpress.XtraEditors
             base.OnPaint(e);
             if (Properties.BorderStyle != BorderStyles.NoBorder && HasBorder)
                 ControlPaint.DrawBorder(e.Graphics, ClientRectangle, Properties.Appearance.Options.UseBorderColor ? Properties.Appearance.BorderColor : SystemColors.ControlDark, ButtonBorderStyle.Solid);
+            if (ErrorIconWidth > 0)
+            {
+                Rectangle r = new Rectangle(Width - ButtonsWidthForError - 18, (Height - 16) / 2, 16, 16);
+                if (ErrorIcon != null) e.Graphics.DrawImage(ErrorIcon, r);
+                else e.Graphics.DrawIcon(SystemIcons.Error, r);
+            }
         }
         protected virtual bool HasBorder { get { return false; } }
 
         protected override void Dispose(bool disposing)
         {
             if (disposing && errorProvider != null) errorProvider.Dispose();
+            if (disposing && errorTip != null) errorTip.Dispose();
             base.Dispose(disposing);
         }
     }
@@ -289,6 +310,7 @@ namespace DevExpress.XtraEditors
         public new RepositoryItemTextEdit Properties { get { return base.Properties as RepositoryItemTextEdit; } }
         public TextBoxMaskBox MaskBox { get { return maskBox; } }
         protected override bool HasBorder { get { return true; } }
+        protected override bool DrawsErrorIcon { get { return true; } }
 
         public override string Text
         {
@@ -409,7 +431,7 @@ namespace DevExpress.XtraEditors
             get
             {
                 int b = Properties.BorderStyle == BorderStyles.NoBorder ? 0 : 3;
-                Rectangle r = new Rectangle(b, b, Math.Max(0, Width - 2 * b - ButtonsWidth), Math.Max(0, Height - 2 * b));
+                Rectangle r = new Rectangle(b, b, Math.Max(0, Width - 2 * b - ButtonsWidth - ErrorIconWidth), Math.Max(0, Height - 2 * b));
                 if (!maskBox.Multiline && maskBox.PreferredHeight < r.Height) { r.Y += (r.Height - maskBox.PreferredHeight) / 2; r.Height = maskBox.PreferredHeight; }
                 return r;
             }
@@ -517,6 +539,7 @@ namespace DevExpress.XtraEditors
         }
 
         protected override int ButtonsWidth { get { int w = 0; foreach (Button b in buttonControls) w += b.Width; return w; } }
+        protected override int ButtonsWidthForError { get { return ButtonsWidth; } }
 
         protected override void LayoutInner()
         {

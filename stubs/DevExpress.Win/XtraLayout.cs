@@ -173,12 +173,27 @@ namespace DevExpress.XtraLayout
         {
             LayoutControlItem i = new LayoutControlItem();
             i.Text = text; i.Control = control;
-            int y = 0; foreach (BaseLayoutItem b in Items) y = Math.Max(y, b.Location.Y + b.Size.Height);
-            i.Location = new Point(0, y); i.Size = new Size(Math.Max(Size.Width, 100), control != null ? control.Height + 4 : 24);
-            Items.Add(i);
+            AddItem(i);
             return i;
         }
-        public BaseLayoutItem AddItem(BaseLayoutItem item) { Items.Add(item); return item; }
+
+        /// <summary>Adds an item; one without a size goes below the others, as wide as they are.</summary>
+        public BaseLayoutItem AddItem(BaseLayoutItem item)
+        {
+            if (item.Size.IsEmpty)
+            {
+                int y = 0, w = Math.Max(Size.Width, 100);
+                foreach (BaseLayoutItem b in Items) { y = Math.Max(y, b.Location.Y + b.Size.Height); w = Math.Max(w, b.Location.X + b.Size.Width); }
+                LayoutControlItem ci = item as LayoutControlItem;
+                int h = ci != null && ci.Control != null ? ci.Control.Height + item.Padding.Height : 24;
+                if (ci != null && ci.Control != null) w = Math.Max(w, ci.Control.Width + item.Padding.Width);
+                item.Location = new Point(0, y);
+                item.Size = new Size(w, h);
+                foreach (BaseLayoutItem b in Items) if (b.Location.X == 0 && b.Size.Width < w) b.Size = new Size(w, b.Size.Height);
+            }
+            Items.Add(item);
+            return item;
+        }
         public LayoutControlItem AddItem() { return AddItem("", null); }
         public LayoutControlGroup AddGroup(string text) { LayoutControlGroup g = new LayoutControlGroup(); g.Text = text; Items.Add(g); return g; }
 
@@ -285,6 +300,7 @@ namespace DevExpress.XtraLayout
             foreach (KeyValuePair<BaseLayoutItem, Rectangle> d in design) { maxRight = Math.Max(maxRight, d.Value.Right); maxBottom = Math.Max(maxBottom, d.Value.Bottom); }
             int w0 = root.Size.Width > 0 ? root.Size.Width : maxRight, h0 = root.Size.Height > 0 ? root.Size.Height : maxBottom;
             int offX = Math.Max(0, Math.Min(12, (w0 - maxRight) / 2)), offY = Math.Max(0, Math.Min(12, (h0 - maxBottom) / 2));
+            if (root.Size.IsEmpty) offX = offY = 5;
             Rectangle client = DisplayRectangle;
             int contentW0 = Math.Max(1, maxRight), contentH0 = Math.Max(1, maxBottom);
             int contentW = Math.Max(1, client.Width - 2 * offX), extraH = client.Height - 2 * offY - contentH0;
@@ -295,7 +311,7 @@ namespace DevExpress.XtraLayout
                 Rectangle r = d.Value;
                 int x1 = (int)Math.Round(r.Left * sx), x2 = (int)Math.Round(r.Right * sx);
                 int y = r.Top, h = r.Height;
-                bool fixedHeight = item.MaxSize.Height > 0 && item.SizeConstraintsType == SizeConstraintsType.Custom;
+                bool fixedHeight = (item.MaxSize.Height > 0 && item.SizeConstraintsType == SizeConstraintsType.Custom) || HasOwnHeight(item);
                 if (extraH > 0 && r.Bottom >= contentH0 - 2 && !fixedHeight) h += extraH;
                 Rectangle mapped = new Rectangle(client.X + offX + x1, client.Y + offY + y, Math.Max(0, x2 - x1), Math.Max(0, h));
                 if (item is LayoutGroup) { LayoutGroup g = (LayoutGroup)item; if (g.GroupBordersVisible) captions.Add(new KeyValuePair<Rectangle, BaseLayoutItem>(mapped, item)); continue; }
@@ -326,6 +342,17 @@ namespace DevExpress.XtraLayout
                 if (ci.Control.Height != inner.Height && ci.Control.Height < inner.Height)
                     ci.Control.Top = inner.Y + (inner.Height - ci.Control.Height) / 2;
             }
+        }
+
+        /// <summary>Controls that keep the height of one line (labels, check boxes, one-line editors, buttons).</summary>
+        static bool HasOwnHeight(BaseLayoutItem item)
+        {
+            LayoutControlItem ci = item as LayoutControlItem;
+            Control c = ci == null ? null : ci.Control;
+            if (c == null) return false;
+            if (c is DevExpress.XtraEditors.MemoEdit) return false;
+            return (c is DevExpress.XtraEditors.TextEdit && ((DevExpress.XtraEditors.TextEdit)c).Properties.AutoHeight) || c is DevExpress.XtraEditors.CheckEdit
+                || c is Label || c is ButtonBase || c is ComboBox;
         }
 
         bool IsInHiddenGroup(BaseLayoutItem item)

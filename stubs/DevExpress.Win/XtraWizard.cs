@@ -107,6 +107,7 @@ namespace DevExpress.XtraWizard
         readonly Label title, description;
         readonly Button back, next, finish, cancel;
         BaseWizardPage selected;
+        bool showNext = true, showFinish;
         int initCount;
 
         public event CancelEventHandler FinishClick;
@@ -159,7 +160,12 @@ namespace DevExpress.XtraWizard
         void LayoutButtons()
         {
             int x = buttons.Width - 10;
-            foreach (Button b in new[] { cancel, finish, next, back }) { x -= b.Width + 6; b.Location = new Point(x, 9); }
+            foreach (Button b in new[] { cancel, finish, next, back })
+            {
+                if ((b == next && !showNext) || (b == finish && !showFinish)) continue;
+                x -= b.Width + 6; b.Location = new Point(x, 9);
+                if (b == cancel) x -= 10;
+            }
         }
 
         internal void ShowPage()
@@ -177,8 +183,8 @@ namespace DevExpress.XtraWizard
             int i = Pages.IndexOf(selected);
             back.Enabled = i > 0 && selected.AllowBack;
             next.Enabled = i < Pages.Count - 1 && selected.AllowNext;
-            next.Visible = !(selected is CompletionWizardPage);
-            finish.Visible = selected is CompletionWizardPage || i == Pages.Count - 1;
+            next.Visible = showNext = !(selected is CompletionWizardPage);
+            finish.Visible = showFinish = selected is CompletionWizardPage || i == Pages.Count - 1;
             finish.Enabled = selected.AllowFinish;
             cancel.Enabled = selected.AllowCancel;
             LayoutButtons();
