@@ -276,7 +276,7 @@ namespace GoogleSyncService
                     whereCond = " WHERE ( (\"FolderRecurItem\".\"Start\" >= '" + start.ToString(sqlDateTimeFormat, myCultureInfo) + "') OR (\"FolderRecurItem\".\"End\" >= '" + start.ToString(sqlDateTimeFormat, myCultureInfo) +
                         "')) AND \"FolderRecurItem\".\"IsRecurrening\" = 0 AND (\"FolderApptItemItems_Ap_DFF0F5F4\".\"Folders\" = @folderId)";
                 else if (noScopeEnd == false)
-                    whereCond = " WHERE ( (\"FolderRecurItem\".\"Start\" <= '" + end.ToString(sqlDateTimeFormat, myCultureInfo) + "') OR (\"FolderRecurItem\".\"End\" <= '" + start.ToString(sqlDateTimeFormat, myCultureInfo) +
+                    whereCond = " WHERE ( (\"FolderRecurItem\".\"Start\" <= '" + end.ToString(sqlDateTimeFormat, myCultureInfo) + "') OR (\"FolderRecurItem\".\"End\" <= '" + end.ToString(sqlDateTimeFormat, myCultureInfo) +
                         "')) AND \"FolderRecurItem\".\"IsRecurrening\" = 0 AND (\"FolderApptItemItems_Ap_DFF0F5F4\".\"Folders\" = @folderId)";
                 else
                     whereCond = " WHERE \"FolderRecurItem\".\"IsRecurrening\" = 0 AND (\"FolderApptItemItems_Ap_DFF0F5F4\".\"Folders\" = @folderId)";

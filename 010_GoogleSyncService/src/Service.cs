@@ -188,7 +188,7 @@ namespace GoogleSyncService {
             string xpath = "";
             string pimeroDBPath = string.Format("{0}PIMEROSERVER_{1}.FDB", xpath, pimeroVersionTrimed);
 
-            string connectionstring = string.Format(connectionString, "SYSDBA", "<SYSDBA_PASSWORD>", pimeroDBPath);
+            string connectionstring = string.Format(connectionString, "SYSDBA", "masterkey", pimeroDBPath);
 
             try {
                 FBConnection = new FbConnection(connectionstring);

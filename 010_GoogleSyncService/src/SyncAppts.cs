@@ -51,7 +51,7 @@ namespace GoogleSyncService
         public GSyncServiceResult sync()
         {
 
-            if (String.IsNullOrEmpty(gsettings.gartarelCalendarFolder))
+            if (String.IsNullOrEmpty(gsettings.pimeroCalendarFolder))
             {
                 throw new ArgumentException(GoogleSyncWebService.Resources.Strings.NO_GARTAREL_CALENDAR_FOLDER_SPECIFIED);
             }
@@ -61,7 +61,7 @@ namespace GoogleSyncService
                 throw new ArgumentException(GoogleSyncWebService.Resources.Strings.NO_GOOGLE_CALENDAR_FOLDER_SPECIFIED);
             }
 
-            String gartarelFolder = localDB.getGartarelFolderName(gsettings.gartarelCalendarFolder);
+            String gartarelFolder = localDB.getGartarelFolderName(gsettings.pimeroCalendarFolder);
             String googleFolder = getGoogleFolderName(gsettings.googleCalendarFolder);
             sResultGartarel = new SyncResultList();
             sResultGartarel.foldername = gartarelFolder;
@@ -91,7 +91,7 @@ namespace GoogleSyncService
             logger.WriteEndElement();
 
             gresult.lApptsGoogle.Add(sResultGoogle);
-            gresult.lApptsGartarel.Add(sResultGartarel);
+            gresult.lApptsPimero.Add(sResultGartarel);
             return gresult;
         }
 
@@ -166,7 +166,7 @@ namespace GoogleSyncService
 
             //read from sync res
             logger.WriteStartElement("SyncRes_Appt");
-            dtSyncRes = localDB.GetSyncRes(rHost, "APPT", gsettings.gartarelCalendarFolder).Tables[0];
+            dtSyncRes = localDB.GetSyncRes(rHost, "APPT", gsettings.pimeroCalendarFolder).Tables[0];
             foreach (DataRow tempRow in dtSyncRes.Rows)
             {
                 logger.WriteStartElement("SyncRes_ApptRow");
@@ -280,7 +280,7 @@ namespace GoogleSyncService
 
             ////read from local
             logger.WriteStartElement("LocalInput");
-            DataTable dtlnonrecur = localDB.GetNonRecurringTable_ByFolder(gsettings.gartarelCalendarFolder, gsettings.scopeStartDate, gsettings.noScopeStart, gsettings.scopeEndDate, gsettings.noScopeEnd, out dtlSynchronizable,out dtlFolderItem,out dtlFolderRecurItem, out dtlFolderApptItem, out dtlAppt2Folder);
+            DataTable dtlnonrecur = localDB.GetNonRecurringTable_ByFolder(gsettings.pimeroCalendarFolder, gsettings.scopeStartDate, gsettings.noScopeStart, gsettings.scopeEndDate, gsettings.noScopeEnd, out dtlSynchronizable,out dtlFolderItem,out dtlFolderRecurItem, out dtlFolderApptItem, out dtlAppt2Folder);
 
             foreach (DataRow lappt in dtlnonrecur.Rows)
             {
@@ -572,7 +572,7 @@ namespace GoogleSyncService
                     dtlFolderApptItem.Rows.Add(dlFolderApptItem);
                     DataRow dlAppt2Folder = dtlAppt2Folder.NewRow();
                     dlAppt2Folder["OID"] = Guid.NewGuid();
-                    dlAppt2Folder["Folders"] = gsettings.gartarelCalendarFolder;
+                    dlAppt2Folder["Folders"] = gsettings.pimeroCalendarFolder;
                     dlAppt2Folder["Items"] = LID;
                     dlAppt2Folder["OptimisticLockField"] = 0;
                     dlAppt2Folder["UPDATE_ORIGINATOR_ID"] = 0;
@@ -598,7 +598,7 @@ namespace GoogleSyncService
                     newRow["HASHVAL"] = row["RHASH"];
                     newRow["CONFIRMED"] = 1; 
                     newRow["RHOST"] = rHost;
-                    newRow["FOLDEROID"] = gsettings.gartarelCalendarFolder;
+                    newRow["FOLDEROID"] = gsettings.pimeroCalendarFolder;
 
                     sResultGartarel.lNew.Add("" + row["RTITLE"]);
 
@@ -712,7 +712,7 @@ namespace GoogleSyncService
                     newRow["RID"] = row["RIDNEW"];
                     newRow["LID"] = row["LID"];
                     newRow["RHOST"] = rHost;
-                    newRow["FOLDEROID"] = gsettings.gartarelCalendarFolder;
+                    newRow["FOLDEROID"] = gsettings.pimeroCalendarFolder;
                     newRow["CONFIRMED"] = row["CONFIRMED"];
                     newRow["HASHVAL"] = row["LHASH"];
                     dtSyncRes.Rows.Add(newRow);
