@@ -89,12 +89,12 @@ namespace DevExpress.XtraGrid
         public string ToolTip { get; set; }
         public string ToolTipTitle { get; set; }
         public ToolTipIconType ToolTipIconType { get; set; }
-        public Locations TextLocation { get; set; }
+        public DevExpress.XtraEditors.NavigatorButtonsTextLocation TextLocation { get; set; }
         public ImeMode ImeMode { get; set; }
         public ImageLayout BackgroundImageLayout { get; set; }
         public Image BackgroundImage { get; set; }
         public AnchorStyles Anchor { get; set; }
-        public bool AllowHtmlTextInToolTip { get; set; }
+        public DefaultBoolean AllowHtmlTextInToolTip { get; set; }
         public DefaultBoolean AllowHtmlTextInToolTipEx { get; set; }
         public string AccessibleName { get; set; }
         public string AccessibleDescription { get; set; }

@@ -11,9 +11,7 @@ using System.Timers;
 using System.Windows.Forms;
 using ActivityFeed.Base;
 using ActivityFeed.Base.Observer;
-using ActivityFeed.Forms.Helper;
 using ActivityFeed.SocialNetworks.Facebook.Connection;
-using ActivityFeed.SocialNetworks.LinkedIn.Linkedin;
 using DevExpress.XtraEditors;
 using DevExpress.XtraEditors.Controls;
 using DevExpress.XtraGrid;
@@ -227,7 +225,7 @@ return FindUsersByNameDialog(contact, "tw");
 }
 
 /// <summary>
-/// The observer is asked for the address-book contacts first, so GartarelContacts is filled before
+/// The observer is asked for the address-book contacts first, so PimeroContacts is filled before
 /// the dialog reads it. ShowDialog blocks, and the "hide confirm" choice is copied back so it lasts
 /// for the next call. The returned id is whatever the dialog left in InitialUserId.
 /// </summary>
@@ -244,7 +242,7 @@ List<Account> FilteredContacts = GetFilteredContacts(contact, snKey);
 
 UserMergeFormInstance = new UserMergeForm(snKey);
 UserMergeFormInstance.InitialGartarelContact = contact;
-UserMergeFormInstance.SetGartarelContacts(GartarelContacts);
+UserMergeFormInstance.SetGartarelContacts(PimeroContacts);
 UserMergeFormInstance.SetDataSourceMergeUser(FilteredContacts);
 UserMergeFormInstance.HideConfirmWindow = HideUserMergeConfirmWindow;
 UserMergeFormInstance.AddObserver(this);

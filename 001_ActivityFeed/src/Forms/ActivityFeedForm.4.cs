@@ -11,7 +11,7 @@ using System.Text;
 using ActivityFeed.Base.Observer;
 using ActivityFeed.Base;
 using ActivityFeed.SocialNetworks.Facebook;
-using ActivityFeed.SocialNetworks.Facebook.Connection.GraphAPI;
+using static ActivityFeed.SocialNetworks.Facebook.Connection.GraphAPI;
 using ActivityFeed.SocialNetworks;
 using ActivityFeed.SocialNetworks.Twitter;
 using ActivityFeed.SocialNetworks.LinkedIn;
@@ -885,10 +885,10 @@ namespace ActivityFeed.Forms
         public void SyncGartarelContacts(string snKey,List<Account> accounts)
         {
             // Only "fb", "li" and "tw" are handled. Any other key, or a null list, changes nothing
-            // and leaves gartarelSyncList unset.
+            // and leaves pimeroSyncList unset.
             if (accounts != null && snKey == "fb")
             {
-                foreach (FolderContactItem gartarelContact in GartarelContacts)
+                foreach (FolderContactItem gartarelContact in PimeroContacts)
                 {
                     if (!String.IsNullOrEmpty(gartarelContact.FacebookId))
                     {
@@ -906,11 +906,11 @@ namespace ActivityFeed.Forms
                 }
 
                 // The network is marked as synced only after all contacts have been matched.
-                gartarelSyncList["fb"] = true;
+                pimeroSyncList["fb"] = true;
             }
             else if (accounts != null && snKey == "li")
             {
-                foreach (FolderContactItem gartarelContact in GartarelContacts)
+                foreach (FolderContactItem gartarelContact in PimeroContacts)
                 {
                     if (!String.IsNullOrEmpty(gartarelContact.LinkedinId))
                     {
@@ -925,11 +925,11 @@ namespace ActivityFeed.Forms
                     }
                 }
 
-                gartarelSyncList["li"] = true;
+                pimeroSyncList["li"] = true;
             }
             else if (accounts != null && snKey == "tw")
             {
-                foreach (FolderContactItem gartarelContact in GartarelContacts)
+                foreach (FolderContactItem gartarelContact in PimeroContacts)
                 {
                     if (!String.IsNullOrEmpty(gartarelContact.TwitterId))
                     {
@@ -944,7 +944,7 @@ namespace ActivityFeed.Forms
                     }
                 }
 
-                gartarelSyncList["tw"] = true;
+                pimeroSyncList["tw"] = true;
             }
         }
 

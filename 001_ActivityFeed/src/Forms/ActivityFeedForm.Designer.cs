@@ -1,6 +1,5 @@
 namespace ActivityFeed.Forms
 {
-    [System.Runtime.InteropServices.ComVisible(true)]
     partial class ActivityFeedForm : System.Windows.Forms.UserControl, ActivityFeed.Base.Observer.IObserver
     {
         /// <summary> 

@@ -532,7 +532,7 @@ namespace ActivityFeed.Forms
                 // ConnectSocialNetwork clears the flag again.
                 if (!pimeroSyncList[SocialNetworkKey])
                 {
-                    SyncPimeroContacts(SocialNetworkKey, list);
+                    SyncGartarelContacts(SocialNetworkKey, list);
                 }
                 InsertOrUpdateAccountToContactInContactList(list);
             }
@@ -565,7 +565,7 @@ namespace ActivityFeed.Forms
                         {
                             if (!pimeroSyncList[SocialNetworkKey])
                             {
-                                SyncPimeroContacts(SocialNetworkKey, list);
+                                SyncGartarelContacts(SocialNetworkKey, list);
                             }
                             InsertOrUpdateAccountToContactInContactList(list);
                         }
@@ -607,15 +607,15 @@ namespace ActivityFeed.Forms
                 if (DEBUG) Logger.InfoInstance.WriteLog("Monitor.Enter(lockvarContactList) [InsertOrUpdateAccountToContactInContactList]");
                 Monitor.Enter(lockvarContactList);
 
-                // Accounts are matched to contacts only by a non-empty PimeroID. An account with
-                // no PimeroID always becomes a new contact, so repeated loads can add duplicates
+                // Accounts are matched to contacts only by a non-empty GartarelID. An account with
+                // no GartarelID always becomes a new contact, so repeated loads can add duplicates
                 // of it.
                 foreach (Account account in clUpdates)
                 {
                     insertContact = true;
                     foreach (Contact contact in ContactList)
                     {
-                        if (!string.IsNullOrEmpty(contact.PimeroID) && contact.PimeroID == account.PimeroID)
+                        if (!string.IsNullOrEmpty(contact.GartarelID) && contact.GartarelID == account.GartarelID)
                         {
                             contact.AddOrReplaceAccount(account);
 
@@ -729,7 +729,7 @@ namespace ActivityFeed.Forms
         {
             // The connectivity probe runs on the calling thread and can block for up to
             // NETWORKTIMEOUT.
-            if (SocialNetworkMap["li"].TestInternetConnection("api.linkedin.com", UserOptions.NETWORKTIMEOUT, "UpdateDataThreadLinkedIn()"))
+            if (SocialNetworkMap["li"].TestInternetConnection(Tools.HostOf(Tools.LinkedInApiAddress), UserOptions.NETWORKTIMEOUT, "UpdateDataThreadLinkedIn()"))
             {
                 if (LinkedInUpdateAllowed && connectedList["li"] && !runningUpdateList["li"])
                 {

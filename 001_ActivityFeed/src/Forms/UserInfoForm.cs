@@ -1408,7 +1408,7 @@ namespace ActivityFeed.Forms
                 userid = CurrentUser.Accounts["fb"].UserID;
                 // A synchronous web download on the UI thread, so the menu click blocks until it
                 // returns.
-                picture = Tools.GetBitmapFromWeb(string.Format("http://graph.facebook.com/{0}/picture?type=large", userid));
+                picture = Tools.GetBitmapFromWeb(string.Format(Tools.FacebookGraphAddress + "/{0}/picture?type=large", userid));
                 if (picture != null)
                 {
                     e.Item.Tag = picture;

@@ -10,9 +10,7 @@ using DevExpress.XtraEditors;
 using DevExpress.XtraEditors.DXErrorProvider;
 
 using ActivityFeed.Resources;
-using ActivityFeed.SocialNetworks.Common;
 
-using BLL.Services;
 using ActivityFeed.SocialNetworks.Facebook;
 
 namespace ActivityFeed.Forms.AttachmentPanels

@@ -42,7 +42,7 @@ namespace ActivityFeed.SocialNetworks.Facebook
         {
             DEBUG = false;
             ObserverList = new List<Base.Observer.IObserver>();
-            ConnectionTestPath = "api.facebook.com";
+            ConnectionTestPath = Base.Tools.HostOf(Base.Tools.FacebookApiAddress);
             Mailbox = new FacebookMailbox();
 
             // File name of the stored access token, combined with Base.Tools.DataPath below to

@@ -32,7 +32,7 @@ namespace ActivityFeed.SocialNetworks.LinkedIn
             DEBUG = false;
 
             OAuthManager = new OAuthLinkedIn();
-            ConnectionTestPath = "api.linkedin.com";
+            ConnectionTestPath = Tools.HostOf(Tools.LinkedInApiAddress);
             LastUpdateTime = new DateTime(1970, 1, 1);
             cookieName = "cookieLi";
 
@@ -200,7 +200,7 @@ namespace ActivityFeed.SocialNetworks.LinkedIn
                 try
                 {
                     // Make the Request and Retrieve Response
-                    response = OAuthManager.APIWebRequest("GET", "http://api.linkedin.com/v1/people/~:(id,first-name,last-name)", null);
+                    response = OAuthManager.APIWebRequest("GET", Tools.LinkedInApiAddress + "/v1/people/~:(id,first-name,last-name)", null);
                 }
                 catch (Exception cannotconnectexception)
                 {
@@ -405,7 +405,7 @@ namespace ActivityFeed.SocialNetworks.LinkedIn
                     //
                     try
                     {
-                        response = OAuthManager.APIWebRequest("GET", @"http://api.linkedin.com/v1/people/~:(connections)", null);
+                        response = OAuthManager.APIWebRequest("GET", Tools.LinkedInApiAddress + @"/v1/people/~:(connections)", null);
                     }
 
                     //
@@ -569,7 +569,7 @@ namespace ActivityFeed.SocialNetworks.LinkedIn
                     // 4.3 Make Web Request
                     try
                     {
-                        xml = OAuthManager.APIWebRequest("GET", @"http://api.linkedin.com/v1/people::(" + allIDs + "):(id,first-name,last-name,headline,current-status,current-status-timestamp,picture-url,educations,industry,positions,three-current-positions,three-past-positions,interests,specialties,summary,location,public-profile-url,site-standard-profile-request)", null);
+                        xml = OAuthManager.APIWebRequest("GET", Tools.LinkedInApiAddress + @"/v1/people::(" + allIDs + "):(id,first-name,last-name,headline,current-status,current-status-timestamp,picture-url,educations,industry,positions,three-current-positions,three-past-positions,interests,specialties,summary,location,public-profile-url,site-standard-profile-request)", null);
                     }
                     catch (Exception linkedincontactlistException)
                     {
@@ -915,7 +915,7 @@ namespace ActivityFeed.SocialNetworks.LinkedIn
                 {
                     // Asks for up to 500 updates of the listed types newer than the computed
                     // millisecond timestamp.
-                    response = OAuthManager.APIWebRequest("GET", "http://api.linkedin.com/v1/people/~/network?" + string.Format("type=CONN&type=JOBS&type=JGRP&type=PICT&type=RECU&type=PRFU&type=STAT&count=500&start=0&after={0}", timestamp), null);
+                    response = OAuthManager.APIWebRequest("GET", Tools.LinkedInApiAddress + "/v1/people/~/network?" + string.Format("type=CONN&type=JOBS&type=JGRP&type=PICT&type=RECU&type=PRFU&type=STAT&count=500&start=0&after={0}", timestamp), null);
                 }
                 // Handle exceptions
                 catch (Exception networkUpdatesException)
@@ -1742,7 +1742,7 @@ namespace ActivityFeed.SocialNetworks.LinkedIn
                     String newstatus = "<?xml version=\"1.0\" encoding=\"UTF-8\"?>";
                     // s is inserted as-is, so it must already be valid XML text.
                     newstatus += "<current-status>" + s + "</current-status>";
-                    response = OAuthManager.APIWebRequest("PUT", "http://api.linkedin.com/v1/people/~/current-status", newstatus);
+                    response = OAuthManager.APIWebRequest("PUT", Tools.LinkedInApiAddress + "/v1/people/~/current-status", newstatus);
                 }
 
                 catch (Exception exxt)
@@ -1777,7 +1777,7 @@ namespace ActivityFeed.SocialNetworks.LinkedIn
                     String response;
                     String newComment = "<?xml version=\"1.0\" encoding=\"UTF-8\"?>";
                     newComment += "<update-comment>" + "<comment>" + message + "</comment></update-comment>";
-                    response = OAuthManager.APIWebRequest("POST", "http://api.linkedin.com/v1/people/~/network/updates/key=" + post_id + "/update-comments", newComment);
+                    response = OAuthManager.APIWebRequest("POST", Tools.LinkedInApiAddress + "/v1/people/~/network/updates/key=" + post_id + "/update-comments", newComment);
 
                     // An empty response is taken as success. Any returned body counts as failure.
                     if (response == "")
@@ -1802,6 +1802,25 @@ namespace ActivityFeed.SocialNetworks.LinkedIn
         }
         #endregion 4.3 AddComment
 
+        /// <summary>
+        /// Likes the update, or takes the like back.
+        /// </summary>
+        public override bool LikeIt(bool like, string post_id)
+        {
+            if (!TestInternetConnection(ConnectionTestPath, UserOptions.NETWORKTIMEOUT, "li.LikeIt")) return false;
+            try
+            {
+                OAuthManager.APIWebRequest("PUT", Tools.LinkedInApiAddress + "/v1/people/~/network/updates/key=" + post_id + "/is-liked",
+                    "<?xml version=\"1.0\" encoding=\"UTF-8\"?><is-liked>" + (like ? "true" : "false") + "</is-liked>");
+                return true;
+            }
+            catch (Exception e)
+            {
+                Logger.ErrorInstance.WriteLog(e.Message, e.StackTrace, "li.LikeIt()");
+                return false;
+            }
+        }
+
     //
     // 4.4 SEND MESSAGE
     //
@@ -1817,7 +1836,7 @@ namespace ActivityFeed.SocialNetworks.LinkedIn
         insertMessage += "</mailbox-item>";
         try
         {
-            response = OAuthManager.APIWebRequest("POST", "http://api.linkedin.com/v1/people/~/mailbox", insertMessage);
+            response = OAuthManager.APIWebRequest("POST", Tools.LinkedInApiAddress + "/v1/people/~/mailbox", insertMessage);
         }
         catch (Exception sendmessageException)
         {
@@ -1926,7 +1945,7 @@ namespace ActivityFeed.SocialNetworks.LinkedIn
                     // 4.3 Make Web Request
                     try
                     {
-                        xml = OAuthManager.APIWebRequest("GET", @"http://api.linkedin.com/v1/people/id=" + id + ":(id,first-name,last-name,headline,current-status,current-status-timestamp,picture-url,educations,industry,positions,three-current-positions,three-past-positions,interests,specialties,summary,location)", null);
+                        xml = OAuthManager.APIWebRequest("GET", Tools.LinkedInApiAddress + @"/v1/people/id=" + id + ":(id,first-name,last-name,headline,current-status,current-status-timestamp,picture-url,educations,industry,positions,three-current-positions,three-past-positions,interests,specialties,summary,location)", null);
                     }
                     catch (Exception linkedincontactlistException)
                     {

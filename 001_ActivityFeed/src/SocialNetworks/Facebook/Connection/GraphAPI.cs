@@ -240,7 +240,7 @@ namespace ActivityFeed.SocialNetworks.Facebook.Connection {
               if (ginfo.Name.Equals("id")) {
                 fbgroup.ItemId = ginfo.InnerText;
                 if (fbgroup.ItemId != "0") {
-                  fbgroup.ItemPicture = string.Format("https://graph.facebook.com/{0}/picture?type=small", fbgroup.ItemId);
+                  fbgroup.ItemPicture = string.Format(Tools.FacebookGraphAddress + "/{0}/picture?type=small", fbgroup.ItemId);
                 } else {
                   Console.Write("PAUSE");
                 }
@@ -322,7 +322,7 @@ namespace ActivityFeed.SocialNetworks.Facebook.Connection {
             if (fbalbum.ItemId != "0") {
               // The cover is fetched with the access token added, because album pictures may not
               // be public.
-              fbalbum.Cover = Tools.GetBitmapFromWeb(string.Format("{0}/{1}/{2}&access_token={3}", "https://graph.facebook.com", fbalbum.ItemId, "picture?type=small", AccessToken));
+              fbalbum.Cover = Tools.GetBitmapFromWeb(string.Format("{0}/{1}/{2}&access_token={3}", Tools.FacebookGraphAddress, fbalbum.ItemId, "picture?type=small", AccessToken));
             } else {
               Console.Write("PAUSE");
             }
@@ -359,7 +359,7 @@ namespace ActivityFeed.SocialNetworks.Facebook.Connection {
       } else {
         format = "xml";
       }
-      return Tools.WebRequestRetriveData(string.Format("https://api.facebook.com/method/fql.query?access_token={0}&format={1}&query={2}", AccessToken, format, q));
+      return Tools.WebRequestRetriveData(string.Format(Tools.FacebookApiAddress + "/method/fql.query?access_token={0}&format={1}&query={2}", AccessToken, format, q));
     }
 
     /// <summary>
@@ -402,7 +402,7 @@ namespace ActivityFeed.SocialNetworks.Facebook.Connection {
     /// <returns>string</returns>
     private string GetJSONFromGraphAPI(string _UniqueID, GraphRequest _Method, List<QueryFields> _Fields, string _Options) {
       // example: https://graph.facebook.com/me/friends?fields=id,name,bithday,work,education&access_token=...
-      string baseUri = "https://graph.facebook.com";
+      string baseUri = Tools.FacebookGraphAddress;
       string apiMethod = GetMethod(_Method);
       string fields = GetFields(_Method, _Fields);
       fields = string.IsNullOrEmpty(fields) ? "" : string.Format("&fields={0}", fields);
@@ -562,7 +562,7 @@ namespace ActivityFeed.SocialNetworks.Facebook.Connection {
             Directory.CreateDirectory(string.Format("{0}\\cache", Tools.DataPath));
           }
           try {
-            Bitmap downloaded = Tools.GetBitmapFromWeb(string.Format("http://graph.facebook.com/{0}/picture", UniqueID));
+            Bitmap downloaded = Tools.GetBitmapFromWeb(string.Format(Tools.FacebookGraphAddress + "/{0}/picture", UniqueID));
             // The file is created even when the download returned null, which leaves an empty file
             // that later calls take as cached.
             FileStream fs = new FileStream(destFile, FileMode.Create);
@@ -681,7 +681,7 @@ namespace ActivityFeed.SocialNetworks.Facebook.Connection {
                 if (UserOptions.CACHECOMMENTUSERPICS) {
                   co.ItemPicture = GetPicturePath(co.UserID, "fbc_");
                 } else {
-                  co.ItemPicture = string.Format("http://graph.facebook.com/{0}/picture?type=square", co.UserID);
+                  co.ItemPicture = string.Format(Tools.FacebookGraphAddress + "/{0}/picture?type=square", co.UserID);
                 }
                 co.UserPicture = co.ItemPicture;
                 co.ItemLink = co.UserLink;
@@ -897,7 +897,7 @@ namespace ActivityFeed.SocialNetworks.Facebook.Connection {
 
     public bool Publish(List<string> uniqueIDs, GraphPublish publishType, NameValueCollection urlParameter) {
       string acctoken = AccessToken;
-      string baseurl = "https://graph.facebook.com/";
+      string baseurl = Tools.FacebookGraphAddress + "/";
       string reqUrl = string.Empty;
       string response = string.Empty;
       string method = GetMethod(publishType);
@@ -987,7 +987,7 @@ namespace ActivityFeed.SocialNetworks.Facebook.Connection {
     }
     public List<Account> Search(List<string> strings) {
       string acctoken = AccessToken;
-      string baseurl = "https://graph.facebook.com/search";
+      string baseurl = Tools.FacebookGraphAddress + "/search";
       string reqUrl = string.Empty;
       string _params = "q={0}&type=user";
       string limit = "100";
@@ -1036,7 +1036,7 @@ namespace ActivityFeed.SocialNetworks.Facebook.Connection {
 
     internal bool SendPrivateMessage(List<string> uniqueIDs, NameValueCollection urlParameter) {
       string acctoken = AccessToken;
-      string baseurl = "https://api.facebook.com/restserver.php";
+      string baseurl = Tools.FacebookApiAddress + "/restserver.php";
       string reqUrl = string.Empty;
       string response = string.Empty;
       string uniqueID = string.Empty;
@@ -1113,7 +1113,7 @@ namespace ActivityFeed.SocialNetworks.Facebook.Connection {
                   if (UserOptions.CACHECOMMENTUSERPICS) {
                     co.ItemPicture = GetPicturePath(co.UserID, "fbc_");
                   } else {
-                    co.ItemPicture = string.Format("http://graph.facebook.com/{0}/picture?type=square", co.UserID);
+                    co.ItemPicture = string.Format(Tools.FacebookGraphAddress + "/{0}/picture?type=square", co.UserID);
                   }
                   co.UserPicture = co.ItemPicture;
                   co.ItemLink = co.UserLink;
