@@ -188,11 +188,17 @@ namespace BLL.Tests
             contact.CompanyName = "Doe Ltd";
             contact.Email1Address = "dora@doe.example";
             contact.AddOrReplacePhoneNumber(session, App.PhoneNumerTypes.Business_Fax, "+49 30 1234");
+            contact.AddOrReplacePhoneNumber(session, App.PhoneNumerTypes.Business_Phone, "030 1");
+            contact.AddOrReplacePhoneNumber(session, App.PhoneNumerTypes.Business_Phone_2, "030 2");
+            contact.AddOrReplacePhoneNumber(session, App.PhoneNumerTypes.Business_Mobile_Phone, "0170 3");
             FolderContactItem fromVCard = FolderContactItem.FromMimeString(new UnitOfWork(), contact.ToMimeString("text/x-vcard"), "text/x-vcard");
             Assert.Equal(contact.OID, fromVCard.OID);
             Assert.Equal("Doe; Jr", fromVCard.Lastname);
             Assert.Equal("dora@doe.example", fromVCard.Email1Address);
             Assert.Equal("+49 30 1234", fromVCard.GetPhoneNumberByTypeDef(App.PhoneNumerTypes.Business_Fax).Number);
+            Assert.Equal("030 1", fromVCard.GetPhoneNumberByTypeDef(App.PhoneNumerTypes.Business_Phone).Number);
+            Assert.Equal("030 2", fromVCard.GetPhoneNumberByTypeDef(App.PhoneNumerTypes.Business_Phone_2).Number);
+            Assert.Equal("0170 3", fromVCard.GetPhoneNumberByTypeDef(App.PhoneNumerTypes.Business_Mobile_Phone).Number);
             FolderContactItem fromXml = FolderContactItem.FromMimeString(session, contact.ToMimeString("text/xml"), "text/xml");
             Assert.Equal("Doe Ltd", fromXml.CompanyName);
 

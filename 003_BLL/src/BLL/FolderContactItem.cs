@@ -1627,9 +1627,8 @@ namespace BLL
                 vc.Lastname = vcard.Name.FamilyName;
                 vc.Suffix = vcard.Name.NameSuffix;
 
-                // Work is tested before Cell, so a number flagged both work and cell becomes
-                // Business_Phone, not Business_Mobile_Phone; the work branch inside the cell case
-                // is never reached for such a number.
+                // Cell is tested inside the work and home branches, so a work cell number becomes
+                // Business_Mobile_Phone; a second work or home voice number goes to the "2" type.
                 foreach (TelephoneProperty p in vcard.Telephones)
                 {
                     if (!string.IsNullOrEmpty(p.Value))
@@ -1638,32 +1637,42 @@ namespace BLL
                         // stored as a fax.
                         if ((p.PhoneTypes & PhoneTypes.TypeWork) == PhoneTypes.TypeWork)
                         {
-                            if ((p.PhoneTypes & PhoneTypes.TypeFax) == PhoneTypes.TypeFax)
+                            App.PhoneNumerTypes voice = vc.GetPhoneNumberByTypeDef(App.PhoneNumerTypes.Business_Phone) == null ? App.PhoneNumerTypes.Business_Phone : App.PhoneNumerTypes.Business_Phone_2;
+                            if ((p.PhoneTypes & PhoneTypes.TypeCell) == PhoneTypes.TypeCell)
+                            {
+                                vc.AddOrReplacePhoneNumber(session, App.PhoneNumerTypes.Business_Mobile_Phone, p.Value);
+                            }
+                            else if ((p.PhoneTypes & PhoneTypes.TypeFax) == PhoneTypes.TypeFax)
                             {
                                 vc.AddOrReplacePhoneNumber(session, App.PhoneNumerTypes.Business_Fax, p.Value);
                             }
                             else if ((p.PhoneTypes & PhoneTypes.TypeVoice) == PhoneTypes.TypeVoice)
                             {
-                                vc.AddOrReplacePhoneNumber(session, App.PhoneNumerTypes.Business_Phone, p.Value);
+                                vc.AddOrReplacePhoneNumber(session, voice, p.Value);
                             }
                             else
                             {
-                                vc.AddOrReplacePhoneNumber(session, App.PhoneNumerTypes.Business_Phone, p.Value);
+                                vc.AddOrReplacePhoneNumber(session, voice, p.Value);
                             }
                         }
                         else if ((p.PhoneTypes & PhoneTypes.TypeHome) == PhoneTypes.TypeHome)
                         {
-                            if ((p.PhoneTypes & PhoneTypes.TypeFax) == PhoneTypes.TypeFax)
+                            App.PhoneNumerTypes voice = vc.GetPhoneNumberByTypeDef(App.PhoneNumerTypes.Home_Phone) == null ? App.PhoneNumerTypes.Home_Phone : App.PhoneNumerTypes.Home_Phone_2;
+                            if ((p.PhoneTypes & PhoneTypes.TypeCell) == PhoneTypes.TypeCell)
+                            {
+                                vc.AddOrReplacePhoneNumber(session, App.PhoneNumerTypes.Home_Mobile_Phone, p.Value);
+                            }
+                            else if ((p.PhoneTypes & PhoneTypes.TypeFax) == PhoneTypes.TypeFax)
                             {
                                 vc.AddOrReplacePhoneNumber(session, App.PhoneNumerTypes.Home_Fax, p.Value);
                             }
                             else if ((p.PhoneTypes & PhoneTypes.TypeVoice) == PhoneTypes.TypeVoice)
                             {
-                                vc.AddOrReplacePhoneNumber(session, App.PhoneNumerTypes.Home_Phone, p.Value);
+                                vc.AddOrReplacePhoneNumber(session, voice, p.Value);
                             }
                             else
                             {
-                                vc.AddOrReplacePhoneNumber(session, App.PhoneNumerTypes.Home_Phone, p.Value);
+                                vc.AddOrReplacePhoneNumber(session, voice, p.Value);
                             }
                         }
                         else if ((p.PhoneTypes & PhoneTypes.TypeCar) == PhoneTypes.TypeCar)
@@ -1847,9 +1856,8 @@ namespace BLL
 
                     if (number != null)
                     {
-                        // Only these English type names are exported; Business Mobile Phone goes
-                        // out as cell without a work flag, so it comes back as Home_Mobile_Phone
-                        // on import.
+                        // Only these English type names are exported (not Skype); the types are
+                        // exported in OID order, so "Phone 2" follows "Phone" as the import expects.
                         switch (phoneNumberType.TypeName_EN)
                         {
                             case "Business Phone":
@@ -1859,13 +1867,20 @@ namespace BLL
                                 vcard.Telephones.Add(PhoneTypes.TypeWork | PhoneTypes.TypeVoice, number.Number);
                                 break;
                             case "Business Mobile Phone":
-                                vcard.Telephones.Add(PhoneTypes.TypeCell, number.Number);
+                                vcard.Telephones.Add(PhoneTypes.TypeWork | PhoneTypes.TypeCell, number.Number);
                                 break;
                             case "Business Fax":
                                 vcard.Telephones.Add(PhoneTypes.TypeWork | PhoneTypes.TypeFax, number.Number);
                                 break;
                             case "Home Phone":
+                            case "Home Phone 2":
                                 vcard.Telephones.Add(PhoneTypes.TypeHome | PhoneTypes.TypeVoice, number.Number);
+                                break;
+                            case "Home Mobile Phone":
+                                vcard.Telephones.Add(PhoneTypes.TypeHome | PhoneTypes.TypeCell, number.Number);
+                                break;
+                            case "Home Fax":
+                                vcard.Telephones.Add(PhoneTypes.TypeHome | PhoneTypes.TypeFax, number.Number);
                                 break;
                             case "Car Phone":
                                 vcard.Telephones.Add(PhoneTypes.TypeCar, number.Number);
