@@ -36,8 +36,9 @@ namespace DevExpress.XtraTab
         public XtraTabPage(string text) : this() { Text = text; }
         public bool PageVisible { get { return pageVisible; } set { if (pageVisible == value) return; pageVisible = value; if (TabControlOwner != null) TabControlOwner.SyncPages(); } }
         public bool PageEnabled { get; set; } = true;
-        public Image Image { get; set; }
-        public int ImageIndex2 { get; set; }
+        Image image;
+        /// <summary>The picture in the page's tab.</summary>
+        public Image Image { get { return image; } set { image = value; if (TabControlOwner != null) TabControlOwner.SyncPages(); } }
         public string Tooltip { get { return ToolTipText; } set { ToolTipText = value; } }
         public SuperToolTip SuperTip { get; set; }
         public DefaultBoolean ShowCloseButton { get; set; }
@@ -116,6 +117,7 @@ namespace DevExpress.XtraTab
                 XtraTabPage sel = pendingSelected ?? SelectedTabPage;
                 List<TabPage> wanted = new List<TabPage>();
                 foreach (XtraTabPage p in pages) if (p.PageVisible) wanted.Add(p);
+                SyncImages();
                 bool same = wanted.Count == base.TabPages.Count;
                 for (int i = 0; same && i < wanted.Count; i++) same = base.TabPages[i] == wanted[i];
                 if (!same)
@@ -129,6 +131,30 @@ namespace DevExpress.XtraTab
             }
             finally { syncing = false; }
             lastSelected = SelectedTabPage;
+        }
+
+        ImageList pageImages;
+
+        /// <summary>Puts the pages' pictures into the tab row's image list.</summary>
+        void SyncImages()
+        {
+            bool any = false;
+            foreach (XtraTabPage p in pages) if (p.Image != null) { any = true; break; }
+            if (!any) return;
+            if (pageImages == null)
+            {
+                pageImages = new ImageList();
+                pageImages.ColorDepth = ColorDepth.Depth32Bit;
+                foreach (XtraTabPage p in pages) if (p.Image != null) { pageImages.ImageSize = new Size(Math.Min(32, p.Image.Width), Math.Min(32, p.Image.Height)); break; }
+                ImageList = pageImages;
+            }
+            pageImages.Images.Clear();
+            foreach (XtraTabPage p in pages)
+            {
+                if (p.Image == null) { p.ImageIndex = -1; continue; }
+                pageImages.Images.Add(p.Image);
+                p.ImageIndex = pageImages.Images.Count - 1;
+            }
         }
 
         protected override void OnControlAdded(ControlEventArgs e)
