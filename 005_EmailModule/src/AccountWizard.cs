@@ -522,8 +522,8 @@ namespace EmailModule
                         if (!imap.FolderExists(name))
                         {
                             imap.CreateFolder(name);
-                            strReturnDraft = name;
                         }
+                        strReturnDraft = name;
                     }
                     catch
                     {
@@ -538,8 +538,8 @@ namespace EmailModule
                             if (!imap.FolderExists(newname))
                             {
                                 imap.CreateFolder(newname);
-                                strReturnDraft = newname;
                             }
+                            strReturnDraft = newname;
                         }
                         catch (Exception ex)
                         {
@@ -560,8 +560,8 @@ namespace EmailModule
                         if (!imap.FolderExists(name1))
                         {
                             imap.CreateFolder(name1);
-                            strReturnSent = name1;
                         }
+                        strReturnSent = name1;
                     }
                     catch
                     {
@@ -573,8 +573,8 @@ namespace EmailModule
                             if (!imap.FolderExists(newname))
                             {
                                 imap.CreateFolder(newname);
-                                strReturnSent = newname;
                             }
+                            strReturnSent = newname;
                         }
                         catch (Exception ex)
                         {
@@ -595,8 +595,8 @@ namespace EmailModule
                         if (!imap.FolderExists(name2))
                         {
                             imap.CreateFolder(name2);
-                            strReturnDeleted = name2;
                         }
+                        strReturnDeleted = name2;
                     }
                     catch
                     {
@@ -608,8 +608,8 @@ namespace EmailModule
                             if (!imap.FolderExists(newname))
                             {
                                 imap.CreateFolder(newname);
-                                strReturnDeleted = newname;
                             }
+                            strReturnDeleted = newname;
                         }
                         catch (Exception ex)
                         {
@@ -672,8 +672,9 @@ namespace EmailModule
                     if (POP3fileNames.Count == 0)
                         return 1000;
 
-                    // Only the last entry in the list returned by GetFiles is used; there is no
-                    // scan for the highest number. A result of -1 falls back to the base number.
+                    // The highest number counts, whatever order GetFiles gives. A result of -1
+                    // falls back to the base number.
+                    POP3fileNames.Sort((x, y) => Utility.stripAccountNrFromFileName(x).CompareTo(Utility.stripAccountNrFromFileName(y)));
                     accNr = Utility.stripAccountNrFromFileName(POP3fileNames[POP3fileNames.Count - 1]);
                     if (accNr == -1)
                     {
@@ -704,6 +705,7 @@ namespace EmailModule
                     if (IMAPfileNames.Count == 0)
                         return 2000;
 
+                    IMAPfileNames.Sort((x, y) => Utility.stripAccountNrFromFileName(x).CompareTo(Utility.stripAccountNrFromFileName(y)));
                     accNr = Utility.stripAccountNrFromFileName(IMAPfileNames[IMAPfileNames.Count - 1]);
                     if (accNr == -1)
                     {

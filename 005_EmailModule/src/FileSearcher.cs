@@ -54,7 +54,7 @@ namespace EmailModule
                 }
 
                 // Only one search thread runs at a time. While one is alive, this call only
-                // records the search string.
+                // records the search string, which that thread then runs.
                 if ( thread == null || !thread.IsAlive )
                 {
                     thread = new Thread(DoFindText);
@@ -79,7 +79,12 @@ namespace EmailModule
                 searchResults.Add((string)directory, null);
             }
 
-            searchResults[(string)directory] = indexer.FindText(searchStrings[(string)directory]);
+            string search;
+            do
+            {
+                search = searchStrings[(string)directory];
+                searchResults[(string)directory] = indexer.FindText(search);
+            } while (search != searchStrings[(string)directory]);  // a query made meanwhile is run too
             this.FireSearchResultsChanged();
         }
 

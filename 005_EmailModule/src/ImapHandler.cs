@@ -107,6 +107,7 @@ namespace EmailModule
                         {
                             last = DateTime.MinValue;
                         }
+                        DateTime newest = last;
 
                         Dictionary<string, ImapMessageInfo> synchroList = new Dictionary<string, ImapMessageInfo>();
                         ImapMessageSet synchroSet = new ImapMessageSet();
@@ -141,6 +142,7 @@ namespace EmailModule
                                     //add mail into list of actual folder
                                     EmailApp.Instance.MailFolderDict[folder.FolderID].EmailList.Mails.Add(mail);
                                     EmailApp.Instance.MailFolderDict[folder.FolderID].EmailList.Uids.Add(mail.Uid);
+                                    if (mail.Date > newest) newest = mail.Date;
                                     // Mails in the draft and sent folders never count as new mail
                                     // received.
                                     if (mail.Date > last &&
@@ -188,6 +190,7 @@ namespace EmailModule
                                     //add mail into list of actual folder
                                     EmailApp.Instance.MailFolderDict[folder.FolderID].EmailList.Mails.Add(newMail);
                                     EmailApp.Instance.MailFolderDict[folder.FolderID].EmailList.Uids.Add(msg.UniqueId);
+                                    if (newMail.Date > newest) newest = newMail.Date;
                                     if (newMail.Date > last &&
                                         (acc.ImapDraftFolderName != folder.FolderName &&
                                          acc.ImapSentFolderName != folder.FolderName))
@@ -215,9 +218,8 @@ namespace EmailModule
 
                         try
                         {
-                            // The value stored here is the one read above; nothing in this method
-                            // changes it.
-                            Utility.serializeIt(last, lastPath);
+                            // The date of the newest mail fetched: the next pass counts only mails after it.
+                            Utility.serializeIt(newest, lastPath);
                         }
                         catch (Exception exc)
                         {
@@ -459,6 +461,7 @@ namespace EmailModule
                     // the source folder.
                     i.Purge();
                 }
+                i.Disconnect();
                 if (ImapActionDone != null)
                     ImapActionDone(null, new EventArgs());
             }
@@ -540,6 +543,7 @@ namespace EmailModule
                 // ones selected here.
                 i.DeleteMessage(mails);
                 i.Purge();
+                i.Disconnect();
                 if (ImapActionDone != null)
                     ImapActionDone(null, new EventArgs());
             }

@@ -109,6 +109,7 @@ namespace EmailModule {
                                                 } catch {
                                                     lastReceived = DateTime.MinValue;
                                                 }
+                                                DateTime newest = lastReceived;
 
                                                  Dictionary<string, ImapMessageInfo> readStatList = new Dictionary<string, ImapMessageInfo>();
 
@@ -133,6 +134,7 @@ namespace EmailModule {
                                                             }
                                                             EmailApp.Instance.MailFolderDict[mf.FolderID].EmailList.Mails.Add(eMail);
                                                             EmailApp.Instance.MailFolderDict[mf.FolderID].EmailList.Uids.Add(eMail.Uid);
+                                                            if (eMail.Date > newest) newest = eMail.Date;
                                                             if (eMail.Date > lastReceived && acc.ImapDraftFolderName != mf.FolderName && acc.ImapSentFolderName != mf.FolderName) {
                                                                 mailReceived++;
                                                             }
@@ -162,6 +164,7 @@ namespace EmailModule {
                                                             }
                                                             EmailApp.Instance.MailFolderDict[mf.FolderID].EmailList.Mails.Add(eMail);
                                                             EmailApp.Instance.MailFolderDict[mf.FolderID].EmailList.Uids.Add(message.UniqueId);
+                                                            if (eMail.Date > newest) newest = eMail.Date;
                                                             if (eMail.Date > lastReceived && acc.ImapDraftFolderName != mf.FolderName && acc.ImapSentFolderName != mf.FolderName) {
                                                                 mailReceived++;
                                                             }
@@ -181,7 +184,7 @@ namespace EmailModule {
 
                                                 //store last received date of folder
                                                 try {
-                                                    Utility.serializeIt(lastReceived, timePath);
+                                                    Utility.serializeIt(newest, timePath);
                                                 } catch (Exception x) {
                                                     BLL.Trace.Tracer.WriteLine("ImapSlave_DoReceiveAll_write last received: " + x.Message, BLL.Trace.Tracer.MessageTypes.DEBUG);
                                                 }

@@ -75,7 +75,10 @@ namespace EmailModule
             try
             {
                 Pop3 pop3 = new Pop3();
-                pop3.Connect(acc.PopServer);
+                if (acc.PopSecure)
+                    pop3.Connect(acc.PopServer, acc.PopPort, null, Pop3Security.Implicit);
+                else
+                    pop3.Connect(acc.PopServer, acc.PopPort);
                 pop3.Login(acc.PopUsername, acc.PopPassword);
                 Pop3MessageCollection list = pop3.GetMessageList(Pop3ListFields.UniqueId | Pop3ListFields.Length | Pop3ListFields.FullHeaders);
                 foreach (Pop3MessageInfo info in list)

@@ -93,7 +93,7 @@ namespace EmailModule
 
                     // Pro Account alle Mails verschicken
                     EmailList sent = new EmailList();
-                    sent.FolderPath = "sent";
+                    sent.FolderPath = EmailApp.Instance.MailFolderDict[sentBoxKey].Path;
 
                     // Each account gets its own connection, so all of its messages are sent before
                     // logging out and moving on.

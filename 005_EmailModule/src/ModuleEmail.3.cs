@@ -1095,6 +1095,7 @@ namespace EmailModule
                 // nothing is moved.
                 if (folderPath != EmailApp.Instance.MailDataTrash)
                 {
+                    currentGridView.EndDataUpdate();
                     return;
                 }
                 string sourceFile, destFile;

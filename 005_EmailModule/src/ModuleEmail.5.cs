@@ -1038,11 +1038,13 @@ namespace EmailModule
                         // writes "0", and otherwise the colour's ARGB value is written as the
                         // keyword.
                         ImapMessageSet set = new ImapMessageSet();
+                        List<string> oldKeywords = new List<string>();
                         if (cat == null)
                         {
                             foreach (Email mail in SelectedMails)
                             {
                                 set.Add(mail.Uid);
+                                oldKeywords.Add(mail.Category.ToString());
                                 mail.Category = 0;
                             }
                             // The keyword is sent only if the folder accepts custom flags
@@ -1050,6 +1052,8 @@ namespace EmailModule
                             if ((img.CurrentFolder.PermanentFlags &
                                 ImapMessageFlags.Custom1) != 0)
                             {
+                                // the category's old keyword goes, so that only one is left
+                                img.SetMessageFlags(set, ImapFlagAction.Remove, ImapMessageFlags.Custom1, oldKeywords.ToArray());
                                 img.SetMessageFlags(set, ImapFlagAction.Add,
                                     ImapMessageFlags.Custom1, new string[] { "0" });
                             }
@@ -1059,11 +1063,14 @@ namespace EmailModule
                             foreach (Email mail in SelectedMails)
                             {
                                 set.Add(mail.Uid);
+                                oldKeywords.Add(mail.Category.ToString());
                                 mail.Category = cat.Color.ToArgb();
                             }
                             if ((img.CurrentFolder.PermanentFlags &
                                 ImapMessageFlags.Custom1) != 0)
                             {
+                                // the category's old keyword goes, so that only one is left
+                                img.SetMessageFlags(set, ImapFlagAction.Remove, ImapMessageFlags.Custom1, oldKeywords.ToArray());
                                 img.SetMessageFlags(set, ImapFlagAction.Add,
                                     ImapMessageFlags.Custom1, new string[] { cat.Color.ToArgb().ToString() });
                             }

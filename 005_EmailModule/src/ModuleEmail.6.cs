@@ -346,12 +346,6 @@ namespace EmailModule {
         }
 
         void CreateReport() {
-            // The report is built once and cached; later calls reuse it even after the focused
-            // mail changes.
-            if (report != null) {
-                return;
-            }
-
             if (FocusedMail == null)
                 return;
 

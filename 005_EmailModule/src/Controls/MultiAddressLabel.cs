@@ -108,11 +108,10 @@ namespace EmailModule.Controls
                     }
                     else
                     {
-                        // The wrapped label is placed at x 0, but x is not advanced past it, so
-                        // the next label that fits is placed at x 0 on that same row.
+                        // The wrapped label starts the new row; the next one goes after it.
                         y = y + l.Height;
-                        x = 0;
-                        l.Location = new System.Drawing.Point(x, y);
+                        l.Location = new System.Drawing.Point(0, y);
+                        x = l.Width + 5;
                     }
                     l.MouseLeave += new EventHandler(l_MouseLeave);
                     l.MouseEnter += new EventHandler(l_MouseEnter);

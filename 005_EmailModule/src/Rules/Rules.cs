@@ -347,9 +347,9 @@ namespace EmailModule.Rules
             if (list.Count == 0)
                 return 1000;
 
-            // Only the last ".pmr" path in Directory.GetFiles order is parsed, not the highest
-            // number; with rule files 1000.pmr and 1001.pmr the result is 1002 when 1001.pmr comes
-            // last. A last name that is not numeric falls back to 1000.
+            // The highest number counts, whatever order Directory.GetFiles gives; a last name that
+            // is not numeric falls back to 1000.
+            list.Sort((x, y) => Rules.stripRulesNrFromPath(x).CompareTo(Rules.stripRulesNrFromPath(y)));
             i = Rules.stripRulesNrFromPath(list[list.Count - 1]);
             if (i == -1)
                 newNr = 1000;
@@ -401,7 +401,6 @@ namespace EmailModule.Rules
             this.btDuplicate.Enabled = status;
             this.btDelete.Enabled = status;
             this.btClose.Enabled = status;
-            this.Enabled = status;
 
             this.lblRules.Enabled = !status;
             this.progressBarControl1.Enabled = !status;

@@ -403,6 +403,8 @@ namespace EmailModule.Rules
 
             // A missing contact fails every operator, including the negated ones.
             if (ec == null) return false;
+            // A contact without a display name is compared by its address.
+            if (ec.Name == null) ec = new EmailContact(ec.Address, "");
 
             if (c.Operator == MailRuleCondition.Operators.Is)
             {
@@ -590,8 +592,8 @@ namespace EmailModule.Rules
         private static bool checkSizeCondition(Email mail, MailRuleCondition.Operators op, object val)
         {
             // Convert.ToInt32 throws if the stored size exceeds Int32.MaxValue.
+            // Size is already in KB.
             int cmpVal = Convert.ToInt32(mail.Size);
-            cmpVal = cmpVal / 1024;
                        
             bool r;
             int val1;
