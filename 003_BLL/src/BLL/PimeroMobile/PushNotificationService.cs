@@ -136,6 +136,7 @@ namespace BLL.PimeroMobile
         private DataSet FindApptPushReminders(Dictionary<Guid, List<PushNotifyMsg>> messages)
         {
             DataSet ds = ((global::DAL.FirebirdServerDataLayer)App.Instance.DataLayer).GetApptPushReminders();
+            if (ds == null) return ds;
 
             foreach (DataRow row in ds.Tables[0].Rows)
             {
@@ -187,6 +188,7 @@ namespace BLL.PimeroMobile
         private void FindTaskPushReminders(Dictionary<Guid, List<PushNotifyMsg>> messages)
         {
             DataSet ds = ((global::DAL.FirebirdServerDataLayer)App.Instance.DataLayer).GetTaskPushReminders();
+            if (ds == null) return;
 
             foreach (DataRow row in ds.Tables[0].Rows)
             {
@@ -233,7 +235,8 @@ namespace BLL.PimeroMobile
 
         /// <summary>
         /// Accepts either an XML fragment whose AlertTime reads MM/dd/yyyy HH:mm:ss at fixed
-        /// offsets, or a tick count wrapped in one leading and one trailing character.
+        /// offsets, or "[ticks]" of a UTC time. A task's reminder in minutes before its deadline
+        /// (e.g. "-15") can't be placed without the deadline, which these rows lack: never due.
         /// </summary>
         private DateTime GetReminderTime(string reminderXml)
         {
@@ -252,14 +255,18 @@ namespace BLL.PimeroMobile
                 DateTime reminderTime = new DateTime(year, month, day, hour, minute, second);
                 return reminderTime;
             }
-            else
+            else if (reminderXml.StartsWith("[") && reminderXml.EndsWith("]"))
             {
-                // Drops the first and last characters and reads the rest as DateTime ticks.
+                // Drops the brackets and reads the rest as DateTime ticks (UTC, as FolderTaskItem reads them).
                 string ticks = reminderXml.Substring(1, reminderXml.Length - 2);
                 long l = Convert.ToInt64(ticks);
-                DateTime result = new DateTime(l);
+                DateTime result = new DateTime(l).ToLocalTime();
 
                 return result;
+            }
+            else
+            {
+                return DateTime.MaxValue;
             }
         }
     }
