@@ -191,6 +191,15 @@ namespace DevExpress.XtraEditors
         protected override void OnEnabledChanged(EventArgs e) { base.OnEnabledChanged(e); ApplyProperties(); }
         protected override void OnFontChanged(EventArgs e) { base.OnFontChanged(e); ApplyProperties(); UpdateDisplay(); }
         protected override void OnForeColorChanged(EventArgs e) { base.OnForeColorChanged(e); UpdateDisplay(); }
+        bool applyingBackColor;
+        protected override void OnBackColorChanged(EventArgs e)
+        {
+            base.OnBackColorChanged(e);
+            if (applyingBackColor) return;
+            applyingBackColor = true;
+            try { ApplyProperties(); UpdateDisplay(); }
+            finally { applyingBackColor = false; }
+        }
 
         // The editor's own events also go to its Properties, as handlers set there expect.
         protected override void OnClick(EventArgs e) { base.OnClick(e); Properties.RaiseClick(this, e); }
