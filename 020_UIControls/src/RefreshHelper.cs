@@ -91,7 +91,7 @@ namespace UIControls
             view.BeginUpdate();
             try
             {
-                if (info.GroupColumnField == (GroupColumnField ?? ""))
+                if (view.GroupCount > 0 && info.GroupColumnField == (GroupColumnField ?? ""))
                 {
                     view.CollapseAllGroups();
                     // Handles of inner groups appear only once their parent is expanded.

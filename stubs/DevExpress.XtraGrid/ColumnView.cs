@@ -394,7 +394,7 @@ namespace DevExpress.XtraGrid.Views.Base
                     if (EndSorting != null) EndSorting(this, EventArgs.Empty);
                 }
                 if (groupCols.Count > 0) BuildGroups(groupCols);
-                else for (int i = 0; i < dataRows.Count; i++) visibleRows.Add(i);
+                else FlattenGroups();
             }
             // focus: keep the focused list row or group, else the first row
             int newFocus = GridControl.InvalidRowHandle;
@@ -458,6 +458,7 @@ namespace DevExpress.XtraGrid.Views.Base
         internal void FlattenGroups()
         {
             visibleRows.Clear();
+            if (groups.Count == 0) for (int i = 0; i < dataRows.Count; i++) visibleRows.Add(i);
             foreach (GroupRowData g in groups) if (g.Parent == null) AddGroup(g);
         }
         void AddGroup(GroupRowData g)

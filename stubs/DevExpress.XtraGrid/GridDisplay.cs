@@ -117,6 +117,8 @@ namespace DevExpress.XtraGrid.Views.Grid
         public void SyncRows()
         {
             if (syncing) return;
+            // Mono's DataGridView refuses rows while it has no column
+            if (ColumnCount == 0) { SyncColumns(); return; }
             syncing = true;
             try
             {

@@ -89,6 +89,7 @@ namespace StandardModules.Tests
                 Assert.Contains("alpha report", Subjects(view));
                 Assert.DoesNotContain("beta call", Subjects(view));
                 Assert.DoesNotContain("gamma trip", Subjects(view));
+                Assert.Equal(view.DataRowCount, view.VisibleRowCount);
 
                 ModuleHost.Field<CheckEdit>(module, "checkEditShowFinishedTasks").Checked = true;
                 Assert.Contains("beta call", Subjects(view));
