@@ -687,7 +687,7 @@ namespace PimeroMobile
                 }
 
                 // Copy new MobileTasks to syncer.Tasks and download to device.
-                FireProgressChanged(60, Strings.MOBMSG_11);
+                FireProgressChanged(90, Strings.MOBMSG_11);
                 SyncHelper.CopyListToVBTaskCollection(MobileTasks, mobileSyncer.Tasks);
                 mobileSyncer.UpdateAllTasks();
                 LogAppend(mobileSyncer);
@@ -934,10 +934,9 @@ namespace PimeroMobile
                             bool outOfScope = false;
                             foreach(object outappt in mobileSyncer.AppointmentsOutOfScope)
                             {
-                                // This counts the item as out of scope if any out-of-scope id maps
-                                // to a type 3 device item, not only this one.
+                                // Out of scope when an out-of-scope id maps to this item's type 3 device item.
                                 MobileItem appt = SyncHelper.GetDeviceItem(device, string.Concat(outappt), 3);
-                                if (appt != null)
+                                if (appt != null && appt.PimeroId == pmoappt.OID)
                                 {
                                     outOfScope=true;
                                     break;
