@@ -1,0 +1,80 @@
+using System;
+using System.IO;
+using System.Windows.Forms;
+using BLL;
+using BLL.Config;
+using BLL.Trace;
+using BLL.Utilities;
+
+namespace Client
+{
+    static class Program
+    {
+        /// <summary>
+        /// Starts the client: on a machine with no data yet the setup makes a standalone database
+        /// (the network password comes as the first argument), then App starts from the session
+        /// file, the user logs in and the main window opens.
+        /// </summary>
+        [STAThread]
+        static int Main(string[] args)
+        {
+            Application.EnableVisualStyles();
+            Application.SetCompatibleTextRenderingDefault(false);
+            App.DatabaseMode = App.DatabaseModes.FirebirdServerDB;
+            if (!File.Exists(Path.Combine(App.DataDir, "session")))
+            {
+                if (args.Length == 0)
+                {
+                    MessageBox.Show("No data yet: start once with the network password as argument to create it.", "Pimero");
+                    return 1;
+                }
+                if (!Install.CreateNewData(Install.GartarelInstallationTypes.Standalone, App.DataDir, args[0], false,
+                    8081, 8083, "127.0.0.1", 8084, false, 8085, false))
+                    return 1;
+            }
+            App app = App.Instance;
+            if (app == null)
+                return 1;
+            if (!LogIn(app))
+                return 2;
+            Application.Run(new MainWindow());
+            return 0;
+        }
+
+        /// <summary>
+        /// The session's automatic login, else the login dialog until a user matches or it is
+        /// cancelled. A database with no user yet takes the first login entered as its first user.
+        /// </summary>
+        internal static bool LogIn(App app)
+        {
+            LoginSession session = App.LoginSession;
+            if (session.AutoUserLogin && !string.IsNullOrEmpty(session.UserId))
+            {
+                User user = app.GetAppSession().GetObjectByKey<User>(new Guid(session.UserId));
+                if (user != null)
+                    app.Login(user.Login, session.UserPassword);
+                if (app.GetActingUser(app.GetAppSession()) != null)
+                    return true;
+            }
+            while (true)
+            {
+                using (LoginDialog dialog = new LoginDialog())
+                {
+                    if (dialog.ShowDialog() != DialogResult.OK)
+                        return false;
+                    if (app.GetUsers(app.GetAppSession(), false).Count == 0)
+                    {
+                        User first = new User(app.GetAppSession());
+                        first.Login = dialog.Login;
+                        first.Password = dialog.Password;
+                        first.Save();
+                    }
+                    app.Login(dialog.Login, dialog.Password);
+                    if (app.GetActingUser(app.GetAppSession()) != null)
+                        return true;
+                    Tracer.WriteLine("Login refused: " + dialog.Login, Tracer.MessageTypes.FailureAudit);
+                }
+            }
+        }
+    }
+}
