@@ -1,9 +1,3 @@
 <%@ Page Language="C#" AutoEventWireup="true" CodeBehind="Service.aspx.cs" Inherits="SyncService.Service" %>
-<html>
-<head><title>Pimero SyncService</title></head>
-<body>
-    <form id="form1" runat="server">
-        <asp:TextBox ID="TextBox1" runat="server" TextMode="MultiLine"></asp:TextBox>
-    </form>
-</body>
-</html>
+<%-- The page writes its answer itself (UTF-16 XML); its form is never shown. --%>
+<form id="form1" runat="server" visible="false"><asp:TextBox ID="TextBox1" runat="server"></asp:TextBox></form>
