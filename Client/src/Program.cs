@@ -8,7 +8,7 @@ using BLL.Utilities;
 
 namespace Client
 {
-    static class Program
+    public static class Program
     {
         /// <summary>
         /// Starts the client: on a machine with no data yet the setup makes a standalone database
@@ -45,7 +45,7 @@ namespace Client
         /// The session's automatic login, else the login dialog until a user matches or it is
         /// cancelled. A database with no user yet takes the first login entered as its first user.
         /// </summary>
-        internal static bool LogIn(App app)
+        public static bool LogIn(App app)
         {
             LoginSession session = App.LoginSession;
             if (session.AutoUserLogin && !string.IsNullOrEmpty(session.UserId))
