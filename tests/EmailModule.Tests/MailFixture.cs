@@ -44,6 +44,7 @@ namespace EmailModule.Tests
         {
             try
             {
+                EmptyInbox("test2");
                 string alias = App.LoginSession != null ? App.LoginSession.DbName : null;
                 if (alias == null)
                     return;
@@ -59,6 +60,26 @@ namespace EmailModule.Tests
                 foreach (string file in placed)
                     File.Delete(file);
                 Directory.Delete(DataDir, true);
+            }
+        }
+
+        /// <summary>The IMAP user's mails go again (the POP3 user's went when they were fetched).</summary>
+        static void EmptyInbox(string user)
+        {
+            using (Rebex.Net.Imap imap = new Rebex.Net.Imap())
+            {
+                imap.Connect("127.0.0.1", 143);
+                imap.Login(user, user);
+                imap.SelectFolder("INBOX");
+                Rebex.Net.ImapMessageSet set = new Rebex.Net.ImapMessageSet();
+                foreach (Rebex.Net.ImapMessageInfo m in imap.GetMessageList(Rebex.Net.ImapListFields.UniqueId))
+                    set.Add(m.UniqueId);
+                if (set.Count > 0)
+                {
+                    imap.DeleteMessage(set);
+                    imap.Purge();
+                }
+                imap.Disconnect();
             }
         }
     }
