@@ -441,10 +441,12 @@ namespace ActivityFeed.SocialNetworks.Facebook.Connection {
     }
 
     /// <summary>
-    /// This sends the same request as AddLike; no delete method is given.
+    /// Takes the like back: the likes of the object, posted with method=delete.
     /// </summary>
     internal void RemoveLike(string post_id) {
-      Publish(post_id, GraphPublish.likes);
+      NameValueCollection parameters = new NameValueCollection();
+      parameters.Add("method", "delete");
+      Publish(post_id, GraphPublish.likes, parameters);
     }
 
     internal bool deleteFacebookObject(string ObjectId) {

@@ -1,0 +1,125 @@
+using System;
+using System.Diagnostics;
+using System.IO;
+using System.Net;
+using System.Net.Sockets;
+using System.Reflection;
+using System.Windows.Forms;
+using ActivityFeed.Forms;
+using Xunit;
+
+namespace ActivityFeed.Tests
+{
+    /// <summary>
+    /// The social networks stand-in on a free loopback port, with the feed's base-address
+    /// settings pointed at it, and the feed's Social folder beside the program that runs the
+    /// tests (the control reads it from the program's folder).
+    /// </summary>
+    public class NetworksFixture : IDisposable
+    {
+        public global::SocialNetworks.Server Server { get; private set; }
+        public string Address { get; private set; }
+        private readonly string socialCopy;
+
+        public NetworksFixture()
+        {
+            TcpListener probe = new TcpListener(IPAddress.Loopback, 0);
+            probe.Start();
+            int port = ((IPEndPoint)probe.LocalEndpoint).Port;
+            probe.Stop();
+            Address = "http://127.0.0.1:" + port;
+            string here = Path.GetDirectoryName(typeof(NetworksFixture).Assembly.Location);
+            Server = new global::SocialNetworks.Server(Address + "/", Path.Combine(here, "people.json"));
+            Server.Start();
+            foreach (string key in new[] { "FacebookGraphAddress", "FacebookApiAddress", "LinkedInApiAddress", "TwitterApiAddress" })
+                Environment.SetEnvironmentVariable(key, Address);
+            string social = Path.Combine(Application.StartupPath, "Social");
+            if (!Directory.Exists(social))
+            {
+                socialCopy = social;
+                CopyTree(Path.Combine(here, "Social"), social);
+            }
+        }
+
+        private static void CopyTree(string from, string to)
+        {
+            Directory.CreateDirectory(to);
+            foreach (string file in Directory.GetFiles(from)) File.Copy(file, Path.Combine(to, Path.GetFileName(file)));
+            foreach (string dir in Directory.GetDirectories(from)) CopyTree(dir, Path.Combine(to, Path.GetFileName(dir)));
+        }
+
+        public void Dispose()
+        {
+            Server.Stop();
+            if (socialCopy != null) Directory.Delete(socialCopy, true);
+        }
+    }
+
+    [CollectionDefinition("networks")]
+    public class NetworksCollection : ICollectionFixture<NetworksFixture> { }
+
+    /// <summary>The feed control in a window, as the client shows it, on a fresh data folder.</summary>
+    public sealed class FeedHost : IDisposable
+    {
+        public Form Window { get; private set; }
+        public ActivityFeedForm Feed { get; private set; }
+        public string DataPath { get; private set; }
+
+        /// <param name="userOptions">option elements written into the user's config before the start</param>
+        public FeedHost(string userOptions)
+        {
+            DataPath = Path.Combine(Path.GetTempPath(), "feed-" + Guid.NewGuid().ToString("N"));
+            Directory.CreateDirectory(Path.Combine(DataPath, "config"));
+            File.WriteAllText(Path.Combine(DataPath, "config", "userconfig.xml"), "<UserOptions><Settings>" + userOptions + "</Settings></UserOptions>");
+            Feed = new ActivityFeedForm(DataPath);
+            Feed.Dock = DockStyle.Fill;
+            Window = new Form { Width = 900, Height = 700 };
+            Window.Controls.Add(Feed);
+            Window.Show();
+            Application.DoEvents();
+        }
+
+        /// <summary>Lets the window work until the condition holds (at most 20 seconds).</summary>
+        public bool WaitFor(Func<bool> condition)
+        {
+            Stopwatch watch = Stopwatch.StartNew();
+            while (watch.ElapsedMilliseconds < 20000)
+            {
+                Application.DoEvents();
+                if (condition()) return true;
+                System.Threading.Thread.Sleep(50);
+            }
+            return condition();
+        }
+
+        /// <summary>The page the feed last gave its browser.</summary>
+        public string Html { get { return (string)Field("browserHtml"); } }
+
+        public object Field(string name)
+        {
+            return typeof(ActivityFeedForm).GetField(name, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(Feed);
+        }
+
+        public object Call(string name, params object[] args)
+        {
+            return typeof(ActivityFeedForm).GetMethod(name, BindingFlags.NonPublic | BindingFlags.Instance | BindingFlags.Public).Invoke(Feed, args);
+        }
+
+        /// <summary>Selects the feed's tab ("tabALL", "tabFB", "tabLI", "tabTW").</summary>
+        public void SelectTab(string name)
+        {
+            DevExpress.XtraTab.XtraTabControl tabs = (DevExpress.XtraTab.XtraTabControl)Field("tabControl");
+            foreach (DevExpress.XtraTab.XtraTabPage page in tabs.TabPages)
+                if (page.Name == name) tabs.SelectedTabPage = page;
+            Application.DoEvents();
+        }
+
+        public void Dispose()
+        {
+            Window.Close();
+            Window.Dispose();
+            Application.DoEvents();
+            try { Directory.Delete(DataPath, true); } catch (IOException) { }
+        }
+    }
+}
