@@ -657,7 +657,8 @@ namespace ContactControls
             new DevExpress.XtraEditors.Controls.EditorButton(((DevExpress.XtraEditors.Controls.ButtonPredefines)(resources.GetObject("comboBoxEditGender.Properties.Buttons"))))});
             this.comboBoxEditGender.Properties.Items.AddRange(new object[] {
             resources.GetString("comboBoxEditGender.Properties.Items"),
-            resources.GetString("comboBoxEditGender.Properties.Items1")});
+            resources.GetString("comboBoxEditGender.Properties.Items1"),
+            resources.GetString("comboBoxEditGender.Properties.Items2")});
             this.comboBoxEditGender.TextChanged += new System.EventHandler(this.control_TextChanged);
             // 
             // labelControl7
