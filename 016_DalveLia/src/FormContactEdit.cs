@@ -689,7 +689,7 @@ namespace DalveLia
                     {
                         foreach (Folder folder in tempFolder.Children)
                         {
-                            if (folder.FolderType == FolderTypes.Contacts)
+                            if (folder.FolderType == FolderTypes.ContactFolder)
                             {
                                 ((ContactFolder)folder).Items.Add(fci);
                             }
