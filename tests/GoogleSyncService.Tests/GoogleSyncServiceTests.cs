@@ -155,5 +155,33 @@ namespace WebApps.Tests
             Assert.Equal("Local AG", (string)XDocument.Load(store).Root.Element("account").Elements("contact")
                 .Single(c => (string)c.Attribute("given") == "Lars").Element("organization").Attribute("name"));
         }
+        [Fact]
+        public void ClientSyncRunsTheFullSyncAndReportsItsProgress()
+        {
+            StoreSyncString();
+            Session session = App.Instance.GetAppSession();
+            DateTime day = DateTime.Today.AddDays(4);
+            FolderApptItem lunch = new FolderApptItem(session);
+            lunch.Subject = "Client lunch";
+            lunch.Location = "Canteen";
+            lunch.Start = day.AddHours(12);
+            lunch.End = day.AddHours(13);
+            lunch.Folders.Add(session.GetObjectByKey<ApptFolder>(f.ApptFolder));
+            lunch.Save();
+            App.Instance.CurrentLocalConfig.SyncWithServer = true;
+            App.Instance.CurrentLocalConfig.ServerAddress = "127.0.0.1";
+            App.Instance.CurrentLocalConfig.ServerGoogleSyncServicePort = 18185;
+            App.Instance.Login(f.Login, WebAppFixture.Password);
+
+            var client = new BLL.GoogleSyncClient.Client();
+            var done = new System.Threading.ManualResetEvent(false);
+            var messages = new System.Collections.Generic.List<string>();
+            client.StatusChanged += (s, e) => { lock (messages) messages.Add(e.Message + " " + e.Progress); if (e.Complete) done.Set(); };
+            client.SyncAsync();
+            Assert.True(done.WaitOne(60000), "the client's sync did not end");
+            lock (messages)
+                Assert.Equal("Done 100", messages.Last());
+            Assert.Single(XDocument.Load(store).Root.Element("account").Element("calendar").Elements("event"), e => (string)e.Attribute("title") == "Client lunch");
+        }
     }
 }

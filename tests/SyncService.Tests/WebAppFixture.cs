@@ -73,7 +73,7 @@ namespace WebApps.Tests
             }
             catch
             {
-                Dispose();
+                try { Dispose(); } catch { }
                 throw;
             }
         }
