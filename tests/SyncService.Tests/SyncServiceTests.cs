@@ -160,5 +160,33 @@ namespace WebApps.Tests
             Assert.Equal("empty", (string)answer.Element("CONTACT").Element("CONTACT_ACTION"));
             Assert.Empty(answer.Elements("CONTACT_SERVER"));
         }
+        [Fact]
+        public void AllDayAppointmentsKeepTheirDaysOnBothSides()
+        {
+            // out of the other appointment test's scope (-7..7 days), on a device of its own
+            Session session = App.Instance.GetAppSession();
+            DateTime day = DateTime.Today.AddDays(20);
+            FolderApptItem holiday = new FolderApptItem(session);
+            holiday.Subject = "Desk holiday";
+            holiday.AllDay = true;
+            holiday.Start = day;
+            holiday.End = day.AddDays(1);
+            holiday.Folders.Add(session.GetObjectByKey<ApptFolder>(f.ApptFolder));
+            holiday.Save();
+            // the phone's all-day item ends on the last second of its day
+            string phoneItem = Item("id", "A1", "sd", Unix(day.AddDays(2)), "ed", Unix(day.AddDays(3).AddSeconds(-1)), "ttl", "Phone fair", "ad", "1", "av", "1");
+            NameValueCollection fields = Fields("SYNC_APPTS", "folderId", f.ApptFolder.ToString(), "version", "3", "SCOPEFROM", "15", "SCOPETO", "30",
+                "apptCount", "1", "appt_0", phoneItem, "remoteHost", "device-token-2");
+
+            XElement answer = XDocument.Parse(WebAppFixture.Post(url, fields)).Root;
+            XElement toPhone = answer.Elements("APPT").Single();
+            Assert.Equal("1", (string)toPhone.Element("ALL_DAY"));
+            Assert.Equal(Unix(day.AddDays(1).AddSeconds(-1)), (string)toPhone.Element("END_DATE"));
+            Assert.Equal(day.AddDays(3), f.Scalar("SELECT FR.\"End\" FROM \"FolderRecurItem\" FR JOIN \"FolderItem\" FI ON FI.OID = FR.OID WHERE FI.\"Subject\" = 'Phone fair' AND FR.\"AllDay\" = '1'"));
+
+            // the same item again: its day is unchanged
+            answer = XDocument.Parse(WebAppFixture.Post(url, fields)).Root;
+            Assert.Empty(answer.Elements("APPT_SERVER"));
+        }
     }
 }
