@@ -217,6 +217,7 @@ namespace StandardModules
             this.gridViewTasks.RowCellClick += new DevExpress.XtraGrid.Views.Grid.RowCellClickEventHandler(this.gridViewTasks_RowCellClick);
             this.gridViewTasks.KeyUp += new System.Windows.Forms.KeyEventHandler(this.gridViewTasks_KeyUp);
             this.gridViewTasks.StartSorting += new System.EventHandler(this.gridViewTasks_StartSorting);
+            this.gridViewTasks.CellValueChanging += new DevExpress.XtraGrid.Views.Base.CellValueChangedEventHandler(this.gridViewTasks_CellValueChanging);
             // 
             // gridColumnTSubject
             // 
@@ -323,6 +324,7 @@ namespace StandardModules
             // 
             this.repositoryItemTrackBarTProgress.Maximum = 100;
             this.repositoryItemTrackBarTProgress.Name = "repositoryItemTrackBarTProgress";
+            this.repositoryItemTrackBarTProgress.MouseUp += new System.Windows.Forms.MouseEventHandler(this.repositoryItemTrackBarTProgress_MouseUp);
             // 
             // gridColumnTCategories
             // 
