@@ -107,9 +107,8 @@ namespace DalveLia
                 iCalendarExporter iCalendarFile = new iCalendarExporter(schedulerStorage);
                 MemoryStream stream = new MemoryStream();
                 iCalendarFile.Export(stream);
-                // The export is read back as ASCII, so any non-ASCII text in subjects or
-                // descriptions does not survive into the parsed events.
-                ASCIIEncoding enc = new ASCIIEncoding();
+                // The export is UTF-8, so subjects and descriptions keep their umlauts.
+                UTF8Encoding enc = new UTF8Encoding();
                 string temp = enc.GetString(stream.ToArray());
 
                 //Parse all the ical info in memory.

@@ -107,7 +107,7 @@ namespace DalveLia
                 pictureEdit1.Size = new System.Drawing.Size(((Image)pictureEdit1.EditValue).Width, ((Image)pictureEdit1.EditValue).Height);
 
                 #region firstname
-                textEditFirstname = new TextEdit();
+                textEditFirstname = new TextEdit { Name = Resources.Strings.Firstname };
                 panel1.Controls.Add(textEditFirstname);
                 textEditFirstname.Font = new Font("Arial", 12, FontStyle.Regular);
                 if (!(string.IsNullOrEmpty(fci.Firstname)))
@@ -121,7 +121,7 @@ namespace DalveLia
                 textEditFirstname.SetBounds(pictureEdit1.Location.X + pictureEdit1.Width + 10, pictureEdit1.Location.Y, 180, textEditFirstname.Height);
                 #endregion
                 #region lastname
-                textEditLastname = new TextEdit();
+                textEditLastname = new TextEdit { Name = Resources.Strings.Lastname };
                 panel1.Controls.Add(textEditLastname);
                 textEditLastname.Font = new Font("Arial", 12, FontStyle.Bold);
                 if (!(string.IsNullOrEmpty(fci.Lastname)))
@@ -573,11 +573,11 @@ namespace DalveLia
                 {
                     fci.Picture = this.tempIm;
                 }
-                if (!(string.IsNullOrEmpty(textEditFirstname.Text)))
+                if (!(string.IsNullOrEmpty(textEditFirstname.Text)) && textEditFirstname.Text.CompareTo(textEditFirstname.Name) != 0)
                 {
                     fci.Firstname = textEditFirstname.Text;
                 }
-                if (!(string.IsNullOrEmpty(textEditLastname.Text)))
+                if (!(string.IsNullOrEmpty(textEditLastname.Text)) && textEditLastname.Text.CompareTo(textEditLastname.Name) != 0)
                 {
                     fci.Lastname = textEditLastname.Text;
                 }
@@ -725,21 +725,18 @@ namespace DalveLia
             {
                 this.session = session;
                 SendSaveInfo = meth;
-                textEditFirstname = new TextEdit();
+                textEditFirstname = new TextEdit { Name = Resources.Strings.Firstname };
                 panel1.Controls.Add(textEditFirstname);
                 textEditFirstname.Font = new Font("Arial", 12, FontStyle.Regular);
                 textEditFirstname.Text = Resources.Strings.Firstname;
                 textEditFirstname.SetBounds(pictureEdit1.Location.X + pictureEdit1.Width + 10, pictureEdit1.Location.Y, 180, textEditFirstname.Height);
-                textEditLastname = new TextEdit();
+                textEditLastname = new TextEdit { Name = Resources.Strings.Lastname };
                 panel1.Controls.Add(textEditLastname);
                 textEditLastname.Font = new Font("Arial", 12, FontStyle.Bold);
                 textEditLastname.Text = Resources.Strings.Lastname;
                 textEditLastname.SetBounds(textEditFirstname.Location.X, textEditFirstname.Location.Y + textEditFirstname.Height + 5, 180, textEditLastname.Height);
                 dateEditBirthday = new DateEdit();
                 panel1.Controls.Add(dateEditBirthday);
-                // Defaults to the moment the form opened. Saving without changing it stores that
-                // moment as the birthday, since it is not later than the save time.
-                dateEditBirthday.EditValue = DateTime.Now;
                 dateEditBirthday.SetBounds(textEditLastname.Location.X, textEditLastname.Location.Y + textEditLastname.Height + 5, 180, dateEditBirthday.Height);
                 LabelControl labelBirthday = new LabelControl();
                 labelBirthday.Text = "(" + Resources.Strings.Birthday + ")";

@@ -19,15 +19,28 @@ namespace DalveLia
 		#region API Definitions and Stuff
 		// Based on the MSDN help on SHAppBarMessage.
 
-		[DllImport("shell32.dll")]
-		private static extern IntPtr SHAppBarMessage(uint dwMessage, ref APPBARDATA pData); 
+		[DllImport("shell32.dll", EntryPoint = "SHAppBarMessage")]
+		private static extern IntPtr SHAppBarMessageNative(uint dwMessage, ref APPBARDATA pData);
+		// Without a Windows shell (Mono on Linux) no space is reserved: the window is only placed.
+		private static IntPtr SHAppBarMessage(uint dwMessage, ref APPBARDATA pData)
+		{
+			try { return SHAppBarMessageNative(dwMessage, ref pData); }
+			catch (DllNotFoundException) { return IntPtr.Zero; }
+			catch (EntryPointNotFoundException) { return IntPtr.Zero; }
+		}
 		private const int ABM_NEW = 0;
         private const int ABM_REMOVE = 1;
         private const int ABM_QUERYPOS = 2;
         private const int ABM_SETPOS = 3;
 
-        [DllImport("user32.dll",SetLastError=true,CharSet=CharSet.Auto)]
-        private static extern uint RegisterWindowMessage(string lpString);
+        [DllImport("user32.dll",SetLastError=true,CharSet=CharSet.Auto,EntryPoint="RegisterWindowMessage")]
+        private static extern uint RegisterWindowMessageNative(string lpString);
+        private static uint RegisterWindowMessage(string lpString)
+        {
+            try { return RegisterWindowMessageNative(lpString); }
+            catch (DllNotFoundException) { return 0; }
+            catch (EntryPointNotFoundException) { return 0; }
+        }
 		#endregion
 		
 		#region General Declarations

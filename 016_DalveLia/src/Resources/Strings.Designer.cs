@@ -378,5 +378,40 @@ namespace DalveLia.Resources {
                 return ResourceManager.GetString("today", resourceCulture);
             }
         }
+        /// <summary>
+        ///   Looks up a localized string similar to Appointments.
+        /// </summary>
+        internal static string Appointments {
+            get {
+                return ResourceManager.GetString("Appointments", resourceCulture);
+            }
+        }
+
+        /// <summary>
+        ///   Looks up a localized string similar to Contacts.
+        /// </summary>
+        internal static string Contacts {
+            get {
+                return ResourceManager.GetString("Contacts", resourceCulture);
+            }
+        }
+
+        /// <summary>
+        ///   Looks up a localized string similar to Notes.
+        /// </summary>
+        internal static string Notes {
+            get {
+                return ResourceManager.GetString("Notes", resourceCulture);
+            }
+        }
+
+        /// <summary>
+        ///   Looks up a localized string similar to Tasks.
+        /// </summary>
+        internal static string Tasks {
+            get {
+                return ResourceManager.GetString("Tasks", resourceCulture);
+            }
+        }
     }
 }
