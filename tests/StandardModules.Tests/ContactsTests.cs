@@ -59,17 +59,8 @@ namespace StandardModules.Tests
             FolderContactItem bob = Contact(session, own, "Bob", "Beta", "Bits");
 
             ContactGridView contacts = new ContactGridView();
-            using (Form form = new Form())
+            using (Form form = ModuleHost.Show(contacts, ModuleHost.SettingsDir()))
             {
-                RibbonControl ribbon = new RibbonControl();
-                RibbonPage page = new RibbonPage("Contacts");
-                ribbon.Pages.Add(page);
-                contacts.Dock = DockStyle.Fill;
-                form.Controls.Add(contacts);
-                form.Controls.Add(ribbon);
-                contacts.InitializeView(ModuleHost.SettingsDir(), page);
-                form.Show();
-                contacts.LoadData(false);
                 GridView view = ModuleHost.Field<GridView>(contacts, "gridViewContacts");
                 Assert.Contains("Alpha", Names(view));
                 Assert.Contains("Beta", Names(view));
@@ -117,18 +108,8 @@ namespace StandardModules.Tests
             Contact(session, own, "Dora", "Delta", "Dots");
             App.Instance.UserLocalConfig.ContactViewMode = UserLocalConfig.ContactViewModes.Cards;
             ContactGridView contacts = new ContactGridView();
-            using (Form form = new Form())
+            using (Form form = ModuleHost.Show(contacts, ModuleHost.SettingsDir()))
             {
-                RibbonControl ribbon = new RibbonControl();
-                RibbonPage page = new RibbonPage("Contacts");
-                ribbon.Pages.Add(page);
-                contacts.Dock = DockStyle.Fill;
-                form.Controls.Add(contacts);
-                form.Controls.Add(ribbon);
-                contacts.InitializeView(ModuleHost.SettingsDir(), page);
-                form.Show();
-                contacts.LoadData(false);
-                Application.DoEvents();
                 DevExpress.XtraGrid.Views.Card.CardView cards = ModuleHost.Field<DevExpress.XtraGrid.Views.Card.CardView>(contacts, "cardViewContacts");
                 Assert.Same(cards, ModuleHost.Field<GridControl>(contacts, "gridControlContacts").MainView);
                 Assert.Contains(Enumerable.Range(0, cards.DataRowCount).Select(i => ((FolderContactItem)cards.GetRow(i)).Lastname), n => n == "Delta");

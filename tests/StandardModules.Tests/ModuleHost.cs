@@ -86,6 +86,24 @@ namespace StandardModules.Tests
             return form;
         }
 
+        /// <summary>A contact view on a shown form, as ModuleContacts hosts it: InitializeView, then LoadData(false).</summary>
+        public static Form Show(ContactControls.ContactBaseView view, string settingsDir)
+        {
+            Form form = new Form();
+            form.Size = new System.Drawing.Size(1000, 700);
+            RibbonControl ribbon = new RibbonControl();
+            RibbonPage page = new RibbonPage("Contacts");
+            ribbon.Pages.Add(page);
+            view.Dock = DockStyle.Fill;
+            form.Controls.Add(view);
+            form.Controls.Add(ribbon);
+            view.InitializeView(settingsDir, page);
+            form.Show();
+            view.LoadData(false);
+            Application.DoEvents();
+            return form;
+        }
+
         /// <summary>Clicks the ribbon button of the page with the given caption.</summary>
         public static void Click(RibbonPage page, string caption)
         {

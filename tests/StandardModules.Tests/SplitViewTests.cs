@@ -47,18 +47,8 @@ namespace StandardModules.Tests
             Category contactCat = App.Instance.GetCategories(session, true).Cast<Category>().First();
 
             ContactSplitView split = new ContactSplitView();
-            using (Form form = new Form())
+            using (Form form = ModuleHost.Show(split, ModuleHost.SettingsDir()))
             {
-                form.Size = new System.Drawing.Size(1000, 700);
-                RibbonControl ribbon = new RibbonControl();
-                RibbonPage page = new RibbonPage("Contacts");
-                ribbon.Pages.Add(page);
-                split.Dock = DockStyle.Fill;
-                form.Controls.Add(split);
-                form.Controls.Add(ribbon);
-                split.InitializeView(ModuleHost.SettingsDir(), page);
-                form.Show();
-                split.LoadData(false);
 
                 split.CreateNewContact();
                 split.SetInEditMode();
