@@ -11,26 +11,46 @@ using StandardModules;
 namespace Client
 {
     /// <summary>
-    /// The contacts page: hosts the contact view with new, edit and delete on its ribbon page.
+    /// The contacts page: hosts the contact list (grid and cards) and the split view, one shown at a
+    /// time, with new, edit and delete on its ribbon page.
     /// </summary>
     public class ModuleContacts : UserControl, IRibbonPage
     {
         static readonly ResourceManager strings = new ResourceManager("StandardModules.Resources", typeof(ModuleToday).Assembly);
-        readonly ContactGridView view = new ContactGridView();
+        readonly ContactGridView grid = new ContactGridView();
+        readonly ContactSplitView split = new ContactSplitView();
+        ContactBaseView view;
 
         public string ModuleName { get { return "ModuleContacts"; } }
         public string DisplayName { get { return "Contacts"; } }
 
         public ModuleContacts()
         {
-            view.Dock = DockStyle.Fill;
-            Controls.Add(view);
-            view.EditContactDialog += delegate(object s, ContactEventArgs e) { Dialogs.EditContact(e.Contact); view.ReloadData(); };
+            foreach (ContactBaseView v in new ContactBaseView[] { grid, split })
+            {
+                v.Dock = DockStyle.Fill;
+                v.Visible = false;
+                Controls.Add(v);
+                v.EditContactDialog += delegate(object s, ContactEventArgs e) { Dialogs.EditContact(e.Contact); view.ReloadData(); };
+            }
+            Show(grid);
+        }
+
+        void Show(ContactBaseView shown)
+        {
+            view = shown;
+            grid.Visible = shown == grid;
+            split.Visible = shown == split;
         }
 
         public void InitializeModule(string culture, RibbonPage ribbonPage, string pathToUserSettingsDir)
         {
-            view.InitializeView(pathToUserSettingsDir, ribbonPage);
+            grid.InitializeView(pathToUserSettingsDir, ribbonPage);
+            split.InitializeView(pathToUserSettingsDir, ribbonPage);
+            RibbonPageGroup views = new RibbonPageGroup(strings.GetString("MOD_GROUP_VIEW"));
+            ribbonPage.Groups.Add(views);
+            Button(views, "MOD_FUNC_CARDS", delegate { Show(grid); grid.LoadData(true); });
+            Button(views, "MOD_FUNC_SPLIT", delegate { Show(split); split.LoadData(true); });
             RibbonPageGroup group = new RibbonPageGroup(DisplayName);
             ribbonPage.Groups.Add(group);
             Button(group, "MOD_FUNC_NEWCONTACT", delegate { Dialogs.EditContact(null); view.ReloadData(); });
@@ -46,8 +66,8 @@ namespace Client
             group.ItemLinks.Add(item);
         }
 
-        public void LoadLayout(string pathToUserSettingsDir) { view.LoadLayout(pathToUserSettingsDir); }
-        public void SaveLayout(string pathToUserSettingsDir) { view.SaveLayout(pathToUserSettingsDir); }
+        public void LoadLayout(string pathToUserSettingsDir) { grid.LoadLayout(pathToUserSettingsDir); split.LoadLayout(pathToUserSettingsDir); }
+        public void SaveLayout(string pathToUserSettingsDir) { grid.SaveLayout(pathToUserSettingsDir); split.SaveLayout(pathToUserSettingsDir); }
         public void LoadData() { view.LoadData(true); }
         public void UnloadModule(bool programExit) { }
     }
