@@ -83,7 +83,8 @@ namespace StandardModules.Tests
 
             ModuleTasks module = new ModuleTasks();
             RibbonPage page;
-            using (Form form = ModuleHost.Show(module, ModuleHost.SettingsDir(), out page))
+            string settings = ModuleHost.SettingsDir();
+            using (Form form = ModuleHost.Show(module, settings, out page))
             {
                 GridView view = ModuleHost.Field<GridView>(module, "gridViewTasks");
                 Assert.Contains("alpha report", Subjects(view));
@@ -135,6 +136,13 @@ namespace StandardModules.Tests
                 Assert.Equal("1 page", ModuleHost.PreviewOf(() => ModuleHost.Field<BarButtonItem>(module, "bbi_print_short").PerformClick()));
                 Assert.Equal("1 page", ModuleHost.PreviewOf(() => ModuleHost.Field<BarButtonItem>(module, "bbi_print_full").PerformClick()));
             }
+
+            // the layout and the groups are written on exit and read by the next start
+            module.UnloadModule(true);
+            Assert.True(System.IO.File.Exists(System.IO.Path.Combine(settings, "gridViewTasks.xml")));
+            ModuleTasks again = new ModuleTasks();
+            using (Form form = ModuleHost.Show(again, settings, out page))
+                Assert.Contains("alpha report", Subjects(ModuleHost.Field<GridView>(again, "gridViewTasks")));
         }
     }
 }
