@@ -73,6 +73,17 @@ namespace StandardModules.Tests
                 Assert.Equal(Enumerable.Range(0, 4).Select(d => DateTime.Today.AddDays(d)),
                     appts.Cast<DataRowView>().Where(r => (string)r["Subject"] == "standup").Select(r => (DateTime)r["verdreckteSpalte"]));
 
+                // deleting an occurrence asks the host, with the series and the occurrence's day
+                TodayAptEventArgs asked = null;
+                today.DeleteAppointment += (s, e) => asked = e;
+                GridView apptView = ModuleHost.Field<GridView>(today, "gridViewTodayAppts");
+                for (int i = 0; i < apptView.DataRowCount; i++)
+                    if ((DateTime)((DataRowView)apptView.GetRow(i))["verdreckteSpalte"] == DateTime.Today.AddDays(1))
+                        apptView.FocusedRowHandle = i;
+                ModuleHost.Field<BarButtonItem>(today, "bbi_delete").PerformClick();
+                Assert.Equal(daily.OID, asked.AppointmentOid);
+                Assert.Equal(DateTime.Today.AddDays(1), asked.Day);
+
                 List<FolderTaskItem> shownTasks = (List<FolderTaskItem>)ModuleHost.Field<GridControl>(today, "gridControlTodayTasks").DataSource;
                 Assert.Contains(shownTasks, t => t.OID == due.OID);
                 Assert.DoesNotContain(shownTasks, t => t.OID == later.OID);
