@@ -153,10 +153,12 @@ namespace EmailModule
             }
         }
 
-        /// <summary>The focused mail is shown in the preview; the mark-as-read timer starts again.</summary>
+        /// <summary>The focused mail is shown in the preview, the buttons follow the selection; the mark-as-read timer starts again.</summary>
         private void gridView1_FocusedRowChanged(object sender, FocusedRowChangedEventArgs e)
         {
             timer.Stop();
+            if (FolderOf(treeList1.FocusedNode) != null)
+                setMenuLayout(CurrentMailFolderID);
             if (userLocalConfig.EmailSplitPanelOff)
                 return;
             loadCompleteMail(FocusedMail, false);

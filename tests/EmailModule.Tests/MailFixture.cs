@@ -35,9 +35,26 @@ namespace EmailModule.Tests
                     placed.Add(target);
                 File.Copy(file, target, true);
             }
-            if (!Install.CreateNewData(Install.GartarelInstallationTypes.Standalone, DataDir, "admin-secret", false,
-                    8081, 8083, "127.0.0.1", 8084, false, 8085, false))
-                throw new Exception("Install.CreateNewData failed");
+            try
+            {
+                if (!Install.CreateNewData(Install.GartarelInstallationTypes.Standalone, DataDir, "admin-secret", false,
+                        8081, 8083, "127.0.0.1", 8084, false, 8085, false))
+                    throw new Exception("Install.CreateNewData failed");
+                // the client's user, logged in as the client does before it loads the module
+                DevExpress.Xpo.Session session = App.Instance.GetAppSession();
+                User user = new User(session);
+                user.Login = "mailer";
+                user.Password = "mail-secret";
+                user.FirstName = "Mail";
+                user.LastName = "User";
+                user.Save();
+                App.Instance.Login("mailer", "mail-secret");
+            }
+            catch
+            {
+                Dispose();
+                throw;
+            }
         }
 
         public void Dispose()

@@ -3,6 +3,11 @@ using System.IO;
 using System.Linq;
 using System.Threading;
 using System.Windows.Forms;
+using DevExpress.XtraBars;
+using DevExpress.XtraBars.Ribbon;
+using DevExpress.XtraGrid;
+using DevExpress.XtraGrid.Views.Grid;
+using DevExpress.XtraTreeList;
 using DevExpress.XtraWizard;
 using EmailModule.Rules;
 using Rebex.Mail;
@@ -72,7 +77,7 @@ namespace EmailModule.Tests
                 EventHandler<BoolDataEventRags> h = delegate { done.Set(); };
                 app.MailSender.SendingComplete += h;
                 app.MailSender.Send();
-                Assert.True(done.WaitOne(Wait), "sending did not end");
+                Assert.True(Pump(done), "sending did not end");
                 app.MailSender.SendingComplete -= h;
             }
             Thread.Sleep(500);  // the SMTP server hands the mail on to dovecot
@@ -85,12 +90,12 @@ namespace EmailModule.Tests
                 EventHandler<IntDataEventArgs> h = delegate { done.Set(); };
                 app.MailReciever.ReceivingComplete += h;
                 app.MailReciever.Receive(-1);
-                Assert.True(done.WaitOne(Wait), "receiving did not end");
+                Assert.True(Pump(done), "receiving did not end");
                 app.MailReciever.ReceivingComplete -= h;
             }
         }
 
-        /// <summary>Waits as the window's thread does, handling its messages (the IMAP worker reports through them).</summary>
+        /// <summary>Waits as the window's thread does, handling its messages (the workers report through them).</summary>
         static bool Pump(WaitHandle done)
         {
             DateTime end = DateTime.Now + Wait;
@@ -216,6 +221,61 @@ namespace EmailModule.Tests
                 if (child is Button) yield return (Button)child;
                 foreach (Button b in Buttons(child)) yield return b;
             }
+        }
+    
+        [Fact]
+        public void ModuleDeletesToTrashAndRestores()
+        {
+            string subject = "organise " + Guid.NewGuid();
+            Write(imap, PopAddress, subject);
+            ReceivePop();
+            // the module lives on, as in the client, for the rest of the run
+            Form form = new Form();
+            {
+                RibbonControl ribbon = new RibbonControl { Dock = DockStyle.Top };
+                RibbonPage page = new RibbonPage();
+                ribbon.Pages.Add(page);
+                ModuleEmail module = new ModuleEmail { Dock = DockStyle.Fill };
+                form.Controls.Add(module);
+                form.Controls.Add(ribbon);
+                module.InitializeModule("en", page, app.Config);
+                module.LoadData();
+                form.Show();
+                TreeList tree = (TreeList)module.Controls.Find("treeList1", true)[0];
+                GridView list = (GridView)((GridControl)module.Controls.Find("gridControl1", true)[0]).MainView;
+
+                tree.FocusedNode = tree.FindNodeByFieldValue("FolderID", app.SpecialFolderKeys["inbox"]);
+                Focus(list, subject);
+                Button(page, "Delete").PerformClick();
+                Assert.DoesNotContain(subject, Subjects(app.MailDataInbox));
+                Assert.Contains(subject, Subjects(app.MailDataTrash));
+
+                tree.FocusedNode = tree.FindNodeByFieldValue("FolderID", app.SpecialFolderKeys["trash"]);
+                Focus(list, subject);
+                Button(page, "Restore").PerformClick();
+                Assert.Contains(subject, Subjects(app.MailDataInbox));
+                Assert.DoesNotContain(subject, Subjects(app.MailDataTrash));
+            }
+        }
+
+        static void Focus(GridView list, string subject)
+        {
+            for (int h = 0; h < list.DataRowCount; h++)
+                if (((Email)list.GetRow(h)).Subject == subject)
+                {
+                    list.FocusedRowHandle = h;
+                    return;
+                }
+            Assert.True(false, "not listed: " + subject);
+        }
+
+        static BarItem Button(RibbonPage page, string caption)
+        {
+            foreach (RibbonPageGroup group in page.Groups)
+                foreach (BarItemLink link in group.ItemLinks)
+                    if (link.Item.Caption == caption)
+                        return link.Item;
+            throw new InvalidOperationException("no button " + caption);
         }
     }
 }
