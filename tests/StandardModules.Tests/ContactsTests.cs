@@ -21,9 +21,9 @@ namespace StandardModules.Tests
     [Collection("modules")]
     public class ContactsTests
     {
-        public ContactsTests(DatabaseFixture db)
+        public ContactsTests(ModulesFixture fixture)
         {
-            Assert.True(db.Created, "Install.CreateNewData failed");
+            Assert.True(fixture.Db.Created, "Install.CreateNewData failed");
         }
 
         static FolderContactItem Contact(Session session, Folder folder, string first, string last, string company)

@@ -14,7 +14,25 @@ using Xunit;
 namespace StandardModules.Tests
 {
     [CollectionDefinition("modules")]
-    public class ModulesCollection : ICollectionFixture<DatabaseFixture> { }
+    public class ModulesCollection : ICollectionFixture<ModulesFixture> { }
+
+    /// <summary>BLL's test database, and a folder for the modules' settings; both removed at the end.</summary>
+    public class ModulesFixture : IDisposable
+    {
+        public readonly DatabaseFixture Db = new DatabaseFixture();
+
+        public ModulesFixture()
+        {
+            ModuleHost.SettingsRoot = Path.Combine(Path.GetTempPath(), "modules_" + Guid.NewGuid().ToString("N"));
+        }
+
+        public void Dispose()
+        {
+            Db.Dispose();
+            if (Directory.Exists(ModuleHost.SettingsRoot))
+                Directory.Delete(ModuleHost.SettingsRoot, true);
+        }
+    }
 
     /// <summary>
     /// Hosts a module as the client window does: a form with a ribbon, the module filling the
@@ -60,9 +78,11 @@ namespace StandardModules.Tests
             return folder;
         }
 
+        public static string SettingsRoot;
+
         public static string SettingsDir()
         {
-            string dir = Path.Combine(Path.GetTempPath(), "modules_" + Guid.NewGuid().ToString("N"));
+            string dir = Path.Combine(SettingsRoot, Guid.NewGuid().ToString("N"));
             Directory.CreateDirectory(dir);
             return dir;
         }

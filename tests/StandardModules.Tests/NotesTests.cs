@@ -16,9 +16,9 @@ namespace StandardModules.Tests
     [Collection("modules")]
     public class NotesTests
     {
-        public NotesTests(DatabaseFixture db)
+        public NotesTests(ModulesFixture fixture)
         {
-            Assert.True(db.Created, "Install.CreateNewData failed");
+            Assert.True(fixture.Db.Created, "Install.CreateNewData failed");
         }
 
         [Fact]

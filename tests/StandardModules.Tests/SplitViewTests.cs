@@ -17,9 +17,9 @@ namespace StandardModules.Tests
     [Collection("modules")]
     public class SplitViewTests
     {
-        public SplitViewTests(DatabaseFixture db)
+        public SplitViewTests(ModulesFixture fixture)
         {
-            Assert.True(db.Created, "Install.CreateNewData failed");
+            Assert.True(fixture.Db.Created, "Install.CreateNewData failed");
         }
 
         static T Find<T>(Control parent) where T : Control

@@ -18,9 +18,9 @@ namespace StandardModules.Tests
     [Collection("modules")]
     public class TasksTests
     {
-        public TasksTests(DatabaseFixture db)
+        public TasksTests(ModulesFixture fixture)
         {
-            Assert.True(db.Created, "Install.CreateNewData failed");
+            Assert.True(fixture.Db.Created, "Install.CreateNewData failed");
         }
 
         static FolderTaskItem Task(Session session, TaskFolder folder, string subject, bool finished, bool cancelled)

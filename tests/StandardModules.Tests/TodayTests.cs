@@ -19,9 +19,9 @@ namespace StandardModules.Tests
     [Collection("modules")]
     public class TodayTests
     {
-        public TodayTests(DatabaseFixture db)
+        public TodayTests(ModulesFixture fixture)
         {
-            Assert.True(db.Created, "Install.CreateNewData failed");
+            Assert.True(fixture.Db.Created, "Install.CreateNewData failed");
         }
 
         [Fact]
