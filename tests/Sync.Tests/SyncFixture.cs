@@ -159,7 +159,17 @@ namespace Sync.Tests
         public bool SetupWizardSync()
         {
             using (ConfigWizard.SetupWizard wizard = new ConfigWizard.SetupWizard())
+            using (System.Windows.Forms.Timer closer = new System.Windows.Forms.Timer())
             {
+                // the page reports a failed sync in a message box: closed here, so the test ends
+                closer.Interval = 500;
+                closer.Tick += (s, e) =>
+                {
+                    foreach (System.Windows.Forms.Form form in System.Windows.Forms.Application.OpenForms.Cast<System.Windows.Forms.Form>().ToArray())
+                        if (form != wizard)
+                            form.Close();
+                };
+                closer.Start();
                 wizard.Show();
                 DateTime until = DateTime.Now.AddSeconds(120);
                 while (!wizard.HasSynced && DateTime.Now < until)
