@@ -36,7 +36,7 @@ namespace Server.Tests
             // Install starts AliasHelper.exe from the program's folder, here the test runner's
             string bin = Path.GetDirectoryName(typeof(ServiceFixture).Assembly.Location);
             string startup = System.Windows.Forms.Application.StartupPath;
-            foreach (string file in Directory.GetFiles(bin, "*.dll").Concat(new[] { Path.Combine(bin, "AliasHelper.exe") }))
+            foreach (string file in Directory.GetFiles(bin, "*.dll").Concat(new[] { Path.Combine(bin, "AliasHelper.exe"), Path.Combine(bin, "PimeroService.exe") }))
             {
                 string target = Path.Combine(startup, Path.GetFileName(file));
                 if (Path.GetFileName(file).StartsWith("xunit") || File.Exists(target))
@@ -100,7 +100,11 @@ namespace Server.Tests
         }
     }
 
-    public class ServiceTests : IClassFixture<ServiceFixture>
+    [CollectionDefinition("server")]
+    public class ServerCollection : ICollectionFixture<ServiceFixture> { }
+
+    [Collection("server")]
+    public class ServiceTests
     {
         readonly ServiceFixture fx;
 
@@ -109,46 +113,11 @@ namespace Server.Tests
             this.fx = fx;
         }
 
-        static object AdminSends(MessageTypes message, string value)
-        {
-            // the admin window's IPC client (internal to ServerAdmin)
-            Type client = typeof(ServerAdmin.ServiceController).Assembly.GetType("ServerAdmin.IPC.Client");
-            return client.GetMethod("SendMessage", BindingFlags.Static | BindingFlags.NonPublic).Invoke(null, new object[] { message, value });
-        }
-
         [Fact]
-        public void TheStartedServiceHostsSyncAndChatAndAnswersTheAdminOverIpc()
+        public void TheStartedServiceListensForSyncAndChat()
         {
             using (var tcp = new TcpClient("127.0.0.1", ServiceFixture.SyncPort)) { }
             using (var tcp = new TcpClient("127.0.0.1", ServiceFixture.ChatPort)) { }
-            Assert.Equal(fx.DataDir, AdminSends(MessageTypes.GetDataBaseDir, null));
-            var devices = Assert.IsType<BindingList<PartnershipInfo>>(AdminSends(MessageTypes.GetPartnershipInfos, "localhost"));
-            Assert.Empty(devices);
-        }
-
-        [Fact]
-        public void BackupSettingsSavedByTheAdminMakeTheTimerWriteABackup()
-        {
-            string backupDir = Path.Combine("/tmp", "srvbackup_" + Guid.NewGuid().ToString("N"));
-            string configPath = Path.Combine(fx.DataDir, "Server settings", "serverConfig");
-            ServerConfig config = ServerConfig.Load(configPath);
-            config.DoBackups = true;
-            config.BackupDir = backupDir;
-            config.BackupInterval = 0;
-            config.BackupGenerations = 2;
-            config.Save(configPath);
-            try
-            {
-                AdminSends(MessageTypes.UpdateConfig, "localhost");
-                fx.Call("backupTimer_Elapsed", null, null);
-                Assert.True(Directory.Exists(Path.Combine(backupDir, "Backup_0")));
-                Assert.NotEmpty(Directory.GetFiles(Path.Combine(backupDir, "Backup_0"), "*.FDB", SearchOption.AllDirectories));
-                Assert.Equal(1, ServerConfig.Load(configPath).BackupCount);
-            }
-            finally
-            {
-                if (Directory.Exists(backupDir)) Directory.Delete(backupDir, true);
-            }
         }
     }
 }

@@ -1,0 +1,211 @@
+using System;
+using System.Collections.Generic;
+using System.ComponentModel;
+using System.Data;
+using System.Diagnostics;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using System.Windows.Forms;
+using BLL.Shared;
+using DevExpress.XtraEditors;
+using LowLevelTools;
+using ServerAdmin;
+using Xunit;
+
+namespace Server.Tests
+{
+    /// <summary>
+    /// The admin window 012 (MainView) against the service started by the fixture, its buttons' handlers called as their clicks call them.
+    /// </summary>
+    [Collection("server")]
+    public class AdminTests
+    {
+        readonly ServiceFixture fx;
+
+        public AdminTests(ServiceFixture fx)
+        {
+            this.fx = fx;
+        }
+
+        static object Call(object o, string method, params object[] args)
+        {
+            return o.GetType().GetMethod(method, BindingFlags.Instance | BindingFlags.NonPublic).Invoke(o, args);
+        }
+
+        static T Field<T>(object o, string name)
+        {
+            return (T)o.GetType().GetField(name, BindingFlags.Instance | BindingFlags.NonPublic).GetValue(o);
+        }
+
+        /// <summary>Answers the modal dialogs that open while it lives: answer returns false for the ones it leaves alone.</summary>
+        sealed class Dialogs : IDisposable
+        {
+            readonly Timer timer = new Timer { Interval = 100 };
+            public readonly List<Form> Answered = new List<Form>();
+
+            public Dialogs(Func<Form, bool> answer)
+            {
+                timer.Tick += delegate
+                {
+                    foreach (Form f in Application.OpenForms.Cast<Form>().ToArray())
+                        if (f.Modal && f.Visible && !Answered.Contains(f) && answer(f))
+                            Answered.Add(f);
+                };
+                timer.Start();
+            }
+
+            public void Dispose()
+            {
+                timer.Dispose();
+            }
+        }
+
+        static Func<Form, bool> TypeAnd(string text)
+        {
+            return f =>
+            {
+                TextEdit edit = f is AdminPasswordQueryForm ? ((AdminPasswordQueryForm)f).textEdit1 : f is KeyForm ? ((KeyForm)f).textEdit1 : null;
+                if (edit != null)
+                    edit.Text = text;
+                f.DialogResult = edit != null ? DialogResult.OK : DialogResult.Yes;
+                return true;
+            };
+        }
+
+        [Fact]
+        public void TheWindowOpensOnlyWithTheAdminPassword()
+        {
+            using (var view = new MainView(false, null))
+            {
+                using (new Dialogs(TypeAnd("wrong")))
+                    Assert.False((bool)Call(view, "CanOpenWindow"));
+                using (new Dialogs(TypeAnd("admin-secret")))
+                    Assert.True((bool)Call(view, "CanOpenWindow"));
+            }
+        }
+
+        [Fact]
+        public void ServiceStateShowsTheRunningServiceAndItsDataDir()
+        {
+            string lockFile = Path.Combine(Path.GetTempPath(), "PimeroService.lock");
+            Assert.False(File.Exists(lockFile), "a service runs on this machine");
+            using (var view = new MainView(true, "admin-secret"))
+            {
+                Call(view, "UpdateServiceState");
+                Assert.Equal("Stopped", Field<LabelControl>(view, "labelControlServiceState").Text);
+                // what mono-service writes for the running service: its process id
+                File.WriteAllText(lockFile, Process.GetCurrentProcess().Id.ToString());
+                try
+                {
+                    Call(view, "UpdateServiceState");
+                    Assert.Equal("Running", Field<LabelControl>(view, "labelControlServiceState").Text);
+                    Assert.Equal(fx.DataDir, Field<LabelControl>(view, "labelControlServiceDataDir").Text);
+                }
+                finally
+                {
+                    File.Delete(lockFile);
+                }
+            }
+        }
+
+        [Fact]
+        public void SyncDevicesAreFetchedFromTheServiceOverIpc()
+        {
+            using (var view = new MainView(true, "admin-secret"))
+            {
+                Call(view, "simpleButtonServerRefresh_Click", null, null);
+                Assert.IsType<BindingList<PartnershipInfo>>(Field<DevExpress.XtraGrid.GridControl>(view, "gridControlDevices").DataSource);
+            }
+        }
+
+        [Fact]
+        public void BackupSettingsSavedHereMakeTheServiceWriteABackup()
+        {
+            string backupDir = Path.Combine("/tmp", "srvbackup_" + Guid.NewGuid().ToString("N"));
+            using (var view = new MainView(true, "admin-secret"))
+            {
+                // the settings page is opened: its settings are loaded
+                Call(view, "xtraTabControl1_SelectedPageChanged", null,
+                    new DevExpress.XtraTab.TabPageChangedEventArgs(null, Field<DevExpress.XtraTab.XtraTabPage>(view, "xtraTabPageSettings")));
+                Field<CheckEdit>(view, "checkEditBackup").Checked = true;
+                Field<TextEdit>(view, "textEditBackupDir").Text = backupDir;
+                Field<SpinEdit>(view, "spinEditBackupInterval").Value = 60; // minutes: the first backup is due at once
+                Field<SpinEdit>(view, "spinEditBackupGens").Value = 2;
+                Call(view, "simpleButtonBackupUpdate_Click", null, null);
+            }
+            try
+            {
+                fx.Call("backupTimer_Elapsed", null, null);
+                Assert.NotEmpty(Directory.GetFiles(Path.Combine(backupDir, "Backup_0"), "*.FDB", SearchOption.AllDirectories));
+            }
+            finally
+            {
+                if (Directory.Exists(backupDir)) Directory.Delete(backupDir, true);
+            }
+        }
+
+        [Fact]
+        public void LicencesListTheInstalledProductsAndAKeyIsWrittenForInfo()
+        {
+            string keyFile = Path.Combine(Application.StartupPath, "key.txt");
+            Assert.False(File.Exists(keyFile));
+            using (var view = new MainView(true, "admin-secret"))
+            {
+                Call(view, "UpdateLicenseInfo");
+                Assert.NotEqual(0, Field<ListBox>(view, "listBoxInstalledProducts").Items.Count);
+                try
+                {
+                    using (new Dialogs(TypeAnd("NOT-A-KEY")))
+                        Call(view, "simpleButton1_Click", null, null);
+                    Assert.Equal("NOT-A-KEY", File.ReadAllText(keyFile));
+                }
+                finally
+                {
+                    File.Delete(keyFile);
+                }
+            }
+        }
+
+        [Fact]
+        public void TheChangeLogIsShown()
+        {
+            using (var view = new MainView(true, "admin-secret"))
+            {
+                Call(view, "LoadLogTable");
+                Assert.IsType<DataTable>(Field<DevExpress.XtraGrid.GridControl>(view, "gridControlLogTable").DataSource);
+            }
+        }
+
+        [Fact]
+        public void TheNetworkPasswordIsShown()
+        {
+            string shown = null;
+            using (var view = new MainView(true, "admin-secret"))
+            using (new Dialogs(f =>
+            {
+                if (!(f is ShowPwdForm)) return false;
+                shown = Field<TextEdit>(f, "textEditPwd").Text;
+                f.DialogResult = DialogResult.OK;
+                return true;
+            }))
+                Call(view, "simpleButtonNetPwd_Click", null, null);
+            Assert.Equal(EncryptionUtils.EncryptAdminPassword("admin-secret", false), shown);
+        }
+
+        [Fact]
+        public void IPhoneTabListsPartnershipsAndChecksItsPort()
+        {
+            using (var view = new MainView(true, "admin-secret"))
+            {
+                Call(view, "simpleButtonRefreshiPhone_Click", null, null);
+                Assert.IsType<DataTable>(Field<DevExpress.XtraGrid.GridControl>(view, "gridControliPhone").DataSource);
+                // the fixture's server has the phone sync off: nothing answers on its port
+                Field<SpinEdit>(view, "spinEditServreSyncServicePort").Value = 18084;
+                Call(view, "simpleButtonICheck_Click", null, null);
+                Assert.Contains("18084", Field<LabelControl>(view, "labelControliCheck").Text);
+                Assert.Contains("no server", Field<LabelControl>(view, "labelControliCheck").Text);
+            }
+        }
+    }
+}
