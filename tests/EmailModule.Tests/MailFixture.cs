@@ -59,21 +59,29 @@ namespace EmailModule.Tests
 
         public void Dispose()
         {
+            string alias = App.LoginSession != null ? App.LoginSession.DbName : null;
             try
             {
                 EmptyInbox("test2");
-                string alias = App.LoginSession != null ? App.LoginSession.DbName : null;
-                if (alias == null)
-                    return;
-                App.DisconnectDatabase();
-                FirebirdSql.Data.FirebirdClient.FbConnection.ClearAllPools();
-                FirebirdSql.Data.FirebirdClient.FbConnection.DropDatabase(
-                    "User=SYSDBA;Password=masterkey;DataSource=127.0.0.1;Database=" + Path.Combine(DataDir, alias));
-                string conf = FirebirdServerDataLayer.AliasesPath;
-                File.WriteAllLines(conf, File.ReadAllLines(conf).Where(l => !l.StartsWith(alias + " = ")).ToArray());
+                if (alias != null)
+                {
+                    App.DisconnectDatabase();
+                    string db = Path.Combine(DataDir, alias);
+                    if (File.Exists(db))
+                    {
+                        FirebirdSql.Data.FirebirdClient.FbConnection.ClearAllPools();
+                        FirebirdSql.Data.FirebirdClient.FbConnection.DropDatabase(
+                            "User=SYSDBA;Password=masterkey;DataSource=127.0.0.1;Database=" + db);
+                    }
+                }
             }
             finally
             {
+                if (alias != null)
+                {
+                    string conf = FirebirdServerDataLayer.AliasesPath;
+                    File.WriteAllLines(conf, File.ReadAllLines(conf).Where(l => !l.StartsWith(alias + " = " + DataDir)).ToArray());
+                }
                 foreach (string file in placed)
                     File.Delete(file);
                 Directory.Delete(DataDir, true);
