@@ -277,5 +277,48 @@ namespace EmailModule.Tests
                         return link.Item;
             throw new InvalidOperationException("no button " + caption);
         }
+    
+        [Fact]
+        public void WizardAddsAnImapAccountWithItsSpecialFolders()
+        {
+            string[] before = Directory.GetFiles(app.ConfigAcc, "*.pmac");
+            using (AccountWizard wizard = new AccountWizard())
+            {
+                wizard.Show();
+                WizardControl wc = (WizardControl)wizard.Controls.Find("wizardControl1", true)[0];
+                Button next = Buttons(wc).First(b => b.Text == wc.NextText);
+                next.PerformClick();
+                Set(wizard, "tbOwnerName", "Wizard User");
+                Set(wizard, "tbAccName", "wizard");
+                Set(wizard, "tbMailAddress", "wizard@mail.test");
+                next.PerformClick();
+                ((DevExpress.XtraEditors.RadioGroup)wizard.Controls.Find("radioGroupType", true)[0]).EditValue = "Imap";
+                Assert.Equal("143", wizard.Controls.Find("tbInboxPort", true)[0].Text);
+                Set(wizard, "tbInboxServer", "127.0.0.1");
+                Set(wizard, "tbInboxUser", "test2");
+                Set(wizard, "tbInboxPass", "test2");
+                next.PerformClick();   // logs in to the IMAP server
+                Assert.Equal(3, wc.SelectedPageIndex);
+                Set(wizard, "tbSmtpServer", "127.0.0.1");
+                Set(wizard, "tbSmtpPort", "2525");
+                next.PerformClick();
+                next.PerformClick();
+                Buttons(wc).First(b => b.Text == wc.FinishText).PerformClick();
+            }
+            string file = Directory.GetFiles(app.ConfigAcc, "*.pmac").Except(before).Single();
+            MailAccount acc = MailAccount.ReadAccountFromFile(file);
+            Assert.True(acc.IsImap);
+            Assert.True(acc.AccountNr >= 2000);
+            Assert.Equal("wizard@mail.test", acc.MailAddress);
+            Assert.Equal("Sent", acc.ImapSentFolderName);
+            Assert.Equal("Trash", acc.ImapDelFolderName);
+            File.Delete(file);
+            app.ReloadAccountList();
+        }
+
+        static void Set(Form form, string name, string text)
+        {
+            form.Controls.Find(name, true)[0].Text = text;
+        }
     }
 }
