@@ -31,10 +31,10 @@ namespace DalveLia
             Rectangle area = Screen.PrimaryScreen.WorkingArea;
             SetBounds(area.Right - 274, area.Top, 274, (area.Height / 3) * 2);
 
-            listAppts = AddList(Resources.Strings.Appointments, 150);
-            listTasks = AddList(Resources.Strings.Tasks, 150);
-            listNotes = AddList(Resources.Strings.Notes, 100);
-            listContacts = AddList(Resources.Strings.Contacts, 180);
+            listAppts = AddList(Resources.Strings.Appointments, 130);
+            listTasks = AddList(Resources.Strings.Tasks, 120);
+            listNotes = AddList(Resources.Strings.Notes, 50);
+            listContacts = AddList(Resources.Strings.Contacts, 150);
             listContacts.DoubleClick += delegate { OpenSelectedContact(); };
 
             Panel filter = new Panel { Dock = DockStyle.Top, Height = 22 };
@@ -62,7 +62,7 @@ namespace DalveLia
         ListView AddList(string caption, int height)
         {
             ListView list = new ListView { View = View.Details, VirtualMode = true, FullRowSelect = true, MultiSelect = false, Dock = DockStyle.Fill, HeaderStyle = ColumnHeaderStyle.None };
-            list.Columns.Add("", 240);
+            list.Columns.Add("", 180);
             list.RetrieveVirtualItem += delegate(object sender, RetrieveVirtualItemEventArgs e) { e.Item = ItemOf(CacheOf(list).GetItemByIndex(e.ItemIndex)); };
             NavBarGroupControlContainer container = new NavBarGroupControlContainer();
             container.Controls.Add(list);
