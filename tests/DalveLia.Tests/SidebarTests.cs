@@ -110,12 +110,47 @@ namespace DalveLia.Tests
 
             using (FormMain form = Show())
             {
-                string[] rows = Rows(form.listAppts);
-                // tomorrow up to the window's end: one yoga a day, each day under its header
-                Assert.Equal(FormMain.Days, rows.Count(r => r.EndsWith("Rückenyoga")));
-                Assert.Equal(ten.AddDays(2).AddHours(4).ToShortTimeString() + "  dentist", rows[Array.IndexOf(rows, ten.AddDays(2).ToLongDateString()) + 2]);
-                Assert.Equal(ten.ToLongDateString(), rows[Array.FindIndex(rows, r => r.EndsWith("Rückenyoga")) - 1]);
+                // one a day from tomorrow to the window's end, each under its day
+                Assert.Equal(Occurrences(ten, k => ten.AddDays(k), "Rückenyoga"), Dated(Rows(form.listAppts), "Rückenyoga"));
+                Assert.Contains(ten.AddDays(2).ToLongDateString() + " " + ten.AddDays(2).AddHours(4).ToShortTimeString() + "  dentist", Dated(Rows(form.listAppts), "dentist"));
             }
+        }
+
+        /// <summary>The rows of a daily series from start within the sidebar's window, as "day time  subject".</summary>
+        static string[] Occurrences(DateTime start, Func<int, DateTime?> occurrence, string subject)
+        {
+            return Enumerable.Range(0, FormMain.Days + 1).Where(k => start.AddDays(k) <= DateTime.Now.AddDays(FormMain.Days))
+                .Select(occurrence).Where(t => t != null).Select(t => t.Value.ToLongDateString() + " " + t.Value.ToShortTimeString() + "  " + subject).ToArray();
+        }
+
+        /// <summary>The list's rows of a subject, each with the day header above it.</summary>
+        static string[] Dated(string[] rows, string subject)
+        {
+            string day = null;
+            return rows.Where(r => { if (!char.IsDigit(r[0])) day = r; return r.EndsWith(subject); }).Select(r => day + " " + r).ToArray();
+        }
+
+        [Fact]
+        public void ADeletedOccurrenceIsLeftOutAndAChangedOneShownAtItsNewTime()
+        {
+            ApptFolder calendar = Own<ApptFolder>(FolderTypes.AppointmentFolder);
+            DateTime eight = DateTime.Today.AddDays(1).AddHours(8);
+            FolderApptItem series = new FolderApptItem(Session) { Subject = "Pilates", Start = eight, End = eight.AddHours(1), AppointmentType = 1 };
+            RecurrenceInfo info = new RecurrenceInfo(eight, eight.AddDays(30)) { Type = RecurrenceType.Daily, Range = RecurrenceRange.NoEndDate };
+            series.RecurPattern = new RecurrenceInfoXmlPersistenceHelper(info, DateSavingType.Original).ToXml();
+            series.Folders.Add(calendar);
+            series.Save();
+            // the second occurrence deleted, the third moved to 17:00
+            foreach (var ex in new[] { Tuple.Create(1, 4, eight.AddDays(1)), Tuple.Create(2, 3, eight.AddDays(2).AddHours(9)) })
+            {
+                FolderApptItem exception = new FolderApptItem(Session) { Subject = "Pilates", Start = ex.Item3, End = ex.Item3.AddHours(1), AppointmentType = ex.Item2 };
+                exception.RecurPattern = "<RecurrenceInfo Id=\"" + info.Id + "\" Index=\"" + ex.Item1 + "\" />";
+                exception.Folders.Add(calendar);
+                exception.Save();
+            }
+            using (FormMain form = Show())
+                Assert.Equal(Occurrences(eight, k => k == 1 ? (DateTime?)null : k == 2 ? eight.AddDays(2).AddHours(9) : eight.AddDays(k), "Pilates"),
+                    Dated(Rows(form.listAppts), "Pilates"));
         }
 
         [Fact]
