@@ -324,14 +324,18 @@ namespace DalveLia
                                     ListViewNoteObject.ListViewNoteObjectFromDataRow(dataTable.Rows[i]);
 
 
-                            // if max number of elements is reached
-                            if (dict.Count >= size)
+                            // Keyed by absolute row number, as the contacts are.
+                            if (!dict.ContainsKey(row_number + i))
                             {
-                                dict.Remove(queue.Dequeue());
+                                // if max number of elements is reached
+                                if (dict.Count >= size)
+                                {
+                                    dict.Remove(queue.Dequeue());
+                                }
+                                // save id of new element in queue
+                                queue.Enqueue(row_number + i);
+                                dict.Add(row_number + i, listViewNoteObject);
                             }
-                            // save id of new element in queue
-                            queue.Enqueue(i);
-                            dict.Add(i, listViewNoteObject);
                         }
                     }
                     else

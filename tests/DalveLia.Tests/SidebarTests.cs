@@ -186,6 +186,21 @@ namespace DalveLia.Tests
         }
 
         [Fact]
+        public void MoreNotesThanTheCacheHoldsAreAllListed()
+        {
+            NoteFolder notes = Own<NoteFolder>(FolderTypes.NoteFolder);
+            string[] texts = Enumerable.Range(0, 520).Select(i => "note " + i.ToString("000")).ToArray();
+            foreach (string text in texts)
+            {
+                FolderNoteItem note = new FolderNoteItem(Session) { Description = text };
+                note.Folders.Add(notes);
+                note.Save();
+            }
+            using (FormMain form = Show())
+                Assert.Equal(texts, Rows(form.listNotes).Where(r => r.StartsWith("note ")).OrderBy(r => r));
+        }
+
+        [Fact]
         public void DoubleClickOpensTheContactsCard()
         {
             FolderContactItem c = new FolderContactItem(Session) { Firstname = "Cora", Lastname = "Card", HomeAddressStreet = "Elm Street 5", CompanyName = "Card & Co", Email1Address = "cora@example.org" };
