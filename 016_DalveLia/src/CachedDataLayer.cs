@@ -147,6 +147,11 @@ namespace DalveLia
 
                 if (VCParser.VCalendar != null)
                 {
+                    // Every changed occurrence's original start is excluded before any series is
+                    // expanded, whichever order the events come in.
+                    for (int i = 0; i < VCParser.VCalendar.Events.Count; i++)
+                        if (VCParser.VCalendar.Events[i].RecurrenceRules.Count == 0)
+                            listExceptions.Add(VCParser.VCalendar.Events[i].RecurrenceId.TimeZoneDateTime);
                     // Walks events backwards so the stacks' last pushed entries pair with the
                     // current event.
                     for (int i = VCParser.VCalendar.Events.Count - 1; i >= 0; i--)

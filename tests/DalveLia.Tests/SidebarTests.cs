@@ -145,6 +145,8 @@ namespace DalveLia.Tests
             {
                 FolderApptItem exception = new FolderApptItem(Session) { Subject = "Pilates", Start = ex.Item3, End = ex.Item3.AddHours(1), AppointmentType = ex.Item2 };
                 exception.RecurPattern = "<RecurrenceInfo Id=\"" + info.Id + "\" Index=\"" + ex.Item1 + "\" />";
+                // a low OID reads the exceptions before their series
+                exception.OID = new Guid("00000000-0000-0000-0000-0000000001f" + ex.Item1);
                 exception.Folders.Add(calendar);
                 exception.Save();
             }
