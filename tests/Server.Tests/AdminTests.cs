@@ -137,7 +137,16 @@ namespace Server.Tests
             try
             {
                 fx.Call("backupTimer_Elapsed", null, null);
-                Assert.NotEmpty(Directory.GetFiles(Path.Combine(backupDir, "Backup_0"), "*.FDB", SearchOption.AllDirectories));
+                // the data folder is copied, and gbak writes the database's backup in the background, logging its end
+                string backup = Path.Combine(backupDir, "Backup_0");
+                string[] logs = new string[0];
+                for (int i = 0; i < 100 && !(logs.Length == 1 && File.ReadAllText(logs[0]).Contains("closing file")); i++)
+                {
+                    System.Threading.Thread.Sleep(100);
+                    logs = Directory.GetFiles(backup, "*.log");
+                }
+                Assert.True(File.Exists(Path.Combine(backup, "session")));
+                Assert.True(new FileInfo(Path.ChangeExtension(logs.Single(), ".fbk")).Length > 0);
             }
             finally
             {

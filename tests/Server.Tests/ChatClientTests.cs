@@ -84,6 +84,8 @@ namespace Server.Tests
             }
             finally
             {
+                foreach (ICommunicationObject channel in new ICommunicationObject[] { annaClient.chatProxy, benClient, annaSecond })
+                    if (channel != null) channel.Abort();
                 host.Abort();
                 System.Transactions.Transaction.Current = null; // Mono's channel open leaves an ambient transaction behind
             }

@@ -9,7 +9,9 @@ using System.Reflection;
 using BLL;
 using BLL.Config;
 using BLL.Shared;
+using BLL.PimeroMobile;
 using BLL.Utilities;
+using DevExpress.Xpo;
 using DAL;
 using Xunit;
 
@@ -51,6 +53,7 @@ namespace Server.Tests
                 App.DisconnectDatabase();
                 Service = new PimeroService.PimeroService();
                 Call("OnStart", new object[] { new string[0] });
+                System.Transactions.Transaction.Current = null; // Mono's host open leaves an ambient transaction on this thread
             }
             catch
             {
@@ -111,6 +114,46 @@ namespace Server.Tests
         public ServiceTests(ServiceFixture fx)
         {
             this.fx = fx;
+        }
+
+        [Fact]
+        public void ADueAppointmentReminderIsPushedToTheGateway()
+        {
+            string log = Path.Combine("/tmp", "push_" + Guid.NewGuid().ToString("N") + ".log");
+            string gateway = Path.Combine(Path.GetDirectoryName(typeof(ServiceTests).Assembly.Location), "ApplePushGateway.exe");
+            var gw = Process.Start(new ProcessStartInfo("mono", "\"" + gateway + "\" http://127.0.0.1:18090/push/ " + log) { UseShellExecute = false, RedirectStandardOutput = true });
+            PushNotifier.GatewayAddress = "http://127.0.0.1:18090/push/";
+            try
+            {
+                gw.StandardOutput.ReadLine(); // listening
+                using (UnitOfWork uow = new UnitOfWork())
+                {
+                    User user = new User(uow);
+                    user.Login = "pushuser";
+                    user.MobileToken = "token-1";
+                    user.PushMethod = "apple_push";
+                    FolderApptItem appt = new FolderApptItem(uow);
+                    appt.Subject = "Dentist";
+                    appt.Start = DateTime.Today.AddHours(23);
+                    appt.End = appt.Start.AddHours(1);
+                    UserApptReminder reminder = new UserApptReminder(uow);
+                    reminder.Appt = appt;
+                    reminder.User = user;
+                    reminder.UserId = user.OID;
+                    reminder.PushReminder = true;
+                    reminder.Reminder = "<Reminders><Reminder AlertTime=\"" + DateTime.Now.AddMinutes(-1).ToString("MM/dd/yyyy HH:mm:ss", System.Globalization.CultureInfo.InvariantCulture) + "\" /></Reminders>";
+                    uow.CommitChanges();
+                }
+                object notifier = typeof(PimeroService.PimeroService).GetField("notifier", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(fx.Service);
+                notifier.GetType().GetMethod("timer_Elapsed", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(notifier, new object[] { null, null });
+                for (int i = 0; i < 100 && !File.Exists(log); i++) System.Threading.Thread.Sleep(100);
+                Assert.Equal("token-1\t" + DateTime.Today.AddHours(23).ToShortTimeString() + " - Dentist", File.ReadAllText(log).Trim());
+            }
+            finally
+            {
+                gw.Kill();
+                File.Delete(log);
+            }
         }
 
         [Fact]
