@@ -241,9 +241,15 @@ namespace Sync.Tests
             }
             finally
             {
-                Server.Close();
-                foreach (string file in placed)
-                    File.Delete(file);
+                try
+                {
+                    Server.Close();
+                }
+                finally
+                {
+                    foreach (string file in placed)
+                        File.Delete(file);
+                }
             }
         }
     }
