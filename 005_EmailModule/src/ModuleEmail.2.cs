@@ -273,6 +273,7 @@ namespace EmailModule
             bbi_splitterChanged.DropDownControl = popUpMenuDisplayMode;
             bbi_splitterChanged.Glyph = MailRes.splitter_16;
             bbi_splitterChanged.LargeGlyph = MailRes.splitter_32;
+            bbi_splitterChanged.ItemClick += delegate { setSplitter(); };
             bbi_splitterChanged.SuperTip = new SuperToolTip();
             bbi_splitterChanged.SuperTip.Items.AddTitle(moduleStrings["MOD_FUNC_TTT_SPLITTER"]);
             bbi_splitterChanged.SuperTip.Items.Add(moduleStrings["MOD_FUNC_TT_SPLITTER"]);

@@ -55,24 +55,17 @@ namespace EmailModule
             EmailApp.Instance.loadMailsInDictionary(CurrentMailFolderID);
             if (CurrentMailFolder.EmailList == null)
                 return;
+            SelectImapFolder();
             setGridLayout(CurrentMailFolderID);
             RefreshDisplay(CurrentMailFolderID);
             setMenuLayout(CurrentMailFolderID);
         }
 
-        /// <summary>The icon of a folder: 1-6 the special local folders, 7 an IMAP account, 0 any other.</summary>
+        /// <summary>The icon of a folder (getImageListIndex): a special local folder, an IMAP account, any other.</summary>
         private void treeList1_GetStateImage(object sender, GetStateImageEventArgs e)
         {
-            MailFolder folder = FolderOf(e.Node);
-            if (folder == null)
-                return;
-            string[] special = { "inbox", "archive", "outbox", "sent", "concept", "trash" };
-            e.NodeImageIndex = 0;
-            for (int i = 0; i < special.Length; i++)
-                if (EmailApp.Instance.SpecialFolderKeys[special[i]] == folder.FolderID)
-                    e.NodeImageIndex = i + 1;
-            if (folder.IsImap && string.IsNullOrEmpty(folder.FolderName))
-                e.NodeImageIndex = 7;
+            if (FolderOf(e.Node) != null)
+                e.NodeImageIndex = getImageListIndex(e.Node);
         }
 
         /// <summary>Shows the unread count beside the folder's name, e.g. "Inbox (3)".</summary>
@@ -183,11 +176,9 @@ namespace EmailModule
         {
             GridView view = sender as GridView;
             GridGroupRowInfo info = e.Info as GridGroupRowInfo;
-            if (view == null || info == null)
-                return;
-            Email mail = MailAt(view, view.GetChildRowHandle(e.RowHandle, 0));
-            if (mail != null)
-                info.GroupText = mail.DateGrouping;
+            object group = view == null ? null : view.GetGroupRowValue(e.RowHandle);
+            if (info != null && group is Email.DateGroups)
+                info.GroupText = getStringFormGroup((Email.DateGroups)group);
         }
 
         /// <summary>While a quick search is active only the mails it found are shown.</summary>
@@ -279,7 +270,10 @@ namespace EmailModule
             panelAddress.Visible = false;
             progressBarControlReceive.Visible = false;
             if (CurrentMailFolderID == EmailApp.Instance.SpecialFolderKeys["inbox"])
+            {
                 RefreshDisplay(CurrentMailFolderID);
+                gridControl1.RefreshDataSource();
+            }
             treeList1.Refresh();
         }
 

@@ -224,38 +224,60 @@ namespace EmailModule.Tests
         }
     
         [Fact]
-        public void ModuleDeletesToTrashAndRestores()
+        public void ModuleSearchesDeletesToTrashAndRestores()
         {
-            string subject = "organise " + Guid.NewGuid();
+            string token = Guid.NewGuid().ToString("N"), subject = "found " + token;
             Write(imap, PopAddress, subject);
+            Write(imap, PopAddress, "other " + Guid.NewGuid());
             ReceivePop();
-            // the module lives on, as in the client, for the rest of the run
+            ShowModule();
+            TreeList tree = (TreeList)module.Controls.Find("treeList1", true)[0];
+            GridView list = (GridView)((GridControl)module.Controls.Find("gridControl1", true)[0]).MainView;
+            tree.FocusedNode = tree.FindNodeByFieldValue("FolderID", app.SpecialFolderKeys["inbox"]);
+            Assert.True(list.DataRowCount >= 2);
+
+            // quick search: typed into the search box, only the mail found stays listed
+            TextBox search = ((DevExpress.XtraEditors.TextEdit)module.Controls.Find("buttonEditSearchMails", true)[0]).MaskBox;
+            search.Focus();
+            Application.DoEvents();
+            search.Text = token;
+            DateTime end = DateTime.Now + Wait;
+            while (list.DataRowCount != 1 && DateTime.Now < end)
+                Application.DoEvents();
+            Assert.Equal(1, list.DataRowCount);
+            Assert.Equal(subject, ((Email)list.GetRow(0)).Subject);
+
+            Focus(list, subject);
+            Button(modulePage, "Delete").PerformClick();
+            Assert.DoesNotContain(subject, Subjects(app.MailDataInbox));
+            Assert.Contains(subject, Subjects(app.MailDataTrash));
+
+            tree.FocusedNode = tree.FindNodeByFieldValue("FolderID", app.SpecialFolderKeys["trash"]);
+            Focus(list, subject);
+            Button(modulePage, "Restore").PerformClick();
+            Assert.Contains(subject, Subjects(app.MailDataInbox));
+            Assert.DoesNotContain(subject, Subjects(app.MailDataTrash));
+        }
+
+        static ModuleEmail module;
+        static RibbonPage modulePage;
+
+        /// <summary>The module on its ribbon page, as the client hosts it; it lives on for the rest of the run.</summary>
+        ModuleEmail ShowModule()
+        {
+            if (module != null)
+                return module;
             Form form = new Form();
-            {
-                RibbonControl ribbon = new RibbonControl { Dock = DockStyle.Top };
-                RibbonPage page = new RibbonPage();
-                ribbon.Pages.Add(page);
-                ModuleEmail module = new ModuleEmail { Dock = DockStyle.Fill };
-                form.Controls.Add(module);
-                form.Controls.Add(ribbon);
-                module.InitializeModule("en", page, app.Config);
-                module.LoadData();
-                form.Show();
-                TreeList tree = (TreeList)module.Controls.Find("treeList1", true)[0];
-                GridView list = (GridView)((GridControl)module.Controls.Find("gridControl1", true)[0]).MainView;
-
-                tree.FocusedNode = tree.FindNodeByFieldValue("FolderID", app.SpecialFolderKeys["inbox"]);
-                Focus(list, subject);
-                Button(page, "Delete").PerformClick();
-                Assert.DoesNotContain(subject, Subjects(app.MailDataInbox));
-                Assert.Contains(subject, Subjects(app.MailDataTrash));
-
-                tree.FocusedNode = tree.FindNodeByFieldValue("FolderID", app.SpecialFolderKeys["trash"]);
-                Focus(list, subject);
-                Button(page, "Restore").PerformClick();
-                Assert.Contains(subject, Subjects(app.MailDataInbox));
-                Assert.DoesNotContain(subject, Subjects(app.MailDataTrash));
-            }
+            RibbonControl ribbon = new RibbonControl { Dock = DockStyle.Top };
+            modulePage = new RibbonPage();
+            ribbon.Pages.Add(modulePage);
+            module = new ModuleEmail { Dock = DockStyle.Fill };
+            form.Controls.Add(module);
+            form.Controls.Add(ribbon);
+            module.InitializeModule("en", modulePage, app.Config);
+            module.LoadData();
+            form.Show();
+            return module;
         }
 
         static void Focus(GridView list, string subject)
