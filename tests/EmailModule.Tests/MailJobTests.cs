@@ -72,26 +72,27 @@ namespace EmailModule.Tests
 
         void SendOutbox()
         {
-            using (ManualResetEvent done = new ManualResetEvent(false))
-            {
-                EventHandler<BoolDataEventRags> h = delegate { done.Set(); };
-                app.MailSender.SendingComplete += h;
-                app.MailSender.Send();
-                Assert.True(Pump(done), "sending did not end");
-                app.MailSender.SendingComplete -= h;
-            }
+            RunToEnd<BoolDataEventRags>(h => app.MailSender.SendingComplete += h, h => app.MailSender.SendingComplete -= h,
+                () => app.MailSender.Send());
             Thread.Sleep(500);  // the SMTP server hands the mail on to dovecot
         }
 
         void ReceivePop()
         {
+            RunToEnd<IntDataEventArgs>(h => app.MailReciever.ReceivingComplete += h, h => app.MailReciever.ReceivingComplete -= h,
+                () => app.MailReciever.Receive(-1));
+        }
+
+        /// <summary>Starts a run of the module's workers and waits for the event that ends it.</summary>
+        static void RunToEnd<T>(Action<EventHandler<T>> add, Action<EventHandler<T>> remove, Action start)
+        {
             using (ManualResetEvent done = new ManualResetEvent(false))
             {
-                EventHandler<IntDataEventArgs> h = delegate { done.Set(); };
-                app.MailReciever.ReceivingComplete += h;
-                app.MailReciever.Receive(-1);
-                Assert.True(Pump(done), "receiving did not end");
-                app.MailReciever.ReceivingComplete -= h;
+                EventHandler<T> h = delegate { done.Set(); };
+                add(h);
+                start();
+                Assert.True(Pump(done), "the run did not end");
+                remove(h);
             }
         }
 
@@ -176,14 +177,8 @@ namespace EmailModule.Tests
             Utility.InitialCheckImap(app);
             Utility.ReInitializeFolders();
 
-            using (ManualResetEvent done = new ManualResetEvent(false))
-            {
-                EventHandler<IntDataEventArgs> h = delegate { done.Set(); };
-                app.ImapSlave.ReceivingComplete += h;
-                app.ImapSlave.DoWork(-1);
-                Assert.True(Pump(done), "IMAP sync did not end");
-                app.ImapSlave.ReceivingComplete -= h;
-            }
+            RunToEnd<IntDataEventArgs>(h => app.ImapSlave.ReceivingComplete += h, h => app.ImapSlave.ReceivingComplete -= h,
+                () => app.ImapSlave.DoWork(-1));
             string dir = Path.Combine(app.MailDataRoot, ImapAddress, "INBOX");
             MailFolder inbox = app.MailFolderList.FirstOrDefault(f => f.PathAbsolute == dir);
             Assert.NotNull(inbox);
