@@ -499,7 +499,7 @@ namespace PimeroUpdater
             string localUserSettingsFolder = Path.Combine(targetDir, "Local user settings");
             // Only the immediate subfolders are scanned. Any exception, including a missing
             // folder, ends the remaining deletes and is only logged, so the update continues.
-            string[] dirs = Directory.GetDirectories(localUserSettingsFolder, "", SearchOption.TopDirectoryOnly);
+            string[] dirs = Directory.GetDirectories(localUserSettingsFolder, "*", SearchOption.TopDirectoryOnly);
             foreach (var dir in dirs)
             {
                if (File.Exists(Path.Combine(dir, "dockManager_ModuleContacts.xml")))
