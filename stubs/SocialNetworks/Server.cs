@@ -374,7 +374,7 @@ namespace SocialNetworks
             }
             if (method == "POST" && path == "people/~/mailbox")
             {
-                LinkedInMessages.Add(new JObject { { "recipients", new JArray(Regex.Matches(body, @"/people/([^<""]+)").Cast<Match>().Select(m => m.Groups[1].Value)) },
+                LinkedInMessages.Add(new JObject { { "recipients", new JArray(Regex.Matches(body, @"/people/([^<""'/]+)").Cast<Match>().Select(m => m.Groups[1].Value)) },
                     { "subject", Tag(body, "subject") }, { "body", Tag(body, "body") } });
                 status = 201;
                 return "<?xml version=\"1.0\" encoding=\"UTF-8\"?><mailbox-item-response><status>201</status></mailbox-item-response>";

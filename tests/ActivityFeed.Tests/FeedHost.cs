@@ -92,12 +92,45 @@ namespace ActivityFeed.Tests
             return condition();
         }
 
+        /// <summary>The feed's error log (for failure messages).</summary>
+        public string Log
+        {
+            get { string file = Path.Combine(DataPath, "error.log"); return File.Exists(file) ? File.ReadAllText(file) : ""; }
+        }
+
         /// <summary>The page the feed last gave its browser.</summary>
         public string Html { get { return (string)Field("browserHtml"); } }
 
         public object Field(string name)
         {
             return typeof(ActivityFeedForm).GetField(name, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(Feed);
+        }
+
+        public object Property(string name)
+        {
+            return typeof(ActivityFeedForm).GetProperty(name, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(Feed);
+        }
+
+        /// <summary>A field of one of the feed's forms.</summary>
+        public static T FormField<T>(object form, string name)
+        {
+            for (Type type = form.GetType(); type != null; type = type.BaseType)
+            {
+                FieldInfo field = type.GetField(name, BindingFlags.NonPublic | BindingFlags.Instance);
+                if (field != null) return (T)field.GetValue(form);
+            }
+            throw new MissingFieldException(form.GetType().Name, name);
+        }
+
+        /// <summary>Clicks the form's button through its handler.</summary>
+        public static void Click(object form, string handler)
+        {
+            for (Type type = form.GetType(); type != null; type = type.BaseType)
+            {
+                MethodInfo method = type.GetMethod(handler, BindingFlags.NonPublic | BindingFlags.Instance | BindingFlags.DeclaredOnly);
+                if (method != null) { method.Invoke(form, new object[] { null, EventArgs.Empty }); return; }
+            }
+            throw new MissingMethodException(form.GetType().Name, handler);
         }
 
         public object Call(string name, params object[] args)

@@ -1,4 +1,6 @@
+using System.Collections.Generic;
 using System.Linq;
+using System.Windows.Forms;
 using ActivityFeed.Base;
 using Xunit;
 
@@ -25,6 +27,42 @@ namespace ActivityFeed.Tests
                 Assert.True(host.WaitFor(() => networks.Server.FacebookPosts.Any(p => (string)p["message"] == "Back from the mountains")));
                 host.Call("MenuItemUpdateActivitiesFB_Click", null, null);
                 Assert.True(host.WaitFor(() => host.Html.Contains("Back from the mountains")), host.Html);
+            }
+        }
+    
+        [Fact]
+        public void TwitterDirectMessageIsSentAndAnEmptyOneGetsTheFormsMessage()
+        {
+            using (FeedHost host = new FeedHost(""))
+            {
+                Assert.True(host.Feed.ExtConnectTwitter());
+                Assert.True(host.WaitFor(() => host.Feed.SocialNetworkMap["tw"].GetContactListWithoutWebRequest().Count > 1), host.Log);
+                host.Feed.ExtSendTwitterDirectMessage(new List<string> { "9002" });
+                Form form = (Form)host.Property("DirectMessageFormTw");
+                DevExpress.XtraEditors.TextEdit message = FeedHost.FormField<DevExpress.XtraEditors.TextEdit>(form, "tbMessage");
+                FeedHost.Click(form, "btnSend_Click");
+                Assert.Equal("Please insert a message", message.ErrorText);
+                message.Text = "See you at eight";
+                FeedHost.Click(form, "btnSend_Click");
+                Assert.True(host.WaitFor(() => networks.Server.DirectMessages.Any(m => (string)m["text"] == "See you at eight" && (string)m["recipient"]["id_str"] == "9002")));
+                form.Close();
+            }
+        }
+
+        [Fact]
+        public void LinkedInMessageIsHeldByTheServer()
+        {
+            using (FeedHost host = new FeedHost(""))
+            {
+                Assert.True(host.Feed.ExtConnectLinkedIn());
+                Assert.True(host.WaitFor(() => (host.Feed.SocialNetworkMap["li"].GetContactListWithoutWebRequest() ?? new List<Account>()).Count > 1), host.Log);
+                host.Feed.ExtSendMessageToLinkedInUser("li-tom");
+                Form form = (Form)host.Property("MailBoxFormLi");
+                FeedHost.FormField<DevExpress.XtraEditors.TextEdit>(form, "tbSubject").Text = "Offer";
+                FeedHost.FormField<DevExpress.XtraEditors.TextEdit>(form, "tbMessage").Text = "Here is the offer.";
+                FeedHost.Click(form, "btnSend_Click");
+                Assert.True(host.WaitFor(() => networks.Server.LinkedInMessages.Any(m => (string)m["subject"] == "Offer" && m["recipients"].Any(r => (string)r == "li-tom"))));
+                form.Close();
             }
         }
     }

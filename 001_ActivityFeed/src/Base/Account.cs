@@ -24,7 +24,13 @@ namespace ActivityFeed.Base
         public string LastName { get; set; }
         public string MiddleName { get; set; }
         public string Name { get; set; }
-        public string DisplayName { get; set; }
+        /// <summary>The name shown in lists; first and last name unless set.</summary>
+        public string DisplayName
+        {
+            get { return displayName ?? string.Format("{0} {1}", FirstName, LastName).Trim(); }
+            set { displayName = value; }
+        }
+        private string displayName;
         public string ProfileUrl { get; set; }
         public string PictureURL { get; set; }
         public string UserSquarePictureURL { get; set; }
