@@ -417,10 +417,13 @@ namespace EvvaBex
                 finally
                 {
                     if (reader != null)
+                    {
                         if (!reader.IsClosed)
                             reader.Close();
-                    reader.Dispose();
-                    selCmd.Dispose();
+                        reader.Dispose();
+                    }
+                    if (selCmd != null)
+                        selCmd.Dispose();
                     EndTransaction(true, null);
                 }
             }
