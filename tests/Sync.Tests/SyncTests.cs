@@ -121,6 +121,17 @@ namespace Sync.Tests
         }
 
         [Fact]
+        public void ADeletedPartnershipIsRegisteredAgainByTheNextSync()
+        {
+            string partnership = f.Server.Partnerships().Single(p => p.EndsWith(f.Client.ClientId));
+            f.Server.DeletePartnership(partnership);
+            Assert.DoesNotContain(f.Server.Partnerships(), p => p.EndsWith(f.Client.ClientId));
+            SyncResult r = f.Client.Sync();
+            Assert.True(r.Ok, r.Text);
+            Assert.Contains(f.Server.Partnerships(), p => p.EndsWith(f.Client.ClientId));
+        }
+
+        [Fact]
         public void AWrongNetworkPasswordIsRefused()
         {
             string password = f.Client.NetworkPassword;
