@@ -133,14 +133,14 @@ namespace Client
         }
 
         /// <summary>New contact (contact null) or the given one: names, company, e-mail; OK saves.</summary>
-        public static bool EditContact(FolderContactItem contact)
+        public static bool EditContact(FolderContactItem contact, string email = null)
         {
             using (ItemDialog dialog = new ItemDialog(contact == null ? "New contact" : "Contact"))
             {
                 TextBox first = dialog.TextField("First name:", contact == null ? "" : contact.Firstname);
                 TextBox last = dialog.TextField("Last name:", contact == null ? "" : contact.Lastname);
                 TextBox company = dialog.TextField("Company:", contact == null ? "" : contact.CompanyName);
-                TextBox mail = dialog.TextField("E-mail:", contact == null ? "" : contact.Email1Address);
+                TextBox mail = dialog.TextField("E-mail:", contact == null ? email : contact.Email1Address);
                 if (dialog.ShowDialog() != DialogResult.OK)
                     return false;
                 if (contact == null)
@@ -154,6 +154,27 @@ namespace Client
                 contact.Email1Address = mail.Text;
                 contact.Save();
                 return true;
+            }
+        }
+
+        /// <summary>
+        /// An e-mail's attachment opened: a vCard becomes a contact, a vCalendar or iCalendar file
+        /// an appointment, each saved into the user's folder.
+        /// </summary>
+        public static void ImportAttachment(string path)
+        {
+            string data = System.IO.File.ReadAllText(path);
+            if (path.EndsWith(".vcf", StringComparison.OrdinalIgnoreCase))
+            {
+                FolderContactItem contact = FolderContactItem.FromMimeString(Session, data, "text/x-vcard");
+                contact.Folders.Add(FolderFor<ContactFolder>(FolderTypes.ContactFolder));
+                contact.Save();
+            }
+            else
+            {
+                FolderApptItem item = FolderApptItem.FromMimeString(Session, data, "text/x-vcalendar");
+                item.Folders.Add(FolderFor<ApptFolder>(FolderTypes.AppointmentFolder));
+                item.Save();
             }
         }
     }

@@ -5,13 +5,15 @@ using System.IO;
 using System.Windows.Forms;
 using BLL;
 using DevExpress.XtraBars.Ribbon;
+using EmailModule;
 using ModuleBase;
 using StandardModules;
 
 namespace Client
 {
     /// <summary>
-    /// The client's main window: one ribbon page per module; the selected page shows its module.
+    /// The client's main window: one ribbon page per module; the selected page shows its module,
+    /// whose data is loaded when it is first shown (the e-mail module then asks for an account).
     /// Closing saves each module's layout and unloads it.
     /// </summary>
     public class MainWindow : RibbonForm
@@ -52,6 +54,18 @@ namespace Client
             Add(new ModuleNotes());
             Add(new ModuleContacts());
 
+            ModuleEmail email = new ModuleEmail();
+            email.CreateContact += delegate(object s, ModuleBase.StringDataEventArgs e) { Dialogs.EditContact(null, e.Data); };
+            email.OpenAttachment += delegate(object s, ModuleBase.StringDataEventArgs e) { Dialogs.ImportAttachment(e.Data); };
+            email.OptionsClicked += delegate { new AccountList(false).ShowDialog(this); };
+            EmailApp.EmailTimerNeeded += delegate { Every(receiveTimer, delegate {
+                if (!EmailApp.Instance.MailReciever.Busy) EmailApp.Instance.MailReciever.Receive();
+                if (!EmailApp.Instance.MailSender.Busy) EmailApp.Instance.MailSender.Send(); }); };
+            EmailApp.ImapTimerNeeded += delegate { Every(imapTimer, delegate {
+                if (!EmailApp.Instance.ImapSlave.Busy) EmailApp.Instance.ImapSlave.DoWork(-1); }); };
+            Add(email);
+            EmailApp.Instance.NewMailsReceived += delegate(object s, IntDataEventArgs e) { Text = "Pimero (" + e.IntData + " new)"; };
+
             ribbon.SelectedPageChanged += delegate { ShowSelected(); };
             ShowSelected();
         }
@@ -67,19 +81,38 @@ namespace Client
             module.InitializeModule(CultureInfo.CurrentUICulture.Name, page, settingsDir);
             page.Text = module.DisplayName;
             module.LoadLayout(settingsDir);
-            module.LoadData();
             modules.Add(page, module);
         }
 
+        readonly Timer receiveTimer = new Timer(), imapTimer = new Timer();
+
+        /// <summary>The module's receive timers: started once, every five minutes.</summary>
+        static void Every(Timer timer, EventHandler tick)
+        {
+            if (timer.Enabled)
+                return;
+            timer.Interval = 5 * 60 * 1000;
+            timer.Tick += tick;
+            timer.Start();
+        }
+
+        readonly HashSet<IRibbonPage> loaded = new HashSet<IRibbonPage>();
+
+        /// <summary>Shows the selected page's module, loading its data when it is first shown.</summary>
         void ShowSelected()
         {
             foreach (KeyValuePair<RibbonPage, IRibbonPage> pair in modules)
-                ((Control)pair.Value).Visible = pair.Key == ribbon.SelectedPage;
+            {
+                bool selected = pair.Key == ribbon.SelectedPage;
+                ((Control)pair.Value).Visible = selected;
+                if (selected && loaded.Add(pair.Value))
+                    pair.Value.LoadData();
+            }
         }
 
         protected override void OnFormClosed(FormClosedEventArgs e)
         {
-            foreach (IRibbonPage module in modules.Values)
+            foreach (IRibbonPage module in loaded)
             {
                 module.SaveLayout(settingsDir);
                 module.UnloadModule(true);

@@ -89,7 +89,7 @@ namespace DevExpress.XtraBars
             try
             {
                 OnPress(e);
-                if (ItemClick != null) ItemClick(this, e);
+                if (ItemClick != null) ItemClick(manager != null ? (object)manager : this, e);
                 if (manager != null) manager.RaiseItemClick(e);
             }
             finally { if (manager != null) manager.PressedLink = null; }

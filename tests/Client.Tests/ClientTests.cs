@@ -61,7 +61,7 @@ namespace Client.Tests
                 window.Show();
                 Application.DoEvents();
                 RibbonControl ribbon = window.Controls.OfType<RibbonControl>().Single();
-                Assert.Equal(4, ribbon.Pages.Count);
+                Assert.Equal(5, ribbon.Pages.Count);
                 ribbon.SelectedPage = ribbon.Pages[3];
                 Application.DoEvents();
                 window.Close();
@@ -85,6 +85,26 @@ namespace Client.Tests
             Assert.True(Dialogs.EditContact(null));
             FolderContactItem contact = App.Instance.GetAppSession().FindObject<FolderContactItem>(DevExpress.Data.Filtering.CriteriaOperator.Parse("Lastname = 'Lovelace'"));
             Assert.Equal("ada@example.org", contact.Email1Address);
+        }
+
+        [Fact]
+        public void AnAttachedVCardBecomesAContact()
+        {
+            if (App.Instance.GetActingUser(App.Instance.GetAppSession()) == null)
+                LogInAs("zoe", "pw");
+            string path = System.IO.Path.Combine(System.IO.Path.GetTempPath(), Guid.NewGuid().ToString("N") + ".vcf");
+            System.IO.File.WriteAllText(path, "BEGIN:VCARD\r\nVERSION:2.1\r\nN:Hopper;Grace\r\nEMAIL;INTERNET:grace@example.org\r\nEND:VCARD\r\n");
+            try
+            {
+                Dialogs.ImportAttachment(path);
+            }
+            finally
+            {
+                System.IO.File.Delete(path);
+            }
+            FolderContactItem contact = App.Instance.GetAppSession().FindObject<FolderContactItem>(DevExpress.Data.Filtering.CriteriaOperator.Parse("Lastname = 'Hopper'"));
+            Assert.Equal("Grace", contact.Firstname);
+            Assert.Equal(1, contact.Folders.Count);
         }
     }
 }
