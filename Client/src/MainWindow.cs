@@ -54,6 +54,10 @@ namespace Client
             Add(new ModuleNotes());
             Add(new ModuleContacts());
 
+            if (App.Instance.CurrentLocalConfig.AllowSocial)
+                Add(new FeedPage());
+            if (!App.Instance.CurrentLocalConfig.AllowEmail)
+                return;
             ModuleEmail email = new ModuleEmail();
             email.CreateContact += delegate(object s, ModuleBase.StringDataEventArgs e) { Dialogs.EditContact(null, e.Data); };
             email.OpenAttachment += delegate(object s, ModuleBase.StringDataEventArgs e) { Dialogs.ImportAttachment(e.Data); };
@@ -65,6 +69,11 @@ namespace Client
                 if (!EmailApp.Instance.ImapSlave.Busy) EmailApp.Instance.ImapSlave.DoWork(-1); }); };
             Add(email);
             EmailApp.Instance.NewMailsReceived += delegate(object s, IntDataEventArgs e) { Text = "Pimero (" + e.IntData + " new)"; };
+        }
+
+        protected override void OnLoad(EventArgs e)
+        {
+            base.OnLoad(e);
 
             ribbon.SelectedPageChanged += delegate { ShowSelected(); };
             ShowSelected();
