@@ -51,7 +51,9 @@ namespace EmailModule
             if (FolderOf(e.Node) == null)
                 return;
             timer.Stop();
+            // a quick search belongs to its folder
             buttonEditSearchMails.Text = null;
+            filteredFiles = null;
             EmailApp.Instance.loadMailsInDictionary(CurrentMailFolderID);
             if (CurrentMailFolder.EmailList == null)
                 return;

@@ -252,6 +252,55 @@ namespace EmailModule.Tests
             Button(modulePage, "Restore").PerformClick();
             Assert.Contains(subject, Subjects(app.MailDataInbox));
             Assert.DoesNotContain(subject, Subjects(app.MailDataTrash));
+            Settle();
+        }
+
+        [Fact]
+        public void ModuleAnswersAReadReceiptWhenTheMailIsRead()
+        {
+            pop.RespondReadReceipt = MailAccount.receiptOptions.always;
+            pop.WriteAccountFile();
+            imap.RequestReadReceipt = true;
+            imap.WriteAccountFile();
+            app.ReloadAccountList();
+            string subject = "receipt " + Guid.NewGuid();
+            Write(imap, PopAddress, subject);
+            ReceivePop();
+            ShowModule();
+            TreeList tree = (TreeList)module.Controls.Find("treeList1", true)[0];
+            GridView list = (GridView)((GridControl)module.Controls.Find("gridControl1", true)[0]).MainView;
+            tree.FocusedNode = tree.FindNodeByFieldValue("FolderID", app.SpecialFolderKeys["inbox"]);
+            Focus(list, subject);
+            string file = ((Email)list.GetRow(list.FocusedRowHandle)).FileName;
+            MailFolder inbox = app.MailFolderDict[app.SpecialFolderKeys["inbox"]];
+
+            // read for longer than the mark-as-read time: the mail counts as read, the receipt goes out
+            DateTime end = DateTime.Now + Wait;
+            while (inbox.UnreadHash.Contains(file) && DateTime.Now < end)
+                Application.DoEvents();
+            Assert.DoesNotContain(file, inbox.UnreadHash);
+            end = DateTime.Now + Wait;
+            bool arrived = false;
+            while (!arrived && DateTime.Now < end)
+            {
+                Application.DoEvents();
+                using (Rebex.Net.Imap session = EmailApp.GetImap(imap))
+                {
+                    session.SelectFolder("INBOX");
+                    arrived = session.GetMessageList(Rebex.Net.ImapListFields.Envelope).Any(m => m.Subject == "Read: " + subject);
+                }
+            }
+            Assert.True(arrived, "no read receipt");
+            Settle();
+        }
+
+        /// <summary>Lets the module's workers finish, handling the messages they report through.</summary>
+        void Settle()
+        {
+            DateTime end = DateTime.Now + Wait;
+            while ((app.MailSender.Busy || app.MailReciever.Busy || app.ImapSlave.Busy) && DateTime.Now < end)
+                Application.DoEvents();
+            Application.DoEvents();
         }
 
         static ModuleEmail module;
