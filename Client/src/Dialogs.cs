@@ -177,5 +177,39 @@ namespace Client
                 item.Save();
             }
         }
+
+        static readonly System.Drawing.Printing.PageSettings pageSettings = new System.Drawing.Printing.PageSettings();
+
+        /// <summary>The page setup of the modules' printing.</summary>
+        public static void PageSetup()
+        {
+            using (PageSetupDialog dialog = new PageSetupDialog { PageSettings = pageSettings })
+                dialog.ShowDialog();
+        }
+
+        /// <summary>
+        /// The search dialog: lists the entries (appointments, tasks, notes, contacts) whose subject
+        /// holds the text entered.
+        /// </summary>
+        public static List<FolderItem> Search()
+        {
+            List<FolderItem> found = new List<FolderItem>();
+            using (ItemDialog dialog = new ItemDialog("Search"))
+            {
+                TextBox text = dialog.TextField("Search for:", "");
+                ListBox list = (ListBox)dialog.Field("Found:", new ListBox());
+                text.TextChanged += delegate
+                {
+                    found.Clear();
+                    if (text.Text.Length > 0)
+                        found.AddRange(new XPCollection<FolderItem>(Session, new DevExpress.Data.Filtering.BinaryOperator(
+                            "Subject", "%" + text.Text + "%", DevExpress.Data.Filtering.BinaryOperatorType.Like)));
+                    list.DataSource = null;
+                    list.DataSource = found.ConvertAll(item => item.Subject);
+                };
+                dialog.ShowDialog();
+            }
+            return found;
+        }
     }
 }

@@ -49,9 +49,20 @@ namespace Client
             ModuleTasks tasks = new ModuleTasks();
             tasks.CreateTaskDialog += delegate { Dialogs.EditTask(null); tasks.LoadData(); };
             tasks.EditTaskDialog += delegate(object s, TaskEventArgs e) { Dialogs.EditTask(e.Task); tasks.LoadData(); };
+            tasks.OpenSearchDialog += delegate { Dialogs.Search(); };
+            tasks.OpenPageSetupDialog += delegate { Dialogs.PageSetup(); };
+            tasks.Cut += delegate { Edit(box => box.Cut()); };
+            tasks.Copy += delegate { Edit(box => box.Copy()); };
+            tasks.Paste += delegate { Edit(box => box.Paste()); };
             Add(tasks);
 
-            Add(new ModuleNotes());
+            ModuleNotes notes = new ModuleNotes();
+            notes.OpenSearchDialog += delegate { Dialogs.Search(); };
+            notes.OpenPageSetupDialog += delegate { Dialogs.PageSetup(); };
+            notes.Cut += delegate { Edit(box => box.Cut()); };
+            notes.Copy += delegate { Edit(box => box.Copy()); };
+            notes.Paste += delegate { Edit(box => box.Paste()); };
+            Add(notes);
             Add(new ModuleContacts());
 
             if (App.Instance.CurrentLocalConfig.AllowSocial)
@@ -91,6 +102,16 @@ namespace Client
             page.Text = module.DisplayName;
             module.LoadLayout(settingsDir);
             modules.Add(page, module);
+        }
+
+        /// <summary>Cut, copy or paste in the text box that has the focus.</summary>
+        void Edit(Action<TextBoxBase> action)
+        {
+            Control focused = ActiveControl;
+            while (focused is ContainerControl && ((ContainerControl)focused).ActiveControl != null)
+                focused = ((ContainerControl)focused).ActiveControl;
+            if (focused is TextBoxBase)
+                action((TextBoxBase)focused);
         }
 
         readonly Timer receiveTimer = new Timer(), imapTimer = new Timer();

@@ -85,6 +85,9 @@ namespace Client.Tests
             Assert.True(Dialogs.EditContact(null));
             FolderContactItem contact = App.Instance.GetAppSession().FindObject<FolderContactItem>(DevExpress.Data.Filtering.CriteriaOperator.Parse("Lastname = 'Lovelace'"));
             Assert.Equal("ada@example.org", contact.Email1Address);
+
+            Answer("bank");
+            Assert.Equal(new[] { "Call the bank" }, Dialogs.Search().ConvertAll(item => item.Subject).ToArray());
         }
 
         [Fact]
