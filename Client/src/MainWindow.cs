@@ -82,9 +82,18 @@ namespace Client
             EmailApp.Instance.NewMailsReceived += delegate(object s, IntDataEventArgs e) { Text = "Pimero (" + e.IntData + " new)"; };
         }
 
+        WCFChatClient.ChatClient chat;
+
         protected override void OnLoad(EventArgs e)
         {
             base.OnLoad(e);
+            // a client of a server chats with the server's other users
+            BLL.Config.LocalConfig config = App.Instance.CurrentLocalConfig;
+            if (config.SyncWithServer)
+            {
+                chat = new WCFChatClient.ChatClient(config.ServerAddress, config.ServerChatPort, App.Instance.GetActingUser(App.Instance.GetAppSession()));
+                chat.Start();
+            }
 
             ribbon.SelectedPageChanged += delegate { ShowSelected(); };
             ShowSelected();
@@ -142,6 +151,8 @@ namespace Client
 
         protected override void OnFormClosed(FormClosedEventArgs e)
         {
+            if (chat != null)
+                chat.Stop(true);
             foreach (IRibbonPage module in loaded)
             {
                 module.SaveLayout(settingsDir);
