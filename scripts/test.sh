@@ -11,7 +11,7 @@ pkgs=$(dotnet nuget locals global-packages -l | sed 's/^global-packages: //')
 runner="$pkgs/xunit.runner.console/2.9.3/tools/net48/xunit.console.exe"
 passed=0; failed=0
 for dll in tests/*/bin/Debug/*.Tests.dll; do
-  out=$(timeout 1800 xvfb-run -a mono "$runner" "$dll" -noshadow -parallel none 2>&1); rc=$?
+  out=$(timeout 600 xvfb-run -a mono "$runner" "$dll" -noshadow -parallel none 2>&1); rc=$?
   echo "$out" | tail -40
   line=$(echo "$out" | grep -E 'Total: [0-9]+, Errors: [0-9]+, Failed: [0-9]+, Skipped: [0-9]+' | tail -1)
   if [ -z "$line" ]; then failed=$((failed+1)); continue; fi
