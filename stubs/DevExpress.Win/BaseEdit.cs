@@ -353,7 +353,11 @@ namespace DevExpress.XtraEditors
         void MaskBox_TextChanged(object sender, EventArgs e)
         {
             if (updatingText) return;
-            OnTextChanged(EventArgs.Empty);
+            try { ParseTyped(); } finally { OnTextChanged(EventArgs.Empty); }
+        }
+
+        void ParseTyped()
+        {
             object v;
             ConvertEditValueEventArgs pe = new ConvertEditValueEventArgs(maskBox.Text);
             Properties.RaiseParseEditValue(this, pe);
@@ -368,6 +372,7 @@ namespace DevExpress.XtraEditors
         }
 
         protected override void OnGotFocus(EventArgs e) { base.OnGotFocus(e); maskBox.Focus(); }
+        protected override void OnEditValueChanged() { base.OnEditValueChanged(); if (!fromUser) OnTextChanged(EventArgs.Empty); }
 
         protected override void UpdateDisplay()
         {

@@ -233,7 +233,7 @@ namespace DevExpress.XtraEditors.Controls
         public bool Contains(object item) { return List.Contains(item); }
         public int IndexOf(object item) { return List.IndexOf(item); }
         public void Insert(int index, object item) { List.Insert(index, item); }
-        public void Remove(object item) { List.Remove(item); }
+        public void Remove(object item) { if (List.Contains(item)) List.Remove(item); }
         int lockCount;
         public void BeginUpdate() { lockCount++; }
         public void EndUpdate() { if (--lockCount <= 0) { lockCount = 0; Changed(); } }

@@ -86,6 +86,7 @@ namespace DevExpress.XtraGrid.Views.Base
         public event KeyEventHandler KeyDown, KeyUp;
         public event KeyPressEventHandler KeyPress;
         public event EventHandler ShownEditor, HiddenEditor;
+        internal void RaiseCellValueChanging(CellValueChangedEventArgs e) { if (CellValueChanging != null) CellValueChanging(this, e); }
 
         // ---- data source ----
         /// <summary>The rows of the data source as a list (DataTables through their default view).</summary>

@@ -425,7 +425,10 @@ namespace DevExpress.XtraGrid.Views.Grid
             view.RaiseRowCellClick(new RowCellClickEventArgs(m, h, column, value));
             view.RaiseRowClick(new RowClickEventArgs(m, h));
             if (value is bool && column != null && e.Button == MouseButtons.Left && view.OptionsBehavior.Editable && !view.OptionsBehavior.ReadOnly && column.OptionsColumn.AllowEdit && !column.OptionsColumn.ReadOnly)
+            {
+                view.RaiseCellValueChanging(new CellValueChangedEventArgs(h, column, !(bool)value));
                 view.SetRowCellValue(h, column, !(bool)value);
+            }
         }
 
         protected override void OnCellMouseDoubleClick(DataGridViewCellMouseEventArgs e)

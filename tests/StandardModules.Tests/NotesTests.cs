@@ -22,6 +22,41 @@ namespace StandardModules.Tests
         }
 
         [Fact]
+        public void NoteMovedToAnotherFolderThroughTheFolderMenu()
+        {
+            User ann = ModuleHost.LogIn();
+            Session session = App.Instance.GetAppSession();
+            NoteFolder own = ModuleHost.OwnFolder<NoteFolder>(ann, FolderTypes.NoteFolder);
+            NoteFolder ideas = new NoteFolder(session, "Ann's ideas");
+            ideas.Owner = ann;
+            ideas.Save();
+            App.Instance.LoadFolderAccessMatrix();
+            FolderNoteItem note = new FolderNoteItem(session);
+            note.Description = "call the plumber";
+            note.Folders.Add(own);
+            note.Save();
+
+            ModuleNotes module = new ModuleNotes();
+            RibbonPage page;
+            using (Form form = ModuleHost.Show(module, ModuleHost.SettingsDir(), out page))
+            {
+                ModuleHost.Field<Dictionary<Guid, NoteForm>>(module, "noteForms")[note.OID].IsActive = true;
+                PopupMenu folders = ModuleHost.Field<PopupMenu>(module, "popupMenuFolders");
+                Func<Folder, BarItem> item = f =>
+                {
+                    folders.ShowPopup(Point.Empty);
+                    folders.HidePopup();
+                    return folders.ItemLinks.Cast<BarItemLink>().Select(l => l.Item).First(i => ((Folder)i.Tag).OID == f.OID);
+                };
+                item(ideas).PerformClick();
+                item(own).PerformClick();
+                using (UnitOfWork fresh = new UnitOfWork())
+                    Assert.Equal(ideas.OID, fresh.GetObjectByKey<FolderNoteItem>(note.OID).Folders.Cast<Folder>().Single().OID);
+            }
+            note.Delete();
+        }
+
+        [Fact]
         public void NotesShowCreateEditCategorizeDeleteAndKeepTheirPlaces()
         {
             User ann = ModuleHost.LogIn();

@@ -64,6 +64,35 @@ namespace StandardModules.Tests
         }
 
         [Fact]
+        public void TaskCategorizedThroughTheCategoryMenu()
+        {
+            User ann = ModuleHost.LogIn();
+            Session session = App.Instance.GetAppSession();
+            TaskFolder own = ModuleHost.OwnFolder<TaskFolder>(ann, FolderTypes.TaskFolder);
+            App.Instance.UserLocalConfig.TaskGrouping = UserLocalConfig.TaskGroupings.None;
+            App.Instance.UserLocalConfig.TaskGridViewMode = UserLocalConfig.TaskGridViewModes.SingleLine;
+            FolderTaskItem delta = Task(session, own, "delta plan", false, false);
+
+            ModuleTasks module = new ModuleTasks();
+            RibbonPage page;
+            using (Form form = ModuleHost.Show(module, ModuleHost.SettingsDir(), out page))
+            {
+                GridView view = ModuleHost.Field<GridView>(module, "gridViewTasks");
+
+                // the category menu opened on the task, then a category clicked
+                Select(view, delta);
+                PopupMenu cats = ModuleHost.Field<PopupMenu>(module, "popupMenuCategories");
+                cats.ShowPopup(System.Drawing.Point.Empty);
+                cats.HidePopup();
+                BarItem catItem = cats.ItemLinks.Cast<BarItemLink>().Select(l => l.Item).First(i => i.Tag is Category);
+                catItem.PerformClick();
+                using (UnitOfWork fresh = new UnitOfWork())
+                    Assert.Equal(((Category)catItem.Tag).OID, fresh.GetObjectByKey<FolderTaskItem>(delta.OID).Categories.Cast<Category>().Single().OID);
+            }
+            delta.Delete();
+        }
+
+        [Fact]
         public void TasksFilterSearchGroupSwitchViewsFileFinishAndPrint()
         {
             User ann = ModuleHost.LogIn();
@@ -101,7 +130,7 @@ namespace StandardModules.Tests
                 search.EditValue = "lpha re";
                 search.MaskBox.AppendText("p"); // the last key typed
                 Assert.Equal(new[] { "alpha report" }, Subjects(view));
-                search.MaskBox.Text = "";
+                ((ButtonEdit)search).PerformClick(((ButtonEdit)search).Properties.Buttons[0]); // the clear button
                 Assert.Contains("beta call", Subjects(view));
 
                 ModuleHost.Field<RadioGroup>(module, "radioGroupTaskGrouping").SelectedIndex = (int)UserLocalConfig.TaskGroupings.Folder;
