@@ -144,6 +144,7 @@ namespace SocialNetworks
             }
             HttpListenerResponse response = context.Response;
             response.StatusCode = status;
+            response.KeepAlive = false;
             response.ContentType = type;
             if (location != null) response.RedirectLocation = location;
             bytes = bytes ?? Encoding.UTF8.GetBytes(answer);

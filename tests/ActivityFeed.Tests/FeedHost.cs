@@ -1,11 +1,13 @@
 using System;
 using System.Diagnostics;
 using System.IO;
+using System.Linq;
 using System.Net;
 using System.Net.Sockets;
 using System.Reflection;
 using System.Windows.Forms;
 using ActivityFeed.Forms;
+using Newtonsoft.Json.Linq;
 using Xunit;
 
 namespace ActivityFeed.Tests
@@ -17,8 +19,8 @@ namespace ActivityFeed.Tests
     /// </summary>
     public class NetworksFixture : IDisposable
     {
-        public global::SocialNetworks.Server Server { get; private set; }
         public string Address { get; private set; }
+        private readonly Process server;
         private readonly string socialCopy;
 
         public NetworksFixture()
@@ -29,8 +31,9 @@ namespace ActivityFeed.Tests
             probe.Stop();
             Address = "http://127.0.0.1:" + port;
             string here = Path.GetDirectoryName(typeof(NetworksFixture).Assembly.Location);
-            Server = new global::SocialNetworks.Server(Address + "/", Path.Combine(here, "people.json"));
-            Server.Start();
+            server = Process.Start(new ProcessStartInfo("mono", "\"" + Path.Combine(here, "SocialNetworks.exe") + "\" " + Address + "/")
+                { UseShellExecute = false, RedirectStandardOutput = true });
+            server.StandardOutput.ReadLine();
             foreach (string key in new[] { "FacebookGraphAddress", "FacebookApiAddress", "LinkedInApiAddress", "TwitterApiAddress" })
                 Environment.SetEnvironmentVariable(key, Address);
             string social = Path.Combine(Application.StartupPath, "Social");
@@ -39,6 +42,12 @@ namespace ActivityFeed.Tests
                 socialCopy = social;
                 CopyTree(Path.Combine(here, "Social"), social);
             }
+        }
+
+        /// <summary>What the stand-in holds: facebookPosts, facebookThreads, linkedInUpdates, linkedInMessages, tweets, directMessages.</summary>
+        public JObject Held
+        {
+            get { using (WebClient client = new WebClient()) return JObject.Parse(client.DownloadString(Address + "/_held")); }
         }
 
         private static void CopyTree(string from, string to)
@@ -50,7 +59,8 @@ namespace ActivityFeed.Tests
 
         public void Dispose()
         {
-            Server.Stop();
+            server.Kill();
+            server.WaitForExit();
             if (socialCopy != null) Directory.Delete(socialCopy, true);
         }
     }
@@ -90,6 +100,34 @@ namespace ActivityFeed.Tests
                 System.Threading.Thread.Sleep(50);
             }
             return condition();
+        }
+
+        /// <summary>
+        /// Waits for the message box the feed's forms show (from their worker threads), closes it
+        /// and gives its text ("" when none came).
+        /// </summary>
+        public string CloseMessageBox()
+        {
+            Form box = null;
+            WaitFor(() => (box = Application.OpenForms.Cast<Form>().FirstOrDefault(f => f.GetType().Name == "MessageBoxForm")) != null);
+            if (box == null) return "";
+            // The box draws its text itself: it is read from the box's own string fields.
+            string text = box.Text + " " + string.Join(" ", box.GetType().GetFields(BindingFlags.NonPublic | BindingFlags.Instance)
+                .Where(f => f.FieldType == typeof(string)).Select(f => (string)f.GetValue(box)));
+            box.BeginInvoke(new MethodInvoker(box.Close));
+            WaitFor(() => !Application.OpenForms.Cast<Form>().Contains(box));
+            return text;
+        }
+
+        /// <summary>
+        /// Runs a call that waits for the network on another thread while the window keeps
+        /// working (Mono's web requests can wait on the window's thread).
+        /// </summary>
+        public T Run<T>(Func<T> call)
+        {
+            System.Threading.Tasks.Task<T> task = System.Threading.Tasks.Task.Run(call);
+            WaitFor(() => task.IsCompleted);
+            return task.Result;
         }
 
         /// <summary>The feed's error log (for failure messages).</summary>

@@ -112,6 +112,9 @@ namespace ActivityFeed.Base
 
             HttpWebRequest request = (HttpWebRequest)WebRequest.Create(uri);
             request.Method = method;
+            request.KeepAlive = false;
+            // The services answer requests that wait for "100 Continue" with an error or not at all.
+            request.ServicePoint.Expect100Continue = false;
             request.Headers["Authorization"] = "OAuth " + string.Join(", ", oauth.Select(p => Escape(p.Key) + "=\"" + Escape(p.Value) + "\""));
             if (body != null)
             {
@@ -122,6 +125,7 @@ namespace ActivityFeed.Base
             else if (method != "GET")
             {
                 request.ContentLength = 0;
+                request.GetRequestStream().Close();
             }
             using (WebResponse response = request.GetResponse())
             using (StreamReader reader = new StreamReader(response.GetResponseStream(), Encoding.UTF8))

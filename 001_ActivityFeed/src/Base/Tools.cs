@@ -82,6 +82,7 @@ namespace ActivityFeed.Base
         {
             try
             {
+                ServicePointManager.FindServicePoint(new Uri(url)).Expect100Continue = false;
                 using (WebClient client = new WebClient())
                 {
                     return Encoding.UTF8.GetString(client.UploadValues(url, "POST", parameters ?? new NameValueCollection()));
@@ -106,6 +107,7 @@ namespace ActivityFeed.Base
                 string url = string.Format("{0}/{1}/photos?access_token={2}", FacebookGraphAddress,
                     string.IsNullOrEmpty(album) ? "me" : album, accessToken);
                 HttpWebRequest request = (HttpWebRequest)WebRequest.Create(url);
+                request.ServicePoint.Expect100Continue = false;
                 request.Method = "POST";
                 request.ContentType = "multipart/form-data; boundary=" + boundary;
                 using (Stream body = request.GetRequestStream())
