@@ -63,7 +63,15 @@ namespace BLL.Tests
                 string conf = FirebirdServerDataLayer.AliasesPath;
                 File.WriteAllLines(conf, File.ReadAllLines(conf).Where(l => l != alias + " = " + Path.Combine(DataDir, alias)).ToArray());
                 App.DisconnectDatabase();
-                FbHelper.Drop(Path.Combine(DataDir, alias));
+                try
+                {
+                    FbHelper.Drop(Path.Combine(DataDir, alias));
+                }
+                catch (Exception)
+                {
+                    // an attachment still open (a module's worker thread) keeps the database; its
+                    // folder is deleted below all the same
+                }
             }
             finally
             {
