@@ -151,7 +151,7 @@ namespace SFService
         {
             FbConnection myConnection = new FbConnection(BLL.App.GetDefaultConnectionString());
 
-            int licenseCount = BLL.Management.Info.Instance.GetEffectiveUserLicenses(BLL.Management.ProductDefs.WorkStyle);
+            int licenseCount = BLL.Management.Info.Instance.GetEffectiveUserLicenses(BLL.Management.ProductDefs.Pimero);
             if (licenseCount < Int32.MaxValue)
             {
                 licenseCount = licenseCount * 2;

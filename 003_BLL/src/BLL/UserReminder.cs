@@ -80,22 +80,6 @@ namespace BLL
             set { SetPropertyValue("Appt", ref appt, value); }
         }
 
-        private User user;
-        /// <summary>The reminded user, as a reference beside UserId.</summary>
-        [XmlIgnore]
-        public User User
-        {
-            get { return user; }
-            set { SetPropertyValue("User", ref user, value); }
-        }
-
-        private Guid desiredUserId;
-        public Guid DesiredUserId
-        {
-            get { return desiredUserId; }
-            set { SetPropertyValue("DesiredUserId", ref desiredUserId, value); }
-        }
-
         public UserApptReminder(Session session) : base(session) { }
 
         public static UserApptReminder FromSerializableString(Session session, string text)
