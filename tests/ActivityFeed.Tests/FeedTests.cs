@@ -1,7 +1,10 @@
 using System.Collections.Generic;
+using System.IO;
 using System.Linq;
 using System.Windows.Forms;
 using ActivityFeed.Base;
+using ActivityFeed.Forms;
+using Newtonsoft.Json.Linq;
 using Xunit;
 
 namespace ActivityFeed.Tests
@@ -65,6 +68,71 @@ namespace ActivityFeed.Tests
                 Assert.Contains("Successfully published to LinkedIn.", host.CloseMessageBox());
                 Assert.True(host.Run(() => networks.Held)["linkedInMessages"].Any(m => (string)m["subject"] == "Offer" && m["recipients"].Any(r => (string)r == "li-tom")));
                 form.Close();
+            }
+        }
+    
+        [Fact]
+        public void LinkedInStatusPublishedAppearsInTheNextFeedPage()
+        {
+            using (FeedHost host = new FeedHost(""))
+            {
+                Assert.True(host.Run(host.Feed.ExtConnectLinkedIn), host.Log);
+                Assert.True(host.WaitFor(() => (host.Feed.SocialNetworkMap["li"].GetContactListWithoutWebRequest() ?? new List<Account>()).Count > 1), host.Log);
+                InteractionFormSetStatus form = new InteractionFormSetStatus(host.Feed.SocialNetworkMap, new List<string> { "li" });
+                form.Show();
+                form.Status = "Looking for a new project";
+                FeedHost.Click(form, "btnSend_Click");
+                Assert.Contains("Successfully published to LinkedIn.", host.CloseMessageBox());
+                host.Call("MenuItemUpdateActivitiesLI_Click", null, null);
+                Assert.True(host.WaitFor(() => host.Html.Contains("Looking for a new project")), host.Log);
+            }
+        }
+
+        [Fact]
+        public void FacebookPostIsLikedUnlikedCommentedAndDeleted()
+        {
+            using (FeedHost host = new FeedHost("<SHOWOWNACTIVITIES>2</SHOWOWNACTIVITIES>"))
+            {
+                Assert.True(host.Run(host.Feed.ExtConnectFacebook), host.Log);
+                host.Feed.ExtCreateFacebookNote("Plan", "Meet on Friday");
+                JToken post = null;
+                Assert.True(host.WaitFor(() => (post = host.Run(() => networks.Held)["facebookPosts"].FirstOrDefault(p => (string)p["message"] == "Meet on Friday")) != null));
+                string id = (string)post["id"];
+                host.Call("MenuItemUpdateActivitiesFB_Click", null, null);
+                Assert.True(host.WaitFor(() => host.Html.Contains("Meet on Friday")), host.Log);
+
+                host.Run(() => { host.Feed.InteractionLikeIt(id); return true; });
+                Assert.Equal(1, (int)Post(host, id)["likes"]);
+                host.Run(() => { host.Feed.InteractionUnLikeIt(id); return true; });
+                Assert.Equal(0, (int)Post(host, id)["likes"]);
+
+                host.Feed.InteractionAddComment(id, "fb");
+                InteractionFormComment comment = Application.OpenForms.OfType<InteractionFormComment>().Single();
+                comment.Comment = "Friday suits me";
+                FeedHost.Click(comment, "btnSend_Click");
+                Assert.Equal("Friday suits me", (string)Post(host, id)["comments"]["data"][0]["message"]);
+                Assert.Contains("Friday suits me", host.Html);
+
+                Assert.True(host.Run(() => host.Feed.InteractionDelete(id)));
+                Assert.Null(Post(host, id));
+            }
+        }
+
+        private JToken Post(FeedHost host, string id)
+        {
+            return host.Run(() => networks.Held)["facebookPosts"].FirstOrDefault(p => (string)p["id"] == id);
+        }
+
+        [Fact]
+        public void FacebookLogoutEndsTheSession()
+        {
+            using (FeedHost host = new FeedHost(""))
+            {
+                Assert.True(host.Run(host.Feed.ExtConnectFacebook), host.Log);
+                Assert.True(File.Exists(Path.Combine(host.DataPath, "cookieFb")) || host.Feed.ExtGetConnectedStatusFacebook());
+                host.Call("MenuItemLogoutFB_Click", null, null);
+                Assert.False(host.Feed.ExtGetConnectedStatusFacebook());
+                Assert.False(File.Exists(Path.Combine(host.DataPath, "cookieFb")));
             }
         }
     }

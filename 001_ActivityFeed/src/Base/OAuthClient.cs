@@ -65,7 +65,7 @@ namespace ActivityFeed.Base
             {
                 HttpWebRequest request = (HttpWebRequest)WebRequest.Create(AuthorizationLink);
                 request.AllowAutoRedirect = false;
-                using (HttpWebResponse response = (HttpWebResponse)request.GetResponse())
+                using (HttpWebResponse response = (HttpWebResponse)Tools.OffWindowThread(request.GetResponse))
                 {
                     string location = response.Headers["Location"];
                     if (location == null || !location.StartsWith(Callback)) return false;
@@ -89,6 +89,11 @@ namespace ActivityFeed.Base
         }
 
         private string Send(string method, string url, string body, Dictionary<string, string> extra)
+        {
+            return Tools.OffWindowThread(() => SendRequest(method, url, body, extra));
+        }
+
+        private string SendRequest(string method, string url, string body, Dictionary<string, string> extra)
         {
             Uri uri = new Uri(url);
             SortedDictionary<string, string> oauth = new SortedDictionary<string, string>(StringComparer.Ordinal);

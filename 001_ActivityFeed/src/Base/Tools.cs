@@ -59,6 +59,24 @@ namespace ActivityFeed.Base
         #endregion
 
         #region Web requests
+        /// <summary>
+        /// Runs a web request without the window's synchronization context: Mono's requests
+        /// otherwise can wait for the window's thread that waits for them.
+        /// </summary>
+        internal static T OffWindowThread<T>(Func<T> request)
+        {
+            System.Threading.SynchronizationContext context = System.Threading.SynchronizationContext.Current;
+            System.Threading.SynchronizationContext.SetSynchronizationContext(null);
+            try
+            {
+                return request();
+            }
+            finally
+            {
+                System.Threading.SynchronizationContext.SetSynchronizationContext(context);
+            }
+        }
+
         /// <summary>GET; the answer's text, or null on any error.</summary>
         public static string WebRequestRetriveData(string url)
         {
@@ -67,7 +85,7 @@ namespace ActivityFeed.Base
                 using (WebClient client = new WebClient())
                 {
                     client.Encoding = Encoding.UTF8;
-                    return client.DownloadString(url);
+                    return OffWindowThread(() => client.DownloadString(url));
                 }
             }
             catch (Exception e)
@@ -85,7 +103,7 @@ namespace ActivityFeed.Base
                 ServicePointManager.FindServicePoint(new Uri(url)).Expect100Continue = false;
                 using (WebClient client = new WebClient())
                 {
-                    return Encoding.UTF8.GetString(client.UploadValues(url, "POST", parameters ?? new NameValueCollection()));
+                    return Encoding.UTF8.GetString(OffWindowThread(() => client.UploadValues(url, "POST", parameters ?? new NameValueCollection())));
                 }
             }
             catch (Exception e)
@@ -100,6 +118,11 @@ namespace ActivityFeed.Base
         /// album is given), as multipart form data; the answer's text, or null on any error.
         /// </summary>
         public static string UploadImage(string path, string message, string album, string accessToken)
+        {
+            return OffWindowThread(() => Upload(path, message, album, accessToken));
+        }
+
+        private static string Upload(string path, string message, string album, string accessToken)
         {
             try
             {
@@ -142,7 +165,7 @@ namespace ActivityFeed.Base
             try
             {
                 using (WebClient client = new WebClient())
-                using (MemoryStream stream = new MemoryStream(client.DownloadData(url)))
+                using (MemoryStream stream = new MemoryStream(OffWindowThread(() => client.DownloadData(url))))
                 {
                     return new Bitmap(stream);
                 }

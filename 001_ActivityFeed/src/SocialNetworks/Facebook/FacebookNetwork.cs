@@ -161,7 +161,8 @@ namespace ActivityFeed.SocialNetworks.Facebook
             // Deletes every file in the system cookie folder and its subfolders whose path
             // contains "facebook", so the browser login used by the auth window does not sign the
             // same user in again.
-            string[] fileNames = Directory.GetFiles(cookiePath, "*facebook*", SearchOption.AllDirectories);            
+            // Mono on Linux has no cookie folder (the path is empty): there is nothing to delete.
+            string[] fileNames = string.IsNullOrEmpty(cookiePath) ? new string[0] : Directory.GetFiles(cookiePath, "*facebook*", SearchOption.AllDirectories);
             foreach (var fileName in fileNames)
             {
                 if (fileName.Contains("facebook"))

@@ -61,7 +61,7 @@ namespace ActivityFeed.SocialNetworks.Facebook.Connection
             {
                 HttpWebRequest request = (HttpWebRequest)WebRequest.Create(startUrl);
                 request.AllowAutoRedirect = false;
-                using (HttpWebResponse response = (HttpWebResponse)request.GetResponse())
+                using (HttpWebResponse response = (HttpWebResponse)Tools.OffWindowThread(request.GetResponse))
                     return response.Headers["Location"];
             }
             catch (WebException)
