@@ -138,7 +138,6 @@ namespace Server.Tests
                     appt.End = appt.Start.AddHours(1);
                     UserApptReminder reminder = new UserApptReminder(uow);
                     reminder.Appt = appt;
-                    reminder.User = user;
                     reminder.UserId = user.OID;
                     reminder.PushReminder = true;
                     reminder.Reminder = "<Reminders><Reminder AlertTime=\"" + DateTime.Now.AddMinutes(-1).ToString("MM/dd/yyyy HH:mm:ss", System.Globalization.CultureInfo.InvariantCulture) + "\" /></Reminders>";
