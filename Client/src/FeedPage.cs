@@ -25,8 +25,10 @@ namespace Client
         {
             feed = new ActivityFeedForm(Path.Combine(App.DataDir, "Social"));
             feed.Dock = DockStyle.Fill;
-            feed.PimeroContactsNeeded += delegate(object s, ObserverEventArgs e) {
+            EventHandler<ObserverEventArgs> contacts = delegate {
                 feed.PimeroContacts = new List<FolderContactItem>(App.Instance.GetContactsReadable(App.Instance.GetAppSession())); };
+            feed.PimeroContactsNeeded += contacts;
+            feed.d += contacts;
             Controls.Add(feed);
         }
 
