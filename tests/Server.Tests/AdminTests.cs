@@ -7,7 +7,10 @@ using System.IO;
 using System.Linq;
 using System.Reflection;
 using System.Windows.Forms;
+using BLL;
 using BLL.Shared;
+using DevExpress.Xpo;
+using FirebirdSql.Data.FirebirdClient;
 using DevExpress.XtraEditors;
 using LowLevelTools;
 using ServerAdmin;
@@ -71,6 +74,71 @@ namespace Server.Tests
                 f.DialogResult = edit != null ? DialogResult.OK : DialogResult.Yes;
                 return true;
             };
+        }
+
+        static void Exec(string sql, params object[] values)
+        {
+            using (var con = new FbConnection(App.GetDefaultConnectionString()))
+            {
+                con.Open();
+                var cmd = new FbCommand(sql, con);
+                for (int i = 0; i < values.Length; i++)
+                    cmd.Parameters.AddWithValue("@p" + i, values[i]);
+                cmd.ExecuteNonQuery();
+            }
+        }
+
+        static void AddContact(string lastname)
+        {
+            using (UnitOfWork uow = new UnitOfWork())
+            {
+                new FolderContactItem(uow).Lastname = lastname;
+                uow.CommitChanges();
+            }
+        }
+
+        static string[] LogSubjects(MainView view)
+        {
+            Call(view, "LoadLogTable");
+            return Field<DevExpress.XtraGrid.GridControl>(view, "gridControlLogTable").DataSource is DataTable t
+                ? t.Rows.Cast<DataRow>().Select(r => r["FOLDERTYPE"] + ":" + r["SUBJECT"]).ToArray() : null;
+        }
+
+        [Fact]
+        public void TheChangeLogIsSwitchedOffAndOnAndCleared()
+        {
+            using (var view = new MainView(true, "admin-secret"))
+            {
+                CheckEdit logging = Field<CheckEdit>(view, "checkEditLogging");
+                logging.Checked = true;
+                logging.Checked = false;
+                AddContact("Unlogged");
+                Assert.DoesNotContain("Contact:Unlogged", LogSubjects(view));
+                logging.Checked = true;
+                AddContact("Logged");
+                Assert.Contains("Contact:Logged", LogSubjects(view));
+                using (new Dialogs(TypeAnd(null)))
+                    Call(view, "simpleButtonClearLog_Click", null, null);
+                Assert.Empty(LogSubjects(view));
+            }
+        }
+
+        [Fact]
+        public void ASyncDeviceDeletedHereIsGoneFromTheServicesList()
+        {
+            string client = Guid.NewGuid().ToString();
+            Exec("INSERT INTO \"REGISTEREDCLIENTS\" (CLIENTID, CLIENTIDHASH, CLIENTINFORMATION, LASTLOGIN) VALUES (@p0, @p1, @p2, @p3)",
+                client, new Guid(client).GetHashCode(), "laptop of Anna", DateTime.Now.ToString());
+            using (var view = new MainView(true, "admin-secret"))
+            {
+                Call(view, "simpleButtonServerRefresh_Click", null, null);
+                var devices = (BindingList<PartnershipInfo>)Field<DevExpress.XtraGrid.GridControl>(view, "gridControlDevices").DataSource;
+                Field<DevExpress.XtraGrid.Views.Grid.GridView>(view, "gridViewDevices").FocusedRowHandle = devices.IndexOf(devices.Single(d => d.ClientId.ToString() == client));
+                using (new Dialogs(TypeAnd(null)))
+                    Call(view, "simpleButtonDeleteDevice_Click", null, null);
+                devices = (BindingList<PartnershipInfo>)Field<DevExpress.XtraGrid.GridControl>(view, "gridControlDevices").DataSource;
+                Assert.DoesNotContain(devices, d => d.ClientId.ToString() == client);
+            }
         }
 
         [Fact]
@@ -214,6 +282,59 @@ namespace Server.Tests
                 Call(view, "simpleButtonICheck_Click", null, null);
                 Assert.Contains("18084", Field<LabelControl>(view, "labelControliCheck").Text);
                 Assert.Contains("no server", Field<LabelControl>(view, "labelControliCheck").Text);
+            }
+        }
+
+        [Fact]
+        public void GoogleTabListsAndDeletesPartnershipsSavesEnableAndPortAndChecksTheService()
+        {
+            string folder = Guid.NewGuid().ToString();
+            Exec("INSERT INTO SYNCRES_APPT (RID, LID, CONFIRMED, RHOST, RTYPE, FOLDEROID) VALUES ('r1', 'l1', 1, 'anna@example.com', 'GOOGLE', @p0)", folder);
+            string serviceExe = Path.Combine(Application.StartupPath, "PimeroService.exe"), hidden = serviceExe + ".hidden";
+            using (var view = new MainView(true, "admin-secret"))
+            {
+                Call(view, "simpleButtonGoogleRefresh_Click", null, null);
+                DataTable partnerships = (DataTable)Field<DevExpress.XtraGrid.GridControl>(view, "gridControlSyncGoogle").DataSource;
+                Assert.Equal(folder, partnerships.Rows.Cast<DataRow>().Single(r => (string)r["RHOST"] == "anna@example.com")["FOLDEROID"]);
+                Field<DevExpress.XtraGrid.Views.Grid.GridView>(view, "gridViewSyncGoogle").FocusedRowHandle = 0;
+                using (new Dialogs(TypeAnd(null)))
+                    Call(view, "simpleButtonGoogleDelete_Click", null, null);
+                Assert.Empty(((DataTable)Field<DevExpress.XtraGrid.GridControl>(view, "gridControlSyncGoogle").DataSource).Rows);
+
+                // enable and port are saved for the service's next start; here no service is installed to restart
+                Field<CheckEdit>(view, "checkEditSyncGoogle").Checked = true;
+                Field<SpinEdit>(view, "spinEditSyncGoogle").Value = 18285;
+                File.Move(serviceExe, hidden);
+                try
+                {
+                    using (new Dialogs(TypeAnd(null)))
+                        Call(view, "simpleButtonSyncGoogleApply_Click", null, null);
+                }
+                finally
+                {
+                    File.Move(hidden, serviceExe);
+                }
+                string localConfig = Path.Combine(fx.DataDir, "Local settings", "localConfig");
+                BLL.Config.LocalConfig config = BLL.Config.LocalConfig.Load(localConfig);
+                Assert.True(config.EnableGoogleSyncService);
+                Assert.Equal(18285, config.ServerGoogleSyncServicePort);
+
+                Call(view, "simpleButtonGTestAvail_Click", null, null);
+                Assert.Equal("Port 18285: no server answers.", Field<LabelControl>(view, "labelControlGAvail").Text);
+                // the service starts 010 on that port as its start does, from the web app laid out by the build
+                string bin = Path.GetDirectoryName(typeof(AdminTests).Assembly.Location);
+                string app = Path.Combine(bin, "..", "..", "..", "..", "011_PimeroService", Path.GetFileName(Path.GetDirectoryName(bin)), Path.GetFileName(bin), "GoogleSyncService");
+                var google = new WebServer.Server(config.ServerGoogleSyncServicePort, "/GoogleSyncService/", Path.GetFullPath(app));
+                google.Start();
+                try
+                {
+                    Call(view, "simpleButtonGTestAvail_Click", null, null);
+                    Assert.Equal("Port 18285: the service answers.", Field<LabelControl>(view, "labelControlGAvail").Text);
+                }
+                finally
+                {
+                    google.Stop();
+                }
             }
         }
     }
