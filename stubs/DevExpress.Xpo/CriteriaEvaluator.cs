@@ -2,7 +2,8 @@
 // The object store loads the candidates of a query and keeps those for which Fit is true, so a
 // criteria may name persistent and computed properties alike. Comparisons follow the database's
 // rules: a bool compared with '1'/'0' compares as the CHAR(1) column it is stored in, Guids
-// compare with their text, Like is case-sensitive with % and _.
+// compare with their text, Like is case-sensitive with % and _. The grid stand-in's rows come as
+// a Func<string, object> handing out values by name; Like ignores case there, as the grids' filters do.
 using System;
 using System.Collections;
 using System.Globalization;
@@ -35,7 +36,7 @@ namespace DevExpress.Data.Filtering
             OperandValue val = op as OperandValue;
             if (!ReferenceEquals(val, null)) return val.Value;
             BinaryOperator bin = op as BinaryOperator;
-            if (!ReferenceEquals(bin, null)) return EvaluateBinary(bin.OperatorType, Evaluate(target, bin.LeftOperand), Evaluate(target, bin.RightOperand));
+            if (!ReferenceEquals(bin, null)) return EvaluateBinary(bin.OperatorType, Evaluate(target, bin.LeftOperand), Evaluate(target, bin.RightOperand), target is Func<string, object>);
             GroupOperator grp = op as GroupOperator;
             if (!ReferenceEquals(grp, null)) {
                 bool and = grp.OperatorType == GroupOperatorType.And;
@@ -104,6 +105,8 @@ namespace DevExpress.Data.Filtering
         /// <summary>Reads a dotted property path; a null on the way gives null.</summary>
         public static object GetPath(object target, string path)
         {
+            Func<string, object> byName = target as Func<string, object>;
+            if (byName != null) return byName(path);
             object current = target;
             foreach (string part in path.Split('.')) {
                 if (current == null) return null;
@@ -125,7 +128,7 @@ namespace DevExpress.Data.Filtering
             throw new InvalidOperationException("Property '" + name + "' not found in " + type.FullName);
         }
 
-        internal static object EvaluateBinary(BinaryOperatorType type, object left, object right)
+        internal static object EvaluateBinary(BinaryOperatorType type, object left, object right, bool ignoreCase = false)
         {
             switch (type) {
                 case BinaryOperatorType.Equal:
@@ -135,7 +138,7 @@ namespace DevExpress.Data.Filtering
                     return !AreEqual(left, right);
                 case BinaryOperatorType.Like:
                     if (left == null || right == null) return false;
-                    return LikeRegex(right.ToString()).IsMatch(ToText(left));
+                    return LikeRegex(right.ToString(), ignoreCase).IsMatch(ToText(left));
             }
             if (left == null || right == null) return false;
             int c = Compare(left, right);
@@ -148,7 +151,7 @@ namespace DevExpress.Data.Filtering
             throw new NotSupportedException(type.ToString());
         }
 
-        private static Regex LikeRegex(string pattern)
+        private static Regex LikeRegex(string pattern, bool ignoreCase)
         {
             StringBuilder sb = new StringBuilder("^");
             foreach (char ch in pattern) {
@@ -157,7 +160,7 @@ namespace DevExpress.Data.Filtering
                 else sb.Append(Regex.Escape(ch.ToString()));
             }
             sb.Append('$');
-            return new Regex(sb.ToString(), RegexOptions.Singleline);
+            return new Regex(sb.ToString(), ignoreCase ? RegexOptions.Singleline | RegexOptions.IgnoreCase : RegexOptions.Singleline);
         }
 
         private static string ToText(object v)

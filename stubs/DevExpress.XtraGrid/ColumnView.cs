@@ -13,6 +13,7 @@ using System.Text.RegularExpressions;
 using System.Windows.Forms;
 using System.Xml;
 using DevExpress.Data;
+using DevExpress.Data.Filtering;
 using DevExpress.Utils;
 using DevExpress.XtraGrid.Columns;
 
@@ -300,7 +301,7 @@ namespace DevExpress.XtraGrid.Views.Base
         internal string ExtraFilter { get { return extraFilter; } set { extraFilter = value ?? ""; } }
         public bool ActiveFilterEnabled { get; set; } = true;
 
-        bool PassesFilter(int listIndex, FilterExpression filter)
+        bool PassesFilter(int listIndex, CriteriaOperator filter)
         {
             if (CustomRowFilter != null)
             {
@@ -308,15 +309,15 @@ namespace DevExpress.XtraGrid.Views.Base
                 CustomRowFilter(this, e);
                 if (e.Handled) return e.Visible;
             }
-            return filter == null || filter.Evaluate(name => GetFilterValue(listIndex, name));
+            return CriteriaEvaluator.Fit((Func<string, object>)(name => GetFilterValue(listIndex, name)), filter);
         }
 
         object GetFilterValue(int listIndex, string name)
         {
             GridColumn c = Columns[name] ?? Columns.ColumnByName(name);
-            if (c == null) return GetListSourceRowCellValue(listIndex, TempColumn(name));
-            object v = GetListSourceRowCellValue(listIndex, c);
-            return c.FilterMode == ColumnFilterMode.DisplayText ? GetListDisplayText(listIndex, c, v) : v;
+            object v = GetListSourceRowCellValue(listIndex, c ?? TempColumn(name));
+            if (c != null && c.FilterMode == ColumnFilterMode.DisplayText) return GetListDisplayText(listIndex, c, v);
+            return v is DBNull ? null : v;
         }
 
         // ---- sort and group ----
@@ -365,9 +366,9 @@ namespace DevExpress.XtraGrid.Views.Base
             dataRows.Clear(); groups.Clear(); visibleRows.Clear();
             if (list != null)
             {
-                FilterExpression filter = null;
+                CriteriaOperator filter = null;
                 string fs = ActiveFilterEnabled ? ActiveFilterString : "";
-                if (!string.IsNullOrEmpty(fs)) { try { filter = FilterExpression.Parse(fs); } catch (FormatException) { filter = null; } }
+                if (!string.IsNullOrEmpty(fs)) { try { filter = CriteriaOperator.Parse(fs); } catch (FormatException) { filter = null; } }
                 for (int i = 0; i < list.Count; i++) if (PassesFilter(i, filter)) dataRows.Add(i);
                 List<GridColumn> groupCols = AllowGrouping ? GetGroupColumns() : new List<GridColumn>();
                 List<GridColumn> sortCols = GetSortedColumns();
@@ -747,93 +748,5 @@ namespace DevExpress.XtraGrid.Views.Base
         public override void ExportToHtml(string filePath) { DevExpress.XtraPrinting.DocumentExport.WriteHtml(GetExportTable(), filePath); }
         public override void ExportToXls(string filePath) { DevExpress.XtraPrinting.DocumentExport.WriteXls(GetExportTable(), filePath); }
         public override void ExportToText(string filePath) { DevExpress.XtraPrinting.DocumentExport.WriteText(GetExportTable(), filePath); }
-    }
-
-    /// <summary>The filter strings the views take: [Field] LIKE/=/&lt;&gt;/&lt;/&gt; 'text'|number|true|false, joined with And/Or/Not and brackets.</summary>
-    public partial class FilterExpression
-    {
-        readonly Func<Func<string, object>, bool> eval;
-        FilterExpression(Func<Func<string, object>, bool> eval) { this.eval = eval; }
-        public bool Evaluate(Func<string, object> getValue) { return eval(getValue); }
-
-        public static FilterExpression Parse(string text)
-        {
-            List<string> tokens = new List<string>();
-            foreach (Match m in Regex.Matches(text, @"\s*(\[[^\]]*\]|'(?:[^']|'')*'|<>|<=|>=|!=|[=<>()]|[^\s=<>()\[']+)"))
-                tokens.Add(m.Groups[1].Value);
-            int pos = 0;
-            Func<Func<string, object>, bool> f = ParseOr(tokens, ref pos);
-            if (pos != tokens.Count) throw new FormatException("filter: " + text);
-            return new FilterExpression(f);
-        }
-
-        static bool Is(List<string> t, int pos, string word) { return pos < t.Count && string.Equals(t[pos], word, StringComparison.OrdinalIgnoreCase); }
-
-        static Func<Func<string, object>, bool> ParseOr(List<string> t, ref int pos)
-        {
-            var left = ParseAnd(t, ref pos);
-            while (Is(t, pos, "or")) { pos++; var l = left; var r = ParseAnd(t, ref pos); left = v => l(v) || r(v); }
-            return left;
-        }
-        static Func<Func<string, object>, bool> ParseAnd(List<string> t, ref int pos)
-        {
-            var left = ParseNot(t, ref pos);
-            while (Is(t, pos, "and")) { pos++; var l = left; var r = ParseNot(t, ref pos); left = v => l(v) && r(v); }
-            return left;
-        }
-        static Func<Func<string, object>, bool> ParseNot(List<string> t, ref int pos)
-        {
-            if (Is(t, pos, "not")) { pos++; var inner = ParseNot(t, ref pos); return v => !inner(v); }
-            if (Is(t, pos, "(")) { pos++; var inner = ParseOr(t, ref pos); if (!Is(t, pos, ")")) throw new FormatException(")"); pos++; return inner; }
-            if (pos >= t.Count || !t[pos].StartsWith("[")) throw new FormatException("field");
-            string field = t[pos].Substring(1, t[pos].Length - 2); pos++;
-            bool not = false;
-            if (Is(t, pos, "not")) { not = true; pos++; }
-            if (Is(t, pos, "is")) { pos++; bool isNot = Is(t, pos, "not"); if (isNot) pos++; pos++; return v => { object x = v(field); bool nul = x == null || x is DBNull; return isNot ? !nul : nul; }; }
-            if (pos >= t.Count) throw new FormatException("operator");
-            string op = t[pos++].ToLowerInvariant();
-            object operand = ParseOperand(t, ref pos);
-            Func<Func<string, object>, bool> f;
-            if (op == "like")
-            {
-                string pattern = "^" + Regex.Escape(Convert.ToString(operand)).Replace("%", ".*").Replace("_", ".") + "$";
-                Regex re = new Regex(pattern, RegexOptions.IgnoreCase | RegexOptions.Singleline);
-                f = v => { object x = v(field); return x != null && !(x is DBNull) && re.IsMatch(Convert.ToString(x, CultureInfo.CurrentCulture)); };
-            }
-            else
-            {
-                f = v =>
-                {
-                    object x = v(field);
-                    object y = operand;
-                    if (x != null && y != null && !(x is string) && y is string) { try { y = Convert.ChangeType(y, x.GetType(), CultureInfo.InvariantCulture); } catch (Exception) { } }
-                    int c = ColumnView.CompareValues(x, y);
-                    switch (op)
-                    {
-                        case "=": return c == 0;
-                        case "<>": case "!=": return c != 0;
-                        case "<": return c < 0;
-                        case ">": return c > 0;
-                        case "<=": return c <= 0;
-                        case ">=": return c >= 0;
-                        default: throw new FormatException(op);
-                    }
-                };
-            }
-            if (not) { var g = f; f = v => !g(v); }
-            return f;
-        }
-        static object ParseOperand(List<string> t, ref int pos)
-        {
-            if (pos >= t.Count) throw new FormatException("operand");
-            string s = t[pos++];
-            if (s.StartsWith("'")) return s.Substring(1, s.Length - 2).Replace("''", "'");
-            if (string.Equals(s, "true", StringComparison.OrdinalIgnoreCase)) return true;
-            if (string.Equals(s, "false", StringComparison.OrdinalIgnoreCase)) return false;
-            if (s.StartsWith("#")) return DateTime.Parse(s.Trim('#'), CultureInfo.InvariantCulture);
-            decimal d;
-            if (decimal.TryParse(s, NumberStyles.Any, CultureInfo.InvariantCulture, out d)) return d;
-            return s;
-        }
     }
 }
