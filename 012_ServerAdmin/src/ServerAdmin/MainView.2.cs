@@ -14,6 +14,7 @@ using DevExpress.XtraGrid.Views.Grid;
 using System.ServiceProcess;
 using ServerAdmin.Resources;
 using BLL.Utilities;
+using ServiceController = BLL.Utilities.ServiceController;
 
 namespace ServerAdmin
 {
@@ -90,6 +91,7 @@ namespace ServerAdmin
                             }
                         }
                         File.Copy(Path.Combine(Path.GetTempPath(), "pimerotmp.fdb"), this.textEditDestinationDatabase.Text, true);
+                        OpenToServer(this.textEditDestinationDatabase.Text);
                         // Recreates the session's database login on the restored file so the
                         // stored credentials work against it.
                         layer.CreateDatabaseUser(this.textEditDestinationDatabase.Text, session.DbUserLogin, session.DbUserPassword);
@@ -145,6 +147,7 @@ namespace ServerAdmin
                     strInfo += Strings.SOURCE + FocusedBackup.FullName + "\r\n\r\n";
                     strInfo += Strings.DEST + this.textEditDestinationDatabase.Text + "\r\n\r\n";
                     strInfo += Strings.USER + session.DbUserLogin + "\r\n";
+                    OpenToServer(FocusedBackup.FullName);
                     strInfo += GetDatabaseInfos(FocusedBackup.FullName);
                     strInfo += "\r\n" + Strings.OVERWRITTEN + "\r\n";
                     bool[] Output = { true, false, false };
@@ -166,6 +169,7 @@ namespace ServerAdmin
                         // An .fdb backup is already a database file, so it is copied directly
                         // without the temp step.
                         File.Copy(FocusedBackup.FullName, this.textEditDestinationDatabase.Text, true);
+                        OpenToServer(this.textEditDestinationDatabase.Text);
                         layer.CreateDatabaseUser(this.textEditDestinationDatabase.Text, session.DbUserLogin, session.DbUserPassword);
                         if (Output[1])
                             ChangeDatabaseGuid(this.textEditDestinationDatabase.Text);
@@ -210,6 +214,15 @@ namespace ServerAdmin
         bool PushAnchorsInServerDB()
         {
             return layer.UpdateAnchorsInServerDB(this.textEditDestinationDatabase.Text);
+        }
+        /// <summary>
+        /// Under Mono a database file copied here (or by the service's backup) belongs to that program's user, with the
+        /// source's mode: it is opened to the Firebird server's user, as the folder's rights give it to the server on Windows.
+        /// </summary>
+        static void OpenToServer(string database)
+        {
+            if (Environment.OSVersion.Platform == PlatformID.Unix)
+                System.Diagnostics.Process.Start("chmod", "666 \"" + database + "\"").WaitForExit();
         }
         string GetDatabaseInfos(string database)
         {

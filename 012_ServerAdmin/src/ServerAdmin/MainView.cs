@@ -15,6 +15,7 @@ using BLL.Trace;
 using LowLevelTools;
 using ServerAdmin.IPC;
 using DAL;
+using ServiceController = BLL.Utilities.ServiceController;
 
 namespace ServerAdmin
 {
@@ -708,7 +709,8 @@ namespace ServerAdmin
                     FileInfo fi = new FileInfo(s);
                     backupFiles.Add(fi);
                 }
-                files = Directory.GetFiles(textEditBackupFolder.Text, "*.fdb");
+                // .fdb in any case, as Windows matches the pattern
+                files = Directory.GetFiles(textEditBackupFolder.Text).Where(f => f.EndsWith(".fdb", StringComparison.OrdinalIgnoreCase)).ToArray();
                 foreach (string s in files)
                 {
                     FileInfo fi = new FileInfo(s);
@@ -722,7 +724,7 @@ namespace ServerAdmin
                         FileInfo fi = new FileInfo(s);
                         backupFiles.Add(fi);
                     }
-                    files = Directory.GetFiles(dir, "*.fdb");
+                    files = Directory.GetFiles(dir).Where(f => f.EndsWith(".fdb", StringComparison.OrdinalIgnoreCase)).ToArray();
                     foreach (string s in files)
                     {
                         FileInfo fi = new FileInfo(s);

@@ -27,7 +27,7 @@ namespace BLL.Utilities {
 		private static string gartarelAppName = "Pimero";
         private static string serverAdminAppName = "ServerAdmin";
         private static string gartarel_setup_wizardAppName = "SetupWizard";
-		private static string gartarel_service_reg_key = @"SYSTEM\CurrentControlSet\Services\GartarelService";
+		private static string gartarel_service_reg_key = @"SYSTEM\CurrentControlSet\Services\PimeroService";
 
 		private static bool ServiceInstalled(ServiceController serviceController) {
 			try {
@@ -52,7 +52,7 @@ namespace BLL.Utilities {
 				Application.DoEvents();
 
 				// get the service image path to determine the correct folder
-				string pService = GetImagePath("GartarelService");
+				string pService = GetImagePath(Constants.pimeroServiceName);
 				if ( pService == null ) {
 					return;
 				}
@@ -118,14 +118,14 @@ namespace BLL.Utilities {
 				string pService;
 				System.Diagnostics.Process process;
 				try {
-					pService = Path.Combine(appDir, "GartarelService.exe");
+					pService = Path.Combine(appDir, Constants.pimeroServiceExe);
 					Tracer.WriteLine("Install Service, path: " + pService, Tracer.MessageTypes.Information);
 					if ( ! File.Exists(installUtilPath) ) {
 						info = "Error: InstallUtil not found.";
 						Tracer.WriteLine("Install::InstallService() - ERROR: " + info, Tracer.MessageTypes.Error);
 						return false;
 					} else if ( ! File.Exists(pService) ) {
-						info = String.Format("Error: GartarelService.exe not found at {0}.", pService);
+						info = String.Format("Error: PimeroService.exe not found at {0}.", pService);
 						Tracer.WriteLine("Install::InstallService() - ERROR: " + info, Tracer.MessageTypes.Error);
 						return false;
 					}
@@ -159,7 +159,7 @@ namespace BLL.Utilities {
 				// HACK: windows installutil method does not take dependencies over
 				AddFirebirdServiceDependency();
 
-				ServiceController							controller	= new ServiceController("GartarelService");
+				ServiceController							controller	= new ServiceController(Constants.pimeroServiceName);
 				// The service is cycled three times and must end up Running. The first cycle runs
 				// with the type InstallUtil left. The second runs with desktop interaction off,
 				// and the third with it on again. WaitForStatus has no timeout, so a service that
@@ -259,14 +259,14 @@ namespace BLL.Utilities {
 		//1.	Click Start, type cmd, and then click OK.
 		//2.	Type regedt32.exe, and then press ENTER to open Registry Editor. If you have network administration responsibilities, you may have to use Regedit.exe. Regedit.exe has fewer security restrictions than Regedt32.exe.
 		//3.	In Registry Editor, locate the following registry entry:
-		//	 HKEY_LOCAL_MACHINE\SYSTEM\CurrentControlSet\services\GartarelService
+		//	 HKEY_LOCAL_MACHINE\SYSTEM\CurrentControlSet\services\PimeroService
 		//4.	On the Edit menu, click New, click String Value, and then type FirebirdServerDefaultInstance to name the new value.
 
 		private static void AddFirebirdServiceDependency() {
 
 			try {
 
-				RegistryKey pimSvcKey = Registry.LocalMachine.OpenSubKey(@"SYSTEM\CurrentControlSet\services\GartarelService", true);
+				RegistryKey pimSvcKey = Registry.LocalMachine.OpenSubKey(@"SYSTEM\CurrentControlSet\services\PimeroService", true);
 
 				if (pimSvcKey != null) {
 					// DependOnService must be a MultiString. A missing key is skipped without any
@@ -292,13 +292,13 @@ namespace BLL.Utilities {
 				string pService;
 				System.Diagnostics.Process process;
 				try {
-					pService = Path.Combine(appDir, "GartarelService.exe");
+					pService = Path.Combine(appDir, Constants.pimeroServiceExe);
 					Tracer.WriteLine("Install Service, path: " + pService, Tracer.MessageTypes.Information);
 					if ( ! File.Exists(installUtilPath) ) {
 						error = "Error: InstallUtil not found.";
 						return  false;
 					} else if ( ! File.Exists(pService) ) {
-						error = String.Format("Error: GartarelService.exe not found at {0}.", pService);
+						error = String.Format("Error: PimeroService.exe not found at {0}.", pService);
 						return false;
 					}
 
@@ -329,7 +329,7 @@ namespace BLL.Utilities {
 					return false;
 				}
 
-				ServiceController							controller	= new ServiceController("GartarelService");
+				ServiceController							controller	= new ServiceController(Constants.pimeroServiceName);
 				// Same three-step start and stop cycle as the other overload. The final state must
 				// be Running or the method returns false. Each WaitForStatus waits without a
 				// limit.
@@ -371,7 +371,7 @@ namespace BLL.Utilities {
 				controllers			= ServiceController.GetServices();
 				foreach ( ServiceController controller in controllers ) {
 					// The match is exact and case-sensitive on the service name.
-					if ( controller.ServiceName == "GartarelService" ) {
+					if ( controller.ServiceName == Constants.pimeroServiceName ) {
 						return true;
 					}
 				}
@@ -390,7 +390,7 @@ namespace BLL.Utilities {
 			try {
 				controllers			= ServiceController.GetServices();
 				foreach ( ServiceController controller in controllers ) {
-					if ( controller.ServiceName == "GartarelService" ) {
+					if ( controller.ServiceName == Constants.pimeroServiceName ) {
 						// Stop is only requested, not waited for. True means the service exists,
 						// not that it has stopped.
 						if ( controller.Status == ServiceControllerStatus.Running ) {

@@ -5,12 +5,12 @@ using System.ServiceProcess;
 using System.Threading;
 using System.Windows.Forms;
 
-namespace ServerAdmin
+namespace BLL.Utilities
 {
     /// <summary>
-    /// Controls the service 011 under Mono, where System.ServiceProcess.ServiceController does not work:
-    /// the service runs in mono-service beside this program, its lock file (in the temp folder, named after the service)
-    /// holds the process id. Start starts mono-service (under xvfb-run, as the service's IPC host is a Form), Stop sends SIGTERM.
+    /// Controls the service 011 under Mono, where System.ServiceProcess.ServiceController does not work
+    /// (used by 012's window and by Install): the service runs in mono-service from beside this program,
+    /// its lock file (in the temp folder, named after the service) holds the process id. Start starts mono-service (under xvfb-run, as the service's IPC host is a Form), Stop sends SIGTERM.
     /// </summary>
     public class ServiceController
     {
@@ -19,6 +19,25 @@ namespace ServerAdmin
         public ServiceController(string serviceName)
         {
             this.serviceName = serviceName;
+        }
+
+        public string ServiceName
+        {
+            get { return serviceName; }
+        }
+
+        /// <summary>
+        /// The services installed here: the product's service, when it is (see Status).
+        /// </summary>
+        public static ServiceController[] GetServices()
+        {
+            ServiceController service = new ServiceController(Constants.pimeroServiceName);
+            return service.Installed ? new[] { service } : new ServiceController[0];
+        }
+
+        private bool Installed
+        {
+            get { return RunningPid != 0 || File.Exists(ServiceExe); }
         }
 
         private string ServiceExe
@@ -54,13 +73,13 @@ namespace ServerAdmin
         }
 
         /// <summary>
-        /// Throws InvalidOperationException when the service program is not installed beside this program.
+        /// Throws InvalidOperationException when the service neither runs nor is installed beside this program.
         /// </summary>
         public ServiceControllerStatus Status
         {
             get
             {
-                if (!File.Exists(ServiceExe))
+                if (!Installed)
                 {
                     throw new InvalidOperationException("Service " + serviceName + " was not found on this computer.");
                 }
