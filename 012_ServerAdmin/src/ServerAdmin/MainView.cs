@@ -779,6 +779,8 @@ namespace ServerAdmin
         {
             if (saveFileDialogDestinationBackup.ShowDialog() == DialogResult.OK)
             {
+                // Firebird takes the path as it is: the data dir's backslashes become the system's separator
+                saveFileDialogDestinationBackup.FileName = saveFileDialogDestinationBackup.FileName.Replace('\\', Path.DirectorySeparatorChar);
                 textEditDestinationDatabase.Text = saveFileDialogDestinationBackup.FileName;
                 // The chosen destination is stored in the session and its folder becomes the new
                 // directory for the restore.
