@@ -11,14 +11,15 @@ namespace SFConvert
     /// EvvaBex (client): bookkeeping tables, the columns SFLASTMODIFIED (wall clock of the last
     /// change, compared on conflicts) and SYNC_SOURCE (hash of the client where the change was
     /// made), the local change counter SFCREATIONDATE/SFLASTEDITDATE (MAXCOUNT.ROWCOUNT, one
-    /// second per change, used as anchor), tombstone tables, triggers and the eight procedures per
-    /// table. The procedures take their parameters in the order of the adapters: the table's
-    /// columns sorted ordinally, then the session parameters.
+    /// second per change, used as anchor), UPDATE_ORIGINATOR_ID (written by the server's web apps
+    /// and import, not synced), tombstone tables, triggers and the eight procedures per table. The
+    /// procedures take their parameters in the order of the adapters: the table's synced columns
+    /// sorted ordinally, then the session parameters.
     /// </summary>
     public class FirebirdToSyncFramework
     {
         private const string CounterStart = "2000-01-01 00:00:00";
-        private static readonly string[] CounterCols = { "SFLASTEDITDATE", "SFCREATIONDATE" };
+        private static readonly string[] LocalCols = { "SFLASTEDITDATE", "SFCREATIONDATE", "UPDATE_ORIGINATOR_ID" };
         private static readonly string[] OwnTables = { "MAXCOUNT", "SYNCSTATS", "CLIENTBATCHTABLE", "REGISTEREDCLIENTS" };
 
         private readonly bool client;
@@ -102,8 +103,8 @@ namespace SFConvert
         public void AddNewColumns(string table)
         {
             List<string> have = GetColumns(table).ConvertAll(c => c.Name);
-            string[] names = { "SFLASTMODIFIED", "SYNC_SOURCE", "SFCREATIONDATE", "SFLASTEDITDATE" };
-            string[] types = { "TIMESTAMP", "INTEGER", "TIMESTAMP", "TIMESTAMP" };
+            string[] names = { "SFLASTMODIFIED", "SYNC_SOURCE", "SFCREATIONDATE", "SFLASTEDITDATE", "UPDATE_ORIGINATOR_ID" };
+            string[] types = { "TIMESTAMP", "INTEGER", "TIMESTAMP", "TIMESTAMP", "INTEGER" };
             for (int i = 0; i < names.Length; i++)
             {
                 if (!have.Contains(names[i]))
@@ -193,7 +194,7 @@ namespace SFConvert
         /// </summary>
         public void AddProcedures(string table, bool hierarchical, ArrayList skipCols)
         {
-            List<Column> cols = GetColumns(table).FindAll(c => Array.IndexOf(CounterCols, c.Name) < 0 && (skipCols == null || !skipCols.Contains(c.Name)));
+            List<Column> cols = GetColumns(table).FindAll(c => Array.IndexOf(LocalCols, c.Name) < 0 && (skipCols == null || !skipCols.Contains(c.Name)));
             cols.Sort((a, b) => string.CompareOrdinal(a.Name, b.Name));
             string t = Quote(table), s = ShortName(table), ts = TombStone(table);
 
@@ -335,7 +336,7 @@ namespace SFConvert
 
         private static bool IsSyncColumn(string name)
         {
-            return name == "SFLASTMODIFIED" || name == "SYNC_SOURCE" || Array.IndexOf(CounterCols, name) >= 0;
+            return name == "SFLASTMODIFIED" || name == "SYNC_SOURCE" || Array.IndexOf(LocalCols, name) >= 0;
         }
 
         private static string Quote(string name)

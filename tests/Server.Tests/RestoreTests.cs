@@ -147,10 +147,6 @@ namespace Server.Tests
                 }
                 Gbak("-b 127.0.0.1:" + server + " " + Path.Combine(dir, "import.fbk"));
                 Gbak("-c " + Path.Combine(dir, "import.fbk") + " 127.0.0.1:" + import);
-                // the import writes UPDATE_ORIGINATOR_ID (Sync Services' server column), which 008's converter does not add yet (reported)
-                foreach (string table in new[] { "SyncronizableItem", "User" })
-                    if (Convert.ToInt32(Scalar(server, "SELECT COUNT(*) FROM RDB$RELATION_FIELDS WHERE RDB$RELATION_NAME = @p0 AND RDB$FIELD_NAME = 'UPDATE_ORIGINATOR_ID'", table)) == 0)
-                        Scalar(server, "ALTER TABLE \"" + table + "\" ADD UPDATE_ORIGINATOR_ID INTEGER");
                 const string where = " WHERE \"OID\" = @p0";
                 Scalar(server, "DELETE FROM \"User\"" + where, oid.ToString());
                 Scalar(server, "DELETE FROM \"SyncronizableItem\"" + where, oid.ToString());

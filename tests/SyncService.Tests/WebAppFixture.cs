@@ -51,7 +51,6 @@ namespace WebApps.Tests
             {
                 Created = Install.CreateNewData(Install.GartarelInstallationTypes.Server, DataDir, "admin-secret", false,
                     8081, 8083, "127.0.0.1", 8084, true, 8085, true);
-                AddOriginatorColumns();
                 Login = "web" + Guid.NewGuid().ToString("N").Substring(0, 8);
                 Session session = App.Instance.GetAppSession();
                 User user = new User(session);
@@ -75,21 +74,6 @@ namespace WebApps.Tests
             {
                 try { Dispose(); } catch { }
                 throw;
-            }
-        }
-
-        /// <summary>
-        /// The apps write UPDATE_ORIGINATOR_ID (Sync Services' server column, also read by 003's
-        /// import) into the item tables; 008's converter does not add it yet (reported), so the
-        /// fixture adds it where it is missing.
-        /// </summary>
-        void AddOriginatorColumns()
-        {
-            foreach (string table in new[] { "SyncronizableItem", "FolderItem", "FolderRecurItem", "FolderApptItem", "FolderContactItem",
-                "PhoneNumber", "FolderApptItemItems_Ap_DFF0F5F4", "FolderContactItemItems_E07C250E" })
-            {
-                if (Convert.ToInt32(Scalar("SELECT COUNT(*) FROM RDB$RELATION_FIELDS WHERE RDB$RELATION_NAME = @p0 AND RDB$FIELD_NAME = 'UPDATE_ORIGINATOR_ID'", table)) == 0)
-                    Scalar("ALTER TABLE \"" + table + "\" ADD UPDATE_ORIGINATOR_ID INTEGER");
             }
         }
 
