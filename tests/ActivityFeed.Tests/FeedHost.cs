@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.Diagnostics;
 using System.IO;
 using System.Linq;
@@ -75,6 +76,17 @@ namespace ActivityFeed.Tests
         public ActivityFeedForm Feed { get; private set; }
         public string DataPath { get; private set; }
 
+        /// <summary>
+        /// Mono's Control constructor gives any thread that makes a control (the feed's forms show
+        /// message boxes from worker threads) a context posting to the window's thread; a web
+        /// request that later waits there on such a pool thread then waits for the window's
+        /// thread, which may itself wait for that request (a 100 s stall). Contexts are not made.
+        /// </summary>
+        static FeedHost()
+        {
+            WindowsFormsSynchronizationContext.AutoInstall = false;
+        }
+
         /// <param name="userOptions">option elements written into the user's config before the start</param>
         public FeedHost(string userOptions)
         {
@@ -89,11 +101,11 @@ namespace ActivityFeed.Tests
             Application.DoEvents();
         }
 
-        /// <summary>Lets the window work until the condition holds (at most 20 seconds).</summary>
-        public bool WaitFor(Func<bool> condition)
+        /// <summary>Lets the window work until the condition holds (at most 20 seconds or the time given).</summary>
+        public bool WaitFor(Func<bool> condition, int milliseconds = 20000)
         {
             Stopwatch watch = Stopwatch.StartNew();
-            while (watch.ElapsedMilliseconds < 20000)
+            while (watch.ElapsedMilliseconds < milliseconds)
             {
                 Application.DoEvents();
                 if (condition()) return true;
@@ -187,6 +199,10 @@ namespace ActivityFeed.Tests
 
         public void Dispose()
         {
+            // The feed's updates end before its window goes: their callbacks post to the window.
+            Dictionary<string, bool> running = (Dictionary<string, bool>)Field("runningUpdateList");
+            Stopwatch watch = Stopwatch.StartNew();
+            for (int quiet = 0; quiet < 4 && watch.ElapsedMilliseconds < 20000; quiet = running.Values.Any(r => r) ? 0 : quiet + 1) WaitFor(() => false, 50);
             Window.Close();
             Window.Dispose();
             Application.DoEvents();
