@@ -1,0 +1,110 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using System.Windows.Forms;
+using ActivityFeed.Base;
+using ActivityFeed.Forms;
+using BLL;
+using DevExpress.Xpo;
+using DevExpress.XtraEditors;
+using Xunit;
+
+namespace ActivityFeed.Tests
+{
+    [Collection("networks")]
+    public class FormTests
+    {
+        public FormTests(NetworksFixture networks) { }
+
+        /// <summary>Runs the action on the form of type T once the feed has shown it (its dialogs are modal).</summary>
+        private static void WhenShown<T>(Action<T> action) where T : Form
+        {
+            Timer timer = new Timer { Interval = 100 };
+            timer.Tick += delegate
+            {
+                T form = Application.OpenForms.OfType<T>().FirstOrDefault(f => f.Visible);
+                if (form == null) return;
+                timer.Dispose();
+                try { action(form); }
+                catch { form.Close(); throw; }
+            };
+            timer.Start();
+        }
+
+        [Fact]
+        public void AccountLinkedWithAContactThroughTheMergeDialogStaysLinked()
+        {
+            using (FeedHost host = new FeedHost(""))
+            {
+                Assert.True(host.Run(host.Feed.ExtConnectFacebook), host.Log);
+                Assert.True(host.WaitFor(() => (host.Feed.SocialNetworkMap["fb"].GetContactListWithoutWebRequest() ?? new List<Account>()).Count > 1), host.Log);
+                FolderContactItem tom = new FolderContactItem(new Session()) { Firstname = "Tom", Lastname = "Lee" };
+                host.Feed.d += delegate { host.Feed.PimeroContacts = new List<FolderContactItem> { tom }; };
+                List<string> offered = null;
+                WhenShown<UserMergeForm>(form =>
+                {
+                    ListBox accounts = FeedHost.FormField<ListBox>(form, "accountList");
+                    offered = accounts.Items.Cast<Account>().Select(a => a.UserID).ToList();
+                    accounts.SelectedIndex = offered.IndexOf("100002");
+                    WhenShown<UserMergeConfirmForm>(confirm => FeedHost.Click(confirm, "simpleButton1_Click"));
+                    FeedHost.Click(form, "Link_Click");
+                });
+
+                Assert.Equal("100002", host.Feed.ExtGetFacebookUserIdByDialog(tom));
+                Assert.Equal(new[] { "100002" }, offered);
+                Account linked = host.Feed.SocialNetworkMap["fb"].GetUser("100002");
+                Assert.Equal(tom.OID.ToString(), linked.GartarelID);
+                Assert.True(linked.Connected);
+            }
+        }
+
+        [Fact]
+        public void OptionChangedInTheOptionsDialogIsSavedAndTakesEffect()
+        {
+            using (FeedHost host = new FeedHost(""))
+            {
+                Assert.True(host.Run(host.Feed.ExtConnectFacebook), host.Log);
+                host.Feed.ExtCreateFacebookNote("Own", "Only shown when always shown");
+                WhenShown<UserOptionsForm>(form =>
+                {
+                    FeedHost.FormField<RadioGroup>(form, "rgShowOwnActivities").SelectedIndex = UserOptions.SHOWOWNACTIVITIESOPTIONS.AlwaysShow;
+                    FeedHost.Click(form, "btnOk_Click");
+                });
+                host.Call("MenuSettings_Click", null, null);
+
+                Assert.Contains("<SHOWOWNACTIVITIES>2</SHOWOWNACTIVITIES>", File.ReadAllText(Path.Combine(host.DataPath, "config", "userconfig.xml")));
+                host.Call("MenuItemUpdateActivitiesFB_Click", null, null);
+                Assert.True(host.WaitFor(() => host.Html.Contains("Only shown when always shown")), host.Log);
+            }
+        }
+
+        [Fact]
+        public void UserInfoPopupAndTabControlShowTheContactsNetworkInfo()
+        {
+            using (FeedHost host = new FeedHost(""))
+            {
+                Assert.True(host.Run(host.Feed.ExtConnectFacebook), host.Log);
+                Assert.True(host.Run(host.Feed.ExtConnectLinkedIn), host.Log);
+                DevExpress.XtraGrid.Views.Grid.GridView view = (DevExpress.XtraGrid.Views.Grid.GridView)host.Field("gridViewContacts");
+                host.SelectTab("tabLI");
+                Func<int, bool> tomOnLinkedIn = i => ((Contact)view.GetRow(i)).Accounts.ContainsKey("li") && ((Contact)view.GetRow(i)).LastName == "Lee";
+                Assert.True(host.WaitFor(() => Enumerable.Range(0, view.DataRowCount).Any(tomOnLinkedIn)), host.Log);
+                // the popup: a click on the contact's network indicator
+                int row = Enumerable.Range(0, view.DataRowCount).First(tomOnLinkedIn);
+                view.FocusedRowHandle = row;
+                host.Call("gridViewContacts_RowCellClick", view, new DevExpress.XtraGrid.Views.Grid.RowCellClickEventArgs(
+                    new MouseEventArgs(MouseButtons.Left, 1, 5, 5, 0), row, view.Columns["SnIndicator"], null));
+                UserInfoForm popup = Application.OpenForms.OfType<UserInfoForm>().Single();
+                Assert.Equal("Tom Lee", FeedHost.FormField<Control>(popup, "userName").Text);
+                Assert.Equal("Engineer", FeedHost.FormField<Control>(popup, "userHeadlineValue").Text);
+                popup.Close();
+
+                // the tab control of 019's split view, for the contact's ids as the split view asks for them
+                UserInfoTabControl tabs = new UserInfoTabControl(host.Feed.GetUserInfo(new List<string> { "li-tom", "100002" }));
+                Assert.Equal(new DateTime(1975, 11, 3).ToString("dd.MM.yyyy"), tabs.piBirthdayValue.Text);
+                Assert.True(tabs.RecommendedHeight >= 260);
+            }
+        }
+    }
+}
