@@ -29,7 +29,7 @@ namespace ActivityFeed.Forms
         {
             this.snKey = snKey;
             Text = snKey == "fb" ? "Facebook" : snKey == "li" ? "LinkedIn" : "Twitter";
-            ClientSize = new Size(360, 400);
+            ClientSize = new Size(420, 400);
             StartPosition = FormStartPosition.CenterScreen;
 
             FlowLayoutPanel top = new FlowLayoutPanel { Dock = DockStyle.Top, Height = 30 };
@@ -48,6 +48,7 @@ namespace ActivityFeed.Forms
             bottom.Controls.Add(hideConfirm);
 
             accountList.Dock = DockStyle.Fill;
+            accountList.FormattingEnabled = true;
             accountList.Format += (s, e) => e.Value = Describe((Account)e.ListItem);
             accountList.DoubleClick += Link_Click;
             Controls.Add(accountList);
