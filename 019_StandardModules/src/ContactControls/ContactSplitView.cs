@@ -1513,7 +1513,7 @@ namespace ContactControls
         }
 
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-        internal void SetSocialUserInfo(ActivityFeed.Base.Contact snContact)
+        public void SetSocialUserInfo(ActivityFeed.Base.Contact snContact)
         {
             this.navBarGroupControlSocial.Controls.Clear();
             if (snContact != null)
