@@ -1,9 +1,10 @@
 // Stand-in for the three social networks 001 ActivityFeed talks to, which can't be reached from
 // here: Facebook (Graph API, FQL and the REST mailbox call), LinkedIn (API v1, XML) and Twitter
 // (REST API 1.1, JSON), with their sign-in steps, on one loopback HTTP address. The people come
-// from people.json (the first one is the signed-in user in every network); the posts, comments,
-// likes, statuses and messages the client sends are kept in memory and handed back in the
-// feeds, so the client sees its own data. Sign-in asks nothing: an authorization page sends the
+// from people.json (the first one is the signed-in user in every network; a person's "message"
+// waits in the user's Facebook inbox); the posts, comments, likes, statuses and messages the
+// client sends are kept in memory and handed back in the feeds and the mailbox, so the client
+// sees its own data; messages to nobody or to unknown people are refused. Sign-in asks nothing: an authorization page sends the
 // browser straight back with a token or verifier. GET /_held lists what is held.
 using System;
 using System.Collections.Generic;
@@ -22,7 +23,7 @@ namespace SocialNetworks
 {
     public class Person
     {
-        public string First, Last, Fb, Li, Tw, Screen, Birthday, Headline;
+        public string First, Last, Fb, Li, Tw, Screen, Birthday, Headline, Message;
         public string Name { get { return First + " " + Last; } }
     }
 
@@ -58,8 +59,11 @@ namespace SocialNetworks
             People = JArray.Parse(File.ReadAllText(peopleFile)).Select(p => new Person
             {
                 First = (string)p["first"], Last = (string)p["last"], Fb = (string)p["fb"], Li = (string)p["li"], Tw = (string)p["tw"],
-                Screen = (string)p["screen"], Birthday = (string)p["birthday"], Headline = (string)p["headline"]
+                Screen = (string)p["screen"], Birthday = (string)p["birthday"], Headline = (string)p["headline"], Message = (string)p["message"]
             }).ToList();
+            // A person's message to the signed-in user waits unread in the Facebook inbox (folder 0).
+            foreach (Person p in People.Where(x => x.Message != null))
+                AddMessage(NewThread("0", p.Fb, true), p.Fb, p.Message);
         }
 
         public void Start()
@@ -293,16 +297,34 @@ namespace SocialNetworks
             return xml.Append("</fql_query_response>").ToString();
         }
 
-        /// <summary>REST mailbox.send: a new thread in the sender's outbox (folder 1).</summary>
+        /// <summary>
+        /// REST mailbox.send: the message joins the thread the user already has with that person,
+        /// else starts one in the sender's outbox (folder 1).
+        /// </summary>
         private string MailboxSend(NameValueCollection form)
         {
             if (form["method"] != "mailbox.send") throw new ArgumentException("unknown method " + form["method"]);
-            string threadId = NewId();
-            long now = Unix(DateTime.UtcNow);
-            FacebookThreads.Add(new JObject { { "folder_id", "1" }, { "thread_id", threadId }, { "subject", form["subject"] ?? "" },
-                { "recipients", new JArray(Me.Fb, form["to"]) }, { "updated_time", now }, { "unread", false },
-                { "messages", new JArray(new JObject { { "message_id", threadId + "_1" }, { "author_id", Me.Fb }, { "body", form["body"] ?? "" }, { "created_time", now } }) } });
-            return "<?xml version=\"1.0\" encoding=\"UTF-8\"?><message_send_response>" + threadId + "</message_send_response>";
+            string to = form["to"];
+            if (FacebookPerson(to ?? "") == null || to == Me.Fb) throw new ArgumentException("unknown recipient " + to);
+            JObject thread = FacebookThreads.FirstOrDefault(t => t["recipients"].Select(r => (string)r).OrderBy(r => r).SequenceEqual(new[] { Me.Fb, to }.OrderBy(r => r)))
+                ?? NewThread("1", to, false, form["subject"]);
+            AddMessage(thread, Me.Fb, form["body"] ?? "");
+            return "<?xml version=\"1.0\" encoding=\"UTF-8\"?><message_send_response>" + thread["thread_id"] + "</message_send_response>";
+        }
+
+        private JObject NewThread(string folder, string other, bool unread, string subject = "")
+        {
+            JObject thread = new JObject { { "folder_id", folder }, { "thread_id", NewId() }, { "subject", subject ?? "" }, { "recipients", new JArray(Me.Fb, other) },
+                { "unread", unread }, { "messages", new JArray() } };
+            FacebookThreads.Add(thread);
+            return thread;
+        }
+
+        private void AddMessage(JObject thread, string author, string body)
+        {
+            JArray messages = (JArray)thread["messages"];
+            thread["updated_time"] = Unix(DateTime.UtcNow);
+            messages.Add(new JObject { { "message_id", thread["thread_id"] + "_" + (messages.Count + 1) }, { "author_id", author }, { "body", body }, { "created_time", thread["updated_time"] } });
         }
         #endregion
 
@@ -375,8 +397,14 @@ namespace SocialNetworks
             }
             if (method == "POST" && path == "people/~/mailbox")
             {
-                LinkedInMessages.Add(new JObject { { "recipients", new JArray(Regex.Matches(body, @"/people/([^<""'/]+)").Cast<Match>().Select(m => m.Groups[1].Value)) },
-                    { "subject", Tag(body, "subject") }, { "body", Tag(body, "body") } });
+                string[] recipients = Regex.Matches(body, @"/people/([^<""'/]+)").Cast<Match>().Select(m => m.Groups[1].Value).ToArray();
+                // A message goes to at least one recipient, each the user ("~") or a known person.
+                if (recipients.Length == 0 || recipients.Any(r => r != "~" && People.All(p => p.Li != r)))
+                {
+                    status = 400;
+                    return head + "<error><status>400</status><message>Invalid recipients</message></error>";
+                }
+                LinkedInMessages.Add(new JObject { { "recipients", new JArray(recipients) }, { "subject", Tag(body, "subject") }, { "body", Tag(body, "body") } });
                 status = 201;
                 return "<?xml version=\"1.0\" encoding=\"UTF-8\"?><mailbox-item-response><status>201</status></mailbox-item-response>";
             }

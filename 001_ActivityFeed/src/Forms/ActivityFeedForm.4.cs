@@ -521,14 +521,14 @@ namespace ActivityFeed.Forms
                         this.MailBoxFormFb.UpdateData();
                     }
                     
-                    // Only the mailbox, Facebook publish and Twitter direct message branches
-                    // return their real result; every other event falls through to true.
+                    // Only the mailbox, Facebook publish, LinkedIn message and Twitter direct
+                    // message branches return their real result; every other event falls through to true.
                     return success;
                 }
                 else if (args.EventType.Equals("SendPN"))
                 {   
                     FacebookNetwork Network = (FacebookNetwork)this.SocialNetworkMap["fb"];
-                    bool success = Network.SendPrivateMessage((string)args.Params["uid"], (NameValueCollection)args.Params["urlParameter"]);
+                    bool success = Network.SendPrivateMessage(((List<string>)args.Params["uid"]).FindAll(uid => uid != Network.GetConnectedUser().UserID), (NameValueCollection)args.Params["urlParameter"]);
                     if (success)
                     {
                         this.MailBoxFormFb.UpdateData();
@@ -695,7 +695,7 @@ namespace ActivityFeed.Forms
                         string message = (string)args.Params["message"];
                         string messageSubject = (string)args.Params["subject"];
                         List<string> recipients = (List<string>)args.Params["recipients"];
-                        Network.SendMessage(recipients, messageSubject, message, getMailCopy);
+                        return Network.SendMessage(recipients, messageSubject, message, getMailCopy);
                     }
                     #endregion
                 }

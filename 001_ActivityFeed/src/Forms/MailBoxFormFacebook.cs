@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Collections.Specialized;
 using System.Drawing;
+using System.Linq;
 using System.Windows.Forms;
 using ActivityFeed.SocialNetworks.Facebook;
 using DevExpress.XtraGrid.Columns;
@@ -217,12 +218,12 @@ namespace ActivityFeed.Forms {
 			// Subject is a prefix of the typed text: 12 characters give the first 9, 5 characters
 			// give the first 4, and an empty box gives an empty subject without throwing.
 			string messageSubject = te_message.Text.Substring(0, te_message.Text.Length >= 10 ? 9 : Math.Max(te_message.Text.Length - 1, 0));
-			string facebook_user_id ="100000000000001";
+			List<string> facebook_user_ids = MailBox.Folders.Values.SelectMany(f => f.Threads).Where(t => t.ThreadId == currentThread).SelectMany(t => t.Recipients).Select(r => r.ToString()).Distinct().ToList();
 			string version = "1.0";
 			ObserverEventArgs arg = new ObserverEventArgs("SendPN");
 			arg.Params = new Dictionary<string, object>();
 			arg.EventType = "SendPN";
-			arg.Params.Add("uid", facebook_user_id);
+			arg.Params.Add("uid", facebook_user_ids);
 			var urlParams = new NameValueCollection();
 			urlParams.Add("subject", messageSubject);
 			urlParams.Add("body", messageBody);
