@@ -15,7 +15,12 @@ namespace ActivityFeed.Tests
     [Collection("networks")]
     public class FormTests
     {
-        public FormTests(NetworksFixture networks) { }
+        private readonly NetworksFixture networks;
+
+        public FormTests(NetworksFixture networks)
+        {
+            this.networks = networks;
+        }
 
         /// <summary>Runs the action on the form of type T once the feed has shown it (its dialogs are modal).</summary>
         private static void WhenShown<T>(Action<T> action) where T : Form
@@ -66,6 +71,7 @@ namespace ActivityFeed.Tests
             {
                 Assert.True(host.Run(host.Feed.ExtConnectFacebook), host.Log);
                 host.Feed.ExtCreateFacebookNote("Own", "Only shown when always shown");
+                Assert.True(host.WaitFor(() => host.Run(() => networks.Held)["facebookPosts"].Any(p => (string)p["message"] == "Only shown when always shown")));
                 WhenShown<UserOptionsForm>(form =>
                 {
                     FeedHost.FormField<RadioGroup>(form, "rgShowOwnActivities").SelectedIndex = UserOptions.SHOWOWNACTIVITIESOPTIONS.AlwaysShow;
