@@ -2,7 +2,7 @@
 // here: Facebook (Graph API, FQL and the REST mailbox call), LinkedIn (API v1, XML) and Twitter
 // (REST API 1.1, JSON), with their sign-in steps, on one loopback HTTP address. The people come
 // from people.json (the first one is the signed-in user in every network; a person's "message"
-// waits in the user's Facebook inbox); the posts, comments, likes, statuses and messages the
+// waits in the user's Facebook inbox); the posts, photos, comments, likes, statuses and messages the
 // client sends are kept in memory and handed back in the feeds and the mailbox, so the client
 // sees its own data; messages to nobody or to unknown people are refused. Sign-in asks nothing: an authorization page sends the
 // browser straight back with a token or verifier. GET /_held lists what is held.
@@ -42,6 +42,8 @@ namespace SocialNetworks
 
         /// <summary>Facebook posts (status, link, note, event, photo), newest last.</summary>
         public List<JObject> FacebookPosts = new List<JObject>();
+        /// <summary>Uploaded Facebook photos by their post's id (served as that post's picture).</summary>
+        public Dictionary<string, byte[]> FacebookPhotos = new Dictionary<string, byte[]>();
         /// <summary>Facebook mailbox threads: folder_id, thread_id, subject, recipients, messages.</summary>
         public List<JObject> FacebookThreads = new List<JObject>();
         /// <summary>LinkedIn status updates with their comments and likes.</summary>
@@ -116,7 +118,11 @@ namespace SocialNetworks
                             { "linkedInUpdates", new JArray(LinkedInUpdates) }, { "linkedInMessages", new JArray(LinkedInMessages) },
                             { "tweets", new JArray(Tweets) }, { "directMessages", new JArray(DirectMessages) } }.ToString();
                     }
-                    else if (path.EndsWith("/picture")) { bytes = Png; type = "image/png"; }
+                    else if (path.EndsWith("/picture"))
+                    {
+                        type = "image/png";
+                        if (!FacebookPhotos.TryGetValue(path.Split('/')[1], out bytes)) bytes = Png;
+                    }
                     else if (path == "/oauth/authorize" && request.QueryString["redirect_uri"] != null)
                     { status = 302; location = request.QueryString["redirect_uri"] + "#access_token=fb-" + NewId() + "&expires_in=0"; }
                     else if (path == "/logout.php") { status = 302; location = request.QueryString["next"] ?? prefix; }
@@ -163,14 +169,14 @@ namespace SocialNetworks
             return m.Success ? Uri.UnescapeDataString(m.Groups[1].Value) : "";
         }
 
-        /// <summary>The text fields of a multipart form (files are read and dropped).</summary>
+        /// <summary>The fields of a multipart form (a file's bytes in Base64).</summary>
         private static NameValueCollection ReadMultipart(HttpListenerRequest request)
         {
             NameValueCollection form = new NameValueCollection();
             string text;
             using (StreamReader reader = new StreamReader(request.InputStream, Encoding.GetEncoding("ISO-8859-1"))) text = reader.ReadToEnd();
             foreach (Match m in Regex.Matches(text, "Content-Disposition: form-data; name=\"([^\"]+)\"(; filename=\"[^\"]*\")?[^\\r]*\\r\\n(?:[^\\r]+\\r\\n)*\\r\\n(.*?)\\r\\n--", RegexOptions.Singleline))
-                form[m.Groups[1].Value] = m.Groups[2].Success && m.Groups[2].Length > 0 ? "(file)" : Encoding.UTF8.GetString(Encoding.GetEncoding("ISO-8859-1").GetBytes(m.Groups[3].Value));
+                form[m.Groups[1].Value] = m.Groups[2].Success && m.Groups[2].Length > 0 ? Convert.ToBase64String(Encoding.GetEncoding("ISO-8859-1").GetBytes(m.Groups[3].Value)) : Encoding.UTF8.GetString(Encoding.GetEncoding("ISO-8859-1").GetBytes(m.Groups[3].Value));
             return form;
         }
 
@@ -244,6 +250,11 @@ namespace SocialNetworks
             JObject created = new JObject { { "id", owner.Fb + "_" + NewId() }, { "from", From(Me) } };
             if (owner != Me) created["to"] = new JObject { { "data", new JArray(From(owner)) } };
             created["message"] = form["message"] ?? form["description"] ?? "";
+            if (type == "photo" && form["source"] != null)
+            {
+                FacebookPhotos[(string)created["id"]] = Convert.FromBase64String(form["source"]);
+                created["picture"] = prefix + created["id"] + "/picture";
+            }
             foreach (string key in new[] { "picture", "link", "name", "caption", "description", "location", "start_time", "end_time", "subject" })
                 if (form[key] != null) created[key] = form[key];
             if (type == "note" && form["subject"] != null) created["name"] = form["subject"];

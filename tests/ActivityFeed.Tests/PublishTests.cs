@@ -1,0 +1,150 @@
+using System;
+using System.Collections.Generic;
+using System.Drawing;
+using System.Drawing.Imaging;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using System.Windows.Forms;
+using ActivityFeed.Base;
+using ActivityFeed.Forms;
+using ActivityFeed.Forms.AttachmentPanels;
+using DevExpress.XtraEditors;
+using Newtonsoft.Json.Linq;
+using Xunit;
+
+namespace ActivityFeed.Tests
+{
+    [Collection("networks")]
+    public class PublishTests
+    {
+        private readonly NetworksFixture networks;
+
+        public PublishTests(NetworksFixture networks)
+        {
+            this.networks = networks;
+        }
+
+        /// <summary>
+        /// Runs the steps inside the dialog that the feed's publish bar opens (its ShowDialog
+        /// returns once the steps close it); an exception of the steps is thrown here.
+        /// </summary>
+        private static void InDialog<T>(FeedHost host, string snKey, Action<T> steps) where T : Form
+        {
+            Exception failure = null;
+            host.Window.BeginInvoke(new MethodInvoker(() =>
+            {
+                T form = null;
+                try
+                {
+                    host.WaitFor(() => (form = Application.OpenForms.OfType<T>().FirstOrDefault(f => f.Visible)) != null);
+                    steps(form);
+                }
+                catch (Exception e) { failure = e; }
+                finally { if (form != null && !form.IsDisposed) form.Close(); }
+            }));
+            host.Feed.PublishForm(snKey);
+            if (failure != null) throw new Exception(failure.Message + Environment.NewLine + host.Log, failure);
+        }
+
+        private static object Attachment(InteractionFormBase form)
+        {
+            return typeof(InteractionFormBase).GetProperty("AttachmentControl", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(form);
+        }
+
+        [Fact]
+        public void FacebookLinkPhotoAndEventFromThePublishFormAppearInTheNextFeedPage()
+        {
+            using (FeedHost host = new FeedHost("<SHOWOWNACTIVITIES>2</SHOWOWNACTIVITIES>"))
+            {
+                Assert.True(host.Run(host.Feed.ExtConnectFacebook), host.Log);
+                string photoFile = Path.Combine(host.DataPath, "beach.png");
+                using (Bitmap bitmap = new Bitmap(8, 8)) bitmap.Save(photoFile, ImageFormat.Png);
+                InDialog<InteractionFormPublishToFacebook>(host, "fb", form =>
+                {
+                    TextEdit subject = FeedHost.FormField<TextEdit>(form, "tbSubject");
+                    FeedHost.Click(form, "btnLink_Click");
+                    AttachmentLink link = (AttachmentLink)Attachment(form);
+                    FeedHost.FormField<TextEdit>(link, "teUrl").Text = "http://example.org/trip";
+                    subject.Text = "Our trip report";
+                    FeedHost.Click(form, "btnSend_Click");
+                    Assert.Contains("Success", host.CloseMessageBox());
+
+                    // The photo panel lists the user's albums from the server; the file is the one the file dialog gave.
+                    FeedHost.Click(form, "btnPhoto_Click");
+                    AttachmentPhoto photoPanel = (AttachmentPhoto)Attachment(form);
+                    CheckedListBoxControl albums = FeedHost.FormField<CheckedListBoxControl>(photoPanel, "clAlbums");
+                    Assert.True(host.WaitFor(() => albums.Items.Count > 1), host.Log);
+                    albums.SetItemChecked(((List<ActivityFeed.SocialNetworks.Facebook.FacebookAlbum>)albums.DataSource).FindIndex(a => a.ItemName == "Wall photos"), true);
+                    typeof(AttachmentPhoto).GetProperty("PhotoBitmapPath").SetValue(photoPanel, photoFile);
+                    photoPanel.peImage.Image = Image.FromFile(photoFile);
+                    subject.Text = "At the beach";
+                    FeedHost.Click(form, "btnSend_Click");
+                    Assert.Contains("Success", host.CloseMessageBox());
+
+                    FeedHost.Click(form, "btnEvent_Click");
+                    AttachmentEvent party = (AttachmentEvent)Attachment(form);
+                    FeedHost.FormField<TextEdit>(party, "teEventName").Text = "Summer party";
+                    FeedHost.FormField<TextEdit>(party, "teLocation").Text = "Harbour";
+                    FeedHost.FormField<DateEdit>(party, "dateStart").DateTime = DateTime.Today.AddDays(3);
+                    FeedHost.FormField<TimeEdit>(party, "timeStart").Time = DateTime.Today.AddHours(18);
+                    FeedHost.FormField<DateEdit>(party, "dateEnd").DateTime = DateTime.Today.AddDays(3);
+                    FeedHost.FormField<TimeEdit>(party, "timeEnd").Time = DateTime.Today.AddHours(23);
+                    subject.Text = "Bring your friends";
+                    FeedHost.Click(form, "btnSend_Click");
+                    Assert.Contains("Success", host.CloseMessageBox());
+                });
+
+                JArray posts = (JArray)host.Run(() => networks.Held)["facebookPosts"];
+                Assert.Contains(posts, p => (string)p["type"] == "link" && (string)p["link"] == "http://example.org/trip" && (string)p["message"] == "Our trip report");
+                JToken photo = posts.Single(p => (string)p["type"] == "photo" && (string)p["message"] == "At the beach");
+                using (System.Net.WebClient client = new System.Net.WebClient())
+                    Assert.Equal(File.ReadAllBytes(photoFile), host.Run(() => client.DownloadData((string)photo["picture"])));
+                Assert.Contains(posts, p => (string)p["type"] == "event" && (string)p["name"] == "Summer party" && (string)p["location"] == "Harbour");
+                host.Call("MenuItemUpdateActivitiesFB_Click", null, null);
+                Assert.True(host.WaitFor(() => host.Html.Contains("Our trip report") && host.Html.Contains((string)photo["picture"]) && host.Html.Contains("Summer party")), host.Html);
+            }
+        }
+
+        [Fact]
+        public void TwitterStatusFromThePublishBarAppearsInTheFeedPage()
+        {
+            using (FeedHost host = new FeedHost(""))
+            {
+                Assert.True(host.Run(host.Feed.ExtConnectTwitter), host.Log);
+                InDialog<InteractionFormSetStatus>(host, "tw", form =>
+                {
+                    form.Status = "Off to the conference";
+                    FeedHost.Click(form, "btnSend_Click");
+                    Assert.Contains("Successfully published to Twitter.", host.CloseMessageBox());
+                });
+                Assert.Contains(host.Run(() => networks.Held)["tweets"], t => (string)t["text"] == "Off to the conference");
+                // The publish bar refreshes the Twitter feed once its dialog has closed.
+                host.SelectTab("tabTW");
+                Assert.True(host.WaitFor(() => host.Html.Contains("Off to the conference")), host.Log);
+            }
+        }
+
+        [Fact]
+        public void LinkedInAndTwitterLogOut()
+        {
+            using (FeedHost host = new FeedHost(""))
+            {
+                Assert.True(host.Run(host.Feed.ExtConnectLinkedIn), host.Log);
+                Assert.True(host.Run(host.Feed.ExtConnectTwitter), host.Log);
+                Assert.True(host.WaitFor(() => (host.Feed.SocialNetworkMap["li"].GetContactListWithoutWebRequest() ?? new List<Account>()).Count > 1
+                    && host.Feed.SocialNetworkMap["tw"].GetContactListWithoutWebRequest().Count > 1), host.Log);
+                Assert.True(File.Exists(Path.Combine(host.DataPath, "cookieLi")) && File.Exists(Path.Combine(host.DataPath, "cookieTw")));
+
+                host.Call("MenuItemLogoutLI_Click", null, null);
+                host.Call("MenuItemLogoutTW_Click", null, null);
+                Assert.False(host.Feed.ExtGetConnectedStatusLinkedIn());
+                Assert.False(host.Feed.ExtGetConnectedStatusTwitter());
+                Assert.False(File.Exists(Path.Combine(host.DataPath, "cookieLi")));
+                Assert.False(File.Exists(Path.Combine(host.DataPath, "cookieTw")));
+                Assert.Null(host.Feed.SocialNetworkMap["li"].GetContactListWithoutWebRequest());
+                Assert.Empty(host.Feed.SocialNetworkMap["tw"].GetContactListWithoutWebRequest());
+            }
+        }
+    }
+}
