@@ -18,6 +18,9 @@ namespace Client
     {
         readonly ActivityFeedForm feed;
 
+        /// <summary>The feed control, for the pages that hand it the contact views' requests.</summary>
+        public ActivityFeedForm Feed { get { return feed; } }
+
         public string ModuleName { get { return "ActivityFeed"; } }
         public string DisplayName { get { return "Social"; } }
 

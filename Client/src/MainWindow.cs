@@ -63,10 +63,11 @@ namespace Client
             notes.Copy += delegate { Edit(box => box.Copy()); };
             notes.Paste += delegate { Edit(box => box.Paste()); };
             Add(notes);
-            Add(new ModuleContacts());
+            FeedPage social = App.Instance.CurrentLocalConfig.AllowSocial ? new FeedPage() : null;
+            Add(new ModuleContacts(social == null ? null : social.Feed));
 
-            if (App.Instance.CurrentLocalConfig.AllowSocial)
-                Add(new FeedPage());
+            if (social != null)
+                Add(social);
             if (!App.Instance.CurrentLocalConfig.AllowEmail)
                 return;
             ModuleEmail email = new ModuleEmail();

@@ -1,5 +1,7 @@
 using System;
+using System.Linq;
 using System.Resources;
+using ActivityFeed.Forms;
 using System.Windows.Forms;
 using BLL;
 using ContactControls;
@@ -12,20 +14,27 @@ namespace Client
 {
     /// <summary>
     /// The contacts page: hosts the contact list (grid and cards) and the split view, one shown at a
-    /// time, with new, edit and delete on its ribbon page.
+    /// time, with new, edit and delete on its ribbon page. With the activity feed, the split view
+    /// shows the focused contact's network info from the feed, and the page links the contact with
+    /// a network account through the feed's merge dialog.
     /// </summary>
     public class ModuleContacts : UserControl, IRibbonPage
     {
         static readonly ResourceManager strings = new ResourceManager("StandardModules.Resources", typeof(ModuleToday).Assembly);
         readonly ContactGridView grid = new ContactGridView();
         readonly ContactSplitView split = new ContactSplitView();
+        readonly ActivityFeedForm feed;
         ContactBaseView view;
 
         public string ModuleName { get { return "ModuleContacts"; } }
         public string DisplayName { get { return "Contacts"; } }
 
-        public ModuleContacts()
+        public ModuleContacts(ActivityFeedForm feed)
         {
+            this.feed = feed;
+            if (feed != null)
+                split.SocialUserInfosNeeded += delegate(object s, ActivityFeed.Base.Observer.ObserverEventArgs e) {
+                    split.SetSocialUserInfo(feed.GetUserInfo(e.Params.Values.Cast<string>().ToList())); };
             foreach (ContactBaseView v in new ContactBaseView[] { grid, split })
             {
                 v.Dock = DockStyle.Fill;
@@ -57,6 +66,26 @@ namespace Client
             Button(group, "MOD_FUNC_EDITCONTACT", delegate {
                 if (view.FocusedContact != null) { Dialogs.EditContact(view.FocusedContact); view.ReloadData(); } });
             Button(group, "MOD_FUNC_DELCONTACT", delegate { view.DeleteSelectedContacts(); });
+            if (feed == null)
+                return;
+            RibbonPageGroup link = new RibbonPageGroup(strings.GetString("SN_MOD_FUNC_CONNECT_ACCOUNT"));
+            ribbonPage.Groups.Add(link);
+            Link(link, "SN_MOD_FUNC_FACEBOOK_MENU", feed.ExtGetFacebookUserIdByDialog, (c, id) => c.FacebookId = id);
+            Link(link, "SN_MOD_FUNC_LINKEDIN_MENU", feed.ExtGetLinkedInUserIdByDialog, (c, id) => c.LinkedinId = id);
+            Link(link, "SN_MOD_FUNC_TWITTER_MENU", feed.ExtGetTwitterUserIdByDialog, (c, id) => c.TwitterId = id);
+        }
+
+        /// <summary>A button linking the focused contact with the account chosen in the feed's dialog.</summary>
+        void Link(RibbonPageGroup group, string key, Func<FolderContactItem, string> dialog, Action<FolderContactItem, string> store)
+        {
+            Button(group, key, delegate {
+                FolderContactItem contact = view.FocusedContact;
+                string id = contact == null ? null : dialog(contact);
+                if (id == null)
+                    return;
+                store(contact, id);
+                contact.Save();
+                view.ReloadData(); });
         }
 
         static void Button(RibbonPageGroup group, string key, ItemClickEventHandler click)

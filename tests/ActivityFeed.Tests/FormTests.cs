@@ -5,8 +5,6 @@ using System.Linq;
 using System.Windows.Forms;
 using ActivityFeed.Base;
 using ActivityFeed.Forms;
-using BLL;
-using DevExpress.Xpo;
 using DevExpress.XtraEditors;
 using Xunit;
 
@@ -35,33 +33,6 @@ namespace ActivityFeed.Tests
                 catch { form.Close(); throw; }
             };
             timer.Start();
-        }
-
-        [Fact]
-        public void AccountLinkedWithAContactThroughTheMergeDialogStaysLinked()
-        {
-            using (FeedHost host = new FeedHost(""))
-            {
-                Assert.True(host.Run(host.Feed.ExtConnectFacebook), host.Log);
-                Assert.True(host.WaitFor(() => (host.Feed.SocialNetworkMap["fb"].GetContactListWithoutWebRequest() ?? new List<Account>()).Count > 1), host.Log);
-                FolderContactItem tom = new FolderContactItem(new Session()) { Firstname = "Tom", Lastname = "Lee" };
-                host.Feed.d += delegate { host.Feed.PimeroContacts = new List<FolderContactItem> { tom }; };
-                List<string> offered = null;
-                WhenShown<UserMergeForm>(form =>
-                {
-                    ListBox accounts = FeedHost.FormField<ListBox>(form, "accountList");
-                    offered = accounts.Items.Cast<Account>().Select(a => a.UserID).ToList();
-                    accounts.SelectedIndex = offered.IndexOf("100002");
-                    WhenShown<UserMergeConfirmForm>(confirm => FeedHost.Click(confirm, "simpleButton1_Click"));
-                    FeedHost.Click(form, "Link_Click");
-                });
-
-                Assert.Equal("100002", host.Feed.ExtGetFacebookUserIdByDialog(tom));
-                Assert.Equal(new[] { "100002" }, offered);
-                Account linked = host.Feed.SocialNetworkMap["fb"].GetUser("100002");
-                Assert.Equal(tom.OID.ToString(), linked.GartarelID);
-                Assert.True(linked.Connected);
-            }
         }
 
         [Fact]

@@ -15,7 +15,7 @@ namespace Client.Tests
     public class ClientTests
     {
         /// <summary>Answers the next dialog that opens: fills its text fields in order and presses OK.</summary>
-        static void Answer(params string[] texts)
+        internal static void Answer(params string[] texts)
         {
             Timer timer = new Timer { Interval = 100 };
             timer.Tick += delegate
@@ -32,7 +32,7 @@ namespace Client.Tests
             timer.Start();
         }
 
-        static void LogInAs(string login, string password)
+        internal static void LogInAs(string login, string password)
         {
             Answer(login, password);
             Assert.True(Program.LogIn(App.Instance));

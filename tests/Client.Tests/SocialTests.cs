@@ -1,0 +1,98 @@
+using System;
+using System.Collections.Generic;
+using System.Diagnostics;
+using System.Linq;
+using System.Windows.Forms;
+using ActivityFeed.Base;
+using ActivityFeed.Forms;
+using ActivityFeed.Tests;
+using BLL;
+using ContactControls;
+using DevExpress.Data.Filtering;
+using DevExpress.XtraBars;
+using DevExpress.XtraBars.Ribbon;
+using Xunit;
+
+namespace Client.Tests
+{
+    /// <summary>The feed page and the contacts page as the main window joins them, against the networks' stand-in.</summary>
+    [Collection("client")]
+    public class SocialTests : IClassFixture<NetworksFixture>
+    {
+        static IEnumerable<Control> All(Control control)
+        {
+            return control.Controls.Cast<Control>().SelectMany(c => new[] { c }.Concat(All(c)));
+        }
+
+        static bool WaitFor(Func<bool> condition)
+        {
+            for (Stopwatch watch = Stopwatch.StartNew(); !condition() && watch.ElapsedMilliseconds < 20000; System.Threading.Thread.Sleep(50))
+                Application.DoEvents();
+            return condition();
+        }
+
+        /// <summary>Runs the action on the form of type T once it is shown (the feed's dialogs are modal).</summary>
+        static void WhenShown<T>(Action<T> action) where T : Form
+        {
+            Timer timer = new Timer { Interval = 100 };
+            timer.Tick += delegate
+            {
+                T form = Application.OpenForms.OfType<T>().FirstOrDefault(f => f.Visible);
+                if (form == null)
+                    return;
+                timer.Dispose();
+                action(form);
+            };
+            timer.Start();
+        }
+
+        [Fact]
+        public void ContactsPageLinksTheFocusedContactWithTheAccountChosenInTheFeedsDialog()
+        {
+            if (App.Instance.GetActingUser(App.Instance.GetAppSession()) == null)
+                ClientTests.LogInAs("zoe", "pw");
+            ClientTests.Answer("Tom", "Lee", "", "");
+            Assert.True(Dialogs.EditContact(null));
+            FolderContactItem tom = App.Instance.GetAppSession().FindObject<FolderContactItem>(CriteriaOperator.Parse("Lastname = 'Lee'"));
+            App.Instance.CurrentLocalConfig.AllowSocial = true;
+            try
+            {
+                using (MainWindow window = new MainWindow())
+                {
+                    window.Show();
+                    RibbonControl ribbon = window.Controls.OfType<RibbonControl>().Single();
+                    ribbon.SelectedPage = ribbon.Pages[3];
+                    Application.DoEvents();
+                    ActivityFeedForm feed = All(window).OfType<ActivityFeedForm>().Single();
+                    System.Threading.Tasks.Task<bool> connect = System.Threading.Tasks.Task.Run(() => feed.ExtConnectFacebook());
+                    Assert.True(WaitFor(() => connect.IsCompleted) && connect.Result);
+                    Assert.True(WaitFor(() => (feed.SocialNetworkMap["fb"].GetContactListWithoutWebRequest() ?? new List<Account>()).Count > 1));
+                    All(window).OfType<ContactGridView>().Single().SetFocusedContact(tom);
+
+                    List<string> offered = null;
+                    WhenShown<UserMergeForm>(form =>
+                    {
+                        ListBox accounts = FeedHost.FormField<ListBox>(form, "accountList");
+                        offered = accounts.Items.Cast<Account>().Select(a => a.UserID).ToList();
+                        accounts.SelectedIndex = offered.IndexOf("100002");
+                        WhenShown<UserMergeConfirmForm>(confirm => FeedHost.Click(confirm, "simpleButton1_Click"));
+                        FeedHost.Click(form, "Link_Click");
+                    });
+                    ribbon.Pages[3].Groups["Connect with"].ItemLinks.Cast<BarItemLink>().Single(l => l.Caption == "Facebook").Item.PerformClick();
+
+                    Assert.Equal(new[] { "100002" }, offered);
+                    tom.Reload();
+                    Assert.Equal("100002", tom.FacebookId);
+                    Account linked = feed.SocialNetworkMap["fb"].GetUser("100002");
+                    Assert.Equal(tom.OID.ToString(), linked.GartarelID);
+                    Assert.True(linked.Connected);
+                    window.Close();
+                }
+            }
+            finally
+            {
+                App.Instance.CurrentLocalConfig.AllowSocial = false;
+            }
+        }
+    }
+}
