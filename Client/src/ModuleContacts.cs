@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.Linq;
 using System.Resources;
 using ActivityFeed.Forms;
@@ -68,31 +69,51 @@ namespace Client
             Button(group, "MOD_FUNC_DELCONTACT", delegate { view.DeleteSelectedContacts(); });
             if (feed == null)
                 return;
-            RibbonPageGroup link = new RibbonPageGroup(strings.GetString("SN_MOD_FUNC_CONNECT_ACCOUNT"));
-            ribbonPage.Groups.Add(link);
-            Link(link, "SN_MOD_FUNC_FACEBOOK_MENU", feed.ExtGetFacebookUserIdByDialog, (c, id) => c.FacebookId = id);
-            Link(link, "SN_MOD_FUNC_LINKEDIN_MENU", feed.ExtGetLinkedInUserIdByDialog, (c, id) => c.LinkedinId = id);
-            Link(link, "SN_MOD_FUNC_TWITTER_MENU", feed.ExtGetTwitterUserIdByDialog, (c, id) => c.TwitterId = id);
+            RibbonPageGroup comm = new RibbonPageGroup(strings.GetString("MOD_GROUP_COMM"));
+            ribbonPage.Groups.Add(comm);
+            Network(comm, "SN_MOD_FUNC_FACEBOOK_MENU", feed.ExtGetFacebookUserIdByDialog, c => c.FacebookId, (c, id) => c.FacebookId = id,
+                "SN_MOD_FUNC_FB_TOWALL", feed.ExtSendFacebookMessageToWall, feed.ExtGoToAccountWebsiteFacebook);
+            Network(comm, "SN_MOD_FUNC_LINKEDIN_MENU", feed.ExtGetLinkedInUserIdByDialog, c => c.LinkedinId, (c, id) => c.LinkedinId = id,
+                "SN_MOD_FUNC_SEND_PRIVATE_MSG", feed.ExtSendMessageToLinkedInUser, feed.ExtGoToAccountWebsiteLinkedIn);
+            Network(comm, "SN_MOD_FUNC_TWITTER_MENU", feed.ExtGetTwitterUserIdByDialog, c => c.TwitterId, (c, id) => c.TwitterId = id,
+                "SN_MOD_FUNC_SEND_DIRECT_MSG", feed.ExtSendTwitterDirectMessage, feed.ExtGoToAccountWebsiteTwitter);
         }
 
-        /// <summary>A button linking the focused contact with the account chosen in the feed's dialog.</summary>
-        void Link(RibbonPageGroup group, string key, Func<FolderContactItem, string> dialog, Action<FolderContactItem, string> store)
+        /// <summary>
+        /// A network's menu: link the focused contact with the account chosen in the feed's dialog,
+        /// send to the selected contacts' accounts through the feed's form, open the focused
+        /// contact's account website, remove the contact's account.
+        /// </summary>
+        void Network(RibbonPageGroup group, string key, Func<FolderContactItem, string> dialog, Func<FolderContactItem, string> get,
+            Action<FolderContactItem, string> store, string send, Action<List<string>> sendTo, Action<string> website)
         {
-            Button(group, key, delegate {
+            BarSubItem menu = new BarSubItem(group.Ribbon.Manager, strings.GetString(key));
+            group.ItemLinks.Add(menu);
+            Button(group, "SN_MOD_FUNC_CONNECT_ACCOUNT", Store(dialog, store), menu);
+            Button(group, send, delegate { sendTo(view.SelectedContacts.Select(get).ToList()); }, menu);
+            Button(group, "SN_MOD_FUNC_ACCOUNT_WEBSITE", delegate {
+                if (view.FocusedContact != null && !string.IsNullOrEmpty(get(view.FocusedContact))) website(get(view.FocusedContact)); }, menu);
+            Button(group, "SN_MOD_FUNC_DETACH_ACCOUNT", Store(c => "", store), menu);
+        }
+
+        /// <summary>Stores the id the function gives for the focused contact (none: nothing) as its account.</summary>
+        ItemClickEventHandler Store(Func<FolderContactItem, string> dialog, Action<FolderContactItem, string> store)
+        {
+            return delegate {
                 FolderContactItem contact = view.FocusedContact;
                 string id = contact == null ? null : dialog(contact);
                 if (id == null)
                     return;
                 store(contact, id);
                 contact.Save();
-                view.ReloadData(); });
+                view.ReloadData(); };
         }
 
-        static void Button(RibbonPageGroup group, string key, ItemClickEventHandler click)
+        static void Button(RibbonPageGroup group, string key, ItemClickEventHandler click, BarSubItem menu = null)
         {
             BarButtonItem item = new BarButtonItem(group.Ribbon.Manager, strings.GetString(key));
             item.ItemClick += click;
-            group.ItemLinks.Add(item);
+            (menu == null ? group.ItemLinks : menu.ItemLinks).Add(item);
         }
 
         public void LoadLayout(string pathToUserSettingsDir) { grid.LoadLayout(pathToUserSettingsDir); split.LoadLayout(pathToUserSettingsDir); }

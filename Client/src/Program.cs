@@ -20,6 +20,11 @@ namespace Client
         {
             Application.EnableVisualStyles();
             Application.SetCompatibleTextRenderingDefault(false);
+            // Only this thread gets the window's context: under Mono any thread making a control (the
+            // feed's message boxes on worker threads) would get one posting here, and a web request that
+            // this thread waits for, resumed on such a thread, then waits for this thread.
+            WindowsFormsSynchronizationContext.AutoInstall = false;
+            System.Threading.SynchronizationContext.SetSynchronizationContext(new WindowsFormsSynchronizationContext());
             App.DatabaseMode = App.DatabaseModes.FirebirdServerDB;
             if (!File.Exists(Path.Combine(App.DataDir, "session")))
             {

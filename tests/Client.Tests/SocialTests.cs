@@ -11,6 +11,8 @@ using ContactControls;
 using DevExpress.Data.Filtering;
 using DevExpress.XtraBars;
 using DevExpress.XtraBars.Ribbon;
+using DevExpress.XtraEditors;
+using Newtonsoft.Json.Linq;
 using Xunit;
 
 namespace Client.Tests
@@ -19,6 +21,13 @@ namespace Client.Tests
     [Collection("client")]
     public class SocialTests : IClassFixture<NetworksFixture>
     {
+        readonly NetworksFixture networks;
+
+        public SocialTests(NetworksFixture networks)
+        {
+            this.networks = networks;
+        }
+
         static IEnumerable<Control> All(Control control)
         {
             return control.Controls.Cast<Control>().SelectMany(c => new[] { c }.Concat(All(c)));
@@ -47,7 +56,7 @@ namespace Client.Tests
         }
 
         [Fact]
-        public void ContactsPageLinksTheFocusedContactWithTheAccountChosenInTheFeedsDialog()
+        public void ContactsPageLinksTheFocusedContactWithAnAccountAndPostsToItsWall()
         {
             if (App.Instance.GetActingUser(App.Instance.GetAppSession()) == null)
                 ClientTests.LogInAs("zoe", "pw");
@@ -78,7 +87,9 @@ namespace Client.Tests
                         WhenShown<UserMergeConfirmForm>(confirm => FeedHost.Click(confirm, "simpleButton1_Click"));
                         FeedHost.Click(form, "Link_Click");
                     });
-                    ribbon.Pages[3].Groups["Connect with"].ItemLinks.Cast<BarItemLink>().Single(l => l.Caption == "Facebook").Item.PerformClick();
+                    BarSubItem facebook = (BarSubItem)ribbon.Pages[3].Groups["Communicate"].ItemLinks.Cast<BarItemLink>().Single(l => l.Caption == "Facebook").Item;
+                    Func<string, BarItem> menu = caption => facebook.ItemLinks.Cast<BarItemLink>().Single(l => l.Caption == caption).Item;
+                    menu("Connect with").PerformClick();
 
                     Assert.Equal(new[] { "100002" }, offered);
                     tom.Reload();
@@ -86,6 +97,23 @@ namespace Client.Tests
                     Account linked = feed.SocialNetworkMap["fb"].GetUser("100002");
                     Assert.Equal(tom.OID.ToString(), linked.GartarelID);
                     Assert.True(linked.Connected);
+
+                    // The wall post goes through the feed's form to the linked account's wall.
+                    Form wall = null;
+                    WhenShown<InteractionFormPublishToFacebook>(form =>
+                    {
+                        wall = form;
+                        FeedHost.FormField<TextEdit>(form, "tbSubject").Text = "Happy birthday, Tom";
+                        FeedHost.Click(form, "btnSend_Click");
+                    });
+                    menu("Create wall post").PerformClick();
+                    Form box = null;
+                    Assert.True(WaitFor(() => (box = Application.OpenForms.Cast<Form>().FirstOrDefault(f => f.GetType().Name == "MessageBoxForm")) != null));
+                    box.BeginInvoke(new MethodInvoker(box.Close));
+                    System.Threading.Tasks.Task<JObject> held = System.Threading.Tasks.Task.Run(() => networks.Held);
+                    Assert.True(WaitFor(() => held.IsCompleted));
+                    Assert.Contains(held.Result["facebookPosts"], p => (string)p["message"] == "Happy birthday, Tom" && (string)p["to"]["data"][0]["id"] == "100002");
+                    wall.Close();
                     window.Close();
                 }
             }
