@@ -161,6 +161,33 @@ namespace ActivityFeed.Tests
             return typeof(ActivityFeedForm).GetProperty(name, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(Feed);
         }
 
+        /// <summary>
+        /// Opens a form of type T through the call and runs the steps on it once it is shown (the
+        /// feed's dialogs are modal; a form that is not returns at once, and the steps are waited
+        /// for); the form is closed in any case, and a failure of the steps is thrown here.
+        /// </summary>
+        public static void InDialog<T>(Action open, Action<T> steps) where T : Form
+        {
+            Exception failure = null;
+            bool done = false;
+            Timer timer = new Timer { Interval = 100 };
+            timer.Tick += delegate
+            {
+                T form = Application.OpenForms.OfType<T>().FirstOrDefault(f => f.Visible);
+                if (form == null) return;
+                timer.Dispose();
+                try { steps(form); }
+                catch (Exception e) { failure = e; }
+                finally { done = true; if (!form.IsDisposed) form.Close(); }
+            };
+            timer.Start();
+            open();
+            for (Stopwatch watch = Stopwatch.StartNew(); !done && watch.ElapsedMilliseconds < 20000; System.Threading.Thread.Sleep(50))
+                Application.DoEvents();
+            Assert.True(done, typeof(T).Name + " was not shown");
+            if (failure != null) System.Runtime.ExceptionServices.ExceptionDispatchInfo.Capture(failure).Throw();
+        }
+
         /// <summary>A field of one of the feed's forms.</summary>
         public static T FormField<T>(object form, string name)
         {

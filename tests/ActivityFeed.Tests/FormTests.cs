@@ -20,21 +20,6 @@ namespace ActivityFeed.Tests
             this.networks = networks;
         }
 
-        /// <summary>Runs the action on the form of type T once the feed has shown it (its dialogs are modal).</summary>
-        private static void WhenShown<T>(Action<T> action) where T : Form
-        {
-            Timer timer = new Timer { Interval = 100 };
-            timer.Tick += delegate
-            {
-                T form = Application.OpenForms.OfType<T>().FirstOrDefault(f => f.Visible);
-                if (form == null) return;
-                timer.Dispose();
-                try { action(form); }
-                catch { form.Close(); throw; }
-            };
-            timer.Start();
-        }
-
         [Fact]
         public void OptionChangedInTheOptionsDialogIsSavedAndTakesEffect()
         {
@@ -43,12 +28,11 @@ namespace ActivityFeed.Tests
                 Assert.True(host.Run(host.Feed.ExtConnectFacebook), host.Log);
                 host.Feed.ExtCreateFacebookNote("Own", "Only shown when always shown");
                 Assert.True(host.WaitFor(() => host.Run(() => networks.Held)["facebookPosts"].Any(p => (string)p["message"] == "Only shown when always shown")));
-                WhenShown<UserOptionsForm>(form =>
+                FeedHost.InDialog<UserOptionsForm>(() => host.Call("MenuSettings_Click", null, null), form =>
                 {
                     FeedHost.FormField<RadioGroup>(form, "rgShowOwnActivities").SelectedIndex = UserOptions.SHOWOWNACTIVITIESOPTIONS.AlwaysShow;
                     FeedHost.Click(form, "btnOk_Click");
                 });
-                host.Call("MenuSettings_Click", null, null);
 
                 Assert.Contains("<SHOWOWNACTIVITIES>2</SHOWOWNACTIVITIES>", File.ReadAllText(Path.Combine(host.DataPath, "config", "userconfig.xml")));
                 host.Call("MenuItemUpdateActivitiesFB_Click", null, null);

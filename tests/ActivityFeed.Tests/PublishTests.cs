@@ -25,28 +25,6 @@ namespace ActivityFeed.Tests
             this.networks = networks;
         }
 
-        /// <summary>
-        /// Runs the steps inside the dialog that the feed's publish bar opens (its ShowDialog
-        /// returns once the steps close it); an exception of the steps is thrown here.
-        /// </summary>
-        private static void InDialog<T>(FeedHost host, string snKey, Action<T> steps) where T : Form
-        {
-            Exception failure = null;
-            host.Window.BeginInvoke(new MethodInvoker(() =>
-            {
-                T form = null;
-                try
-                {
-                    host.WaitFor(() => (form = Application.OpenForms.OfType<T>().FirstOrDefault(f => f.Visible)) != null);
-                    steps(form);
-                }
-                catch (Exception e) { failure = e; }
-                finally { if (form != null && !form.IsDisposed) form.Close(); }
-            }));
-            host.Feed.PublishForm(snKey);
-            if (failure != null) throw new Exception(failure.Message + Environment.NewLine + host.Log, failure);
-        }
-
         private static object Attachment(InteractionFormBase form)
         {
             return typeof(InteractionFormBase).GetProperty("AttachmentControl", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(form);
@@ -60,7 +38,7 @@ namespace ActivityFeed.Tests
                 Assert.True(host.Run(host.Feed.ExtConnectFacebook), host.Log);
                 string photoFile = Path.Combine(host.DataPath, "beach.png");
                 using (Bitmap bitmap = new Bitmap(8, 8)) bitmap.Save(photoFile, ImageFormat.Png);
-                InDialog<InteractionFormPublishToFacebook>(host, "fb", form =>
+                FeedHost.InDialog<InteractionFormPublishToFacebook>(() => host.Feed.PublishForm("fb"), form =>
                 {
                     TextEdit subject = FeedHost.FormField<TextEdit>(form, "tbSubject");
                     FeedHost.Click(form, "btnLink_Click");
@@ -112,7 +90,7 @@ namespace ActivityFeed.Tests
             using (FeedHost host = new FeedHost(""))
             {
                 Assert.True(host.Run(host.Feed.ExtConnectTwitter), host.Log);
-                InDialog<InteractionFormSetStatus>(host, "tw", form =>
+                FeedHost.InDialog<InteractionFormSetStatus>(() => host.Feed.PublishForm("tw"), form =>
                 {
                     form.Status = "Off to the conference";
                     FeedHost.Click(form, "btnSend_Click");

@@ -40,21 +40,6 @@ namespace Client.Tests
             return condition();
         }
 
-        /// <summary>Runs the action on the form of type T once it is shown (the feed's dialogs are modal).</summary>
-        static void WhenShown<T>(Action<T> action) where T : Form
-        {
-            Timer timer = new Timer { Interval = 100 };
-            timer.Tick += delegate
-            {
-                T form = Application.OpenForms.OfType<T>().FirstOrDefault(f => f.Visible);
-                if (form == null)
-                    return;
-                timer.Dispose();
-                action(form);
-            };
-            timer.Start();
-        }
-
         [Fact]
         public void ContactsPageLinksTheFocusedContactWithAnAccountAndPostsToItsWall()
         {
@@ -78,18 +63,16 @@ namespace Client.Tests
                     Assert.True(WaitFor(() => (feed.SocialNetworkMap["fb"].GetContactListWithoutWebRequest() ?? new List<Account>()).Count > 1));
                     All(window).OfType<ContactGridView>().Single().SetFocusedContact(tom);
 
+                    BarSubItem facebook = (BarSubItem)ribbon.Pages[3].Groups["Communicate"].ItemLinks.Cast<BarItemLink>().Single(l => l.Caption == "Facebook").Item;
+                    Func<string, BarItem> menu = caption => facebook.ItemLinks.Cast<BarItemLink>().Single(l => l.Caption == caption).Item;
                     List<string> offered = null;
-                    WhenShown<UserMergeForm>(form =>
+                    FeedHost.InDialog<UserMergeForm>(() => menu("Connect with").PerformClick(), form =>
                     {
                         ListBox accounts = FeedHost.FormField<ListBox>(form, "accountList");
                         offered = accounts.Items.Cast<Account>().Select(a => a.UserID).ToList();
                         accounts.SelectedIndex = offered.IndexOf("100002");
-                        WhenShown<UserMergeConfirmForm>(confirm => FeedHost.Click(confirm, "simpleButton1_Click"));
-                        FeedHost.Click(form, "Link_Click");
+                        FeedHost.InDialog<UserMergeConfirmForm>(() => FeedHost.Click(form, "Link_Click"), confirm => FeedHost.Click(confirm, "simpleButton1_Click"));
                     });
-                    BarSubItem facebook = (BarSubItem)ribbon.Pages[3].Groups["Communicate"].ItemLinks.Cast<BarItemLink>().Single(l => l.Caption == "Facebook").Item;
-                    Func<string, BarItem> menu = caption => facebook.ItemLinks.Cast<BarItemLink>().Single(l => l.Caption == caption).Item;
-                    menu("Connect with").PerformClick();
 
                     Assert.Equal(new[] { "100002" }, offered);
                     tom.Reload();
@@ -99,21 +82,17 @@ namespace Client.Tests
                     Assert.True(linked.Connected);
 
                     // The wall post goes through the feed's form to the linked account's wall.
-                    Form wall = null;
-                    WhenShown<InteractionFormPublishToFacebook>(form =>
+                    FeedHost.InDialog<InteractionFormPublishToFacebook>(() => menu("Create wall post").PerformClick(), form =>
                     {
-                        wall = form;
                         FeedHost.FormField<TextEdit>(form, "tbSubject").Text = "Happy birthday, Tom";
                         FeedHost.Click(form, "btnSend_Click");
+                        Form box = null;
+                        Assert.True(WaitFor(() => (box = Application.OpenForms.Cast<Form>().FirstOrDefault(f => f.GetType().Name == "MessageBoxForm")) != null));
+                        box.BeginInvoke(new MethodInvoker(box.Close));
                     });
-                    menu("Create wall post").PerformClick();
-                    Form box = null;
-                    Assert.True(WaitFor(() => (box = Application.OpenForms.Cast<Form>().FirstOrDefault(f => f.GetType().Name == "MessageBoxForm")) != null));
-                    box.BeginInvoke(new MethodInvoker(box.Close));
                     System.Threading.Tasks.Task<JObject> held = System.Threading.Tasks.Task.Run(() => networks.Held);
                     Assert.True(WaitFor(() => held.IsCompleted));
                     Assert.Contains(held.Result["facebookPosts"], p => (string)p["message"] == "Happy birthday, Tom" && (string)p["to"]["data"][0]["id"] == "100002");
-                    wall.Close();
                     window.Close();
                 }
             }
