@@ -86,7 +86,8 @@ namespace Server.Tests
             {
                 foreach (ICommunicationObject channel in new ICommunicationObject[] { annaClient.chatProxy, benClient, annaSecond })
                     if (channel != null) channel.Abort();
-                host.Abort();
+                // the host stays open until the run ends: Mono's net.tcp listener, closed while an accept
+                // is pending, throws on a pool thread and ends the whole test process
                 System.Transactions.Transaction.Current = null; // Mono's channel open leaves an ambient transaction behind
             }
         }
