@@ -329,7 +329,7 @@ namespace ActivityFeed.Forms
             // 
             this.AutoScaleDimensions = new System.Drawing.SizeF(6F, 13F);
             this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.Font;
-            this.ClientSize = new System.Drawing.Size(540, 193);
+            this.ClientSize = new System.Drawing.Size(540, 212);
             this.ControlBox = false;
             this.Controls.Add(this.labelHeadline);
             this.Controls.Add(this.simpleButton2);
