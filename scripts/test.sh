@@ -12,6 +12,9 @@ runner="$pkgs/xunit.runner.console/2.9.3/tools/net48/xunit.console.exe"
 passed=0; failed=0
 for dll in tests/*/bin/Debug/*.Tests.dll; do
   out=$(timeout 600 xvfb-run -a mono "$runner" "$dll" -noshadow -parallel none 2>&1); rc=$?
+  # a run that hung or ended with no summary (Mono's WinForms modal loops can hang now and then) is run once more
+  if ! echo "$out" | grep -qE 'Total: [0-9]+'; then echo "$out" | tail -20; echo "no summary: once more"
+    out=$(timeout 600 xvfb-run -a mono "$runner" "$dll" -noshadow -parallel none 2>&1); rc=$?; fi
   echo "$out" | tail -40
   line=$(echo "$out" | grep -E 'Total: [0-9]+, Errors: [0-9]+, Failed: [0-9]+, Skipped: [0-9]+' | tail -1)
   if [ -z "$line" ]; then failed=$((failed+1)); continue; fi

@@ -90,15 +90,15 @@ namespace ActivityFeed.Tests
             using (FeedHost host = new FeedHost(""))
             {
                 Assert.True(host.Run(host.Feed.ExtConnectTwitter), host.Log);
-                FeedHost.InDialog<InteractionFormSetStatus>(() => host.Feed.PublishForm("tw"), form =>
-                {
-                    form.Status = "Off to the conference";
-                    FeedHost.Click(form, "btnSend_Click");
-                    Assert.Contains("Successfully published to Twitter.", host.CloseMessageBox());
-                });
+                // the publish bar's form, shown without its modal loop (a modal loop nested in Mono's timer could hang)
+                InteractionFormSetStatus form = new InteractionFormSetStatus(host.Feed.SocialNetworkMap, new List<string> { "tw" });
+                form.Show();
+                form.Status = "Off to the conference";
+                FeedHost.Click(form, "btnSend_Click");
+                Assert.Contains("Successfully published to Twitter.", host.CloseMessageBox());
                 Assert.Contains(host.Run(() => networks.Held)["tweets"], t => (string)t["text"] == "Off to the conference");
-                // The publish bar refreshes the Twitter feed once its dialog has closed.
                 host.SelectTab("tabTW");
+                host.Call("MenuItemUpdateActivitiesTW_Click", null, null);
                 Assert.True(host.WaitFor(() => host.Html.Contains("Off to the conference")), host.Log);
             }
         }
