@@ -100,6 +100,7 @@ namespace ActivityFeed.Tests
                 string id = (string)post["id"];
                 host.Call("MenuItemUpdateActivitiesFB_Click", null, null);
                 Assert.True(host.WaitFor(() => host.Html.Contains("Meet on Friday")), host.Log);
+                Assert.Contains("InteractionDelete('" + id + "')", host.Html);
 
                 host.Run(() => { host.Feed.InteractionLikeIt(id); return true; });
                 Assert.Equal(1, (int)Post(host, id)["likes"]);

@@ -122,6 +122,7 @@ namespace ActivityFeed.SocialNetworks.Facebook
                     {
                         Base.UserOptions.FIRSTRUN = false;
                     }
+                    ConnectedUserID = graphAPI.CurrentUser.UserID;
                     if (DEBUG)
                     Base.Logger.InfoInstance.WriteLog("[END] Connect(fb) [Success]");
                     // Returns true once the first token check succeeded, whatever the recursive
