@@ -68,12 +68,7 @@ namespace Client
                     if (dialog.ShowDialog() != DialogResult.OK)
                         return false;
                     if (app.GetUsers(app.GetAppSession(), false).Count == 0)
-                    {
-                        User first = new User(app.GetAppSession());
-                        first.Login = dialog.Login;
-                        first.Password = dialog.Password;
-                        first.Save();
-                    }
+                        app.CreateUser(app.GetAppSession(), dialog.Login, dialog.Password);
                     app.Login(dialog.Login, dialog.Password);
                     if (app.GetActingUser(app.GetAppSession()) != null)
                         return true;

@@ -1171,6 +1171,31 @@ namespace BLL {
 				Trace.Tracer.WriteLine(e.ToString(), Trace.Tracer.MessageTypes.Error, null);
 			}
 		}
+		/// <summary>
+		/// Makes a user who owns a root folder holding a default appointment, task, note and contact
+		/// folder, named as the public ones of CreatePublicFolders; saved in session. The client's
+		/// first login and the setup wizard's new user are made here.
+		/// </summary>
+		public User CreateUser(Session session, string login, string password) {
+			User user = new User(session);
+			user.Login = login;
+			user.Password = password;
+			user.Save();
+
+			Folder root = new Folder(session);
+			root.Name = Resources.Strings.GENERAL_FOLDER;
+			root.Owner = user;
+			root.Save();
+			foreach (Folder folder in new Folder[] { new ApptFolder(session, Resources.Strings.DEF_FODER_CAL),
+					new TaskFolder(session, Resources.Strings.DEF_FODER_TASKS), new NoteFolder(session, Resources.Strings.DEF_FODER_NOTES),
+					new ContactFolder(session, Resources.Strings.EF_FODER_CONTACTS) }) {
+				folder.IsDefaultFolder = true;
+				folder.Owner = user;
+				root.Children.Add(folder);
+				folder.Save();
+			}
+			return user;
+		}
 		private void CreatePhoneNumberTypes() {
 			XPCollection<PhoneNumberType> pnt = new XPCollection<PhoneNumberType>(Instance.AppSession);
 			if (pnt.Count > 0) { return; }
