@@ -9,3 +9,7 @@ if [ -n "$need" ]; then
   apt-get update -qq
   DEBIAN_FRONTEND=noninteractive apt-get install -y -qq $need >/dev/null
 fi
+# Mono keeps the machine's registry (HKEY_CLASSES_ROOT, HKEY_LOCAL_MACHINE) under /etc/mono/registry and
+# makes a hive's folder when it is first read: every user may.
+mkdir -p /etc/mono/registry/ClassesRoot /etc/mono/registry/LocalMachine
+chmod 1777 /etc/mono/registry /etc/mono/registry/ClassesRoot /etc/mono/registry/LocalMachine

@@ -98,6 +98,8 @@ namespace EmailModule
         {
             tree.Dock = DockStyle.Fill;
             tree.HideSelection = false;
+            // the choice is kept: Mono clears the tree's selection when the dialog closes
+            tree.AfterSelect += delegate(object s, TreeViewEventArgs e) { selected = (string)e.Node.Tag; };
             Controls.Add(tree);
         }
 
@@ -126,9 +128,11 @@ namespace EmailModule
             }
         }
 
+        private string selected;
+
         public string SelectedFolderPath
         {
-            get { return tree.SelectedNode == null ? null : (string)tree.SelectedNode.Tag; }
+            get { return selected; }
         }
     }
 

@@ -119,8 +119,8 @@ namespace EmailModule
             bbi_archive.SuperTip = new SuperToolTip();
             bbi_archive.SuperTip.Items.AddTitle(moduleStrings["MOD_FUNC_TTT_ARCHIVE"]);
             bbi_archive.SuperTip.Items.Add(moduleStrings["MOD_FUNC_TT_ARCHIVE"]);
-            // bbi_archive gets a handler but no link in this method.
             bbi_archive.ItemClick += bbi_archive_ItemClick;
+            group_email.ItemLinks.Add(bbi_archive);
 
             // Funktion bbi_markAsRead
             bbi_markAsRead = new BarButtonItem(ribbonPage.Ribbon.Manager, moduleStrings["MOD_FUNC_MARKASREAD"]);
@@ -371,12 +371,15 @@ namespace EmailModule
             popupMenuEmail.ItemLinks.Add(bbi_quickRule);
             popupMenuEmail.ItemLinks.Add(bbi_save, true);
             popupMenuEmail.ItemLinks.Add(bbi_moveMails);
+            popupMenuEmail.ItemLinks.Add(bbi_archive);
             popupMenuEmail.ItemLinks.Add(bbi_delete, true);
             popupMenuEmail.ItemLinks.Add(bbi_restore);
             popupMenuEmail.ItemLinks.Add(bbi_pageSetup, true);
             popupMenuEmail.ItemLinks.Add(bbi_print);
             popUpPrint.ItemLinks.Add(bbi_printFull);
             popUpPrint.ItemLinks.Add(bbi_printAsText);
+            // a right click on a mail opens the menu
+            ribbonPage.Ribbon.Manager.SetPopupContextMenu(gridControl1, popupMenuEmail);
 
             // PopUp into Tree
             if (EmailApp.HasImapAccount)

@@ -221,8 +221,8 @@ namespace Rebex.Net
             get
             {
                 if (!Client.IsConnected) return ImapState.Disconnected;
-                if (!Client.IsAuthenticated) return ImapState.Connected;
-                return current != null && current.IsOpen ? ImapState.Selected : ImapState.Authenticated;
+                // logged in, with or without a folder selected: the client goes on using the session
+                return Client.IsAuthenticated ? ImapState.Authenticated : ImapState.Connected;
             }
         }
 

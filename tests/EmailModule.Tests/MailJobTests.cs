@@ -23,7 +23,7 @@ namespace EmailModule.Tests
     /// user "test" is a POP3 account, user "test2" an IMAP account, both sending over SMTP.
     /// </summary>
     [Collection("mail")]
-    public class MailJobTests
+    public partial class MailJobTests
     {
         const string PopAddress = "test@mail.test", ImapAddress = "test2@mail.test";
         static readonly TimeSpan Wait = TimeSpan.FromSeconds(60);
