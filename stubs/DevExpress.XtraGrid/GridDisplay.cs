@@ -268,7 +268,8 @@ namespace DevExpress.XtraGrid.Views.Grid
                 string text = column == null ? "" : view.GetRowCellDisplayText(h, column);
                 app.FillRectangle(cache, cell);
                 RowCellCustomDrawEventArgs args = new RowCellCustomDrawEventArgs(cache, content, app, h, column, value, text);
-                view.RaiseCustomDrawCell(args);
+                // the filler column of a view with no visible column is no cell of the view
+                if (column != null) view.RaiseCustomDrawCell(args);
                 if (!args.Handled) DrawCellValue(cache, app, content, column, value, args.DisplayText, h);
                 if (view.OptionsView.ShowVertLines) e.Graphics.DrawLine(Pens.Gainsboro, cell.Right - 1, cell.Top, cell.Right - 1, cell.Bottom - 1 - preview);
                 if (view.OptionsView.ShowHorzLines || preview > 0) e.Graphics.DrawLine(Pens.Gainsboro, cell.Left, cell.Bottom - 1, cell.Right - 1, cell.Bottom - 1);
@@ -427,6 +428,16 @@ namespace DevExpress.XtraGrid.Views.Grid
             if (value is bool && column != null && e.Button == MouseButtons.Left && view.OptionsBehavior.Editable && !view.OptionsBehavior.ReadOnly && column.OptionsColumn.AllowEdit && !column.OptionsColumn.ReadOnly)
             {
                 view.RaiseCellValueChanging(new CellValueChangedEventArgs(h, column, !(bool)value));
+                // a check column's editor toggles in place first, raising its item's CheckedChanged
+                DevExpress.XtraEditors.Repository.RepositoryItemCheckEdit check = column.ColumnEdit as DevExpress.XtraEditors.Repository.RepositoryItemCheckEdit;
+                if (check != null)
+                {
+                    using (DevExpress.XtraEditors.CheckEdit edit = new DevExpress.XtraEditors.CheckEdit { EditValue = value })
+                    {
+                        edit.SetRepositoryItem(check);
+                        edit.Checked = !(bool)value;
+                    }
+                }
                 view.SetRowCellValue(h, column, !(bool)value);
             }
         }

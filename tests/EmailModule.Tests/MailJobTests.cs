@@ -40,7 +40,7 @@ namespace EmailModule.Tests
             app.RulesList.Clear();
         }
 
-        static MailAccount Account(int nr, bool isImap, string address, string user)
+        internal static MailAccount Account(int nr, bool isImap, string address, string user)
         {
             MailAccount acc = new MailAccount
             {

@@ -82,7 +82,8 @@ namespace EmailModule.Rules
         {
             DataTable ds = new DataTable();
             ds.Columns.Add("Text", typeof(string));
-            ds.Columns.Add("Action", typeof(MailRuleAction.Actions));
+            // object column: Mono stores an enum-typed column as Int32, which SetAction would not find
+            ds.Columns.Add("Action", typeof(object));
 
             // Except move or copy option when it is an IMAP account
             if (!isImapAccount)

@@ -116,7 +116,9 @@ namespace EmailModule.Rules
         {
             DataTable tb = new DataTable();
             tb.Columns.Add("Text", typeof(string));
-            tb.Columns.Add("Field", typeof(MailRuleCondition.Fields));
+            // object columns keep the enum values themselves: Mono stores an enum-typed column as
+            // Int32, and SetCondition's SelectedValue = enum then finds no row
+            tb.Columns.Add("Field", typeof(object));
 
             tb.Rows.Add(new Object[] { MailRuleStrings.CON_SUBJECT, MailRuleCondition.Fields.Subject });
             tb.Rows.Add(new Object[] { MailRuleStrings.CON_FROM, MailRuleCondition.Fields.From });
@@ -185,7 +187,7 @@ namespace EmailModule.Rules
         {
             DataTable tb = new DataTable();
             tb.Columns.Add("Text", typeof(string));
-            tb.Columns.Add("Operator", typeof(MailRuleCondition.Operators));
+            tb.Columns.Add("Operator", typeof(object));
 
             tb.Rows.Add(new Object[] { MailRuleStrings.OP_YES, MailRuleCondition.Operators.Yes });
             tb.Rows.Add(new Object[] { MailRuleStrings.OP_NO, MailRuleCondition.Operators.No });
@@ -198,7 +200,7 @@ namespace EmailModule.Rules
         {
             DataTable tb = new DataTable();
             tb.Columns.Add("Text", typeof(string));
-            tb.Columns.Add("Operator", typeof(MailRuleCondition.Operators));
+            tb.Columns.Add("Operator", typeof(object));
 
             tb.Rows.Add(new Object[] { MailRuleStrings.OP_SMALLER, MailRuleCondition.Operators.SmallerThan });
             tb.Rows.Add(new Object[] { MailRuleStrings.OP_GREATER, MailRuleCondition.Operators.GreaterThan });
@@ -212,7 +214,7 @@ namespace EmailModule.Rules
         {
             DataTable tb = new DataTable();
             tb.Columns.Add("Text", typeof(string));
-            tb.Columns.Add("Operator", typeof(MailRuleCondition.Operators));
+            tb.Columns.Add("Operator", typeof(object));
 
             tb.Rows.Add(new Object[] { MailRuleStrings.OP_IS, MailRuleCondition.Operators.Is });
             tb.Rows.Add(new Object[] { MailRuleStrings.OP_ISNOT, MailRuleCondition.Operators.IsNot });
@@ -229,7 +231,7 @@ namespace EmailModule.Rules
         {
             DataTable tb = new DataTable();
             tb.Columns.Add("Text", typeof(string));
-            tb.Columns.Add("Operator", typeof(MailRuleCondition.Operators));
+            tb.Columns.Add("Operator", typeof(object));
 
             tb.Rows.Add(new Object[] { MailRuleStrings.OP_IS, MailRuleCondition.Operators.Is });
             tb.Rows.Add(new Object[] { MailRuleStrings.OP_ISNOT, MailRuleCondition.Operators.IsNot });

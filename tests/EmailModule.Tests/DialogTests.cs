@@ -1,0 +1,252 @@
+using System;
+using System.Collections.Generic;
+using System.Drawing;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using System.Windows.Forms;
+using DevExpress.XtraEditors;
+using DevExpress.XtraGrid;
+using DevExpress.XtraGrid.Views.Grid;
+using EmailModule.Rules;
+using Rebex.Mail;
+using Xunit;
+
+namespace EmailModule.Tests
+{
+    /// <summary>
+    /// The E-mail page's dialogs as the module opens them: the account list and its editor, the
+    /// rule list and editors, the mail window and the folder dialogs.
+    /// </summary>
+    [Collection("mail")]
+    public class DialogTests
+    {
+        readonly EmailApp app = EmailApp.Instance;
+        readonly MailAccount pop, imap;
+
+        public DialogTests(MailFixture fx)
+        {
+            pop = MailJobTests.Account(1001, false, "test@mail.test", "test");
+            imap = MailJobTests.Account(2001, true, "test2@mail.test", "test2");
+            app.ReloadAccountList();
+        }
+
+        [Fact]
+        public void AccountListOpensAndSetsTheDefaultAccount()
+        {
+            using (AccountList list = new AccountList(false))
+            {
+                list.Show();
+                GridControl grid = Find<GridControl>(list, "gridControlAccounts");
+                GridView view = (GridView)grid.MainView;
+                Assert.Equal(new[] { "IsDefault", "AccountName", "MailAddress", "IsImap" }, view.VisibleColumns.Select(c => c.FieldName));
+                list.Refresh();   // every cell painted through the list's own drawing
+                Application.DoEvents();
+
+                ClickCell(grid, Row(view, imap.AccountNr), 0);
+                Assert.True(Stored(imap).IsDefault);
+                Assert.False(Stored(pop).IsDefault);
+                ClickCell(grid, Row(view, pop.AccountNr), 0);
+                Assert.True(Stored(pop).IsDefault);
+                Assert.False(Stored(imap).IsDefault);
+            }
+        }
+
+        [Fact]
+        public void EditorChangesAnAccountAndItsReadReceipt()
+        {
+            using (AccountList list = new AccountList(false))
+            {
+                list.Show();
+                GridControl grid = Find<GridControl>(list, "gridControlAccounts");
+                ClickCell(grid, Row((GridView)grid.MainView, pop.AccountNr), 1);
+                WhenShown<Konto>(k =>
+                {
+                    Assert.Equal("test", k.tbAccountName.Text);
+                    k.tbAccountName.Text = "edited";
+                    k.chkRequestReadReceipt.Checked = true;
+                    Find<RadioButton>(k, "radioAlways").Checked = true;
+                    Find<SimpleButton>(k, "simpleButtonOk").PerformClick();
+                });
+                Find<SimpleButton>(list, "simpleButtonEdit").PerformClick();
+                Check();
+            }
+            MailAccount stored = Stored(pop);
+            Assert.Equal("edited", stored.AccountName);
+            Assert.True(stored.RequestReadReceipt);
+            Assert.Equal(MailAccount.receiptOptions.always, stored.RespondReadReceipt);
+        }
+
+        [Fact]
+        public void EachDialogShowsItsFields()
+        {
+            MailMessage msg = new MailMessage { Subject = "laid out", BodyText = "the body" };
+            msg.From.Add("boss@mail.test");
+            msg.To.Add("test@mail.test");
+            string file = Path.Combine(app.MailTemp, "dialog.eml");
+            msg.Save(file);
+            Email mail = new Email();
+            mail.ReadFromfile(file);
+            mail.AccountNr = pop.AccountNr;
+
+            using (MailDetailReadOnly f = new MailDetailReadOnly(pop, mail, null, msg, ""))
+            {
+                LaidOut(f, "labelSubject", "labelDate", "multiAddressLabelFrom", "multiAddressLabelTo", "richTextBox1");
+                Assert.Equal("laid out", Find<Label>(f, "labelSubject").Text);
+                Assert.Equal("the body", Find<RichTextBox>(f, "richTextBox1").Text.Trim());
+            }
+            using (Rules.Rules f = new Rules.Rules())
+            {
+                LaidOut(f, "comboAccounts", "gridControlRules", "btNew", "btEdit", "btDuplicate", "btDelete", "btClose", "progressBarControl1", "btCancel");
+                Assert.Equal(new[] { "Active", "Name" }, ((GridView)Find<GridControl>(f, "gridControlRules").MainView).VisibleColumns.Select(c => c.FieldName));
+            }
+            using (RuleCreator f = new RuleCreator(pop))
+            {
+                LaidOut(f, "teName", "lblAccount", "chkAllAccs", "rgConditions", "panelControl1", "panelControl2", "chkExecuteNow", "btOK", "btCancel");
+                LaidOut(f, f.Controls.Find("flpConditions", true)[0].Controls[0], f.Controls.Find("flpActions", true)[0].Controls[0]);
+            }
+            using (SimpleRuleCreator f = new SimpleRuleCreator(mail))
+                LaidOut(f, "chkFrom", "chkSent", "comboAddress", "chkSubject", "teSubject", "chkMoveTo", "comboFolder", "chkCategorize", "comboCat", "chkMarkRead", "chkDelete", "btOK", "btCancel");
+            using (MoveMails f = new MoveMails(pop, false))
+                LaidOut(f, "folderBrowser1", "btOK", "btCancel");
+            using (RenameFolder f = new RenameFolder { OldFolderName = "old" })
+            {
+                LaidOut(f, "labelControl1", "teName", "btOK", "btCancel");
+                Assert.Equal("old", Find<TextEdit>(f, "teName").Text);
+            }
+        }
+
+        [Fact]
+        public void RuleEditedKeepsItsConditionAndActionAndCanBeSwitchedOff()
+        {
+            foreach (string old in Directory.GetFiles(app.ConfigRules, "*.pmr"))
+                File.Delete(old);
+            MailRule rule = new MailRule { RuleNr = 1000, Name = "boss", Active = true, AccountNr = pop.AccountNr, Match = MailRule.Matching.Any };
+            rule.Conditions.Add(new MailRuleCondition { Field = MailRuleCondition.Fields.From, Operator = MailRuleCondition.Operators.Contains, Value = "boss@" });
+            rule.Actions.Add(new MailRuleAction { Action = MailRuleAction.Actions.Fwd, Value = "me@mail.test" });
+            string file = Path.Combine(app.ConfigRules, "1000.pmr");
+            Utility.serializeIt(rule, file);
+            app.ReloadRulesList();
+
+            using (Rules.Rules rules = new Rules.Rules())
+            {
+                rules.Show();
+                GridControl grid = Find<GridControl>(rules, "gridControlRules");
+                ComboBox accounts = Find<ComboBox>(rules, "comboAccounts");
+                accounts.SelectedIndex = accounts.Items.Cast<System.Data.DataRowView>().ToList().FindIndex(r => ((MailAccount)r["Account"]).AccountNr == pop.AccountNr);
+                GridView view = (GridView)grid.MainView;
+                Assert.Equal(1, view.DataRowCount);
+                ClickCell(grid, 0, 1);
+                WhenShown<RuleCreator>(rc =>
+                {
+                    MailRuleCondition shown = ((RuleCreatorCondition)rc.Controls.Find("flpConditions", true)[0].Controls[0]).Condition;
+                    Assert.Equal(MailRuleCondition.Fields.From, shown.Field);
+                    Assert.Equal(MailRuleCondition.Operators.Contains, shown.Operator);
+                    Assert.Equal(MailRuleAction.Actions.Fwd, ((RuleCreatorAction)rc.Controls.Find("flpActions", true)[0].Controls[0]).Action.Action);
+                    Find<TextEdit>(rc, "teName").Text = "boss mail";
+                    Find<SimpleButton>(rc, "btOK").PerformClick();
+                });
+                Find<SimpleButton>(rules, "btEdit").PerformClick();
+                Check();
+
+                MailRule edited = (MailRule)Utility.deserializeIt(file);
+                Assert.Equal("boss mail", edited.Name);
+                Assert.Equal(MailRule.Matching.Any, edited.Match);
+                MailRuleCondition c = Assert.Single(edited.Conditions);
+                Assert.Equal(MailRuleCondition.Fields.From, c.Field);
+                Assert.Equal(MailRuleCondition.Operators.Contains, c.Operator);
+                Assert.Equal("boss@", c.Value);
+                MailRuleAction a = Assert.Single(edited.Actions);
+                Assert.Equal(MailRuleAction.Actions.Fwd, a.Action);
+                Assert.Equal("me@mail.test", a.Value);
+
+                ClickCell(grid, 0, 0);   // the Active check
+                Assert.False(((MailRule)Utility.deserializeIt(file)).Active);
+            }
+            File.Delete(file);
+            app.ReloadRulesList();
+        }
+
+        static MailAccount Stored(MailAccount acc)
+        {
+            return MailAccount.ReadAccountFromFile(Path.Combine(EmailApp.Instance.ConfigAcc, acc.AccountNr + ".pmac"));
+        }
+
+        static int Row(GridView view, int accountNr)
+        {
+            for (int i = 0; i < view.DataRowCount; i++)
+                if (((MailAccount)view.GetRow(view.GetVisibleRowHandle(i))).AccountNr == accountNr)
+                    return i;
+            throw new InvalidOperationException("not listed: " + accountNr);
+        }
+
+        /// <summary>A left click on a cell of the grid's table, as the mouse gives it.</summary>
+        static void ClickCell(GridControl grid, int row, int column)
+        {
+            DataGridView table = All(grid).OfType<DataGridView>().First();
+            table.CurrentCell = table[column, row];
+            typeof(DataGridView).GetMethod("OnCellMouseClick", BindingFlags.NonPublic | BindingFlags.Instance)
+                .Invoke(table, new object[] { new DataGridViewCellMouseEventArgs(column, row, 5, 5, new MouseEventArgs(MouseButtons.Left, 1, 0, 0, 0)) });
+            Application.DoEvents();
+        }
+
+        /// <summary>Shows the form; the named fields are visible, inside it, and apart from each other.</summary>
+        static void LaidOut(Form form, params string[] names)
+        {
+            form.Show();
+            Application.DoEvents();
+            LaidOut(form, names.Select(n => form.Controls.Find(n, true).Single()).ToArray());
+        }
+
+        static void LaidOut(Form form, params Control[] fields)
+        {
+            List<Rectangle> placed = new List<Rectangle>();
+            foreach (Control c in fields)
+            {
+                Rectangle r = form.RectangleToClient(c.RectangleToScreen(c.ClientRectangle));
+                Assert.True(c.Visible && r.Width > 0 && r.Height > 0, c.Name + " not shown");
+                Assert.True(form.ClientRectangle.Contains(r), c.Name + " outside " + form.Name + ": " + r);
+                Assert.False(placed.Any(p => p.IntersectsWith(r)), c.Name + " overlaps another field");
+                placed.Add(r);
+            }
+        }
+
+        static T Find<T>(Control parent, string name) where T : Control
+        {
+            return (T)parent.Controls.Find(name, true).Single();
+        }
+
+        static IEnumerable<Control> All(Control parent)
+        {
+            foreach (Control c in parent.Controls)
+            {
+                yield return c;
+                foreach (Control d in All(c)) yield return d;
+            }
+        }
+
+        static Exception failed;
+
+        /// <summary>Runs the steps on a modal dialog of type T once it shows; the steps close it.</summary>
+        static void WhenShown<T>(Action<T> steps) where T : Form
+        {
+            failed = null;
+            Timer timer = new Timer { Interval = 100 };
+            timer.Tick += delegate
+            {
+                T form = Application.OpenForms.OfType<T>().FirstOrDefault(f => f.Visible);
+                if (form == null) return;
+                timer.Dispose();
+                try { steps(form); }
+                catch (Exception e) { failed = e; form.Close(); }
+            };
+            timer.Start();
+        }
+
+        /// <summary>Rethrows what failed inside a dialog's steps.</summary>
+        static void Check()
+        {
+            if (failed != null) throw new Exception("in the dialog", failed);
+        }
+    }
+}
