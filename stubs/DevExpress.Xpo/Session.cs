@@ -2,7 +2,7 @@
 // one object per row (identity map), loads objects of a class with their subclasses, evaluates
 // criteria in memory over the loaded candidates (so persistent and computed properties behave
 // the same), keeps associations in step, and writes through FirebirdStore. A plain Session
-// writes on Save/Delete; a UnitOfWork collects new, changed and deleted objects and writes them
+// writes on Save (with the object's aggregated members) and Delete; a UnitOfWork collects new, changed and deleted objects and writes them
 // in one transaction on CommitChanges. See README.md, section "Stand-ins in stubs/".
 using System;
 using System.Collections;
@@ -90,6 +90,8 @@ namespace DevExpress.Xpo
         internal readonly List<XPBaseObject> newObjects = new List<XPBaseObject>();
         internal readonly List<XPBaseObject> pending = new List<XPBaseObject>();
         internal readonly Dictionary<string, LinkOp> linkOps = new Dictionary<string, LinkOp>();
+        // objects taken out of an aggregated collection, with the owner that saves them
+        private readonly Dictionary<XPBaseObject, XPBaseObject> removedFrom = new Dictionary<XPBaseObject, XPBaseObject>();
         private readonly List<WeakReference> trackedCollections = new List<WeakReference>();
         private int loadingDepth;
         private bool explicitTransaction;
@@ -468,6 +470,7 @@ namespace DevExpress.Xpo
             if (!member.IsManyToMany) {
                 if (ReferenceEquals(counterpart.GetValue(element), owner)) {
                     counterpart.SetValue(element, null);
+                    if (member.IsAggregated) removedFrom[element] = owner;
                     MoveBetweenCollections(element, counterpart, owner, null);
                     element.isModified = true;
                     RegisterChange(element);
@@ -515,8 +518,27 @@ namespace DevExpress.Xpo
         internal void SaveObject(XPBaseObject obj)
         {
             if (Batching) { if (!pending.Contains(obj)) pending.Add(obj); return; }
-            List<XPBaseObject> objects = new List<XPBaseObject> { obj };
+            List<XPBaseObject> objects = new List<XPBaseObject>();
+            AddWithAggregated(obj, objects);
             Flush(objects, LinkOpsOf(objects));
+        }
+
+        /// <summary>
+        /// The object with the new and changed objects of its [Aggregated] collections, and those
+        /// taken out of them since, each with its own: XPO saves them along with their owner.
+        /// </summary>
+        private void AddWithAggregated(XPBaseObject obj, List<XPBaseObject> objects)
+        {
+            if (objects.Contains(obj)) return;
+            objects.Add(obj);
+            foreach (XPMemberInfo m in obj.ClassInfo.Members.Values) {
+                if (m.Kind != MemberKind.Collection || !m.IsAggregated || m.Counterpart == null || m.IsManyToMany) continue;
+                foreach (XPBaseObject o in SessionObjects(m.ReferenceType)) {
+                    XPBaseObject from;
+                    if ((o.isNew || o.isModified) && (ReferenceEquals(m.Counterpart.GetValue(o), obj) || removedFrom.TryGetValue(o, out from) && ReferenceEquals(from, obj)))
+                        AddWithAggregated(o, objects);
+                }
+            }
         }
 
         internal void DeleteObject(XPBaseObject obj)
@@ -602,6 +624,7 @@ namespace DevExpress.Xpo
                 o.isModified = false;
                 pending.Remove(o);
                 newObjects.Remove(o);
+                removedFrom.Remove(o);
                 if (o.isNew) {
                     o.isNew = false;
                     AddToIdentity(o.ClassInfo.Root, o.ClassInfo.KeyProperty.GetValue(o), o);

@@ -59,7 +59,7 @@ namespace DalveLia.Tests
             return (T)App.Instance.GetActingUser(Session).GetFirstFolderOfType(type);
         }
 
-        static FormMain Show()
+        internal static FormMain Show()
         {
             FormMain form = new FormMain();
             form.Show();
@@ -67,7 +67,7 @@ namespace DalveLia.Tests
             return form;
         }
 
-        static string[] Rows(ListView list)
+        internal static string[] Rows(ListView list)
         {
             return Enumerable.Range(0, list.VirtualListSize).Select(i => list.Items[i].Text.Trim()).ToArray();
         }
@@ -80,7 +80,7 @@ namespace DalveLia.Tests
             return c;
         }
 
-        static void Click(Form form, string linkName)
+        internal static void Click(Form form, string linkName)
         {
             LinkLabel link = form.Controls.Find(linkName, true).OfType<LinkLabel>().Single();
             form.GetType().GetMethod(linkName + "_LinkClicked", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(form, new object[] { link, null });
@@ -222,7 +222,7 @@ namespace DalveLia.Tests
             }
         }
 
-        static Control[] All(Control parent)
+        internal static Control[] All(Control parent)
         {
             return parent.Controls.Cast<Control>().SelectMany(c => new[] { c }.Concat(All(c))).ToArray();
         }
