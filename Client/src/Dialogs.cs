@@ -61,15 +61,19 @@ namespace Client
     public class LoginDialog : ItemDialog
     {
         readonly TextBox login, password;
+        readonly CheckBox autoLogin;
 
         public LoginDialog() : base("Pimero login")
         {
             login = TextField("Login:", "");
             password = TextField("Password:", "", true);
+            autoLogin = (CheckBox)Field("", new CheckBox { Text = "Log in automatically" });
         }
 
         public string Login { get { return login.Text; } }
         public string Password { get { return password.Text; } }
+        /// <summary>Whether the next starts log this user in without asking (the session's AutoUserLogin).</summary>
+        public bool AutoLogin { get { return autoLogin.Checked; } }
     }
 
     public static class Dialogs

@@ -48,7 +48,8 @@ namespace Client
 
         /// <summary>
         /// The session's automatic login, else the login dialog until a user matches or it is
-        /// cancelled. A database with no user yet takes the first login entered as its first user.
+        /// cancelled; the dialog's choice of automatic login is stored in the session file. A
+        /// database with no user yet takes the first login entered as its first user.
         /// </summary>
         public static bool LogIn(App app)
         {
@@ -70,8 +71,16 @@ namespace Client
                     if (app.GetUsers(app.GetAppSession(), false).Count == 0)
                         app.CreateUser(app.GetAppSession(), dialog.Login, dialog.Password);
                     app.Login(dialog.Login, dialog.Password);
-                    if (app.GetActingUser(app.GetAppSession()) != null)
+                    User user = app.GetActingUser(app.GetAppSession());
+                    if (user != null)
+                    {
+                        // the session file keeps the automatic login that the next start reads above
+                        session.AutoUserLogin = dialog.AutoLogin;
+                        session.UserId = dialog.AutoLogin ? user.OID.ToString() : null;
+                        session.UserPassword = dialog.AutoLogin ? dialog.Password : null;
+                        session.WriteSessionNew(Path.Combine(App.DataDir, "session"));
                         return true;
+                    }
                     Tracer.WriteLine("Login refused: " + dialog.Login, Tracer.MessageTypes.FailureAudit);
                 }
             }
