@@ -70,7 +70,7 @@ namespace Client
                 Add(social);
             if (!App.Instance.CurrentLocalConfig.AllowEmail)
                 return;
-            ModuleEmail email = new ModuleEmail();
+            email = new ModuleEmail();
             email.CreateContact += delegate(object s, ModuleBase.StringDataEventArgs e) { Dialogs.EditContact(null, e.Data); };
             email.OpenAttachment += delegate(object s, ModuleBase.StringDataEventArgs e) { Dialogs.ImportAttachment(e.Data); };
             email.OptionsClicked += delegate { new AccountList(false).ShowDialog(this); };
@@ -84,6 +84,10 @@ namespace Client
         }
 
         WCFChatClient.ChatClient chat;
+        ModuleEmail email;
+
+        /// <summary>The argument the client was started with (015 registers it as mail handler): a .eml file or a mailto: link.</summary>
+        public string Argument { get; set; }
 
         protected override void OnLoad(EventArgs e)
         {
@@ -98,6 +102,35 @@ namespace Client
 
             ribbon.SelectedPageChanged += delegate { ShowSelected(); };
             ShowSelected();
+            if (email == null || Argument == null)
+                return;
+            bool mailto = Argument.StartsWith("mailto:", StringComparison.OrdinalIgnoreCase);
+            if (!mailto && !Argument.EndsWith(".eml", StringComparison.OrdinalIgnoreCase))
+                return;
+            foreach (KeyValuePair<RibbonPage, IRibbonPage> pair in modules)
+                if (pair.Value == email)
+                    ribbon.SelectedPage = pair.Key;
+            ShowSelected();
+            if (mailto)
+                OpenMailto(Argument);
+            else
+                email.OpenEmlMail(Path.GetFullPath(Argument));
+        }
+
+        /// <summary>A new mail from a mailto: link (RFC 6068): its addresses, then the to, cc, bcc, subject and body of its query.</summary>
+        void OpenMailto(string link)
+        {
+            string[] parts = link.Substring("mailto:".Length).Split(new[] { '?' }, 2);
+            Dictionary<string, string> fields = new Dictionary<string, string>(StringComparer.OrdinalIgnoreCase);
+            fields["to"] = Uri.UnescapeDataString(parts[0]);
+            foreach (string pair in parts.Length > 1 ? parts[1].Split('&') : new string[0])
+            {
+                string[] field = pair.Split(new[] { '=' }, 2);
+                string value = field.Length > 1 ? Uri.UnescapeDataString(field[1]) : "", old;
+                fields[field[0]] = fields.TryGetValue(field[0], out old) && old.Length > 0 ? old + ", " + value : value;
+            }
+            Func<string, string> get = name => fields.ContainsKey(name) ? fields[name] : null;
+            email.OpenEmailEditor(get("to"), get("cc"), get("bcc"), get("subject"), get("body"));
         }
 
         void Add(IRibbonPage module)

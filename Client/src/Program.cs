@@ -42,7 +42,7 @@ namespace Client
                 return 1;
             if (!LogIn(app))
                 return 2;
-            Application.Run(new MainWindow());
+            Application.Run(new MainWindow { Argument = args.Length > 0 ? args[0] : null });
             return 0;
         }
 
