@@ -2,8 +2,14 @@ using System;
 using System.Collections.Generic;
 using System.Drawing;
 using System.Windows.Forms;
+using System.Linq;
+using Attendees;
 using BLL;
 using DevExpress.Xpo;
+using DevExpress.XtraScheduler;
+using DevExpress.XtraScheduler.Xml;
+using DevExpress.XtraEditors;
+using UIControls.Editors;
 
 namespace Client
 {
@@ -12,7 +18,7 @@ namespace Client
     /// </summary>
     public class ItemDialog : Form
     {
-        readonly List<Control> fields = new List<Control>();
+        int bottom = 12;
 
         public ItemDialog(string title)
         {
@@ -23,13 +29,12 @@ namespace Client
             Width = 380;
         }
 
-        public Control Field(string caption, Control field)
+        public Control Field(string caption, Control field, int height = 22)
         {
-            int y = 12 + fields.Count * 30;
-            Controls.Add(new Label { Text = caption, Location = new Point(10, y + 3), AutoSize = true });
-            field.SetBounds(120, y, 230, 22);
+            Controls.Add(new Label { Text = caption, Location = new Point(10, bottom + 3), AutoSize = true });
+            field.SetBounds(120, bottom, 230, height);
             Controls.Add(field);
-            fields.Add(field);
+            bottom += height + 8;
             return field;
         }
 
@@ -44,9 +49,22 @@ namespace Client
                 Value = value < DateTimePicker.MinimumDateTime ? DateTime.Now : value });
         }
 
+        public ComboBox ChoiceField(string caption, int selected, params string[] choices)
+        {
+            ComboBox box = (ComboBox)Field(caption, new ComboBox { DropDownStyle = ComboBoxStyle.DropDownList });
+            box.Items.AddRange(choices);
+            box.SelectedIndex = selected;
+            return box;
+        }
+
+        public NumericUpDown NumberField(string caption, int value, int minimum, int maximum)
+        {
+            return (NumericUpDown)Field(caption, new NumericUpDown { Minimum = minimum, Maximum = maximum, Value = Math.Max(minimum, Math.Min(maximum, value)) });
+        }
+
         public new DialogResult ShowDialog()
         {
-            int y = 20 + fields.Count * 30;
+            int y = bottom + 8;
             Button ok = new Button { Text = "OK", DialogResult = DialogResult.OK, Location = new Point(194, y) };
             Button cancel = new Button { Text = "Cancel", DialogResult = DialogResult.Cancel, Location = new Point(275, y) };
             Controls.Add(ok);
@@ -91,46 +109,165 @@ namespace Client
             return null;
         }
 
-        /// <summary>New task (task null) or the given one: subject and deadline; OK saves.</summary>
+        /// <summary>
+        /// One of 020's popup editors on the item (their ticks change the item's collections at once,
+        /// Restore undoes them on cancel): its value is the item's key, its text the given one (the
+        /// editor finds no unsaved item by its key), shown anew when the popup closes.
+        /// </summary>
+        static void PopupField(ItemDialog dialog, string caption, PopupContainerEdit edit, FolderItem item, Func<string> text)
+        {
+            edit.EditValue = item.OID;
+            edit.CustomDisplayText += (s, e) => e.DisplayText = text();
+            edit.Closed += delegate { edit.EditValue = null; edit.EditValue = item.OID; };
+            dialog.Field(caption, edit);
+        }
+
+        static void CategoryField(ItemDialog dialog, FolderItem item)
+        {
+            CategoryPopupEdit categories = new CategoryPopupEdit();
+            categories.Properties.Session = Session;
+            categories.Properties.FolderItem = item;
+            PopupField(dialog, "Categories:", categories, item, () => item.GetCategoriesCSV(", "));
+        }
+
+        /// <summary>Puts back a collection's members as they were before the dialog.</summary>
+        static void Restore<T>(XPCollection<T> collection, List<T> before) where T : class
+        {
+            foreach (T member in collection.ToList())
+                if (!before.Contains(member))
+                    collection.Remove(member);
+            foreach (T member in before)
+                if (!collection.Contains(member))
+                    collection.Add(member);
+        }
+
+        /// <summary>
+        /// New task (task null) or the given one: subject, start, deadline, status (open, finished,
+        /// cancelled), progress, folders (020's folder editor) and categories; OK saves.
+        /// </summary>
         public static bool EditTask(FolderTaskItem task)
         {
-            using (ItemDialog dialog = new ItemDialog(task == null ? "New task" : "Task"))
+            bool isNew = task == null;
+            if (isNew)
             {
-                TextBox subject = dialog.TextField("Subject:", task == null ? "" : task.Subject);
-                DateTimePicker deadline = dialog.DateField("Deadline:", task == null ? DateTime.Today.AddDays(1) : task.Deadline);
+                task = new FolderTaskItem(Session);
+                task.Folders.Add(FolderFor<TaskFolder>(FolderTypes.TaskFolder));
+                task.Start = DateTime.Today;
+                task.Deadline = DateTime.Today.AddDays(1);
+            }
+            List<TaskFolder> folders = task.Folders.ToList();
+            List<Category> categories = task.Categories.ToList();
+            using (ItemDialog dialog = new ItemDialog(isNew ? "New task" : "Task"))
+            {
+                TextBox subject = dialog.TextField("Subject:", task.Subject);
+                DateTimePicker start = dialog.DateField("Start:", task.Start);
+                DateTimePicker deadline = dialog.DateField("Deadline:", task.Deadline);
+                ComboBox status = dialog.ChoiceField("Status:", task.Cancelled ? 2 : task.Finished ? 1 : 0, "Open", "Finished", "Cancelled");
+                NumericUpDown progress = dialog.NumberField("Progress (%):", task.Progress, 0, 100);
+                FolderPopupEdit folderEdit = new FolderPopupEdit();
+                folderEdit.Properties.Session = Session;
+                folderEdit.Properties.FolderItem = task;
+                PopupField(dialog, "Folders:", folderEdit, task, () => task.GetFoldersCSV(", "));
+                CategoryField(dialog, task);
                 if (dialog.ShowDialog() != DialogResult.OK)
-                    return false;
-                if (task == null)
                 {
-                    task = new FolderTaskItem(Session);
-                    task.Folders.Add(FolderFor<TaskFolder>(FolderTypes.TaskFolder));
+                    Restore(task.Folders, folders);
+                    Restore(task.Categories, categories);
+                    return false;
                 }
                 task.Subject = subject.Text;
+                task.Start = start.Value;
                 task.Deadline = deadline.Value;
+                task.Finished = status.SelectedIndex == 1;
+                task.Cancelled = status.SelectedIndex == 2;
+                task.Progress = (int)progress.Value;
                 task.Save();
                 return true;
             }
         }
 
-        /// <summary>New appointment (item null) or the given one: subject, start and end; OK saves.</summary>
+        /// <summary>
+        /// New appointment (item null) or the given one: subject, start, end, recurrence (daily,
+        /// weekly, monthly or yearly every n, ending never, after a count or on a date; a series'
+        /// changed or deleted occurrence keeps its own), attendees (the appointment folders it is in,
+        /// through 020's attendees control) and categories; OK saves.
+        /// </summary>
         public static bool EditAppointment(FolderApptItem item)
         {
-            using (ItemDialog dialog = new ItemDialog(item == null ? "New appointment" : "Appointment"))
+            bool isNew = item == null;
+            if (isNew)
             {
-                DateTime start = DateTime.Today.AddHours(DateTime.Now.Hour + 1);
-                TextBox subject = dialog.TextField("Subject:", item == null ? "" : item.Subject);
-                DateTimePicker from = dialog.DateField("Start:", item == null ? start : item.Start);
-                DateTimePicker to = dialog.DateField("End:", item == null ? start.AddHours(1) : item.End);
-                if (dialog.ShowDialog() != DialogResult.OK)
-                    return false;
-                if (item == null)
+                item = new FolderApptItem(Session);
+                item.Folders.Add(FolderFor<ApptFolder>(FolderTypes.AppointmentFolder));
+                item.Start = DateTime.Today.AddHours(DateTime.Now.Hour + 1);
+                item.End = item.Start.AddHours(1);
+            }
+            bool series = item.AppointmentType == (int)AppointmentType.Normal || item.AppointmentType == (int)AppointmentType.Pattern;
+            RecurrenceInfo info = item.AppointmentType == (int)AppointmentType.Pattern
+                ? RecurrenceInfoXmlPersistenceHelper.ObjectFromXml(item.RecurPattern, DateSavingType.Original) : null;
+            List<Category> categories = item.Categories.ToList();
+            using (ItemDialog dialog = new ItemDialog(isNew ? "New appointment" : "Appointment"))
+            {
+                TextBox subject = dialog.TextField("Subject:", item.Subject);
+                DateTimePicker from = dialog.DateField("Start:", item.Start);
+                DateTimePicker to = dialog.DateField("End:", item.End);
+                ComboBox repeat = null, ends = null;
+                NumericUpDown every = null, count = null;
+                DateTimePicker until = null;
+                if (series)
                 {
-                    item = new FolderApptItem(Session);
-                    item.Folders.Add(FolderFor<ApptFolder>(FolderTypes.AppointmentFolder));
+                    repeat = dialog.ChoiceField("Repeat:", info == null ? 0 : (int)info.Type + 1, "Never", "Daily", "Weekly", "Monthly", "Yearly");
+                    every = dialog.NumberField("Every (days, weeks, ...):", info == null ? 1 : info.Periodicity, 1, 999);
+                    ends = dialog.ChoiceField("Ends:", info == null ? 0 : (int)info.Range, "Never", "After occurrences", "On date");
+                    count = dialog.NumberField("Occurrences:", info == null ? 10 : info.OccurrenceCount, 1, 9999);
+                    until = dialog.DateField("End date:", info == null ? item.Start.AddMonths(1) : info.End);
+                }
+                AttendeesCtrl attendees = new AttendeesCtrl();
+                List<Folder> attending = item.Folders.Cast<Folder>().ToList();
+                attendees.LoadData(attending, App.Instance.GetApptFoldersWithCreateRights(Session).Where(f => !attending.Contains(f)).ToList());
+                dialog.Field("Attendees:", attendees, 300);
+                CategoryField(dialog, item);
+                if (dialog.ShowDialog() != DialogResult.OK)
+                {
+                    Restore(item.Categories, categories);
+                    return false;
                 }
                 item.Subject = subject.Text;
                 item.Start = from.Value;
                 item.End = to.Value;
+                if (series && repeat.SelectedIndex == 0)
+                {
+                    item.RecurPattern = null;
+                    item.AppointmentType = (int)AppointmentType.Normal;
+                }
+                else if (series)
+                {
+                    RecurrenceType type = (RecurrenceType)(repeat.SelectedIndex - 1);
+                    if (info == null || info.Type != type || info.Start.Date != item.Start.Date)
+                    {
+                        info = info ?? new RecurrenceInfo();
+                        info.WeekDays = (WeekDays)(1 << (int)item.Start.DayOfWeek);
+                        info.WeekOfMonth = WeekOfMonth.None;
+                        info.DayNumber = item.Start.Day;
+                        info.Month = item.Start.Month;
+                    }
+                    info.Id = item.OID;
+                    info.Type = type;
+                    info.Periodicity = (int)every.Value;
+                    info.AllDay = item.AllDay;
+                    info.Start = item.Start;
+                    info.Range = (RecurrenceRange)ends.SelectedIndex;
+                    info.OccurrenceCount = (int)count.Value;
+                    info.End = info.Range == RecurrenceRange.EndByDate ? until.Value.Date + item.End.TimeOfDay : item.End;
+                    item.RecurPattern = new RecurrenceInfoXmlPersistenceHelper(info, DateSavingType.Original).ToXml();
+                    item.AppointmentType = (int)AppointmentType.Pattern;
+                }
+                foreach (ApptFolder folder in item.Folders.ToList())
+                    if (!attendees.FoldersAttending.Contains(folder))
+                        item.Folders.Remove(folder);
+                foreach (Folder folder in attendees.FoldersAttending)
+                    if (!item.Folders.Contains((ApptFolder)folder))
+                        item.Folders.Add((ApptFolder)folder);
                 item.Save();
                 return true;
             }

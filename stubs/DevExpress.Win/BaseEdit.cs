@@ -679,7 +679,8 @@ namespace DevExpress.XtraEditors
                 Properties.RaiseCloseUp(this, e);
                 // The content is kept by its owner (e.g. a PopupContainerControl); take it out of the host.
                 ToolStripControlHost host = dropDown.Items.Count > 0 ? dropDown.Items[0] as ToolStripControlHost : null;
-                if (host != null && popupContent != null) { dropDown.Items.Clear(); popupContent.Parent = null; }
+                // The host would still dispose the content when finalized (off the UI thread, which Mono's X11 back buffer fails on).
+                if (host != null && popupContent != null) { dropDown.Items.Clear(); popupContent.Parent = null; GC.SuppressFinalize(host); }
                 if (e.AcceptValue) SetEditValue(e.Value, true);
                 UpdateDisplay();
                 ClosedEventArgs c = new ClosedEventArgs(reason == ToolStripDropDownCloseReason.Keyboard ? PopupCloseMode.Cancel : PopupCloseMode.Normal);

@@ -13,6 +13,9 @@ using DevExpress.XtraEditors.Controls;
 using DevExpress.XtraEditors.Mask;
 using DevExpress.XtraEditors.Registrator;
 
+// the tree's in-place check box (DevExpress.XtraGrid's TreeList) raises its repository item's mouse events
+[assembly: System.Runtime.CompilerServices.InternalsVisibleTo("DevExpress.XtraGrid")]
+
 namespace DevExpress.XtraEditors.Repository
 {
     public partial class RepositoryItem : Component, ISupportInitialize

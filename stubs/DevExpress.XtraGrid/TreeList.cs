@@ -748,6 +748,28 @@ namespace DevExpress.XtraTreeList
             TreeListHitInfo hi = CalcHitInfo(PointToClient(MousePosition));
             if (hi.Node != null && hi.HitInfoType != HitInfoType.Button && OptionsBehavior.AllowExpandOnDblClick && hi.Node.HasChildren) hi.Node.Expanded = !hi.Node.Expanded;
         }
+        /// <summary>
+        /// A click on a check box cell (a column whose ColumnEdit is a RepositoryItemCheckEdit) goes to
+        /// the column's check editor in place: the click toggles it, then the item's MouseUp is raised
+        /// with that editor as sender (the value the tree shows comes from the data, as before).
+        /// </summary>
+        protected override void OnMouseUp(MouseEventArgs e)
+        {
+            base.OnMouseUp(e);
+            TreeListHitInfo hi = CalcHitInfo(e.Location);
+            RepositoryItemCheckEdit item = hi.Column == null ? null : hi.Column.ColumnEdit as RepositoryItemCheckEdit;
+            if (e.Button != MouseButtons.Left || hi.HitInfoType != HitInfoType.Cell || item == null || item.ReadOnly) return;
+            using (DevExpress.XtraEditors.CheckEdit editor = (DevExpress.XtraEditors.CheckEdit)item.CreateEditor())
+            {
+                editor.SetBounds(e.X, e.Y, 1, 1);
+                Controls.Add(editor);
+                object v = GetNodeValue(hi.Node, hi.Column);
+                editor.Checked = !(v is bool && (bool)v);
+                item.RaiseMouseUp(editor, new MouseEventArgs(e.Button, e.Clicks, 0, 0, e.Delta));
+                Controls.Remove(editor);
+            }
+            Invalidate();
+        }
         protected override bool IsInputKey(Keys keyData) { Keys k = keyData & Keys.KeyCode; return k == Keys.Up || k == Keys.Down || k == Keys.Left || k == Keys.Right || base.IsInputKey(keyData); }
         protected override void OnKeyDown(KeyEventArgs e)
         {

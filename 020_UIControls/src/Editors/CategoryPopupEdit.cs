@@ -351,8 +351,7 @@ namespace UIControls.Editors
 
                 Category category = ((XPCollection<Category>)this.treeList.DataSource)[info.Node.Id];
                 // Checked is read as the state after the click. An unticked box removes the
-                // category and a ticked box adds it. The ticks in the folder editor follow the
-                // opposite reading.
+                // category and a ticked box adds it.
                 if (!ce.Checked)
                 {
                     // When no record is focused, FolderItem is null, this call throws, and the

@@ -300,10 +300,9 @@ namespace UIControls.Editors
                 // Only FolderTaskItem records are changed. Any other FolderItem type leaves the
                 // ticks as they were.
                 if (this.FolderItem is FolderTaskItem) {
-                    // The Checked state read here is treated as the state before this click. A
-                    // ticked box removes the folder and an unticked box adds it, and the box is
-                    // then set to match.
-                    if (ce.Checked) {
+                    // Checked is read as the state after the click, as in the category editor:
+                    // an unticked box removes the folder and a ticked box adds it.
+                    if (!ce.Checked) {
                         ((FolderTaskItem)this.FolderItem).Folders.Remove((TaskFolder)folder);
                         ce.Checked = false;
                     }

@@ -1,0 +1,199 @@
+using System;
+using System.Collections.Generic;
+using System.Data;
+using System.Drawing;
+using System.Linq;
+using System.Reflection;
+using System.Windows.Forms;
+using ActivityFeed.Tests;
+using Attendees;
+using BLL;
+using DevExpress.Xpo;
+using DevExpress.XtraBars;
+using DevExpress.XtraBars.Ribbon;
+using DevExpress.XtraEditors;
+using DevExpress.XtraEditors.Repository;
+using DevExpress.XtraGrid;
+using DevExpress.XtraGrid.Columns;
+using DevExpress.XtraGrid.Views.Grid;
+using DevExpress.XtraTreeList;
+using StandardModules;
+using UIControls.Editors;
+using Xunit;
+
+namespace Client.Tests
+{
+    /// <summary>
+    /// The task and appointment dialogs as the main window opens them from the Tasks and Today
+    /// pages, filled in as a user does (020's folder, category and attendee controls included).
+    /// </summary>
+    [Collection("client")]
+    public class ItemDialogTests
+    {
+        static Session Session { get { return App.Instance.GetAppSession(); } }
+
+        /// <summary>Logged in as zoe with two folders of the type of her own: the first and another.</summary>
+        static T[] OwnFolders<T>(Func<string, T> make) where T : Folder
+        {
+            if (App.Instance.GetActingUser(Session) == null)
+                ClientTests.LogInAs("zoe", "pw");
+            User user = App.Instance.GetActingUser(Session);
+            List<T> own = user.RootFolders.OfType<T>().Where(f => !f.IsDeleted).ToList();
+            while (own.Count < 2)
+            {
+                T folder = make("zoe's folder " + own.Count);
+                folder.Owner = user;
+                folder.Save();
+                own.Add(folder);
+            }
+            user.RootFolders.Reload();
+            App.Instance.LoadFolderAccessMatrix();
+            return own.Take(2).ToArray();
+        }
+
+        static T Field<T>(object owner, string name)
+        {
+            return (T)owner.GetType().GetField(name, BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public).GetValue(owner);
+        }
+
+        /// <summary>The dialog's field after the label with the caption.</summary>
+        static T Field<T>(ItemDialog dialog, string caption) where T : Control
+        {
+            List<Control> controls = dialog.Controls.Cast<Control>().ToList();
+            return (T)controls[controls.FindIndex(c => c is Label && c.Text == caption) + 1];
+        }
+
+        static IEnumerable<Control> All(Control control)
+        {
+            return control.Controls.Cast<Control>().SelectMany(c => new[] { c }.Concat(All(c)));
+        }
+
+        /// <summary>Opens the popup editor and clicks the check box of the record in its tree.</summary>
+        static void Tick(PopupContainerEdit edit, object record)
+        {
+            edit.ShowPopup();
+            Application.DoEvents();
+            TreeList tree = All(edit.Properties.PopupControl).OfType<TreeList>().Single();
+            for (int y = 0; y < tree.Height; y += 2)
+                for (int x = 0; x < tree.Width; x += 2)
+                {
+                    TreeListHitInfo hit = tree.CalcHitInfo(new Point(x, y));
+                    if (hit.HitInfoType == HitInfoType.Cell && hit.Column.ColumnEdit is RepositoryItemCheckEdit && tree.GetDataRecordByNode(hit.Node) == record)
+                    {
+                        typeof(Control).GetMethod("OnMouseUp", BindingFlags.Instance | BindingFlags.NonPublic)
+                            .Invoke(tree, new object[] { new MouseEventArgs(MouseButtons.Left, 1, x, y, 0) });
+                        edit.ClosePopup();
+                        return;
+                    }
+                }
+            throw new InvalidOperationException("no check box for " + record);
+        }
+
+        /// <summary>Clicks the action cell (invite / uninvite) of the folder's row in the attendees control.</summary>
+        static void Move(AttendeesCtrl attendees, List<Folder> list, Folder folder, string view, string column, string handler)
+        {
+            GridView grid = Field<GridView>(attendees, view);
+            int row = list.IndexOf(folder);
+            grid.ClearSelection();
+            grid.FocusedRowHandle = row;
+            grid.SelectRow(row);
+            attendees.GetType().GetMethod(handler, BindingFlags.Instance | BindingFlags.NonPublic).Invoke(attendees, new object[] { grid,
+                new DevExpress.XtraGrid.Views.Grid.RowCellClickEventArgs(new MouseEventArgs(MouseButtons.Left, 1, 0, 0, 0), row, Field<GridColumn>(attendees, column), null) });
+        }
+
+        static Category NewCategory(string name)
+        {
+            Category category = new Category(Session) { Name = name, FolderType = FolderTypes.AppointmentFolder };
+            category.Save();
+            return category;
+        }
+
+        [Fact]
+        public void ATaskCancelledWithProgressAndMovedToTheOtherFolderIsListedThereUnderTheCancelledFilter()
+        {
+            TaskFolder[] folders = OwnFolders(name => new TaskFolder(Session, name));
+            Category errand = NewCategory("Errand");
+            BLL.Config.UserLocalConfig config = App.Instance.UserLocalConfig;
+            config.OpenFolder(folders[1].OidString, typeof(TaskFolder));
+            config.CloseFolder(folders[0].OidString, typeof(TaskFolder));
+            config.TaskFilterShowCancelled = false;
+            DateTime start = DateTime.Today.AddDays(-2);
+            using (MainWindow window = new MainWindow())
+            {
+                window.Show();
+                RibbonControl ribbon = window.Controls.OfType<RibbonControl>().Single();
+                ribbon.SelectedPage = ribbon.Pages[1];
+                Application.DoEvents();
+                ModuleTasks tasks = All(window).OfType<ModuleTasks>().Single();
+                FeedHost.InDialog<ItemDialog>(() => Field<BarItem>(tasks, "bbi_new_task").PerformClick(), dialog =>
+                {
+                    Field<TextBox>(dialog, "Subject:").Text = "Return the books";
+                    Field<DateTimePicker>(dialog, "Start:").Value = start;
+                    Field<ComboBox>(dialog, "Status:").SelectedIndex = 2;
+                    Field<NumericUpDown>(dialog, "Progress (%):").Value = 40;
+                    FolderPopupEdit folderEdit = Field<FolderPopupEdit>(dialog, "Folders:");
+                    Tick(folderEdit, folders[1]);
+                    Tick(folderEdit, folders[0]);
+                    Assert.Equal(folders[1].ResourceDisplayName, folderEdit.Text);
+                    Tick(Field<CategoryPopupEdit>(dialog, "Categories:"), errand);
+                    dialog.AcceptButton.PerformClick();
+                });
+
+                FolderTaskItem task = Session.FindObject<FolderTaskItem>(DevExpress.Data.Filtering.CriteriaOperator.Parse("Subject = 'Return the books'"));
+                task.Reload();
+                Assert.True(task.Cancelled);
+                Assert.False(task.Finished);
+                Assert.Equal(start, task.Start);
+                Assert.Equal(new[] { folders[1] }, task.Folders.ToArray());
+                Assert.Equal(new[] { errand }, task.Categories.ToArray());
+
+                GridView grid = Field<GridView>(tasks, "gridViewTasks");
+                Func<int> row = () => Enumerable.Range(0, grid.DataRowCount).Where(h => grid.GetRow(h) == task).DefaultIfEmpty(-1).First();
+                Assert.Equal(-1, row());
+                Field<CheckEdit>(tasks, "checkEditShowCancelledTasks").Checked = true;
+                Application.DoEvents();
+                Assert.NotEqual(-1, row());
+                Assert.Equal(40, Convert.ToInt32(grid.GetRowCellValue(row(), "Progress")));
+                window.Close();
+            }
+        }
+
+        [Fact]
+        public void AWeeklyAppointmentInTheOtherFolderShowsItsOccurrencesInToday()
+        {
+            ApptFolder[] folders = OwnFolders(name => new ApptFolder(Session, name));
+            Category meeting = NewCategory("Meeting");
+            App.Instance.UserLocalConfig.TodayDays = 14;
+            // a week and a day ago: the occurrences tomorrow and in eight days are in Today's two weeks
+            DateTime start = DateTime.Today.AddDays(-6).AddHours(10);
+            using (MainWindow window = new MainWindow())
+            {
+                window.Show();
+                Application.DoEvents();
+                ModuleToday today = All(window).OfType<ModuleToday>().Single();
+                FeedHost.InDialog<ItemDialog>(() => Field<BarItem>(today, "bbi_new").PerformClick(), dialog =>
+                {
+                    Field<TextBox>(dialog, "Subject:").Text = "Team review";
+                    Field<DateTimePicker>(dialog, "Start:").Value = start;
+                    Field<DateTimePicker>(dialog, "End:").Value = start.AddHours(1);
+                    Field<ComboBox>(dialog, "Repeat:").SelectedIndex = 2;
+                    AttendeesCtrl attendees = Field<AttendeesCtrl>(dialog, "Attendees:");
+                    Move(attendees, attendees.FoldersNotAttending, folders[1], "gridViewNot", "gridColumnNotAction", "gridViewNot_RowCellClick");
+                    Move(attendees, attendees.FoldersAttending, attendees.FoldersAttending[0], "gridViewAttendees", "gridColumnAttAction", "gridViewAttendees_RowCellClick");
+                    Tick(Field<CategoryPopupEdit>(dialog, "Categories:"), meeting);
+                    dialog.AcceptButton.PerformClick();
+                });
+
+                FolderApptItem item = Session.FindObject<FolderApptItem>(DevExpress.Data.Filtering.CriteriaOperator.Parse("Subject = 'Team review'"));
+                item.Reload();
+                Assert.Equal(new[] { folders[1] }, item.Folders.ToArray());
+                Assert.Equal(new[] { meeting }, item.Categories.ToArray());
+                Assert.Equal(1, item.AppointmentType);
+                DataView rows = (DataView)Field<GridControl>(today, "gridControlTodayAppts").DataSource;
+                Assert.Equal(new[] { DateTime.Today.AddDays(1), DateTime.Today.AddDays(8) },
+                    rows.Cast<DataRowView>().Where(r => (string)r["Subject"] == "Team review").Select(r => (DateTime)r["verdreckteSpalte"]).ToArray());
+                window.Close();
+            }
+        }
+    }
+}
