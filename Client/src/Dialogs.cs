@@ -217,7 +217,7 @@ namespace Client
                 if (series)
                 {
                     repeat = dialog.ChoiceField("Repeat:", info == null ? 0 : (int)info.Type + 1, "Never", "Daily", "Weekly", "Monthly", "Yearly");
-                    every = dialog.NumberField("Every (days, weeks, ...):", info == null ? 1 : info.Periodicity, 1, 999);
+                    every = dialog.NumberField("Every:", info == null ? 1 : info.Periodicity, 1, 999);
                     ends = dialog.ChoiceField("Ends:", info == null ? 0 : (int)info.Range, "Never", "After occurrences", "On date");
                     count = dialog.NumberField("Occurrences:", info == null ? 10 : info.OccurrenceCount, 1, 9999);
                     until = dialog.DateField("End date:", info == null ? item.Start.AddMonths(1) : info.End);

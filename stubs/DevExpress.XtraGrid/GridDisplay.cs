@@ -408,6 +408,17 @@ namespace DevExpress.XtraGrid.Views.Grid
         }
 
         // ---- mouse and keys ----
+        /// <summary>
+        /// Mono reads the clicked cell again after the click events: a handler that took the row
+        /// away (the attendee lists move a folder from one grid to the other) must not end the program.
+        /// </summary>
+        protected override void OnMouseClick(MouseEventArgs e)
+        {
+            int rows = RowCount;
+            try { base.OnMouseClick(e); }
+            catch (ArgumentOutOfRangeException) { if (RowCount == rows) throw; }
+        }
+
         protected override void OnCellMouseClick(DataGridViewCellMouseEventArgs e)
         {
             base.OnCellMouseClick(e);

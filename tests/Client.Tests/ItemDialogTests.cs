@@ -89,16 +89,16 @@ namespace Client.Tests
             throw new InvalidOperationException("no check box for " + record);
         }
 
-        /// <summary>Clicks the action cell (invite / uninvite) of the folder's row in the attendees control.</summary>
-        static void Move(AttendeesCtrl attendees, List<Folder> list, Folder folder, string view, string column, string handler)
+        /// <summary>Clicks the action cell (invite) of the folder's row in the attendees control.</summary>
+        static void Invite(AttendeesCtrl attendees, Folder folder)
         {
-            GridView grid = Field<GridView>(attendees, view);
-            int row = list.IndexOf(folder);
+            GridView grid = Field<GridView>(attendees, "gridViewNot");
+            int row = attendees.FoldersNotAttending.IndexOf(folder);
             grid.ClearSelection();
             grid.FocusedRowHandle = row;
             grid.SelectRow(row);
-            attendees.GetType().GetMethod(handler, BindingFlags.Instance | BindingFlags.NonPublic).Invoke(attendees, new object[] { grid,
-                new DevExpress.XtraGrid.Views.Grid.RowCellClickEventArgs(new MouseEventArgs(MouseButtons.Left, 1, 0, 0, 0), row, Field<GridColumn>(attendees, column), null) });
+            attendees.GetType().GetMethod("gridViewNot_RowCellClick", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(attendees, new object[] { grid,
+                new DevExpress.XtraGrid.Views.Grid.RowCellClickEventArgs(new MouseEventArgs(MouseButtons.Left, 1, 0, 0, 0), row, Field<GridColumn>(attendees, "gridColumnNotAction"), null) });
         }
 
         static Category NewCategory(string name)
@@ -159,7 +159,7 @@ namespace Client.Tests
         }
 
         [Fact]
-        public void AWeeklyAppointmentInTheOtherFolderShowsItsOccurrencesInToday()
+        public void AWeeklyAppointmentAlsoInTheOtherFolderShowsEachOccurrenceOnceInToday()
         {
             ApptFolder[] folders = OwnFolders(name => new ApptFolder(Session, name));
             Category meeting = NewCategory("Meeting");
@@ -178,15 +178,14 @@ namespace Client.Tests
                     Field<DateTimePicker>(dialog, "End:").Value = start.AddHours(1);
                     Field<ComboBox>(dialog, "Repeat:").SelectedIndex = 2;
                     AttendeesCtrl attendees = Field<AttendeesCtrl>(dialog, "Attendees:");
-                    Move(attendees, attendees.FoldersNotAttending, folders[1], "gridViewNot", "gridColumnNotAction", "gridViewNot_RowCellClick");
-                    Move(attendees, attendees.FoldersAttending, attendees.FoldersAttending[0], "gridViewAttendees", "gridColumnAttAction", "gridViewAttendees_RowCellClick");
+                    Invite(attendees, folders[1]);
                     Tick(Field<CategoryPopupEdit>(dialog, "Categories:"), meeting);
                     dialog.AcceptButton.PerformClick();
                 });
 
                 FolderApptItem item = Session.FindObject<FolderApptItem>(DevExpress.Data.Filtering.CriteriaOperator.Parse("Subject = 'Team review'"));
                 item.Reload();
-                Assert.Equal(new[] { folders[1] }, item.Folders.ToArray());
+                Assert.Equal(folders.OrderBy(f => f.Name), item.Folders.OrderBy(f => f.Name));
                 Assert.Equal(new[] { meeting }, item.Categories.ToArray());
                 Assert.Equal(1, item.AppointmentType);
                 DataView rows = (DataView)Field<GridControl>(today, "gridControlTodayAppts").DataSource;

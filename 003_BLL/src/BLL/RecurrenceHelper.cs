@@ -43,7 +43,7 @@ namespace BLL
         /// The appointments between start and end: every occurrence of the series (rows with
         /// RecurPattern), an occurrence replaced by its exception row (ID = series' recurrence id,
         /// INSTANCE = occurrence index; a deleted one, AppointmentType 4, is left out), and the
-        /// non-recurring rows. Columns: OID, Subject, Description, Location, Status, Start, End, AllDay.
+        /// non-recurring rows, each appointment once. Columns: OID, Subject, Description, Location, Status, Start, End, AllDay.
         /// </summary>
         public DataTable GetInstanceTable(DataTable series, DataTable exceptions, DataTable nonRecurring, DateTime start, DateTime end)
         {
@@ -63,10 +63,14 @@ namespace BLL
                     if (row.RowState != DataRowState.Deleted)
                         exceptionRows[Convert.ToString(row["ID"]) + ":" + Convert.ToString(row["INSTANCE"])] = row;
 
+            // the tables hold an appointment once per folder it is in: each is taken once
+            HashSet<string> taken = new HashSet<string>();
             if (series != null)
             {
                 foreach (DataRow row in series.Rows)
                 {
+                    if (!taken.Add(Convert.ToString(row["OID"])))
+                        continue;
                     RecurrenceInfo info = RecurrenceInfoXmlPersistenceHelper.ObjectFromXml(Convert.ToString(row["RecurPattern"]), DateSavingType.Original);
                     if (info == null)
                         continue;
@@ -98,7 +102,8 @@ namespace BLL
             }
             if (nonRecurring != null)
                 foreach (DataRow row in nonRecurring.Rows)
-                    Add(result, row, (DateTime)row["Start"], (DateTime)row["End"]);
+                    if (taken.Add(Convert.ToString(row["OID"])))
+                        Add(result, row, (DateTime)row["Start"], (DateTime)row["End"]);
             return result;
         }
 
