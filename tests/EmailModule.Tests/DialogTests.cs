@@ -63,6 +63,12 @@ namespace EmailModule.Tests
                 WhenShown<Konto>(k =>
                 {
                     Assert.Equal("test", k.tbAccountName.Text);
+                    // the receipt options on their tab page, reachable inside the editor
+                    Control page = k.chkRequestReadReceipt;
+                    while (!(page is DevExpress.XtraTab.XtraTabPage)) page = page.Parent;
+                    ((DevExpress.XtraTab.XtraTabPage)page).TabControl.SelectedTabPage = (DevExpress.XtraTab.XtraTabPage)page;
+                    Application.DoEvents();
+                    LaidOut(k, k.chkRequestReadReceipt, Find<RadioButton>(k, "radioAlways"), Find<SimpleButton>(k, "simpleButtonOk"));
                     k.tbAccountName.Text = "edited";
                     k.chkRequestReadReceipt.Checked = true;
                     Find<RadioButton>(k, "radioAlways").Checked = true;
