@@ -4,6 +4,7 @@ using System.Globalization;
 using System.IO;
 using System.Windows.Forms;
 using BLL;
+using DevExpress.XtraBars;
 using DevExpress.XtraBars.Ribbon;
 using EmailModule;
 using ModuleBase;
@@ -88,6 +89,7 @@ namespace Client
 
         /// <summary>The argument the client was started with (015 registers it as mail handler): a .eml file or a mailto: link.</summary>
         public string Argument { get; set; }
+        readonly Backups backups = new Backups();
 
         protected override void OnLoad(EventArgs e)
         {
@@ -100,6 +102,10 @@ namespace Client
                 chat.Start();
             }
 
+            backups.Start();
+            BarButtonItem report = new BarButtonItem(ribbon.Manager, "System report");
+            report.ItemClick += delegate { using (SystemReportView view = new SystemReportView()) view.ShowDialog(this); };
+            ribbon.Toolbar.ItemLinks.Add(report);
             ribbon.SelectedPageChanged += delegate { ShowSelected(); };
             ShowSelected();
             if (email == null || Argument == null)
@@ -185,6 +191,7 @@ namespace Client
 
         protected override void OnFormClosed(FormClosedEventArgs e)
         {
+            backups.Stop();
             if (chat != null)
                 chat.Stop(true);
             foreach (IRibbonPage module in loaded)
