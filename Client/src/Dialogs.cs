@@ -171,7 +171,8 @@ namespace Client
                 CategoryField(dialog, task);
                 if (dialog.ShowDialog() != DialogResult.OK)
                 {
-                    Restore(task.Folders, folders);
+                    // a new task leaves no link behind
+                    Restore(task.Folders, isNew ? new List<TaskFolder>() : folders);
                     Restore(task.Categories, categories);
                     return false;
                 }
@@ -230,6 +231,8 @@ namespace Client
                 if (dialog.ShowDialog() != DialogResult.OK)
                 {
                     Restore(item.Categories, categories);
+                    if (isNew)
+                        Restore(item.Folders, new List<ApptFolder>());
                     return false;
                 }
                 item.Subject = subject.Text;
@@ -243,15 +246,15 @@ namespace Client
                 else if (series)
                 {
                     RecurrenceType type = (RecurrenceType)(repeat.SelectedIndex - 1);
-                    if (info == null || info.Type != type || info.Start.Date != item.Start.Date)
+                    bool fresh = info == null;
+                    info = info ?? new RecurrenceInfo { Id = item.OID };
+                    if (fresh || info.Type != type || info.Start.Date != item.Start.Date)
                     {
-                        info = info ?? new RecurrenceInfo();
                         info.WeekDays = (WeekDays)(1 << (int)item.Start.DayOfWeek);
                         info.WeekOfMonth = WeekOfMonth.None;
                         info.DayNumber = item.Start.Day;
                         info.Month = item.Start.Month;
                     }
-                    info.Id = item.OID;
                     info.Type = type;
                     info.Periodicity = (int)every.Value;
                     info.AllDay = item.AllDay;
