@@ -221,7 +221,7 @@ namespace Client
                     every = dialog.NumberField("Every:", info == null ? 1 : info.Periodicity, 1, 999);
                     ends = dialog.ChoiceField("Ends:", info == null ? 0 : (int)info.Range, "Never", "After occurrences", "On date");
                     count = dialog.NumberField("Occurrences:", info == null ? 10 : info.OccurrenceCount, 1, 9999);
-                    until = dialog.DateField("End date:", info == null ? item.Start.AddMonths(1) : info.End);
+                    until = dialog.DateField("End date:", info == null || info.Range != RecurrenceRange.EndByDate ? item.Start.AddMonths(1) : info.End);
                 }
                 AttendeesCtrl attendees = new AttendeesCtrl();
                 List<Folder> attending = item.Folders.Cast<Folder>().ToList();
