@@ -124,6 +124,7 @@ namespace ConfigWizard
 			this.gridView1.OptionsView.ShowGroupPanel = false;
 			this.gridView1.OptionsView.ShowIndicator = false;
 			this.gridView1.OptionsView.ShowVertLines = false;
+			this.gridView1.CustomUnboundColumnData += new DevExpress.XtraGrid.Views.Base.CustomColumnDataEventHandler(this.gridView1_CustomUnboundColumnData);
 			// 
 			// col_Nachname
 			// 
@@ -218,6 +219,8 @@ namespace ConfigWizard
 				Tracer.WriteLine("Full Sync started with server " + App.Instance.CurrentLocalConfig.ServerAddress + ":" + App.Instance.CurrentLocalConfig.ServerPort, Tracer.MessageTypes.Info);
 
 				this.evvaBex = null;
+				// a later sync (after "Add a new user") reports its own states again
+				this.complete = false;
 				this.evvaBex = new EvvaBex.Client(
 					App.Instance.CurrentLocalConfig.ServerAddress,
 					App.Instance.CurrentLocalConfig.ServerPort,
@@ -368,6 +371,17 @@ namespace ConfigWizard
 			string strMessage					= String.Format(BLL.Resources.Strings.ERROR_CAN_CONNECT, this.evvaBex.LocalizedReadableState);
 			Tracer.WriteLine("ConfigWizard / ClientSyncCtrl::ShowSyncError() = " + strMessage, Tracer.MessageTypes.Warning);
 			XtraMessageBox.Show(strMessage);
+		}
+
+		/// <summary>
+		/// The unbound Login column shows the listed user's login.
+		/// </summary>
+		private void gridView1_CustomUnboundColumnData(object sender, DevExpress.XtraGrid.Views.Base.CustomColumnDataEventArgs e)
+		{
+			if (e.Column == this.col_LoginName && e.IsGetData)
+			{
+				e.Value = ((User)e.Row).Login;
+			}
 		}
 
 		public event EventHandler UserInputChanged;

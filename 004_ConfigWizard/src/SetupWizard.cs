@@ -4,6 +4,7 @@ namespace ConfigWizard
 	using System.Windows.Forms;
 
 	using BLL;
+	using BLL.Config;
 	using BLL.Utilities;
 
 	using DevExpress.XtraWizard;
@@ -30,7 +31,8 @@ namespace ConfigWizard
 			this.wizardControl = new WizardControl();
 			this.wizardControl.Dock = DockStyle.Fill;
 			this.wizardControl.Pages.Add(this.syncPage);
-			this.wizardControl.FinishClick += (s, e) => this.Close();
+			// with "Add a new user" chosen the wizard finishes once that user is made and synced
+			this.wizardControl.FinishClick += (s, e) => e.Cancel = this.clientSyncCtrl.AddUser && !this.AddNewUser();
 			this.wizardControl.CancelClick += (s, e) => this.Close();
 			this.clientSyncCtrl.UserInputChanged += (s, e) => this.syncPage.AllowFinish = this.clientSyncCtrl.ValidUserInput;
 			this.syncPage.AllowFinish = false;
@@ -56,6 +58,27 @@ namespace ConfigWizard
 		}
 
 		/// <summary>
+		/// Asks the new user's login and password, makes the user in the client's data the same way as
+		/// the client's first user (with its own folders) and syncs it to the server. False when
+		/// cancelled or when the sync failed (the page has reported it).
+		/// </summary>
+		private bool AddNewUser()
+		{
+			using (NewUserForm form = new NewUserForm())
+			{
+				if (form.ShowDialog(this) != DialogResult.OK || form.Login.Length == 0)
+				{
+					return false;
+				}
+				App.Instance.CreateUser(App.Instance.GetAppSession(), form.Login, form.Password);
+			}
+			bool hasSynced;
+			this.clientSyncCtrl.Sync(App.GetSfConnectionString(), out hasSynced);
+			this.HasSynced = hasSynced;
+			return hasSynced;
+		}
+
+		/// <summary>
 		/// SetupWizard &lt;data dir&gt; &lt;server address&gt; &lt;server port&gt; &lt;server admin password&gt;:
 		/// makes the client's data for that server, then shows the first sync.
 		/// </summary>
@@ -68,7 +91,10 @@ namespace ConfigWizard
 				return 2;
 			}
 			int port = int.Parse(args[2]);
-			if (!Install.CreateNewData(Install.GartarelInstallationTypes.Client, args[0], args[3], false, port, port + 1, args[1], port + 2, false, port + 3, false))
+			// the server's other ports: the defaults that 006 and the local config take
+			LocalConfig defaults = new LocalConfig();
+			if (!Install.CreateNewData(Install.GartarelInstallationTypes.Client, args[0], args[3], false, port, defaults.ServerChatPort, args[1],
+				defaults.ServerSyncServicePort, false, defaults.ServerGoogleSyncServicePort, false))
 			{
 				return 1;
 			}
