@@ -110,7 +110,7 @@ namespace Sync.Tests
     }
 
     /// <summary>The client: a client database of the server at localhost:port, synced by 018's Client.</summary>
-    public class ClientSide : Side
+    public partial class ClientSide : Side
     {
         int port;
         EvvaBex.Client background;
