@@ -3,8 +3,9 @@
 # the device programs' "\Temp\..." there); /temp points at it, as the device's file names ignore case.
 set -e
 mkdir -p /Temp "/My Documents"
-chmod 777 /Temp
 [ -e /temp ] || ln -s /Temp /temp
 # The device program that 009 starts after updates (a stand-in, see README), when built.
 d="$(dirname "$0")/../009_MobileSync/bin/Debug"
 [ ! -f "$d/DalravikSyncRec.exe" ] || cp "$d/DalravikSyncRec.exe" /Temp/
+# Every user's client overwrites the device programs and data there (a root run leaves them root-owned).
+chmod -R a+rwX /Temp

@@ -66,6 +66,7 @@ namespace Client
             Add(notes);
             FeedPage social = App.Instance.CurrentLocalConfig.AllowSocial ? new FeedPage() : null;
             Add(new ModuleContacts(social == null ? null : social.Feed));
+            Add(new SyncPage());
 
             if (social != null)
                 Add(social);

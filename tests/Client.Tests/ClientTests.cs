@@ -61,7 +61,7 @@ namespace Client.Tests
                 window.Show();
                 Application.DoEvents();
                 RibbonControl ribbon = window.Controls.OfType<RibbonControl>().Single();
-                Assert.Equal(5, ribbon.Pages.Count);
+                Assert.Equal(6, ribbon.Pages.Count);
                 ribbon.SelectedPage = ribbon.Pages[3];
                 Application.DoEvents();
                 window.Close();
