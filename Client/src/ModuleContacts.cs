@@ -5,6 +5,7 @@ using System.Resources;
 using ActivityFeed.Forms;
 using System.Windows.Forms;
 using BLL;
+using BLL.Config;
 using ContactControls;
 using DevExpress.XtraBars;
 using DevExpress.XtraBars.Ribbon;
@@ -15,11 +16,12 @@ namespace Client
 {
     /// <summary>
     /// The contacts page: hosts the contact list (grid and cards) and the split view, one shown at a
-    /// time, with new, edit and delete on its ribbon page. With the activity feed, the split view
+    /// time, with new, edit and delete and 019's other contact commands (ModuleContacts.Commands.cs)
+    /// on its ribbon page. With the activity feed, the split view
     /// shows the focused contact's network info from the feed, and the page links the contact with
     /// a network account through the feed's merge dialog.
     /// </summary>
-    public class ModuleContacts : UserControl, IRibbonPage
+    public partial class ModuleContacts : UserControl, IRibbonPage
     {
         static readonly ResourceManager strings = new ResourceManager("StandardModules.Resources", typeof(ModuleToday).Assembly);
         readonly ContactGridView grid = new ContactGridView();
@@ -59,18 +61,25 @@ namespace Client
             split.InitializeView(pathToUserSettingsDir, ribbonPage);
             RibbonPageGroup views = new RibbonPageGroup(strings.GetString("MOD_GROUP_VIEW"));
             ribbonPage.Groups.Add(views);
-            Button(views, "MOD_FUNC_CARDS", delegate { Show(grid); grid.LoadData(true); });
+            Button(views, "MOD_FUNC_CARDS", delegate { ShowGrid(UserLocalConfig.ContactViewModes.Cards); });
+            Button(views, "MOD_FUNC_TABLE", delegate { ShowGrid(UserLocalConfig.ContactViewModes.List); });
             Button(views, "MOD_FUNC_SPLIT", delegate { Show(split); split.LoadData(true); });
+            ViewCommands(views);
             RibbonPageGroup group = new RibbonPageGroup(DisplayName);
             ribbonPage.Groups.Add(group);
-            Button(group, "MOD_FUNC_NEWCONTACT", delegate { Dialogs.EditContact(null); view.ReloadData(); });
+            Button(group, "MOD_FUNC_NEWCONTACT", delegate {
+                if (view == split) { split.CreateNewContact(); split.SetInEditMode(); }
+                else { Dialogs.EditContact(null); view.ReloadData(); } });
             Button(group, "MOD_FUNC_EDITCONTACT", delegate {
-                if (view.FocusedContact != null) { Dialogs.EditContact(view.FocusedContact); view.ReloadData(); } });
+                if (view == split) split.SetInEditMode();
+                else if (view.FocusedContact != null) { Dialogs.EditContact(view.FocusedContact); view.ReloadData(); } });
             Button(group, "MOD_FUNC_DELCONTACT", delegate { view.DeleteSelectedContacts(); });
-            if (feed == null)
-                return;
+            ContactCommands(group);
             RibbonPageGroup comm = new RibbonPageGroup(strings.GetString("MOD_GROUP_COMM"));
             ribbonPage.Groups.Add(comm);
+            CommunicateCommands(comm);
+            if (feed == null)
+                return;
             Network(comm, "SN_MOD_FUNC_FACEBOOK_MENU", feed.ExtGetFacebookUserIdByDialog, c => c.FacebookId, (c, id) => c.FacebookId = id,
                 "SN_MOD_FUNC_FB_TOWALL", feed.ExtSendFacebookMessageToWall, feed.ExtGoToAccountWebsiteFacebook);
             Network(comm, "SN_MOD_FUNC_LINKEDIN_MENU", feed.ExtGetLinkedInUserIdByDialog, c => c.LinkedinId, (c, id) => c.LinkedinId = id,
@@ -109,11 +118,17 @@ namespace Client
                 view.ReloadData(); };
         }
 
-        static void Button(RibbonPageGroup group, string key, ItemClickEventHandler click, BarSubItem menu = null)
+        static BarButtonItem Button(RibbonPageGroup group, string key, ItemClickEventHandler click, BarSubItem menu = null)
         {
-            BarButtonItem item = new BarButtonItem(group.Ribbon.Manager, strings.GetString(key));
+            return Item(group, strings.GetString(key), click, menu);
+        }
+
+        static BarButtonItem Item(RibbonPageGroup group, string caption, ItemClickEventHandler click, BarSubItem menu = null)
+        {
+            BarButtonItem item = new BarButtonItem(group.Ribbon.Manager, caption);
             item.ItemClick += click;
             (menu == null ? group.ItemLinks : menu.ItemLinks).Add(item);
+            return item;
         }
 
         public void LoadLayout(string pathToUserSettingsDir) { grid.LoadLayout(pathToUserSettingsDir); split.LoadLayout(pathToUserSettingsDir); }

@@ -1,0 +1,327 @@
+using System;
+using System.Collections.Generic;
+using System.ComponentModel;
+using System.Diagnostics;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using System.Windows.Forms;
+using ActivityFeed.Tests;
+using BLL;
+using BLL.Config;
+using ContactControls;
+using DevExpress.Data.Filtering;
+using DevExpress.Xpo;
+using DevExpress.XtraBars;
+using DevExpress.XtraBars.Ribbon;
+using DevExpress.XtraEditors;
+using DevExpress.XtraGrid;
+using DevExpress.XtraGrid.Views.Card;
+using DevExpress.XtraGrid.Views.Grid;
+using DevExpress.XtraReports.UI;
+using UIControls;
+using Xunit;
+
+namespace Client.Tests
+{
+    /// <summary>The contacts page's commands as the main window joins them, on contacts made in the client.</summary>
+    [Collection("client")]
+    public class ContactsPageTests
+    {
+        static Session Session { get { return App.Instance.GetAppSession(); } }
+
+        static FolderContactItem NewContact(string first, string last, string company, string mail, string phone = null)
+        {
+            if (App.Instance.GetActingUser(Session) == null)
+                ClientTests.LogInAs("zoe", "pw");
+            ClientTests.Answer(first, last, company, mail);
+            Assert.True(Dialogs.EditContact(null));
+            FolderContactItem contact = Session.FindObject<FolderContactItem>(CriteriaOperator.Parse("Lastname = ?", last));
+            if (phone != null)
+                new PhoneNumber(Session) { Number = phone, PhoneNumberType = Session.GetObjectByKey<PhoneNumberType>(1), Contact = contact }.Save();
+            return contact;
+        }
+
+        /// <summary>The contact as the database holds it.</summary>
+        static FolderContactItem Stored(Guid oid)
+        {
+            return new UnitOfWork(Session.DataLayer).GetObjectByKey<FolderContactItem>(oid);
+        }
+
+        static IEnumerable<Control> All(Control control)
+        {
+            return control.Controls.Cast<Control>().SelectMany(c => new[] { c }.Concat(All(c)));
+        }
+
+        static void OnContactsPage(Action<MainWindow, RibbonPage> steps)
+        {
+            if (App.Instance.GetActingUser(Session) == null)
+                ClientTests.LogInAs("zoe", "pw");
+            using (MainWindow window = new MainWindow())
+            {
+                window.Show();
+                RibbonControl ribbon = window.Controls.OfType<RibbonControl>().Single();
+                ribbon.SelectedPage = ribbon.Pages[3];
+                Application.DoEvents();
+                try { steps(window, ribbon.Pages[3]); }
+                finally
+                {
+                    window.Close();
+                    // what the closing window still posts, before the next test's dialogs run their loops
+                    for (Stopwatch watch = Stopwatch.StartNew(); watch.ElapsedMilliseconds < 500; System.Threading.Thread.Sleep(20))
+                        Application.DoEvents();
+                }
+            }
+        }
+
+        /// <summary>The page's command at the path of captions; a menu on the way is opened (so it is filled).</summary>
+        static BarItem Command(RibbonPage page, params string[] path)
+        {
+            IEnumerable<BarItemLink> links = page.Groups.Cast<RibbonPageGroup>().SelectMany(g => g.ItemLinks.Cast<BarItemLink>());
+            BarItem item = null;
+            foreach (string caption in path)
+            {
+                BarItemLink link = links.FirstOrDefault(l => l.Caption == caption);
+                Assert.True(link != null, caption + " not in " + string.Join(", ", links.Select(l => l.Caption)));
+                item = link.Item;
+                BarSubItem menu = item as BarSubItem;
+                if (menu == null)
+                    continue;
+                EventHandler popup = (EventHandler)typeof(BarSubItem).GetField("Popup", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(menu);
+                if (popup != null)
+                    popup(menu, EventArgs.Empty);
+                links = menu.ItemLinks.Cast<BarItemLink>().ToList();
+            }
+            return item;
+        }
+
+        /// <summary>Answers the next file dialog with the path.</summary>
+        static void AnswerFile(string path)
+        {
+            Timer timer = new Timer { Interval = 100 };
+            timer.Tick += delegate
+            {
+                Form form = Application.OpenForms.Cast<Form>().FirstOrDefault(f => f.Visible && All(f).OfType<ComboBox>().Any(c => c.DropDownStyle == ComboBoxStyle.DropDown));
+                if (form == null)
+                    return;
+                timer.Dispose();
+                All(form).OfType<ComboBox>().First(c => c.DropDownStyle == ComboBoxStyle.DropDown).Text = path;
+                All(form).OfType<Button>().First(b => b.Text.Replace("&", "") == "Save").PerformClick();
+            };
+            timer.Start();
+        }
+
+        /// <summary>Closes the next message box, giving its caption.</summary>
+        static Func<string> CloseMessageBox()
+        {
+            string caption = null;
+            Timer timer = new Timer { Interval = 100 };
+            timer.Tick += delegate
+            {
+                Form box = Application.OpenForms.Cast<Form>().FirstOrDefault(f => f.Visible && f.GetType().Name == "MessageBoxForm");
+                if (box == null)
+                    return;
+                timer.Dispose();
+                caption = box.Text;
+                box.Close();
+            };
+            timer.Start();
+            return () => caption;
+        }
+
+        static string Search(RibbonPage page, string text)
+        {
+            ClientTests.Answer(text);
+            Command(page, "Search").PerformClick();
+            return text;
+        }
+
+        [Fact]
+        public void ViewsGroupCollapseAndSearchTheShownContacts()
+        {
+            NewContact("Vera", "Viewer", "Acme", "vera@example.org");
+            NewContact("Walt", "Viewer2", "Acme", "walt@example.org");
+            OnContactsPage((window, page) =>
+            {
+                GridControl grid = All(All(window).OfType<ContactGridView>().Single()).OfType<GridControl>().Single();
+                GridView list = (GridView)grid.MainView;
+                int all = list.DataRowCount;
+                Search(page, "Viewer");
+                Assert.Equal(2, list.DataRowCount);
+                Search(page, "walt@");
+                Assert.Equal(new[] { "Viewer2" }, Enumerable.Range(0, list.DataRowCount).Select(i => ((FolderContactItem)list.GetRow(i)).Lastname).ToArray());
+                Search(page, "");
+                Assert.Equal(all, list.DataRowCount);
+                Command(page, "Card").PerformClick();
+                CardView cards = Assert.IsType<CardView>(grid.MainView);
+                Command(page, "Collapse").PerformClick();
+                Command(page, "Collapse").PerformClick();
+                Assert.True(cards.GetCardCollapsed(0));
+
+                Command(page, "Phone List").PerformClick();
+                Assert.Same(list, grid.MainView);
+                Command(page, "Group by", "Company").PerformClick();
+                Assert.Equal("CompanyName", list.GroupedColumns.Cast<DevExpress.XtraGrid.Columns.GridColumn>().Single().FieldName);
+                Command(page, "Group by", "None").PerformClick();
+                Assert.Equal(0, list.GroupCount);
+            });
+        }
+
+        [Fact]
+        public void ExportsTheShownContactsAndTheSelectedAsVCards()
+        {
+            FolderContactItem xena = NewContact("Xena", "Exporter", "", "xena@example.org");
+            string dir = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString("N"));
+            Directory.CreateDirectory(dir);
+            try
+            {
+                OnContactsPage((window, page) =>
+                {
+                    All(window).OfType<ContactGridView>().Single().SetFocusedContact(xena);
+                    AnswerFile(Path.Combine(dir, "contacts.html"));
+                    Command(page, "Export...", "Export to HTML").PerformClick();
+                    Assert.Contains("Exporter", File.ReadAllText(Path.Combine(dir, "contacts.html")));
+                    AnswerFile(Path.Combine(dir, "xena.vcf"));
+                    Command(page, "Export...", "vCard").PerformClick();
+                    FolderContactItem read = FolderContactItem.FromMimeString(new UnitOfWork(Session.DataLayer), File.ReadAllText(Path.Combine(dir, "xena.vcf")), "text/x-vcard");
+                    Assert.Equal("Exporter", read.Lastname);
+                    Assert.Equal("xena@example.org", read.Email1Address);
+                });
+            }
+            finally
+            {
+                Directory.Delete(dir, true);
+            }
+        }
+
+        [Fact]
+        public void PrintShowsTheShownContactsInTheReportsPreviews()
+        {
+            NewContact("Paula", "Printer", "Press AG", "paula@example.org", "030 987654");
+            OnContactsPage((window, page) =>
+            {
+                Search(page, "Printer");
+                Func<string, string> preview = caption =>
+                {
+                    string text = null;
+                    FeedHost.InDialog<ReportPreviewForm>(() => Command(page, "Print", caption).PerformClick(), form =>
+                    {
+                        // the report, as the preview's export buttons hold it
+                        ToolStripItem export = form.Controls.OfType<ToolStrip>().Single().Items[1];
+                        EventHandlerList events = (EventHandlerList)typeof(Component).GetProperty("Events", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(export);
+                        Delegate click = events[typeof(ToolStripItem).GetField("ClickEvent", BindingFlags.NonPublic | BindingFlags.Static).GetValue(null)];
+                        XtraReport report = (XtraReport)click.Target.GetType().GetField("report").GetValue(click.Target);
+                        string file = Path.GetTempFileName();
+                        report.ExportToText(file);
+                        text = File.ReadAllText(file);
+                        File.Delete(file);
+                    });
+                    return text;
+                };
+                string cards = preview("Card");
+                Assert.Contains("Printer, Paula", cards);
+                Assert.Contains("030 987654", cards);
+                Assert.Contains("paula@example.org", cards);
+                Assert.Contains("paula@example.org", preview("Email List"));
+                string phones = preview("Phone List");
+                Assert.Contains("030 987654", phones);
+                Assert.DoesNotContain("paula@example.org", phones);
+                Assert.Contains("paula@example.org", preview("Email & Phone List"));
+                Search(page, "");
+            });
+        }
+
+        [Fact]
+        public void SplitViewEditsTheFocusedContactAndMakesANewOne()
+        {
+            FolderContactItem sam = NewContact("Sam", "Splitter", "", "");
+            OnContactsPage((window, page) =>
+            {
+                Command(page, "Split").PerformClick();
+                ContactSplitView split = All(window).OfType<ContactSplitView>().Single();
+                split.SetFocusedContact(sam);
+                Command(page, "Edit Contact").PerformClick();
+                Assert.True(split.IsInEditMode);
+                All(split).OfType<PhoneNumberControl>().Last().SetNumber(3, "0170 5550101");
+                Command(page, "Save").PerformClick();
+                Assert.False(split.IsInEditMode);
+                Assert.Equal(new[] { "0170 5550101" }, Stored(sam.OID).PhoneNumbers.Cast<PhoneNumber>().Select(n => n.Number).ToArray());
+
+                Command(page, "New Contact").PerformClick();
+                FeedHost.FormField<TextEdit>(split, "textEditLastName").Text = "Newsplit";
+                Command(page, "Save").PerformClick();
+                FolderContactItem made = Session.FindObject<FolderContactItem>(CriteriaOperator.Parse("Lastname = 'Newsplit'"));
+                Assert.Equal(1, made.Folders.Count);
+            });
+        }
+
+        [Fact]
+        public void PastedAddressBlockFillsANewContact()
+        {
+            if (App.Instance.GetActingUser(Session) == null)
+                ClientTests.LogInAs("zoe", "pw");
+            OnContactsPage((window, page) =>
+            {
+                Clipboard.SetText("Muster GmbH\nMax Mustermann\nHauptstrasse 5\nD-10115 Berlin\nGermany\nTel. 030 123456\ninfo@muster.example\nwww.muster.example");
+                Command(page, "Paste address").PerformClick();
+                ContactSplitView split = All(window).OfType<ContactSplitView>().Single();
+                Assert.True(split.IsInEditMode);
+                Assert.Equal("Berlin", FeedHost.FormField<TextEdit>(split, "mruEditCityBusi").Text);
+                // the name, left over, as the user drags it from the parser's window
+                FeedHost.FormField<TextEdit>(split, "textEditLastName").Text = "Mustermann";
+                Command(page, "Save").PerformClick();
+            });
+            FolderContactItem made = Stored(Session.FindObject<FolderContactItem>(CriteriaOperator.Parse("Lastname = 'Mustermann'")).OID);
+            Assert.Equal("Muster GmbH", made.CompanyName);
+            Assert.Equal("Hauptstrasse 5", made.BusinessAddressStreet);
+            Assert.Equal("info@muster.example", made.Email1Address);
+            Assert.Equal(1, made.PhoneNumbers.Count);
+            Assert.Equal(1, made.Folders.Count);
+        }
+
+        [Fact]
+        public void CategorizeAndFoldersChangeTheSelectedContacts()
+        {
+            FolderContactItem cleo = NewContact("Cleo", "Sorter", "", "");
+            Category friends = new Category(Session) { Name = "Friends", FolderType = FolderTypes.ContactFolder };
+            friends.Save();
+            ContactFolder other = new ContactFolder(Session) { Name = "Club" };
+            other.Save();
+            App.Instance.LoadFolderAccessMatrix();
+            OnContactsPage((window, page) =>
+            {
+                All(window).OfType<ContactGridView>().Single().SetFocusedContact(cleo);
+                Command(page, "Categorize", "Friends").PerformClick();
+                Assert.Equal(new[] { "Friends" }, Stored(cleo.OID).Categories.Cast<Category>().Select(c => c.Name).ToArray());
+                Command(page, "Categorize", "Remove All Categories").PerformClick();
+                Assert.Equal(0, Stored(cleo.OID).Categories.Count);
+
+                Command(page, "Add to....", other.ResourceDisplayName).PerformClick();
+                Assert.Equal(2, Stored(cleo.OID).Folders.Count);
+                Command(page, "Remove from....", other.ResourceDisplayName).PerformClick();
+                Assert.Equal(1, Stored(cleo.OID).Folders.Count);
+            });
+            other.Delete();
+            App.Instance.LoadFolderAccessMatrix();
+        }
+
+        [Fact]
+        public void CallReachesForSkypeAndEmailOpensTheEditorAddressedToTheContact()
+        {
+            FolderContactItem carl = NewContact("Carl", "Caller", "", "carl@example.org", "030 111222");
+            new EmailModule.MailAccount { AccountNr = 3001, IsDefault = true, AccountName = "zoe", OwnerName = "zoe", MailAddress = "zoe@localhost",
+                PopServer = "127.0.0.1", PopPort = 110, PopUsername = "zoe", PopPassword = "zoe", SmtpServer = "127.0.0.1", SmtpPort = 2525 }.WriteAccountFile();
+            EmailModule.EmailApp.Instance.ReloadAccountList();
+            OnContactsPage((window, page) =>
+            {
+                All(window).OfType<ContactGridView>().Single().SetFocusedContact(carl);
+                Func<string> box = CloseMessageBox();
+                Command(page, "Call", "Business Phone: 030 111222").PerformClick();
+                Assert.Equal("Pimero - Error", box());
+
+                FeedHost.InDialog<EmailModule.MailDetail>(() => Command(page, "Email").PerformClick(),
+                    editor => Assert.Equal("carl@example.org", FeedHost.FormField<TextEdit>(editor, "teTo").Text));
+            });
+        }
+    }
+}
