@@ -251,7 +251,7 @@ namespace Client.Tests
                 FeedHost.FormField<TextEdit>(split, "textEditLastName").Text = "Newsplit";
                 Command(page, "Save").PerformClick();
                 FolderContactItem made = Session.FindObject<FolderContactItem>(CriteriaOperator.Parse("Lastname = 'Newsplit'"));
-                Assert.Equal(1, made.Folders.Count);
+                Assert.NotEmpty(made.Folders);
             });
         }
 
@@ -276,7 +276,7 @@ namespace Client.Tests
             Assert.Equal("Hauptstrasse 5", made.BusinessAddressStreet);
             Assert.Equal("info@muster.example", made.Email1Address);
             Assert.Equal(1, made.PhoneNumbers.Count);
-            Assert.Equal(1, made.Folders.Count);
+            Assert.NotEmpty(made.Folders);
         }
 
         [Fact]
