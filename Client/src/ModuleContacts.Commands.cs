@@ -33,6 +33,7 @@ namespace Client
 
         void ShowGrid(UserLocalConfig.ContactViewModes mode)
         {
+            // switched while hidden: under Mono the grid's new view failed to lay out in a shown grid
             grid.Visible = false;
             Config.ContactViewMode = mode;
             Show(grid);
