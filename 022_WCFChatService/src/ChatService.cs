@@ -13,15 +13,25 @@ namespace WCFChatService
     {
         private static ArrayList availableUsers = new ArrayList();
         private static Dictionary<string, IChatServiceCallback> callbackList = new Dictionary<string, IChatServiceCallback>();
-        private static Dictionary<IChatServiceCallback, DateTime> pingTimes = new Dictionary<IChatServiceCallback, DateTime>();
+        private static Dictionary<IChatServiceCallback, DateTime> pingTimes = new Dictionary<IChatServiceCallback, DateTime>(new SameCallback());
 
         private static System.Timers.Timer inactivityCheckTimer;
         string name;
+        IChatServiceCallback sessionCallback; // one per client session, as .NET hands it out (Mono's WCF makes a new one per call)
+        IChatServiceCallback SessionCallback { get { return sessionCallback ?? (sessionCallback = OperationContext.Current.GetCallbackChannel<IChatServiceCallback>()); } }
+
+        /// <summary>The callback itself as the key: Mono's callback proxy hands Equals on and is not equal even to itself.</summary>
+        class SameCallback : IEqualityComparer<IChatServiceCallback>
+        {
+            public bool Equals(IChatServiceCallback x, IChatServiceCallback y) { return ReferenceEquals(x, y); }
+            public int GetHashCode(IChatServiceCallback callback) { return System.Runtime.CompilerServices.RuntimeHelpers.GetHashCode(callback); }
+        }
+
         public ArrayList EnterChat(string userOID)
         {
             try
             {
-                IChatServiceCallback callback = OperationContext.Current.GetCallbackChannel<IChatServiceCallback>();
+                IChatServiceCallback callback = SessionCallback;
 
                 Tracer.WriteLine("Chat Server | EnterChat\r\n" + userOID + " Value: " + callbackList.ContainsValue(callback) + " Key: " + callbackList.ContainsKey(userOID),
                     Tracer.MessageTypes.Services);
@@ -140,7 +150,7 @@ namespace WCFChatService
 
             try
             {
-                IChatServiceCallback callback = OperationContext.Current.GetCallbackChannel<IChatServiceCallback>();
+                IChatServiceCallback callback = SessionCallback;
 
                 if (callbackList.ContainsKey(name) && !initiatedFromServer)
                 {
@@ -175,7 +185,7 @@ namespace WCFChatService
 
         public void Ping()
         {
-            IChatServiceCallback callback = OperationContext.Current.GetCallbackChannel<IChatServiceCallback>();
+            IChatServiceCallback callback = SessionCallback;
             UpdateClientPing(callback);
         }
 
