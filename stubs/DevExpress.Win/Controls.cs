@@ -239,7 +239,7 @@ namespace DevExpress.XtraEditors
     }
 
     /// <summary>Two panels side by side (Horizontal) or stacked, with a draggable splitter.</summary>
-    public partial class SplitContainerControl : PanelControl
+    public partial class SplitContainerControl : PanelControl, ISupportInitialize
     {
         readonly SplitGroupPanel panel1, panel2;
         readonly Splitter splitter;
@@ -280,6 +280,27 @@ namespace DevExpress.XtraEditors
         public bool Collapsed { get { return collapsed; } set { collapsed = value; ApplyLayout(); } }
         public bool IsSplitterFixed { get { return !splitter.Enabled; } set { splitter.Enabled = !value; } }
         public bool ShowCaption { get; set; }
+
+        Size sizeBeforeInit;
+        void ISupportInitialize.BeginInit() { sizeBeforeInit = Size; }
+
+        /// <summary>The designer fills the panels before it sizes the container: their controls are anchored
+        /// to the sizes the panels get from its size and splitter position.</summary>
+        void ISupportInitialize.EndInit()
+        {
+            if (Size == sizeBeforeInit) return;
+            Size whole = DisplayRectangle.Size;
+            int rest = horizontal ? whole.Width - position - splitter.Width : whole.Height - position - splitter.Height;
+            foreach (SplitGroupPanel panel in new[] { panel1, panel2 })
+            {
+                int along = (panel == panel1) == (fixedPanel == SplitFixedPanel.Panel1) ? position : rest;
+                panel.SuspendLayout();
+                panel.Size = horizontal ? new Size(along, whole.Height) : new Size(whole.Width, along);
+                foreach (Control c in panel.Controls)
+                    if (c.Dock == DockStyle.None) { AnchorStyles anchor = c.Anchor; c.Anchor = AnchorStyles.None; c.Anchor = anchor; }
+                panel.ResumeLayout(false);
+            }
+        }
 
         void OnPositionChanged()
         {

@@ -123,8 +123,13 @@ namespace DevExpress.XtraTab
                 if (!same)
                 {
                     SuspendLayout();
-                    base.TabPages.Clear();
-                    base.TabPages.AddRange(wanted.ToArray());
+                    // the pages in place stay (an added page leaves the focused input alone); Mono's TabControl fails
+                    // when the page holding the focus goes, so the focus moves to the tab row first
+                    int keep = 0;
+                    while (keep < wanted.Count && keep < base.TabPages.Count && base.TabPages[keep] == wanted[keep]) keep++;
+                    if (keep < base.TabPages.Count && ContainsFocus) Focus();
+                    while (base.TabPages.Count > keep) base.TabPages.RemoveAt(base.TabPages.Count - 1);
+                    for (int i = keep; i < wanted.Count; i++) base.TabPages.Add(wanted[i]);
                     if (sel != null && wanted.Contains(sel)) SelectedTab = sel;
                     ResumeLayout();
                 }
