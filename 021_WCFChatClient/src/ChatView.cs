@@ -4,6 +4,7 @@ using System.Drawing;
 using System.Windows.Forms;
 using BLL;
 using BLL.Trace;
+using DevExpress.Xpo;
 using DevExpress.XtraTab;
 
 namespace WCFChatClient
@@ -21,6 +22,7 @@ namespace WCFChatClient
         private readonly ChatClient client;
         private readonly User actingUser;
         private readonly XtraTabControl tabControl;
+        private readonly ListBox userList = new ListBox();
         private readonly Dictionary<Guid, ConversationControl> conversations = new Dictionary<Guid, ConversationControl>();
 
         public ChatView(ChatClient client, User actingUser)
@@ -37,6 +39,16 @@ namespace WCFChatClient
                 if (page != null) page.HideUnreadMarker();
             };
             this.Controls.Add(tabControl);
+            this.userList.Dock = DockStyle.Right;
+            this.userList.Width = 160;
+            this.userList.DisplayMember = "FullName";
+            this.userList.DoubleClick += delegate
+            {
+                User user = userList.SelectedItem as User;
+                if (user != null) client.ShowConversation(user.OID);
+            };
+            this.Controls.Add(userList);
+            foreach (User user in new XPCollection<User>(actingUser.Session)) ListUser(user.OID, client.IsUserOnline(user.OID));
             GetConversation(Guid.Empty);
             this.client.chatEvent += client_chatEvent;
             this.FormClosing += delegate(object sender, FormClosingEventArgs e)
@@ -80,6 +92,17 @@ namespace WCFChatClient
             return page;
         }
 
+        /// <summary>
+        /// The list beside the pages shows the other users who are online; a double click opens the conversation with one.
+        /// </summary>
+        private void ListUser(Guid userId, bool online)
+        {
+            User user = userId == actingUser.OID ? null : actingUser.Session.GetObjectByKey<User>(userId);
+            if (user == null) return;
+            if (!online) userList.Items.Remove(user);
+            else if (!userList.Items.Contains(user)) userList.Items.Add(user);
+        }
+
         private void Send(Guid userId, string rtf)
         {
             try
@@ -116,10 +139,12 @@ namespace WCFChatClient
                 {
                     case WCFChatEventArgs.CallbackType.Join:
                         if (conversations.TryGetValue(ChatClient.GetGuidForString(e.userJoin), out page)) page.SetOnline();
+                        ListUser(ChatClient.GetGuidForString(e.userJoin), true);
                         break;
                     case WCFChatEventArgs.CallbackType.Leave:
                         Guid left = ChatClient.GetGuidForString(e.userLeave);
                         if (left != Guid.Empty && conversations.TryGetValue(left, out page)) page.SetOffline();
+                        ListUser(left, false);
                         break;
                     case WCFChatEventArgs.CallbackType.Message:
                         page = GetConversation(ChatClient.GetGuidForString(e.messageUser));
