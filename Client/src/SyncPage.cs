@@ -129,12 +129,12 @@ namespace Client
                 TextBox login = dialog.TextField("Google user:", parts[0]);
                 TextBox password = dialog.TextField("Password:", parts[1], true);
                 CheckBox appts = (CheckBox)dialog.Field("Calendar:", new CheckBox { Checked = parts[2] == "1", Text = "sync" });
-                ComboBox apptFolder = FolderField<ApptFolder>(dialog, "Pimero calendar:", parts[5]);
+                ComboBox apptFolder = FolderField<ApptFolder>(dialog, "Pimero calendar:", parts[5], FolderTypes.AppointmentFolder);
                 TextBox calendar = dialog.TextField("Google calendar:", Pair(parts[5])[1]);
-                NumericUpDown back = (NumericUpDown)dialog.Field("Weeks back:", new NumericUpDown { Maximum = 54, Value = Weeks(parts[3]) });
-                NumericUpDown ahead = (NumericUpDown)dialog.Field("Weeks ahead:", new NumericUpDown { Maximum = 54, Value = Weeks(parts[4]) });
+                NumericUpDown back = dialog.NumberField("Weeks back:", Weeks(parts[3]), 0, 54);
+                NumericUpDown ahead = dialog.NumberField("Weeks ahead:", Weeks(parts[4]), 0, 54);
                 CheckBox contacts = (CheckBox)dialog.Field("Contacts:", new CheckBox { Checked = parts[6] == "1", Text = "sync" });
-                ComboBox contactFolder = FolderField<ContactFolder>(dialog, "Pimero contacts:", parts[7]);
+                ComboBox contactFolder = FolderField<ContactFolder>(dialog, "Pimero contacts:", parts[7], FolderTypes.ContactFolder);
                 TextBox group = dialog.TextField("Google group:", Pair(parts[7])[1]);
                 if (dialog.ShowDialog() != DialogResult.OK)
                     return;
@@ -150,22 +150,22 @@ namespace Client
             return (folders.Split(new[] { "$$$" }, StringSplitOptions.None)[0] + "%%%").Split(new[] { "%%%" }, StringSplitOptions.None);
         }
 
-        static decimal Weeks(string value)
+        static int Weeks(string value)
         {
             int weeks;
-            return int.TryParse(value, out weeks) ? Math.Max(0, Math.Min(54, weeks)) : 4;
+            return int.TryParse(value, out weeks) ? weeks : 4;
         }
 
-        /// <summary>The folders of the type the user may add to, the stored one (else the first) chosen.</summary>
-        static ComboBox FolderField<T>(ItemDialog dialog, string caption, string stored) where T : Folder
+        /// <summary>The folders of the type the user may add to; chosen: the stored one, else the user's own.</summary>
+        static ComboBox FolderField<T>(ItemDialog dialog, string caption, string stored, FolderTypes type) where T : Folder
         {
+            Session session = App.Instance.GetAppSession();
             ComboBox box = (ComboBox)dialog.Field(caption, new ComboBox { DropDownStyle = ComboBoxStyle.DropDownList, DisplayMember = "Name" });
-            foreach (Folder folder in App.Instance.GetFoldersWithTypeAndRight(App.Instance.GetAppSession(), typeof(T), App.AccessRightTypes.Create))
-            {
-                box.Items.Add(folder);
-                if (folder.OID.ToString() == Pair(stored)[0] || box.SelectedIndex < 0)
-                    box.SelectedItem = folder;
-            }
+            List<Folder> folders = App.Instance.GetFoldersWithTypeAndRight(session, typeof(T), App.AccessRightTypes.Create).ToList();
+            box.Items.AddRange(folders.ToArray());
+            Folder own = App.Instance.GetActingUser(session).GetFirstFolderOfType(type);
+            box.SelectedItem = folders.FirstOrDefault(f => f.OID.ToString() == Pair(stored)[0])
+                ?? folders.FirstOrDefault(f => own != null && f.OID == own.OID) ?? folders.FirstOrDefault();
             return box;
         }
 

@@ -204,7 +204,10 @@ namespace Sync.Tests
         public readonly SyncResult FirstSync;
         readonly System.Collections.Generic.List<string> placed = new System.Collections.Generic.List<string>();
 
-        public SyncFixture()
+        public SyncFixture() : this(() => Side.Start<ServerSide>("server"), () => Side.Start<ClientSide>("client")) { }
+
+        /// <summary>With the sides that the calls start (subclasses, for the tests of other parts).</summary>
+        protected SyncFixture(Func<ServerSide> server, Func<ClientSide> client)
         {
             // Install starts AliasHelper.exe from the program's folder, here the test runner's: the
             // helper and the assemblies it needs are put there for the run.
@@ -218,8 +221,8 @@ namespace Sync.Tests
                 File.Copy(file, target);
                 placed.Add(target);
             }
-            Server = Side.Start<ServerSide>("server");
-            Client = Side.Start<ClientSide>("client");
+            Server = server();
+            Client = client();
             try
             {
                 Created = Server.Create(Port) && Client.Create(Port);

@@ -100,7 +100,7 @@ namespace WebApps.Tests
             return server.RootUrl;
         }
 
-        static void Copy(string from, string to)
+        internal static void Copy(string from, string to)
         {
             Directory.CreateDirectory(to);
             foreach (string file in Directory.GetFiles(from))

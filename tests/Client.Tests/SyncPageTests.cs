@@ -1,0 +1,324 @@
+using System;
+using System.Diagnostics;
+using System.IO;
+using System.Linq;
+using System.Windows.Forms;
+using System.Xml.Linq;
+using BLL;
+using DevExpress.Data.Filtering;
+using DevExpress.Xpo;
+using DevExpress.XtraBars;
+using DevExpress.XtraBars.Ribbon;
+using MobileSync.Tests;
+using Sync.Tests;
+using Xunit;
+using Contact = Microsoft.WindowsMobile.PocketOutlook.Contact;
+using OutlookSession = Microsoft.WindowsMobile.PocketOutlook.OutlookSession;
+
+namespace Client.Tests
+{
+    /// <summary>The server's side, with an item of the server's own.</summary>
+    public class ItemServer : ServerSide
+    {
+        public void AddTask(string subject)
+        {
+            Session session = App.Instance.GetAppSession();
+            FolderTaskItem task = new FolderTaskItem(session);
+            task.Subject = subject;
+            task.Folders.Add(new XPCollection<TaskFolder>(session).First());
+            task.Save();
+        }
+    }
+
+    /// <summary>
+    /// The client's side: its user logged in, the client's window open on its Sync page, the page's
+    /// buttons clicked and the window worked until the page shows the result.
+    /// </summary>
+    public class WindowClient : ClientSide
+    {
+        MainWindow window;
+        RibbonPage page;
+        SyncPage sync;
+
+        /// <summary>A new user of the client (with the folders it owns), logged in; the server's 010 is at googlePort.</summary>
+        public void LogIn(string login, int googlePort)
+        {
+            WindowsFormsSynchronizationContext.AutoInstall = false; // as Program.Main
+            App.Instance.CreateUser(App.Instance.GetAppSession(), login, "pw");
+            App.Instance.Login(login, "pw");
+            App.Instance.CurrentLocalConfig.ServerGoogleSyncServicePort = googlePort;
+        }
+
+        public void Open()
+        {
+            window = new MainWindow();
+            window.Show();
+            RibbonControl ribbon = window.Controls.OfType<RibbonControl>().Single();
+            page = ribbon.Pages.Cast<RibbonPage>().Single(p => p.Text == "Sync");
+            ribbon.SelectedPage = page;
+            Application.DoEvents();
+            sync = window.Controls.OfType<Panel>().Single().Controls.OfType<SyncPage>().Single();
+        }
+
+        public void Close()
+        {
+            window.Close();
+            Application.DoEvents();
+        }
+
+        string Status { get { return sync.Controls.OfType<Label>().Single().Text; } }
+        TextBox Results { get { return sync.Controls.OfType<TextBox>().Single(); } }
+
+        void Click(string caption)
+        {
+            page.Groups.Cast<RibbonPageGroup>().SelectMany(g => g.ItemLinks.Cast<BarItemLink>()).Single(l => l.Caption == caption).Item.PerformClick();
+        }
+
+        static bool Until(Func<bool> done, int seconds = 120)
+        {
+            for (Stopwatch watch = Stopwatch.StartNew(); watch.Elapsed.TotalSeconds < seconds; System.Threading.Thread.Sleep(50))
+            {
+                Application.DoEvents();
+                if (done())
+                    return true;
+            }
+            return false;
+        }
+
+        readonly System.Collections.Generic.List<string> boxes = new System.Collections.Generic.List<string>();
+
+        /// <summary>Answers each message box (shown on any thread) with the button, until stopped; their texts are kept.</summary>
+        Timer Answer(string button)
+        {
+            Timer timer = new Timer { Interval = 200 };
+            timer.Tick += delegate
+            {
+                foreach (Form box in Application.OpenForms.Cast<Form>().Where(f => f.GetType().Name == "MessageBoxForm" && f.Visible).ToArray())
+                    box.BeginInvoke(new MethodInvoker(delegate {
+                        boxes.Add(string.Join(" ", box.GetType().GetFields(System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance)
+                            .Where(f => f.FieldType == typeof(string)).Select(f => (string)f.GetValue(box))));
+                        Button yes = box.Controls.OfType<Button>().FirstOrDefault(b => b.Text.Replace("&", "") == button);
+                        if (yes != null) yes.PerformClick(); else box.Close(); }));
+            };
+            timer.Start();
+            return timer;
+        }
+
+        /// <summary>"Sync now": the statistics the page shows after it (null: none came).</summary>
+        public string SyncNow()
+        {
+            Results.Text = "";
+            Click("Sync now");
+            return Until(() => Results.Text != "") ? Results.Text : null;
+        }
+
+        /// <summary>"Google account": the dialog's text fields filled in order, OK; what the user then holds.</summary>
+        public string EnterGoogleAccount(params string[] texts)
+        {
+            ClientTests.Answer(texts);
+            Click("Google account");
+            return App.Instance.GetActingUser(App.Instance.GetAppSession()).XConfigGoogle;
+        }
+
+        /// <summary>"Sync with Google": its last status and the result's message box, closed.</summary>
+        public string SyncWithGoogle()
+        {
+            boxes.Clear();
+            using (Answer("OK"))
+            {
+                Click("Sync with Google");
+                Until(() => Status == "Done" || Status.StartsWith("Error"));
+                Until(() => boxes.Count > 0, 20);
+                return Status + " " + string.Join(" ", boxes);
+            }
+        }
+
+        /// <summary>"Sync with device", the new device taken: the page's result.</summary>
+        public string SyncWithDevice()
+        {
+            Results.Text = "";
+            using (Answer("Yes"))
+            {
+                Click("Sync with device");
+                Until(() => Results.Text != "");
+                return Results.Text + " / " + Status;
+            }
+        }
+
+        public void AddAppointment(string subject, DateTime start)
+        {
+            Session session = App.Instance.GetAppSession();
+            FolderApptItem item = new FolderApptItem(session);
+            item.Subject = subject;
+            item.Start = start;
+            item.End = start.AddHours(1);
+            item.Folders.Add(App.Instance.GetActingUser(session).GetFirstFolderOfType(FolderTypes.AppointmentFolder));
+            item.Save();
+        }
+
+        public void AddTask(string subject)
+        {
+            ClientTests.Answer(subject);
+            Dialogs.EditTask(null);
+        }
+
+        public bool Has<T>(string criteria) where T : XPBaseObject
+        {
+            return new UnitOfWork().FindObject<T>(CriteriaOperator.Parse(criteria)) != null;
+        }
+
+        /// <summary>Puts a contact on the device; tells whether an appointment of that subject is there.</summary>
+        public bool OnDevice(string contactLastName, string appointment)
+        {
+            using (OutlookSession pim = new OutlookSession())
+            {
+                if (contactLastName != null)
+                {
+                    Contact c = pim.Contacts.Items.AddNew();
+                    c.FirstName = "Pia";
+                    c.LastName = contactLastName;
+                    c.Update();
+                }
+                return pim.Appointments.Items.Cast<Microsoft.WindowsMobile.PocketOutlook.Appointment>().Any(a => a.Subject == appointment);
+            }
+        }
+    }
+
+    /// <summary>
+    /// A server (007 in an AppDomain of its own, 010 served by 011's WebServer.Server with the
+    /// Google stand-in's store a file of the test) and a client of it in another AppDomain, whose
+    /// first sync is done and whose user is logged in.
+    /// </summary>
+    public class WindowSyncFixture : SyncFixture, IDisposable
+    {
+        public const string GoogleUser = "anna@example.com", GooglePassword = "g-secret", Login = "anna";
+        public readonly string Store, App010;
+        readonly WebServer.Server google;
+
+        public WindowSyncFixture() : base(() => Side.Start<ItemServer>("server"), () => Side.Start<WindowClient>("client"))
+        {
+            App010 = Path.Combine("/tmp", "googleapp_" + Guid.NewGuid().ToString("N"));
+            Store = Path.Combine(App010, "google.xml");
+            string bin = Path.GetDirectoryName(typeof(WindowSyncFixture).Assembly.Location);
+            WebApps.Tests.WebAppFixture.Copy(Path.Combine(bin, "..", "..", "..", "..", "011_PimeroService", "bin", "Debug", "GoogleSyncService"), App010);
+            string config = Path.Combine(App010, "web.config");
+            File.WriteAllText(config, File.ReadAllText(config).Replace("key=\"GoogleDataStore\" value=\"\"", "key=\"GoogleDataStore\" value=\"" + Store + "\""));
+            DateTime day = DateTime.Today.AddDays(3);
+            new XDocument(new XElement("google", new XElement("account", new XAttribute("user", GoogleUser), new XAttribute("password", GooglePassword),
+                new XElement("calendar", new XAttribute("id", "work"), new XAttribute("title", "Work"),
+                    new XElement("event", new XAttribute("id", "ev1"), new XAttribute("title", "Gym"), new XAttribute("content", ""), new XAttribute("location", "Hall"),
+                        new XAttribute("start", day.AddHours(18).ToUniversalTime().ToString("o")), new XAttribute("end", day.AddHours(19).ToUniversalTime().ToString("o")), new XAttribute("allDay", "false"))),
+                new XElement("group", new XAttribute("id", "friends"), new XAttribute("title", "Friends"))))).Save(Store);
+            google = new WebServer.Server(Port + 3, "/GoogleSyncService/", App010);
+            google.Start();
+            if (Created)
+                ((WindowClient)Client).LogIn(Login, Port + 3);
+        }
+
+        public new void Dispose()
+        {
+            google.Stop();
+            try
+            {
+                base.Dispose();
+            }
+            finally
+            {
+                Directory.Delete(App010, true);
+            }
+        }
+    }
+
+    [CollectionDefinition("window sync")]
+    public class WindowSyncCollection : ICollectionFixture<WindowSyncFixture> { }
+
+    /// <summary>The client window's Sync page: server, Google and mobile device sync through the page's buttons.</summary>
+    [Collection("window sync")]
+    public class SyncPageTests
+    {
+        readonly WindowSyncFixture f;
+        readonly WindowClient client;
+
+        public SyncPageTests(WindowSyncFixture f)
+        {
+            Assert.True(f.Created, "Install.CreateNewData failed");
+            Assert.True(f.FirstSync.Ok, f.FirstSync.Text);
+            this.f = f;
+            client = (WindowClient)f.Client;
+        }
+
+        static int Count(Side side, string subject)
+        {
+            return Convert.ToInt32(side.Scalar("SELECT COUNT(*) FROM \"FolderItem\" WHERE \"Subject\" = '" + subject + "'"));
+        }
+
+        [Fact]
+        public void SyncNowTakesTheClientsTaskToTheServerAndBringsTheServersAndShowsTheStatistics()
+        {
+            client.Open();
+            try
+            {
+                client.AddTask("Task from the client");
+                ((ItemServer)f.Server).AddTask("Task from the server");
+                string statistics = client.SyncNow();
+                Assert.NotNull(statistics);
+                Assert.Contains("Uploaded", statistics);
+                Assert.Equal(1, Count(f.Server, "Task from the client"));
+                Assert.Equal(1, Count(f.Client, "Task from the server"));
+                Assert.True(client.Has<FolderTaskItem>("Subject = 'Task from the server'"));
+            }
+            finally
+            {
+                client.Close();
+            }
+        }
+
+        [Fact]
+        public void GoogleAccountEnteredIsCarriedToTheServerAndTheGoogleSyncRunsBothWays()
+        {
+            client.Open();
+            try
+            {
+                string account = client.EnterGoogleAccount(WindowSyncFixture.GoogleUser, WindowSyncFixture.GooglePassword, "work", "friends");
+                Assert.StartsWith(WindowSyncFixture.GoogleUser + "---" + WindowSyncFixture.GooglePassword + "---1---4---4---", account);
+                Assert.Contains("%%%work---1---", account);
+                Assert.EndsWith("%%%friends", account);
+                client.AddAppointment("Client lunch", DateTime.Today.AddDays(2).AddHours(12));
+                Assert.NotNull(client.SyncNow());
+                Assert.Equal(account, f.Server.Scalar("SELECT \"XConfigGoogle\" FROM \"User\" WHERE \"Login\" = '" + WindowSyncFixture.Login + "'"));
+
+                string done = client.SyncWithGoogle();
+                Assert.StartsWith("Done", done);
+                Assert.True(XDocument.Load(f.Store).Descendants("event").Any(e => (string)e.Attribute("title") == "Client lunch"), done);
+                Assert.Equal(1, Count(f.Server, "Gym"));
+                Assert.NotNull(client.SyncNow());
+                Assert.True(client.Has<FolderApptItem>("Subject = 'Gym'"));
+            }
+            finally
+            {
+                client.Close();
+            }
+        }
+
+        [Fact]
+        public void SyncWithDeviceTakesTheNewDeviceAndSyncsBothWays()
+        {
+            using (Device device = new Device())
+            {
+                client.Open();
+                try
+                {
+                    client.AddAppointment("Desk meeting", DateTime.Today.AddDays(1).AddHours(10));
+                    client.OnDevice("Device", null);
+                    Assert.Contains("Mobile device synced.", client.SyncWithDevice());
+                    Assert.True(client.OnDevice(null, "Desk meeting"));
+                    Assert.True(client.Has<FolderContactItem>("Lastname = 'Device'"));
+                }
+                finally
+                {
+                    client.Close();
+                }
+            }
+        }
+    }
+}
