@@ -42,7 +42,7 @@ namespace Server.Tests
         }
 
         /// <summary>Answers the modal dialogs that open while it lives: answer returns false for the ones it leaves alone.</summary>
-        sealed class Dialogs : IDisposable
+        internal sealed class Dialogs : IDisposable
         {
             readonly Timer timer = new Timer { Interval = 100 };
             public readonly List<Form> Answered = new List<Form>();
@@ -62,6 +62,13 @@ namespace Server.Tests
             {
                 timer.Dispose();
             }
+        }
+
+        /// <summary>A message box's text: Mono's box draws it itself, from its own string fields.</summary>
+        internal static string BoxText(Form box)
+        {
+            return string.Join(" ", box.GetType().GetFields(System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance)
+                .Where(f => f.FieldType == typeof(string)).Select(f => (string)f.GetValue(box)));
         }
 
         static Func<Form, bool> TypeAnd(string text)
@@ -134,8 +141,10 @@ namespace Server.Tests
                 Call(view, "simpleButtonServerRefresh_Click", null, null);
                 var devices = (BindingList<PartnershipInfo>)Field<DevExpress.XtraGrid.GridControl>(view, "gridControlDevices").DataSource;
                 Field<DevExpress.XtraGrid.Views.Grid.GridView>(view, "gridViewDevices").FocusedRowHandle = devices.IndexOf(devices.Single(d => d.ClientId.ToString() == client));
-                using (new Dialogs(TypeAnd(null)))
+                string question = null;
+                using (new Dialogs(f => { question = BoxText(f); return TypeAnd(null)(f); }))
                     Call(view, "simpleButtonDeleteDevice_Click", null, null);
+                Assert.Contains("laptop of Anna", question);
                 devices = (BindingList<PartnershipInfo>)Field<DevExpress.XtraGrid.GridControl>(view, "gridControlDevices").DataSource;
                 Assert.DoesNotContain(devices, d => d.ClientId.ToString() == client);
             }
