@@ -16,13 +16,13 @@ namespace Server.Tests
     /// </summary>
     public class ChatClientTests
     {
-        static bool WaitUntil(Func<bool> condition)
+        internal static bool WaitUntil(Func<bool> condition)
         {
             for (int i = 0; i < 200; i++) { if (condition()) return true; Thread.Sleep(50); }
             return false;
         }
 
-        class Peer : IChatServiceCallback
+        internal class Peer : IChatServiceCallback
         {
             public readonly List<string> Lines = new List<string>();
             public void UserEnter(string u) { lock (Lines) Lines.Add("join " + u); }
