@@ -289,6 +289,8 @@ namespace EmailModule.Rules
             // comboAction
             // 
             this.comboAction.FormattingEnabled = true;
+            // choice lists: Mono's editable combo box loses its selection when a choice is taken with Enter
+            this.comboAction.DropDownStyle = System.Windows.Forms.ComboBoxStyle.DropDownList;
             this.comboAction.Location = new System.Drawing.Point(3, 1);
             this.comboAction.Name = "comboAction";
             this.comboAction.Size = new System.Drawing.Size(271, 21);
@@ -316,6 +318,7 @@ namespace EmailModule.Rules
             // comboValue
             // 
             this.comboValue.FormattingEnabled = true;
+            this.comboValue.DropDownStyle = System.Windows.Forms.ComboBoxStyle.DropDownList;
             this.comboValue.Location = new System.Drawing.Point(280, 1);
             this.comboValue.Name = "comboValue";
             this.comboValue.Size = new System.Drawing.Size(213, 21);

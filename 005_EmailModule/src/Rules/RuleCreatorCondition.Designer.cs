@@ -56,6 +56,8 @@ namespace EmailModule.Rules
             // comboFields
             // 
             this.comboFields.FormattingEnabled = true;
+            // choice lists: Mono's editable combo box loses its selection when a choice is taken with Enter
+            this.comboFields.DropDownStyle = System.Windows.Forms.ComboBoxStyle.DropDownList;
             this.comboFields.Location = new System.Drawing.Point(3, 1);
             this.comboFields.Name = "comboFields";
             this.comboFields.Size = new System.Drawing.Size(181, 21);
@@ -65,6 +67,7 @@ namespace EmailModule.Rules
             // comboOperators
             // 
             this.comboOperators.FormattingEnabled = true;
+            this.comboOperators.DropDownStyle = System.Windows.Forms.ComboBoxStyle.DropDownList;
             this.comboOperators.Location = new System.Drawing.Point(190, 1);
             this.comboOperators.Name = "comboOperators";
             this.comboOperators.Size = new System.Drawing.Size(172, 21);
