@@ -61,7 +61,8 @@ namespace Server.Tests
                 OnView(view, () => { buzz.PerformClick(); return 0; });
                 Assert.True(benPeer.WaitFor(ChatView.BuzzRtf + " from " + anna.OidString));
 
-                // Carl's private message opens his page beside the others
+                // Carl's private message opens his page beside the others while Anna types to Ben
+                Assert.True(OnView(view, () => benPage.Controls.Find("richTextBox2", true).Single().Focus()));
                 carlClient.sendMessage("hello Anna", anna.OidString);
                 Assert.True(WaitUntil(() => OnView(view, () => tabs.TabPages.Count == 3 && tabs.TabPages[2].Text.StartsWith("Carl"))));
 
