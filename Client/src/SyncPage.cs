@@ -74,23 +74,34 @@ namespace Client
                 mobile.SyncWithDevice(mobileWork); });
         }
 
-        /// <summary>One server sync now, the background sync paused meanwhile; then its statistics.</summary>
+        readonly object syncingNow = new object();
+
+        /// <summary>
+        /// One server sync now, after a running background sync has ended (it is paused meanwhile,
+        /// which aborts its thread); then its statistics.
+        /// </summary>
         void SyncNow()
         {
-            server.SuspendBackgroundSync();
-            bool ok = server.Sync();
-            string text = server.LocalizedReadableState;
-            if (ok)
+            lock (syncingNow)
             {
-                SynchronizationSummary summary = server.GetCompleteStats();
-                text += string.Format("\r\nUploaded {0} ({1} failed), downloaded {2} ({3} failed).", server.SyncStats.TotalChangesUploaded,
-                    server.SyncStats.UploadChangesFailed, server.SyncStats.TotalChangesDownloaded, server.SyncStats.DownloadChangesFailed) +
-                    Line("Added here", summary.AddedFromHere) + Line("Changed here", summary.ChangedFromHere) + Line("Deleted here", summary.DeletedFromHere) +
-                    Line("Added on the server", summary.AddedFromRemote) + Line("Changed on the server", summary.ChangedFromRemote) +
-                    Line("Deleted on the server", summary.DeletedFromRemote);
+                while (server.ClientState == EvvaBex.Client.ClientStates.Initializing || server.ClientState == EvvaBex.Client.ClientStates.Connecting
+                    || server.ClientState == EvvaBex.Client.ClientStates.Synchronizing)
+                    Thread.Sleep(200);
+                server.SuspendBackgroundSync();
+                bool ok = server.Sync();
+                string text = server.LocalizedReadableState;
+                if (ok)
+                {
+                    SynchronizationSummary summary = server.GetCompleteStats();
+                    text += string.Format("\r\nUploaded {0} ({1} failed), downloaded {2} ({3} failed).", server.SyncStats.TotalChangesUploaded,
+                        server.SyncStats.UploadChangesFailed, server.SyncStats.TotalChangesDownloaded, server.SyncStats.DownloadChangesFailed) +
+                        Line("Added here", summary.AddedFromHere) + Line("Changed here", summary.ChangedFromHere) + Line("Deleted here", summary.DeletedFromHere) +
+                        Line("Added on the server", summary.AddedFromRemote) + Line("Changed on the server", summary.ChangedFromRemote) +
+                        Line("Deleted on the server", summary.DeletedFromRemote);
+                }
+                Report(ok ? 100 : 0, null, delegate { results.Text = text; });
+                server.ResumeBackgroundSync();
             }
-            Report(ok ? 100 : 0, null, delegate { results.Text = text; });
-            server.ResumeBackgroundSync();
         }
 
         static string Line(string caption, List<ItemSummary> items)
