@@ -111,6 +111,14 @@ namespace Server.Tests
                     foreach (string extension in new[] { ".FDB", ".fbk" })
                     {
                         Field<DevExpress.XtraGrid.Views.Grid.GridView>(view, "gridView2").FocusedRowHandle = backups.IndexOf(backups.Single(f => f.Extension == extension));
+                        if (extension == ".FDB")
+                        {
+                            // the window's own destination, the session's alias, is the data dir's file (the restore cancelled here)
+                            using (new Dialogs(f => { f.DialogResult = DialogResult.Cancel; return true; }))
+                                Call(view, "simpleButtonRestore_Click", null, null);
+                            restores++; // it asked the service to stop
+                            Assert.Equal(Path.Combine(fx.DataDir, App.LoginSession.DbName).Replace('\\', '/'), Field<TextEdit>(view, "textEditDestinationDatabase").Text);
+                        }
                         string target = Path.Combine(dir, "restored" + extension.ToLower() + ".FDB");
                         File.WriteAllText(target, "the old database");
                         Field<TextEdit>(view, "textEditDestinationDatabase").Text = target;
@@ -156,7 +164,10 @@ namespace Server.Tests
                         new DevExpress.XtraTab.TabPageChangedEventArgs(null, Field<DevExpress.XtraTab.XtraTabPage>(view, "xtraTabPageIntegrate")));
                     Field<OpenFileDialog>(view, "openFileDialogIntegrateDb").FileName = import;
                     Assert.Equal(new[] { "Open" }, Accepting(view, "simpleButtonChooseImport_Click"));
-                    Assert.Equal(new[] { "" }, Accepting(view, "simpleButtonStartImport_Click"));
+                    string summary = null;
+                    using (new Dialogs(f => { summary = BoxText(f); f.DialogResult = DialogResult.OK; return true; }))
+                        Call(view, "simpleButtonStartImport_Click", null, null);
+                    Assert.Matches(@"IMPORT_SUMMARY [1-9]\d* \d+", summary);
                 }
                 Assert.Equal("imported", Scalar(server, "SELECT \"Login\" FROM \"User\"" + where, oid.ToString()));
             }

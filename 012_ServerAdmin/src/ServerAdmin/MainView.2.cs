@@ -33,6 +33,9 @@ namespace ServerAdmin
             try
             {
                 Cursor = Cursors.WaitCursor;
+                // A destination without a folder (the session's alias) is the data dir's file; Firebird takes the
+                // path as it is, so the data dir's backslashes become the system's separator.
+                this.textEditDestinationDatabase.Text = Path.Combine(App.DataDir, this.textEditDestinationDatabase.Text).Replace('\\', Path.DirectorySeparatorChar);
                 // Restoring onto the backup file itself is refused because the destination is
                 // deleted before the copy, which would destroy the source. The check is a plain
                 // string comparison of the two paths.
@@ -222,7 +225,7 @@ namespace ServerAdmin
         static void OpenToServer(string database)
         {
             if (Environment.OSVersion.Platform == PlatformID.Unix)
-                System.Diagnostics.Process.Start("chmod", "666 \"" + database + "\"").WaitForExit();
+                System.Diagnostics.Process.Start("chmod", "666 \"" + database.Replace('\\', '/') + "\"").WaitForExit();
         }
         string GetDatabaseInfos(string database)
         {
