@@ -36,6 +36,9 @@ namespace ServerAdmin
             App.DataDirMode = App.DataDirModes.CommonUser;
 
             InitializeComponent();
+            // the tray icon is disposed with the form, as the designer's container means (Mono's NotifyIcon(IContainer)
+            // leaves it out, so else its finalizer took it from the tray after the X connection closed: a fatal exception at exit)
+            components.Add(notifyIcon1);
             this.admin_password_was_provided = admin_password_was_provided;
             this.plainAdminPassword = plainAdminPassword;
             timerUpdate.Start();
