@@ -1699,7 +1699,8 @@ Category.Fields.IsAppointmentCategory == new OperandValue(true)), false);
 		public int CreateFullBackup(string backupDir, int backupCount, int generations) {
 			try {
 				int total = backupCount % generations;
-				string backupPath = Path.Combine(backupDir, "Backup_" + total);
+				// gbak takes the path as it is: the data dir's backslashes become the system's separator
+				string backupPath = Path.Combine(backupDir, "Backup_" + total).Replace('\\', Path.DirectorySeparatorChar);
 				if (Directory.Exists(backupPath)) {
 					Directory.Delete(backupPath, true);
 				}
