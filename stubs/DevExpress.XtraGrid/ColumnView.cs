@@ -712,7 +712,7 @@ namespace DevExpress.XtraGrid.Views.Base
                 }
             }
             finally { EndUpdate(); }
-            RefreshData();
+            LayoutChanged();
             if (version != (OptionsLayout.LayoutVersion ?? "") && LayoutUpgrade != null) LayoutUpgrade(this, new LayoutUpgadeEventArgs(version));
         }
 

@@ -422,7 +422,7 @@ namespace DevExpress.XtraGrid.Views.Grid
         protected override void OnCellMouseClick(DataGridViewCellMouseEventArgs e)
         {
             base.OnCellMouseClick(e);
-            if (e.RowIndex < 0) { if (e.ColumnIndex >= 0) HeaderClick(e); return; }
+            if (e.RowIndex < 0) return;
             int h = RowHandleAt(e.RowIndex);
             Rectangle cr = GetCellDisplayRectangle(e.ColumnIndex < 0 ? 0 : e.ColumnIndex, e.RowIndex, false);
             MouseEventArgs m = new MouseEventArgs(e.Button, e.Clicks, cr.X + e.X, cr.Y + e.Y, e.Delta);
@@ -466,6 +466,13 @@ namespace DevExpress.XtraGrid.Views.Grid
             view.RaiseGroupRowExpanded(h, exp);
         }
 
+        // a click on a column's header (Mono raises no cell click for it)
+        protected override void OnColumnHeaderMouseClick(DataGridViewCellMouseEventArgs e)
+        {
+            base.OnColumnHeaderMouseClick(e);
+            if (e.ColumnIndex >= 0) HeaderClick(e);
+        }
+
         void HeaderClick(DataGridViewCellMouseEventArgs e)
         {
             GridColumn c = Columns[e.ColumnIndex].Tag as GridColumn;
@@ -490,9 +497,12 @@ namespace DevExpress.XtraGrid.Views.Grid
             SyncColumns();
         }
 
+        ContextMenuStrip columnMenu;
+
         void ShowColumnMenu(GridColumn c, Point p)
         {
-            ContextMenuStrip menu = new ContextMenuStrip();
+            if (columnMenu != null) columnMenu.Dispose();
+            ContextMenuStrip menu = columnMenu = new ContextMenuStrip();
             if (CanSort(c))
             {
                 menu.Items.Add("Sort Ascending", null, (s, e) => SortBy(c, ColumnSortOrder.Ascending, false));
@@ -524,6 +534,16 @@ namespace DevExpress.XtraGrid.Views.Grid
                 menu.Items.Add(box);
                 if (!view.ActiveFilter.IsEmpty) menu.Items.Add("Clear Filter", null, (s, e) => view.ActiveFilter.Clear());
             }
+            // the column chooser: each column a user may show or hide, ticked while shown
+            ToolStripMenuItem chooser = new ToolStripMenuItem("Column Chooser");
+            foreach (GridColumn o in view.Columns)
+            {
+                GridColumn col = o;
+                if (col.OptionsColumn.ShowInCustomizationForm && col.OptionsColumn.AllowShowHide)
+                    chooser.DropDownItems.Add(new ToolStripMenuItem(col.CustomizationCaption ?? col.GetCaption(), null, (s, e) => col.Visible = !col.Visible) { Checked = col.Visible });
+            }
+            menu.Items.Add(new ToolStripSeparator());
+            menu.Items.Add(chooser);
             menu.Show(this, p);
         }
 

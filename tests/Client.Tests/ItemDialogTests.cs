@@ -154,6 +154,26 @@ namespace Client.Tests
                 Application.DoEvents();
                 Assert.NotEqual(-1, row());
                 Assert.Equal(40, Convert.ToInt32(grid.GetRowCellValue(row(), "Progress")));
+
+                // the hidden Progress column, shown from the header's column menu, shows the progress
+                DataGridView table = All(Field<GridControl>(tasks, "gridControlTasks")).OfType<DataGridView>().First();
+                typeof(DataGridView).GetMethod("OnColumnHeaderMouseClick", BindingFlags.NonPublic | BindingFlags.Instance)
+                    .Invoke(table, new object[] { new DataGridViewCellMouseEventArgs(0, -1, 5, 5, new MouseEventArgs(MouseButtons.Right, 1, 0, 0, 0)) });
+                ToolStripMenuItem chooser = Field<ContextMenuStrip>(table, "columnMenu").Items.OfType<ToolStripMenuItem>().Single(i => i.Text == "Column Chooser");
+                chooser.DropDownItems.Cast<ToolStripItem>().Single(i => i.Text == "Progress").PerformClick();
+                Application.DoEvents();
+                DataGridViewColumn progress = table.Columns.Cast<DataGridViewColumn>().Single(c => c.HeaderText == "Progress");
+                Assert.Equal("40", table[progress.Index, grid.GetVisibleIndex(row())].FormattedValue);
+                window.Close();
+            }
+            // closing saved the layout: the column is still shown when the window opens again
+            using (MainWindow window = new MainWindow())
+            {
+                window.Show();
+                window.Controls.OfType<RibbonControl>().Single().SelectedPage = window.Controls.OfType<RibbonControl>().Single().Pages[1];
+                Application.DoEvents();
+                DataGridView table = All(Field<GridControl>(All(window).OfType<ModuleTasks>().Single(), "gridControlTasks")).OfType<DataGridView>().First();
+                Assert.Contains("Progress", table.Columns.Cast<DataGridViewColumn>().Select(c => c.HeaderText));
                 window.Close();
             }
         }
