@@ -236,9 +236,10 @@ namespace ServerAdmin
             {
                 if (this.CanOpenWindow())
                 {
+                    // restored before it is shown: a window manager keeps a window shown minimized iconic
+                    this.WindowState = FormWindowState.Normal;
                     this.Visible = true;
                     this.ShowInTaskbar = true;
-                    this.WindowState = FormWindowState.Normal;
                 }
             }
             else

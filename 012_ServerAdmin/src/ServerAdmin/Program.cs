@@ -36,7 +36,10 @@ namespace ServerAdmin
             {
                 Application.EnableVisualStyles();
                 Application.SetCompatibleTextRenderingDefault(false);
-                Application.Run(new MainView(false, null));
+                // no main form: the window starts hidden behind its tray icon (a form run as the main form is shown, and
+                // Mono's Exit posts its quit to that form's handle, lost once the hidden form is closed); the icon goes with it
+                using (new MainView(false, null))
+                    Application.Run();
             }
             finally
             {
