@@ -200,6 +200,7 @@ namespace Server.Tests
         public void BackupSettingsSavedHereMakeTheServiceWriteABackup()
         {
             string backupDir = Path.Combine("/tmp", "srvbackup_" + Guid.NewGuid().ToString("N"));
+            int count;
             using (var view = new MainView(true, "admin-secret"))
             {
                 // the settings page is opened: its settings are loaded
@@ -207,15 +208,19 @@ namespace Server.Tests
                     new DevExpress.XtraTab.TabPageChangedEventArgs(null, Field<DevExpress.XtraTab.XtraTabPage>(view, "xtraTabPageSettings")));
                 Field<CheckEdit>(view, "checkEditBackup").Checked = true;
                 Field<TextEdit>(view, "textEditBackupDir").Text = backupDir;
-                Field<SpinEdit>(view, "spinEditBackupInterval").Value = 60; // minutes: the first backup is due at once
+                Field<SpinEdit>(view, "spinEditBackupInterval").Value = 60; // minutes
                 Field<SpinEdit>(view, "spinEditBackupGens").Value = 2;
                 Call(view, "simpleButtonBackupUpdate_Click", null, null);
+                count = Field<BLL.Config.ServerConfig>(view, "config").BackupCount;
             }
             try
             {
+                // the interval is over: the service's own timer may have made a backup already, by the default settings
+                // (backups on, in the data dir), 30 s after its start
+                typeof(PimeroService.PimeroService).GetField("lastBackup", BindingFlags.Instance | BindingFlags.NonPublic).SetValue(fx.Service, DateTime.MinValue);
                 fx.Call("backupTimer_Elapsed", null, null);
                 // the data folder is copied, and gbak writes the database's backup in the background, logging its end
-                string backup = Path.Combine(backupDir, "Backup_0");
+                string backup = Path.Combine(backupDir, "Backup_" + count % 2);
                 string[] logs = new string[0];
                 for (int i = 0; i < 100 && !(logs.Length == 1 && File.ReadAllText(logs[0]).Contains("closing file")); i++)
                 {
