@@ -118,13 +118,17 @@ namespace Client.Tests
             config.CloseFolder(folders[0].OidString, typeof(TaskFolder));
             config.TaskFilterShowCancelled = false;
             DateTime start = DateTime.Today.AddDays(-2);
-            using (MainWindow window = new MainWindow())
+            Func<MainWindow, ModuleTasks> showTasks = window =>
             {
                 window.Show();
                 RibbonControl ribbon = window.Controls.OfType<RibbonControl>().Single();
                 ribbon.SelectedPage = ribbon.Pages[1];
                 Application.DoEvents();
-                ModuleTasks tasks = All(window).OfType<ModuleTasks>().Single();
+                return All(window).OfType<ModuleTasks>().Single();
+            };
+            using (MainWindow window = new MainWindow())
+            {
+                ModuleTasks tasks = showTasks(window);
                 FeedHost.InDialog<ItemDialog>(() => Field<BarItem>(tasks, "bbi_new_task").PerformClick(), dialog =>
                 {
                     Field<TextBox>(dialog, "Subject:").Text = "Return the books";
@@ -169,10 +173,7 @@ namespace Client.Tests
             // closing saved the layout: the column is still shown when the window opens again
             using (MainWindow window = new MainWindow())
             {
-                window.Show();
-                window.Controls.OfType<RibbonControl>().Single().SelectedPage = window.Controls.OfType<RibbonControl>().Single().Pages[1];
-                Application.DoEvents();
-                DataGridView table = All(Field<GridControl>(All(window).OfType<ModuleTasks>().Single(), "gridControlTasks")).OfType<DataGridView>().First();
+                DataGridView table = All(Field<GridControl>(showTasks(window), "gridControlTasks")).OfType<DataGridView>().First();
                 Assert.Contains("Progress", table.Columns.Cast<DataGridViewColumn>().Select(c => c.HeaderText));
                 window.Close();
             }
