@@ -100,6 +100,9 @@ namespace EmailModule.Tests
                 LaidOut(f, "labelSubject", "labelDate", "multiAddressLabelFrom", "multiAddressLabelTo", "richTextBox1");
                 Assert.Equal("laid out", Find<Label>(f, "labelSubject").Text);
                 Assert.Equal("the body", Find<RichTextBox>(f, "richTextBox1").Text.Trim());
+                // the attachment and body menus name their entries
+                foreach (Control owner in new Control[] { Find<Control>(f, "imageListBoxControlAtt"), Find<RichTextBox>(f, "richTextBox1") })
+                    Assert.All(owner.ContextMenuStrip.Items.OfType<ToolStripMenuItem>(), i => Assert.NotEmpty(i.Text));
             }
             using (Rules.Rules f = new Rules.Rules())
             {
