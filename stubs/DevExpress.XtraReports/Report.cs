@@ -96,7 +96,13 @@ namespace DevExpress.XtraReports.UI
             if (row == null) return null;
             PropertyDescriptorCollection props = TypeDescriptor.GetProperties(row);
             PropertyDescriptor p = props.Find(member, true);
-            if (p == null && member.Contains(".")) { string last = member.Substring(member.LastIndexOf('.') + 1); p = props.Find(last, true); if (p == null) { cf = CalculatedFields[last]; if (cf != null) return GetFieldValue(row, last); } }
+            if (p == null && member.Contains("."))
+            {
+                // a path such as "Date.LocalTime": the member's own member; else a list's prefix before the field
+                PropertyDescriptor head = props.Find(member.Substring(0, member.IndexOf('.')), true);
+                if (head != null) { object v; try { v = head.GetValue(row); } catch (Exception) { return null; } return GetFieldValue(v, member.Substring(member.IndexOf('.') + 1)); }
+                string last = member.Substring(member.LastIndexOf('.') + 1); p = props.Find(last, true); if (p == null) { cf = CalculatedFields[last]; if (cf != null) return GetFieldValue(row, last); }
+            }
             try { return p == null ? null : p.GetValue(row); } catch (Exception) { return null; }
         }
 
