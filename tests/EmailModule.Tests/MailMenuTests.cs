@@ -79,13 +79,16 @@ namespace EmailModule.Tests
             tree.FocusedNode = tree.FindNodeByFieldValue("FolderID", app.SpecialFolderKeys["inbox"]);
 
             Focus(list, archived);
+            string[] captions = null;
             WhenShown<SimpleRuleCreator>(dialog =>
             {
+                captions = new[] { "chkFrom", "chkSent", "chkSubject" }.Select(n => dialog.Controls.Find(n, true)[0].Text).ToArray();
                 ((DevExpress.XtraEditors.CheckEdit)dialog.Controls.Find("chkFrom", true)[0]).Checked = true;
                 ((DevExpress.XtraEditors.CheckEdit)dialog.Controls.Find("chkMarkRead", true)[0]).Checked = true;
                 ((Button)dialog.Controls.Find("btOK", true)[0]).PerformClick();
             });
             MenuItem(list, "Create rule").PerformClick();
+            Assert.All(captions, c => Assert.DoesNotContain("{", c));   // no placeholder left unformatted
             MailRule rule = app.RulesList.Single();
             Assert.Equal(ImapAddress, rule.Conditions.Cast<MailRuleCondition>().Single(c => c.Field == MailRuleCondition.Fields.From).Value);
             Assert.Contains(rule.Actions.Cast<MailRuleAction>(), a => a.Action == MailRuleAction.Actions.MarkRead);

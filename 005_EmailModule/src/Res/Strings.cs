@@ -34,16 +34,16 @@ namespace EmailModule.Res
         /// <summary>Looks up a localized string similar to Copy.</summary>
         public static string COPY { get { return ResourceManager.GetString("COPY", resourceCulture); } }
 
-        /// <summary>Looks up a localized string similar to Delete the account "{0}"?.</summary>
+        /// <summary>Looks up a localized string similar to Delete the account?.</summary>
         public static string DELETE_ACCOUNT { get { return ResourceManager.GetString("DELETE_ACCOUNT", resourceCulture); } }
 
         /// <summary>Looks up a localized string similar to Delete all mails of this account on the server now?.</summary>
         public static string DELETE_ALLMAILSFROMSERVER { get { return ResourceManager.GetString("DELETE_ALLMAILSFROMSERVER", resourceCulture); } }
 
-        /// <summary>Looks up a localized string similar to Delete the IMAP folder "{0}" with all its mails?.</summary>
+        /// <summary>Looks up a localized string similar to Delete the IMAP folder with all its mails?.</summary>
         public static string DELETE_IMAPFOLDER { get { return ResourceManager.GetString("DELETE_IMAPFOLDER", resourceCulture); } }
 
-        /// <summary>Looks up a localized string similar to Delete the folder "{0}" with all its mails?.</summary>
+        /// <summary>Looks up a localized string similar to Delete the folder with all its mails?.</summary>
         public static string DELETE_LOCALFOLDER { get { return ResourceManager.GetString("DELETE_LOCALFOLDER", resourceCulture); } }
 
         /// <summary>Looks up a localized string similar to Account: .</summary>
