@@ -66,7 +66,10 @@ namespace Client
             Add(notes);
             FeedPage social = App.Instance.CurrentLocalConfig.AllowSocial ? new FeedPage() : null;
             Add(new ModuleContacts(social == null ? null : social.Feed));
-            Add(new SyncPage());
+            SyncPage sync = new SyncPage();
+            // the pages already shown show what a sync brought
+            sync.ItemsSynced += delegate { foreach (IRibbonPage module in loaded) module.LoadData(); };
+            Add(sync);
 
             if (social != null)
                 Add(social);

@@ -18,7 +18,9 @@ namespace Client
     /// SyncIntervall minutes and on "Sync now", and with Google through the server's 010, with the
     /// Google account the user enters saved on the user (User.XConfigGoogle, which the server sync
     /// carries to the server). Any client syncs with the mobile device through 003's controller, in
-    /// a unit of work committed when the sync has succeeded. The page shows progress and results.
+    /// a unit of work committed when the sync has succeeded. The page shows progress and results;
+    /// after a sync that brought items into this client's data it raises ItemsSynced. A Google sync
+    /// changes the server's data, so the page syncs with the server when it is done.
     /// </summary>
     public class SyncPage : UserControl, IRibbonPage
     {
@@ -33,17 +35,32 @@ namespace Client
         public string ModuleName { get { return "ModuleSync"; } }
         public string DisplayName { get { return "Sync"; } }
 
+        /// <summary>Raised on the page's thread after a server or device sync that changed this client's items.</summary>
+        public event EventHandler ItemsSynced;
+
+        void OnItemsSynced()
+        {
+            if (ItemsSynced != null)
+                ItemsSynced(this, EventArgs.Empty);
+        }
+
         public SyncPage()
         {
             Controls.Add(results);
             Controls.Add(status);
             Controls.Add(progress);
-            google.StatusChanged += (s, e) => Report(e.Progress, e.Message, null);
+            google.StatusChanged += (s, e) => {
+                Report(e.Progress, e.Message, null);
+                if (e.Complete && e.Message == "Done") // an error stays shown
+                    new Thread(SyncNow) { IsBackground = true }.Start(); };
             mobile.SyncProgressChanged += (s, e) => Report(e.CurrentValue, e.Message, delegate {
                 if (!e.Completed || mobileWork == null)
                     return;
                 if (e.Success)
+                {
                     mobileWork.CommitChanges();
+                    OnItemsSynced();
+                }
                 mobileWork.Dispose();
                 mobileWork = null;
                 results.Text = e.Success ? "Mobile device synced." : e.Message; });
@@ -59,7 +76,8 @@ namespace Client
                 server = new EvvaBex.Client(config.ServerAddress, config.ServerPort, App.GetSfConnectionString(),
                     App.Instance.GetActingUser(App.Instance.GetAppSession()).Login);
                 server.SyncProgressChanged += delegate { Report(server.CurrentSyncTableNum * 100 / EvvaBex.Client.SyncTableCount, null, null); };
-                server.StatusChanged += delegate { Report(-1, server.LocalizedReadableState, null); };
+                server.StatusChanged += delegate { Report(-1, server.LocalizedReadableState, server.ClientState == EvvaBex.Client.ClientStates.CompleteSuccess
+                    && server.SyncStats.DownloadChangesApplied > 0 ? OnItemsSynced : (MethodInvoker)null); };
                 server.StartBackgroundSync(config.SyncIntervall * 60);
                 Disposed += delegate { server.SuspendBackgroundSync(); };
                 Button(Group(ribbonPage, "Server"), "Sync now", delegate { new Thread(SyncNow) { IsBackground = true }.Start(); });

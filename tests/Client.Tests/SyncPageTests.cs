@@ -28,6 +28,22 @@ namespace Client.Tests
             task.Folders.Add(new XPCollection<TaskFolder>(session).First());
             task.Save();
         }
+
+        /// <summary>An appointment tomorrow, a task due tomorrow and a contact, of that name, in the user's own folders.</summary>
+        public void AddToUser(string login, string name)
+        {
+            Session session = App.Instance.GetAppSession();
+            User user = session.FindObject<User>(CriteriaOperator.Parse("Login = ?", login));
+            FolderApptItem appt = new FolderApptItem(session) { Subject = name, Start = DateTime.Today.AddDays(1).AddHours(9), End = DateTime.Today.AddDays(1).AddHours(10) };
+            appt.Folders.Add((ApptFolder)user.GetFirstFolderOfType(FolderTypes.AppointmentFolder));
+            appt.Save();
+            FolderTaskItem task = new FolderTaskItem(session) { Subject = name, Start = DateTime.Today, Deadline = DateTime.Today.AddDays(1) };
+            task.Folders.Add((TaskFolder)user.GetFirstFolderOfType(FolderTypes.TaskFolder));
+            task.Save();
+            FolderContactItem contact = new FolderContactItem(session) { Firstname = "Olga", Lastname = name };
+            contact.Folders.Add((ContactFolder)user.GetFirstFolderOfType(FolderTypes.ContactFolder));
+            contact.Save();
+        }
     }
 
     /// <summary>
@@ -64,6 +80,37 @@ namespace Client.Tests
         {
             window.Close();
             Application.DoEvents();
+        }
+
+        /// <summary>The page's module, shown (its data loaded when first shown).</summary>
+        Control Show(string caption)
+        {
+            RibbonControl ribbon = window.Controls.OfType<RibbonControl>().Single();
+            ribbon.SelectedPage = ribbon.Pages.Cast<RibbonPage>().Single(p => p.Text == caption);
+            Application.DoEvents();
+            return window.Controls.OfType<Panel>().Single().Controls.Cast<Control>().Single(c => c.Visible);
+        }
+
+        /// <summary>Shows the pages in turn, then the Sync page again.</summary>
+        public void ShowPages(params string[] captions)
+        {
+            foreach (string caption in captions)
+                Show(caption);
+            Show("Sync");
+        }
+
+        static System.Collections.Generic.IEnumerable<Control> All(Control control)
+        {
+            return control.Controls.Cast<Control>().SelectMany(c => new[] { c }.Concat(All(c)));
+        }
+
+        /// <summary>Whether a grid of the page (not shown anew) holds a row with the value in the column.</summary>
+        public bool Shows(string caption, string column, string value)
+        {
+            Control module = window.Controls.OfType<Panel>().Single().Controls.OfType<ModuleBase.IRibbonPage>().Cast<Control>()
+                .Single(c => ((ModuleBase.IRibbonPage)c).DisplayName == caption);
+            return All(module).OfType<DevExpress.XtraGrid.GridControl>().Select(g => g.MainView).OfType<DevExpress.XtraGrid.Views.Base.ColumnView>()
+                .Any(v => Enumerable.Range(0, v.DataRowCount).Any(h => Equals(v.GetRowCellValue(h, column), value)));
         }
 
         string Status { get { return sync.Controls.OfType<Label>().Single().Text; } }
@@ -120,16 +167,22 @@ namespace Client.Tests
             return App.Instance.GetActingUser(App.Instance.GetAppSession()).XConfigGoogle;
         }
 
-        /// <summary>"Sync with Google": its last status and the result's message box, closed.</summary>
+        /// <summary>"Sync with Google", then the server sync that follows a done one: the Google sync's last status and the result's message box, closed.</summary>
         public string SyncWithGoogle()
         {
             boxes.Clear();
+            Results.Text = "";
+            string last = null;
+            Label status = sync.Controls.OfType<Label>().Single();
+            EventHandler seen = delegate { if (status.Text == "Done" || status.Text.StartsWith("Error")) last = status.Text; };
+            status.TextChanged += seen;
             using (Answer("OK"))
             {
                 Click("Sync with Google");
-                Until(() => Status == "Done" || Status.StartsWith("Error"));
+                Until(() => last != null && (last != "Done" || Results.Text != ""));
                 Until(() => boxes.Count > 0, 20);
-                return Status + " " + string.Join(" ", boxes);
+                status.TextChanged -= seen;
+                return last + " " + string.Join(" ", boxes);
             }
         }
 
@@ -293,6 +346,27 @@ namespace Client.Tests
                 Assert.Equal(1, Count(f.Server, "Gym"));
                 Assert.NotNull(client.SyncNow());
                 Assert.True(client.Has<FolderApptItem>("Subject = 'Gym'"));
+            }
+            finally
+            {
+                client.Close();
+            }
+        }
+
+        [Fact]
+        public void AnAppointmentTaskAndContactSyncedIntoTheClientShowOnItsOpenPages()
+        {
+            client.Open();
+            try
+            {
+                Assert.NotNull(client.SyncNow());
+                ((ItemServer)f.Server).AddToUser(WindowSyncFixture.Login, "Fromtheoffice");
+                client.ShowPages("Today", "Tasks", "Contacts");
+                Assert.False(client.Shows("Today", "Subject", "Fromtheoffice"));
+                Assert.NotNull(client.SyncNow());
+                Assert.True(client.Shows("Today", "Subject", "Fromtheoffice"));
+                Assert.True(client.Shows("Tasks", "Subject", "Fromtheoffice"));
+                Assert.True(client.Shows("Contacts", "Lastname", "Fromtheoffice"));
             }
             finally
             {
