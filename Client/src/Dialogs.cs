@@ -188,10 +188,11 @@ namespace Client
         }
 
         /// <summary>
-        /// New appointment (item null) or the given one: subject, start, end, recurrence (daily,
+        /// New appointment (item null) or the given one: subject, location, start, end, recurrence (daily,
         /// weekly, monthly or yearly every n, ending never, after a count or on a date; a series'
         /// changed or deleted occurrence keeps its own), attendees (the appointment folders it is in,
-        /// through 020's attendees control) and categories; OK saves.
+        /// through 020's attendees control), categories and description; OK saves (an empty location
+        /// or description as an empty text).
         /// </summary>
         public static bool EditAppointment(FolderApptItem item)
         {
@@ -210,6 +211,7 @@ namespace Client
             using (ItemDialog dialog = new ItemDialog(isNew ? "New appointment" : "Appointment"))
             {
                 TextBox subject = dialog.TextField("Subject:", item.Subject);
+                TextBox location = dialog.TextField("Location:", item.Location);
                 DateTimePicker from = dialog.DateField("Start:", item.Start);
                 DateTimePicker to = dialog.DateField("End:", item.End);
                 ComboBox repeat = null, ends = null;
@@ -228,6 +230,8 @@ namespace Client
                 attendees.LoadData(attending, App.Instance.GetApptFoldersWithCreateRights(Session).Where(f => !attending.Contains(f)).ToList());
                 dialog.Field("Attendees:", attendees, 300);
                 CategoryField(dialog, item);
+                TextBox description = (TextBox)dialog.Field("Description:", new TextBox { Text = item.Description ?? "", Multiline = true,
+                    AcceptsReturn = true, ScrollBars = ScrollBars.Vertical }, 40);
                 if (dialog.ShowDialog() != DialogResult.OK)
                 {
                     Restore(item.Categories, categories);
@@ -236,6 +240,8 @@ namespace Client
                     return false;
                 }
                 item.Subject = subject.Text;
+                item.Location = location.Text;
+                item.Description = description.Text;
                 item.Start = from.Value;
                 item.End = to.Value;
                 if (series && repeat.SelectedIndex == 0)

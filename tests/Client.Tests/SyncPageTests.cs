@@ -113,6 +113,32 @@ namespace Client.Tests
                 .Any(v => Enumerable.Range(0, v.DataRowCount).Any(h => Equals(v.GetRowCellValue(h, column), value)));
         }
 
+        static void ClickField(object owner, string name)
+        {
+            ((BarItem)owner.GetType().GetField(name, System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).GetValue(owner)).PerformClick();
+        }
+
+        /// <summary>Today's "New Appointment": the dialog's text fields (subject, location, description) filled in order, OK.</summary>
+        public void NewAppointment(params string[] texts)
+        {
+            Control today = Show("Today");
+            ClientTests.Answer(texts);
+            ClickField(today, "bbi_new");
+            Show("Sync");
+        }
+
+        /// <summary>Today's "Edit" on the appointment of the subject: the dialog's text fields filled in order, OK.</summary>
+        public void EditAppointment(string subject, params string[] texts)
+        {
+            Control today = Show("Today");
+            DevExpress.XtraGrid.Views.Grid.GridView grid = (DevExpress.XtraGrid.Views.Grid.GridView)today.GetType()
+                .GetField("gridViewTodayAppts", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).GetValue(today);
+            grid.FocusedRowHandle = Enumerable.Range(0, grid.DataRowCount).Single(h => (string)grid.GetRowCellValue(h, "Subject") == subject);
+            ClientTests.Answer(texts);
+            ClickField(today, "bbi_edit");
+            Show("Sync");
+        }
+
         string Status { get { return sync.Controls.OfType<Label>().Single().Text; } }
         TextBox Results { get { return sync.Controls.OfType<TextBox>().Single(); } }
 
@@ -367,6 +393,43 @@ namespace Client.Tests
                 Assert.True(client.Shows("Today", "Subject", "Fromtheoffice"));
                 Assert.True(client.Shows("Tasks", "Subject", "Fromtheoffice"));
                 Assert.True(client.Shows("Contacts", "Lastname", "Fromtheoffice"));
+            }
+            finally
+            {
+                client.Close();
+            }
+        }
+
+        [Fact]
+        public void AnAppointmentMadeAndChangedInTheClientGoesToGoogleAndBackOverThreeGoogleSyncs()
+        {
+            client.Open();
+            try
+            {
+                client.EnterGoogleAccount(WindowSyncFixture.GoogleUser, WindowSyncFixture.GooglePassword, "work", "friends");
+                // the dialog's location and description left empty
+                client.NewAppointment("Budget talk");
+                Assert.NotNull(client.SyncNow());
+                string done = client.SyncWithGoogle();
+                Assert.StartsWith("Done", done);
+                client.EditAppointment("Budget talk", "Budget review", "Room 4");
+                Assert.NotNull(client.SyncNow());
+                done = client.SyncWithGoogle();
+                Assert.StartsWith("Done", done);
+                XElement budget = XDocument.Load(f.Store).Descendants("event").Single(e => ((string)e.Attribute("title")).StartsWith("Budget"));
+                Assert.Equal("Budget review", (string)budget.Attribute("title"));
+                Assert.Equal("Room 4", (string)budget.Attribute("location"));
+
+                // changed in Google: back in the client
+                XDocument store = XDocument.Load(f.Store);
+                store.Descendants("event").Single(e => (string)e.Attribute("id") == (string)budget.Attribute("id")).SetAttributeValue("title", "Budget review moved");
+                store.Save(f.Store);
+                done = client.SyncWithGoogle();
+                Assert.StartsWith("Done", done);
+                Assert.True(client.Has<FolderApptItem>("Subject = 'Budget review moved' And Location = 'Room 4'"), done);
+                Assert.True(client.Shows("Today", "Subject", "Budget review moved"));
+                Assert.Equal(1, Count(f.Client, "Budget review moved"));
+                Assert.Single(XDocument.Load(f.Store).Descendants("event").Where(e => ((string)e.Attribute("title")).StartsWith("Budget")));
             }
             finally
             {
