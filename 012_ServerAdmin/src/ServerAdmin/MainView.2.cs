@@ -64,6 +64,9 @@ namespace ServerAdmin
                         XtraMessageBox.Show(Strings.CLOSE_SERVICE_BEFORE_RESTORE);
                         return;
                     }
+                    // Firebird lets go of a database file once no one is attached: this window's pooled connections
+                    // (the change log's, the sync tab's, an earlier restore's temp file) are closed too
+                    layer.CloseAllConnections();
                     string strInfo = "";
                     strInfo += Strings.SOURCE + FocusedBackup.FullName + "\r\n\r\n";
                     strInfo += Strings.DEST + this.textEditDestinationDatabase.Text + "\r\n\r\n";
@@ -146,6 +149,9 @@ namespace ServerAdmin
                         XtraMessageBox.Show(Strings.CLOSE_SERVICE_BEFORE_RESTORE);
                         return;
                     }
+                    // Firebird lets go of a database file once no one is attached: this window's pooled connections
+                    // (the change log's, the sync tab's, an earlier restore's temp file) are closed too
+                    layer.CloseAllConnections();
                     string strInfo = "";
                     strInfo += Strings.SOURCE + FocusedBackup.FullName + "\r\n\r\n";
                     strInfo += Strings.DEST + this.textEditDestinationDatabase.Text + "\r\n\r\n";

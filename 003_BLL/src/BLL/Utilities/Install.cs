@@ -391,10 +391,10 @@ namespace BLL.Utilities {
 				controllers			= ServiceController.GetServices();
 				foreach ( ServiceController controller in controllers ) {
 					if ( controller.ServiceName == Constants.pimeroServiceName ) {
-						// Stop is only requested, not waited for. True means the service exists,
-						// not that it has stopped.
+						// True means the service exists and has stopped.
 						if ( controller.Status == ServiceControllerStatus.Running ) {
 							controller.Stop();
+							controller.WaitForStatus(ServiceControllerStatus.Stopped);
 						}
 						return true;
 					}

@@ -107,7 +107,13 @@ namespace BLL.Utilities
             {
                 throw new InvalidOperationException("Service " + serviceName + " is not running.");
             }
-            Process.Start(new ProcessStartInfo("kill", "-TERM " + pid) { UseShellExecute = false }).WaitForExit();
+            Process kill = Process.Start(new ProcessStartInfo("kill", "-TERM " + pid) { UseShellExecute = false });
+            kill.WaitForExit();
+            if (kill.ExitCode != 0)
+            {
+                // another user's service (not permitted), as the service control refuses one
+                throw new InvalidOperationException("Cannot stop service " + serviceName + ".");
+            }
         }
 
         public void WaitForStatus(ServiceControllerStatus desiredStatus)
