@@ -207,12 +207,13 @@ namespace DevExpress.XtraGrid.Views.Base
             return props.Find(name, false);
         }
 
-        /// <summary>The value of a column in a row of the list (an unbound column asks CustomUnboundColumnData).</summary>
+        /// <summary>The value of a column in a row of the list: the data source's field of the column's field name, whatever
+        /// the column's unbound type; else, for an unbound column, CustomUnboundColumnData's.</summary>
         public object GetListSourceRowCellValue(int listIndex, GridColumn column)
         {
             if (list == null || listIndex < 0 || listIndex >= list.Count || column == null) return null;
             object row = list[listIndex];
-            PropertyDescriptor p = column.IsUnbound ? null : FindProperty(column.FieldName);
+            PropertyDescriptor p = FindProperty(column.FieldName);
             if (p != null) { try { return p.GetValue(row); } catch (Exception) { return null; } }
             if (!column.IsUnbound && column.FieldName.Contains(".")) return GetPath(row, column.FieldName);
             if (CustomUnboundColumnData == null) return null;
@@ -237,7 +238,7 @@ namespace DevExpress.XtraGrid.Views.Base
         {
             if (list == null || listIndex < 0 || listIndex >= list.Count) return;
             object row = list[listIndex];
-            PropertyDescriptor p = column.IsUnbound ? null : FindProperty(column.FieldName);
+            PropertyDescriptor p = FindProperty(column.FieldName);
             if (p != null) p.SetValue(row, value);
             else if (CustomUnboundColumnData != null) CustomUnboundColumnData(this, new CustomColumnDataEventArgs(column, listIndex, row, value, false, GetRowHandleFromList(listIndex)));
             int h = GetRowHandleFromList(listIndex);

@@ -259,12 +259,18 @@ namespace Server.Tests
         }
 
         [Fact]
-        public void TheChangeLogIsShown()
+        public void TheChangeLogListsItsRows()
         {
             using (var view = new MainView(true, "admin-secret"))
             {
-                Call(view, "LoadLogTable");
-                Assert.IsType<DataTable>(Field<DevExpress.XtraGrid.GridControl>(view, "gridControlLogTable").DataSource);
+                Field<CheckEdit>(view, "checkEditLogging").Checked = true;
+                AddContact("Listed");
+                Call(view, "xtraTabControl1_SelectedPageChanged", null,
+                    new DevExpress.XtraTab.TabPageChangedEventArgs(null, Field<DevExpress.XtraTab.XtraTabPage>(view, "xtraTabPageLogging")));
+                var grid = Field<DevExpress.XtraGrid.Views.Grid.GridView>(view, "gridView1");
+                // the cells as the grid shows them
+                Assert.Contains(Enumerable.Range(0, grid.RowCount), h => grid.GetRowCellDisplayText(h, Field<DevExpress.XtraGrid.Columns.GridColumn>(view, "FOLDERTYPE")) == "Contact"
+                    && grid.GetRowCellDisplayText(h, Field<DevExpress.XtraGrid.Columns.GridColumn>(view, "SUBJECT")) == "Listed");
             }
         }
 
