@@ -274,9 +274,17 @@ namespace DevExpress.Xpo
         void ISupportInitialize.BeginInit() { }
         void ISupportInitialize.EndInit() { }
 
+        /// <summary>The class's properties and its persistent fields (such as a key field), as XPO lists an object's members.</summary>
         PropertyDescriptorCollection ITypedList.GetItemProperties(PropertyDescriptor[] listAccessors)
         {
-            return ObjectType == null ? new PropertyDescriptorCollection(null) : TypeDescriptor.GetProperties(ObjectType);
+            if (ObjectType == null) return new PropertyDescriptorCollection(null);
+            PropertyDescriptorCollection props = TypeDescriptor.GetProperties(ObjectType);
+            if (!XPDictionary.IsPersistentType(ObjectType)) return props;
+            List<PropertyDescriptor> all = new List<PropertyDescriptor>();
+            foreach (PropertyDescriptor p in props) all.Add(p);
+            foreach (XPMemberInfo m in XPDictionary.GetClassInfo(ObjectType).Members.Values)
+                if (m.IsField && props.Find(m.Name, false) == null) all.Add(new XPFieldDescriptor(m));
+            return new PropertyDescriptorCollection(all.ToArray());
         }
 
         string ITypedList.GetListName(PropertyDescriptor[] listAccessors) { return ObjectType == null ? "" : ObjectType.Name; }

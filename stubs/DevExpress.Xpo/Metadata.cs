@@ -93,6 +93,7 @@ namespace DevExpress.Xpo.Metadata
         public XPClassInfo TableOwner { get; internal set; }
 
         internal bool CanWrite { get { return field != null || (property != null && property.GetSetMethod(true) != null); } }
+        internal bool IsField { get { return field != null; } }
 
         public bool IsManyToMany { get { return Kind == MemberKind.Collection && Counterpart != null && Counterpart.Kind == MemberKind.Collection; } }
 
@@ -125,6 +126,23 @@ namespace DevExpress.Xpo.Metadata
         }
 
         public override string ToString() { return Owner.ClassType.Name + "." + Name; }
+    }
+
+    /// <summary>A persistent field as a list's item property (a grid column's or a tree's key field).</summary>
+    internal class XPFieldDescriptor : System.ComponentModel.PropertyDescriptor
+    {
+        private readonly XPMemberInfo member;
+
+        internal XPFieldDescriptor(XPMemberInfo member) : base(member.Name, null) { this.member = member; }
+
+        public override Type ComponentType { get { return member.Owner.ClassType; } }
+        public override Type PropertyType { get { return member.MemberType; } }
+        public override bool IsReadOnly { get { return false; } }
+        public override object GetValue(object component) { return member.GetValue(component); }
+        public override void SetValue(object component, object value) { member.SetValue(component, value); OnValueChanged(component, EventArgs.Empty); }
+        public override bool CanResetValue(object component) { return false; }
+        public override void ResetValue(object component) { }
+        public override bool ShouldSerializeValue(object component) { return false; }
     }
 
     /// <summary>Metadata of one persistent class.</summary>

@@ -16,6 +16,7 @@ using DevExpress.XtraBars;
 using DevExpress.XtraBars.Ribbon;
 using DevExpress.XtraEditors;
 using DevExpress.XtraGrid;
+using DevExpress.XtraGrid.Columns;
 using DevExpress.XtraGrid.Views.Card;
 using DevExpress.XtraGrid.Views.Grid;
 using DevExpress.XtraReports.UI;
@@ -55,15 +56,20 @@ namespace Client.Tests
 
         static void OnContactsPage(Action<MainWindow, RibbonPage> steps)
         {
+            OnPage(3, steps);
+        }
+
+        static void OnPage(int index, Action<MainWindow, RibbonPage> steps)
+        {
             if (App.Instance.GetActingUser(Session) == null)
                 ClientTests.LogInAs("zoe", "pw");
             using (MainWindow window = new MainWindow())
             {
                 window.Show();
                 RibbonControl ribbon = window.Controls.OfType<RibbonControl>().Single();
-                ribbon.SelectedPage = ribbon.Pages[3];
+                ribbon.SelectedPage = ribbon.Pages[index];
                 Application.DoEvents();
-                try { steps(window, ribbon.Pages[3]); }
+                try { steps(window, ribbon.Pages[index]); }
                 finally
                 {
                     window.Close();
@@ -303,6 +309,50 @@ namespace Client.Tests
             });
             other.Delete();
             App.Instance.LoadFolderAccessMatrix();
+        }
+
+        [Fact]
+        public void CategoriesOfContactsAndTasksShowInTheirColumnGroupAndExport()
+        {
+            FolderContactItem gina = NewContact("Gina", "Grouper", "", "");
+            Category club = new Category(Session) { Name = "Chess club", FolderType = FolderTypes.ContactFolder };
+            club.Save();
+            string file = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString("N") + ".html");
+            OnContactsPage((window, page) =>
+            {
+                All(window).OfType<ContactGridView>().Single().SetFocusedContact(gina);
+                Command(page, "Categorize", "Chess club").PerformClick();
+                Command(page, "Group by", "Categories").PerformClick();
+                GridView list = (GridView)All(All(window).OfType<ContactGridView>().Single()).OfType<GridControl>().Single().MainView;
+                int row = Enumerable.Range(0, list.DataRowCount).Single(h => ((FolderContactItem)list.GetRow(h)).OID == gina.OID);
+                Assert.Equal("Chess club", list.GetRowCellDisplayText(row, list.GroupedColumns[0]));
+                Assert.Equal("Categories: Chess club (1)", list.GetGroupRowDisplayText(list.GetParentRowHandle(row)));
+                AnswerFile(file);
+                Command(page, "Export...", "Export to HTML").PerformClick();
+                Assert.Contains("Chess club", File.ReadAllText(file));
+                Command(page, "Group by", "None").PerformClick();
+            });
+            File.Delete(file);
+
+            ClientTests.Answer("Set up the board");
+            Assert.True(Dialogs.EditTask(null));
+            FolderTaskItem task = Session.FindObject<FolderTaskItem>(CriteriaOperator.Parse("Subject = 'Set up the board'"));
+            Category evening = new Category(Session) { Name = "Club evening", FolderType = FolderTypes.TaskFolder };
+            evening.Save();
+            task.Categories.Add(evening);
+            task.Save();
+            OnPage(1, (window, page) =>
+            {
+                StandardModules.ModuleTasks tasks = All(window).OfType<StandardModules.ModuleTasks>().Single();
+                RadioGroup grouping = FeedHost.FormField<RadioGroup>(tasks, "radioGroupTaskGrouping");
+                grouping.SelectedIndex = (int)UserLocalConfig.TaskGroupings.None;
+                grouping.SelectedIndex = (int)UserLocalConfig.TaskGroupings.Category;
+                GridView list = FeedHost.FormField<GridView>(tasks, "gridViewTasks");
+                int row = Enumerable.Range(0, list.DataRowCount).Single(h => ((FolderTaskItem)list.GetRow(h)).OID == task.OID);
+                Assert.Equal("Club evening", list.GetRowCellDisplayText(row, FeedHost.FormField<GridColumn>(tasks, "gridColumnTCategories")));
+                Assert.Equal("Categories: Club evening (1)", list.GetGroupRowDisplayText(list.GetParentRowHandle(row)));
+                grouping.SelectedIndex = (int)UserLocalConfig.TaskGroupings.None;
+            });
         }
 
         [Fact]
