@@ -615,7 +615,7 @@ namespace DevExpress.XtraBars
 
         static IEnumerable<ToolStripItem> Items(ToolStripItemCollection c) { foreach (ToolStripItem t in c) yield return t; }
 
-        /// <summary>A menu entry for a link; sub menus and drop-down buttons get their own entries.</summary>
+        /// <summary>A menu entry for a link; a sub menu's links and a drop-down button's drop-down (split or not) open as its sub menu.</summary>
         static ToolStripItem CreateMenuItem(BarItemLink l)
         {
             ToolStripItem t = l.Item.CreateToolStripItem(l, false);
@@ -628,7 +628,7 @@ namespace DevExpress.XtraBars
                 BarSubItem sub = l.Item as BarSubItem;
                 BarButtonItem bb = l.Item as BarButtonItem;
                 if (sub != null) { m.DropDown = new ContextMenuStrip(); m.DropDownOpening += delegate { Fill(m.DropDown, sub.ItemLinks); }; m.DropDownItems.Add(new ToolStripMenuItem("")); }
-                else if (bb != null && bb.DropDownControl != null && bb.ActAsDropDown) { m.DropDown = new ContextMenuStrip(); m.DropDownOpening += delegate { bb.DropDownControl.FillDropDown(m.DropDown); }; m.DropDownItems.Add(new ToolStripMenuItem("")); }
+                else if (bb != null && (t is ToolStripSplitButton || t is ToolStripDropDownButton)) { m.DropDown = new ContextMenuStrip(); m.DropDownOpening += delegate { bb.DropDownControl.FillDropDown(m.DropDown); }; m.DropDownItems.Add(new ToolStripMenuItem("")); }
                 else m.Click += delegate { l.Item.PerformClick(l); };
                 t.Dispose();
                 return m;

@@ -14,6 +14,12 @@ namespace Client.Tests
     {
         public MailStartTests()
         {
+            LogInWithAccount();
+        }
+
+        /// <summary>Logged in, with a mail account (the E-mail page's imports are named after it).</summary>
+        internal static void LogInWithAccount()
+        {
             if (App.Instance.GetActingUser(App.Instance.GetAppSession()) == null)
                 ClientTests.LogInAs("zoe", "pw");
             if (EmailApp.Instance.AccountList.Count == 0)

@@ -1,0 +1,101 @@
+using System;
+using System.Collections.Generic;
+using System.Drawing;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using System.Windows.Forms;
+using ActivityFeed.Tests;
+using BLL;
+using DevExpress.Data.Filtering;
+using DevExpress.Xpo;
+using DevExpress.XtraBars;
+using DevExpress.XtraBars.Ribbon;
+using DevExpress.XtraGrid;
+using DevExpress.XtraGrid.Views.Grid;
+using EmailModule;
+using StandardModules;
+using Xunit;
+
+namespace Client.Tests
+{
+    /// <summary>The right-click menus of the pages' lists, as the main window shows them.</summary>
+    [Collection("client")]
+    public class ContextMenuTests
+    {
+        static Session Session { get { return App.Instance.GetAppSession(); } }
+
+        static IEnumerable<Control> All(Control control)
+        {
+            return control.Controls.Cast<Control>().SelectMany(c => new[] { c }.Concat(All(c)));
+        }
+
+        /// <summary>A right click on the list's focused row opens the menu; its entry of that caption, with the entry's sub menu opened.</summary>
+        static ToolStripMenuItem SubMenu(GridView list, PopupMenu menu, string caption)
+        {
+            DataGridView display = All(list.GridControl).OfType<DataGridView>().First();
+            int index = list.GetVisibleIndex(list.FocusedRowHandle);
+            display.FirstDisplayedScrollingRowIndex = index;
+            Rectangle row = display.GetRowDisplayRectangle(index, true);
+            MouseEventArgs click = new MouseEventArgs(MouseButtons.Right, 1, row.X + 60, row.Y + row.Height / 2, 0);
+            foreach (string name in new[] { "OnMouseDown", "OnMouseUp" })
+                typeof(DataGridView).GetMethod(name, BindingFlags.Instance | BindingFlags.NonPublic).Invoke(display, new object[] { click });
+            Assert.True(menu.Visible, "no context menu");
+            ToolStripMenuItem item = FeedHost.FormField<ContextMenuStrip>(menu, "shown").Items.OfType<ToolStripMenuItem>().Single(i => i.Text == caption);
+            item.ShowDropDown();
+            return item;
+        }
+
+        static void Focus(GridView list, Func<object, bool> row)
+        {
+            int handle = Enumerable.Range(0, list.DataRowCount).Single(h => row(list.GetRow(h)));
+            list.ClearSelection();
+            list.FocusedRowHandle = handle;
+            list.SelectRow(handle);
+        }
+
+        [Fact]
+        public void CategorizeInTheMailAndTaskMenusListsTheCategoriesAndSetsOne()
+        {
+            MailStartTests.LogInWithAccount();
+            Category pick = new Category(Session) { Name = "Menu pick", FolderType = FolderTypes.TaskFolder, Color = Color.Orange };
+            pick.Save();
+            ClientTests.Answer("Mend the fence");
+            Assert.True(Dialogs.EditTask(null));
+            FolderTaskItem task = Session.FindObject<FolderTaskItem>(CriteriaOperator.Parse("Subject = 'Mend the fence'"));
+            string path = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString("N") + ".eml");
+            File.WriteAllText(path, "From: Fred <fred@example.org>\r\nTo: zoe@mail.test\r\nSubject: Fence offer\r\n\r\nTwo days' work.\r\n");
+            try
+            {
+                // the mail, opened as the client's argument, is listed in the Import folder of the E-mail page
+                using (MainWindow window = new MainWindow { Argument = path })
+                {
+                    window.Show();
+                    Application.DoEvents();
+                    Application.OpenForms.OfType<MailDetailReadOnly>().Single(f => f.Visible).Close();
+                    ModuleEmail mails = All(window).OfType<ModuleEmail>().Single();
+                    GridView list = (GridView)FeedHost.FormField<GridControl>(mails, "gridControl1").MainView;
+                    Focus(list, row => ((Email)row).Subject == "Fence offer");
+                    SubMenu(list, FeedHost.FormField<PopupMenu>(mails, "popupMenuEmail"), "Categorize").DropDownItems
+                        .Cast<ToolStripItem>().Single(i => i.Text == "Menu pick").PerformClick();
+                    Assert.Equal(Color.Orange.ToArgb(), ((Email)list.GetRow(list.FocusedRowHandle)).Category);
+
+                    RibbonControl ribbon = window.Controls.OfType<RibbonControl>().Single();
+                    ribbon.SelectedPage = ribbon.Pages[1];
+                    Application.DoEvents();
+                    ModuleTasks tasks = All(window).OfType<ModuleTasks>().Single();
+                    list = FeedHost.FormField<GridView>(tasks, "gridViewTasks");
+                    Focus(list, row => ((FolderTaskItem)row).OID == task.OID);
+                    SubMenu(list, FeedHost.FormField<PopupMenu>(tasks, "popupMenuTask"), "Categorize...").DropDownItems
+                        .Cast<ToolStripItem>().Single(i => i.Text == "Menu pick").PerformClick();
+                    Assert.Equal(new[] { pick.OID }, new UnitOfWork(Session.DataLayer).GetObjectByKey<FolderTaskItem>(task.OID).Categories.Cast<Category>().Select(c => c.OID).ToArray());
+                    window.Close();
+                }
+            }
+            finally
+            {
+                File.Delete(path);
+            }
+        }
+    }
+}
