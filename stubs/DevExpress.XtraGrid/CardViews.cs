@@ -180,7 +180,9 @@ namespace DevExpress.XtraGrid.Views.Card
                 if (view.SingleColumn) { y += height + interval; rowHeight = 0; }
                 else x += width + interval;
             }
-            AutoScrollMinSize = new Size(0, y + rowHeight + interval);
+            // at least a card wide: Mono's scrolling fails (ArgumentOutOfRangeException) once a panel narrower than
+            // its scroll bar is widened, when the width to scroll was 0
+            AutoScrollMinSize = new Size(width + 2 * interval, y + rowHeight + interval);
             Invalidate();
         }
 

@@ -262,6 +262,29 @@ namespace Client.Tests
         }
 
         [Fact]
+        public void CardsShowAfterTheSplitViewAndTheSplitViewAfterThem()
+        {
+            NewContact("Cora", "Cardholder", "", "cora@example.org");
+            OnContactsPage((window, page) =>
+            {
+                Command(page, "Phone List").PerformClick();
+                Command(page, "Split").PerformClick();
+                Application.DoEvents();
+                Command(page, "Card").PerformClick();
+                Application.DoEvents();
+                GridControl grid = All(All(window).OfType<ContactGridView>().Single()).OfType<GridControl>().Single();
+                CardView cards = Assert.IsType<CardView>(grid.MainView);
+                Control display = grid.Controls.Cast<Control>().Single();
+                Assert.True(display.Visible && display.Width > 200, "cards not laid out: " + display.Bounds);
+                Assert.Contains(Enumerable.Range(0, cards.DataRowCount), h => ((FolderContactItem)cards.GetRow(h)).Lastname == "Cardholder");
+                Command(page, "Split").PerformClick();
+                Application.DoEvents();
+                Assert.True(All(window).OfType<ContactSplitView>().Single().Visible);
+                Command(page, "Phone List").PerformClick();
+            });
+        }
+
+        [Fact]
         public void PastedAddressBlockFillsANewContact()
         {
             if (App.Instance.GetActingUser(Session) == null)
