@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Diagnostics;
+using System.Drawing;
 using System.IO;
 using System.Linq;
 using System.Net;
@@ -197,6 +198,22 @@ namespace ActivityFeed.Tests
                 if (field != null) return (T)field.GetValue(form);
             }
             throw new MissingFieldException(form.GetType().Name, name);
+        }
+
+        /// <summary>
+        /// Clicks the middle of the control as the mouse does: the click goes to what lies on top
+        /// there in its window (the control or its inner box), which is given back; a control outside
+        /// its window or under another one is not reached.
+        /// </summary>
+        public static Control ClickAt(Control control)
+        {
+            Point middle = control.PointToScreen(new Point(control.Width / 2, control.Height / 2));
+            Control hit = control.FindForm();
+            for (Control child; hit.ClientRectangle.Contains(hit.PointToClient(middle))
+                && (child = hit.GetChildAtPoint(hit.PointToClient(middle), GetChildAtPointSkip.Invisible)) != null; ) hit = child;
+            Assert.True(hit == control || control.Contains(hit), control.Name + " is not reached by a click, " + hit.Name + " is");
+            typeof(Control).GetMethod("OnClick", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(hit, new object[] { EventArgs.Empty });
+            return hit;
         }
 
         /// <summary>Clicks the form's button through its handler.</summary>

@@ -34,9 +34,11 @@ namespace ActivityFeed.Tests
                 Assert.True(host.WaitFor(() => folders.Nodes.Count > 0 && (node = folders.Nodes[0].Nodes.Cast<TreeListNode>().FirstOrDefault(n =>
                     ((FacebookMessageThread)n.Tag).Messages.Any(m => m.Body == "Are we still on for lunch on Friday?"))) != null), host.Log);
 
+                Assert.True(folders.Columns["Folder"].Visible, "the tree shows no thread");
                 folders.FocusedNode = node;
-                FeedHost.FormField<DevExpress.XtraEditors.MemoEdit>(mailbox, "te_message").Text = "Yes, at noon";
-                FeedHost.Click(mailbox, "btnSend_Click");
+                // the reply box and Send lie in the window: typed into and clicked there
+                FeedHost.ClickAt(FeedHost.FormField<DevExpress.XtraEditors.MemoEdit>(mailbox, "te_message")).Text = "Yes, at noon";
+                FeedHost.ClickAt(FeedHost.FormField<Control>(mailbox, "btnSend"));
                 string threadId = ((FacebookMessageThread)node.Tag).ThreadId.ToString();
                 JToken thread = null;
                 Assert.True(host.WaitFor(() => (thread = host.Run(() => networks.Held)["facebookThreads"].Single(t => (string)t["thread_id"] == threadId))["messages"].Count() == 2), host.Log);
