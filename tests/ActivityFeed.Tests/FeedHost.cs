@@ -216,6 +216,34 @@ namespace ActivityFeed.Tests
             return hit;
         }
 
+        /// <summary>
+        /// Answers the file dialog that the call opens with the file as a user does: its folder typed
+        /// and opened (Mono's dialog starts in the Desktop, which need not exist), then its name once
+        /// the folder lists it; a second between the steps, as Mono's dialog waits for a folder's
+        /// thumbnails when it leaves it, and they are made through the window's thread.
+        /// </summary>
+        public static void InFileDialog(string file, Action open)
+        {
+            bool inFolder = false;
+            int waited = 0;
+            Timer timer = new Timer { Interval = 100 };
+            timer.Tick += delegate
+            {
+                Form dialog = Application.OpenForms.Cast<Form>().FirstOrDefault(f => f.GetType().Name == "DialogForm" && f.Visible);
+                if (dialog == null) return;
+                ComboBox name = dialog.Controls.OfType<ComboBox>().Single(c => c.DropDownStyle == ComboBoxStyle.DropDown);
+                if (++waited % 10 != 0) return;
+                if (!inFolder) { inFolder = true; name.Text = Path.GetDirectoryName(file); }
+                else if (dialog.Controls.OfType<ListView>().Single().Items.Cast<ListViewItem>().Any(i => i.Text == Path.GetFileName(file)))
+                { timer.Dispose(); name.Text = Path.GetFileName(file); }
+                else return;
+                ((Button)dialog.AcceptButton).PerformClick();
+            };
+            timer.Start();
+            open();
+            timer.Dispose();
+        }
+
         /// <summary>Clicks the form's button through its handler.</summary>
         public static void Click(object form, string handler)
         {

@@ -43,42 +43,43 @@ namespace ActivityFeed.Tests
                     TextEdit subject = FeedHost.FormField<TextEdit>(form, "tbSubject");
                     FeedHost.Click(form, "btnLink_Click");
                     AttachmentLink link = (AttachmentLink)Attachment(form);
-                    FeedHost.FormField<TextEdit>(link, "teUrl").Text = "http://example.org/trip";
+                    FeedHost.ClickAt(FeedHost.FormField<TextEdit>(link, "teUrl")).Text = "http://example.org/trip";
+                    FeedHost.ClickAt(FeedHost.FormField<TextEdit>(link, "tePicture")).Text = "http://example.org/trip.png";
                     subject.Text = "Our trip report";
                     FeedHost.Click(form, "btnSend_Click");
                     Assert.Contains("Success", host.CloseMessageBox());
 
-                    // The photo panel lists the user's albums from the server; the file is the one the file dialog gave.
+                    // The photo panel lists the user's albums from the server; a click on its photo box asks for the file.
                     FeedHost.Click(form, "btnPhoto_Click");
                     AttachmentPhoto photoPanel = (AttachmentPhoto)Attachment(form);
                     CheckedListBoxControl albums = FeedHost.FormField<CheckedListBoxControl>(photoPanel, "clAlbums");
                     Assert.True(host.WaitFor(() => albums.Items.Count > 1), host.Log);
                     albums.SetItemChecked(((List<ActivityFeed.SocialNetworks.Facebook.FacebookAlbum>)albums.DataSource).FindIndex(a => a.ItemName == "Wall photos"), true);
-                    typeof(AttachmentPhoto).GetProperty("PhotoBitmapPath").SetValue(photoPanel, photoFile);
-                    photoPanel.peImage.Image = Image.FromFile(photoFile);
+                    FeedHost.InFileDialog(photoFile, () => FeedHost.ClickAt(photoPanel.peImage));
+                    Assert.Equal(photoFile, photoPanel.PhotoBitmapPath);
                     subject.Text = "At the beach";
                     FeedHost.Click(form, "btnSend_Click");
                     Assert.Contains("Success", host.CloseMessageBox());
 
                     FeedHost.Click(form, "btnEvent_Click");
                     AttachmentEvent party = (AttachmentEvent)Attachment(form);
-                    FeedHost.FormField<TextEdit>(party, "teEventName").Text = "Summer party";
-                    FeedHost.FormField<TextEdit>(party, "teLocation").Text = "Harbour";
-                    FeedHost.FormField<DateEdit>(party, "dateStart").DateTime = DateTime.Today.AddDays(3);
-                    FeedHost.FormField<TimeEdit>(party, "timeStart").Time = DateTime.Today.AddHours(18);
-                    FeedHost.FormField<DateEdit>(party, "dateEnd").DateTime = DateTime.Today.AddDays(3);
-                    FeedHost.FormField<TimeEdit>(party, "timeEnd").Time = DateTime.Today.AddHours(23);
+                    string day = DateTime.Today.AddDays(3).ToShortDateString();
+                    // each field takes what is typed where a click on it lands (a day before its time)
+                    foreach (string[] field in new[] { new[] { "teEventName", "Summer party" }, new[] { "teLocation", "Harbour" }, new[] { "dateStart", day },
+                        new[] { "timeStart", DateTime.Today.AddHours(18).ToShortTimeString() }, new[] { "dateEnd", day }, new[] { "timeEnd", DateTime.Today.AddHours(23).ToShortTimeString() } })
+                        FeedHost.ClickAt(FeedHost.FormField<Control>(party, field[0])).Text = field[1];
                     subject.Text = "Bring your friends";
                     FeedHost.Click(form, "btnSend_Click");
                     Assert.Contains("Success", host.CloseMessageBox());
                 });
 
                 JArray posts = (JArray)host.Run(() => networks.Held)["facebookPosts"];
-                Assert.Contains(posts, p => (string)p["type"] == "link" && (string)p["link"] == "http://example.org/trip" && (string)p["message"] == "Our trip report");
+                Assert.Contains(posts, p => (string)p["type"] == "link" && (string)p["link"] == "http://example.org/trip" && (string)p["picture"] == "http://example.org/trip.png" && (string)p["message"] == "Our trip report");
                 JToken photo = posts.Single(p => (string)p["type"] == "photo" && (string)p["message"] == "At the beach");
                 using (System.Net.WebClient client = new System.Net.WebClient())
                     Assert.Equal(File.ReadAllBytes(photoFile), host.Run(() => client.DownloadData((string)photo["picture"])));
-                Assert.Contains(posts, p => (string)p["type"] == "event" && (string)p["name"] == "Summer party" && (string)p["location"] == "Harbour");
+                Assert.Contains(posts, p => (string)p["type"] == "event" && (string)p["name"] == "Summer party" && (string)p["location"] == "Harbour"
+                    && (DateTime)p["start_time"] == DateTime.Today.AddDays(3).AddHours(18));
                 host.Call("MenuItemUpdateActivitiesFB_Click", null, null);
                 Assert.True(host.WaitFor(() => host.Html.Contains("Our trip report") && host.Html.Contains((string)photo["picture"]) && host.Html.Contains("Summer party")), host.Html);
             }

@@ -124,7 +124,7 @@ namespace ActivityFeed.Forms.AttachmentPanels
                 }
 
                 // Remembers the folder for the next dialog, e.g. C:\Pics\a.jpg gives C:\Pics.
-                standardPath = PhotoBitmapPath.Substring(0, PhotoBitmapPath.LastIndexOf("\\"));
+                standardPath = PhotoBitmapPath.Substring(0, PhotoBitmapPath.LastIndexOf(Path.DirectorySeparatorChar));
             }
         }
 
