@@ -72,12 +72,15 @@ namespace ActivityFeed.Tests
         }
     
         [Fact]
-        public void LinkedInStatusPublishedAppearsInTheNextFeedPage()
+        public void LinkedInStatusPublishedAppearsInTheNextFeedPageAlsoAfterTheMailboxWasOpened()
         {
             using (FeedHost host = new FeedHost(""))
             {
                 Assert.True(host.Run(host.Feed.ExtConnectLinkedIn), host.Log);
                 Assert.True(host.WaitFor(() => (host.Feed.SocialNetworkMap["li"].GetContactListWithoutWebRequest() ?? new List<Account>()).Count > 1), host.Log);
+                // the mailbox leaves the signed-in user out of its recipients, not out of the network's accounts
+                host.Call("MenuItemMailboxLI_Click", null, null);
+                ((Form)host.Property("MailBoxFormLi")).Close();
                 InteractionFormSetStatus form = new InteractionFormSetStatus(host.Feed.SocialNetworkMap, new List<string> { "li" });
                 form.Show();
                 form.Status = "Looking for a new project";

@@ -147,7 +147,7 @@ public void ExtSendMessageToLinkedInUser(List<string> LinkedInUserIds)
 // The signed-in LinkedIn user is taken out of the recipient choices, but if the caller asked to
 // message that user, a flag tells the mailbox form. Nothing is opened when the contact list is
 // null or LinkedIn is not connected.
-List<Account> LinkedInUsers = SocialNetworkMap["li"].GetContactListWithoutWebRequest();
+List<Account> LinkedInUsers = ((LinkedInNetwork)SocialNetworkMap["li"]).GetContactListWithoutWebRequest(true);
 bool linkedInUsersContainsLogedInUser = false;
 
 if (LinkedInUsers != null)
