@@ -81,6 +81,7 @@ namespace WCFChatClient
         private Dictionary<Guid, bool> onlineUsers;
         System.Timers.Timer pingTimer;
         private bool chatStopping;
+        private Control uiThread; // made on the starting window's UI thread, where the chat window runs
 
         #endregion
 
@@ -107,6 +108,11 @@ namespace WCFChatClient
             if (string.IsNullOrEmpty(serverName) || serverPort == 0)
             {
                 return;
+            }
+            if (SynchronizationContext.Current is WindowsFormsSynchronizationContext)
+            {
+                uiThread = new Control(); // Mono's contexts all post to the thread that made the first one
+                uiThread.CreateControl();
             }
             chatThread = new Thread(DoStart);
             chatThread.CurrentCulture = Thread.CurrentThread.CurrentCulture;
@@ -225,7 +231,12 @@ namespace WCFChatClient
                 pingTimer.Start();
 
                 //Create an instance of the form to be displayed.
-                if (view == null)
+                if (view == null && uiThread != null)
+                {
+                    // Mono's X11 driver hangs scrolling a text box on a second UI thread: the window runs on the client's
+                    uiThread.Invoke(new MethodInvoker(delegate { view = new ChatView(this, actingUser); view.Show(); }));
+                }
+                else if (view == null)
                 {
                     view = new ChatView(this, actingUser);
                     Application.Run(view);
