@@ -208,6 +208,9 @@ namespace WCFChatClient
                 if (userNames == null)
                 {
                     Tracer.WriteLine("Chat-Error: Server returned null from EnterChat()", Tracer.MessageTypes.Error);
+                    chatProxy.Abort(); // tries again in a new session, as OpenLoop does
+                    Thread.Sleep(5000);
+                    DoStart();
                     return;
                 }
                 chatStopping = false;

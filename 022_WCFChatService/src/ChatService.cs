@@ -47,7 +47,7 @@ namespace WCFChatService
                             Tracer.MessageTypes.Services);
                         //Infomation all user of enter new user
                         if (c.Value != callback)
-                            c.Value.UserEnter(userOID);
+                            Notify(c.Value, other => other.UserEnter(userOID));
                     }
 
                     //returning all userOID to that user
@@ -73,7 +73,7 @@ namespace WCFChatService
                         foreach (KeyValuePair<string, IChatServiceCallback> c in callbackList)
                         {
                             if (c.Value != callback)
-                                c.Value.UserEnter(userOID);
+                                Notify(c.Value, other => other.UserEnter(userOID));
                         }
 
                         UpdateClientPing(callback);
@@ -87,9 +87,12 @@ namespace WCFChatService
                         {
                             //User exists - first instance must have logged out
                             Tracer.WriteLine("Chat Server | User logged in from another PC - removing first instance", Tracer.MessageTypes.Services);
-                            if (callbackList[userOID] != null)
+                            IChatServiceCallback first = callbackList[userOID];
+                            if (first != null && !Notify(first, other => other.ReceiveMessage("DoubleUserLogin", "System")))
                             {
-                                callbackList[userOID].ReceiveMessage("DoubleUserLogin", "System");
+                                //the first instance is gone without leaving: its LeaveChat(true) won't come to drop its entries
+                                pingTimes.Remove(first);
+                                availableUsers.Remove(userOID);
                             }
                             callbackList.Remove(userOID);
                             callbackList.Add(userOID, callback);
@@ -120,7 +123,7 @@ namespace WCFChatService
                     //send to all user
                     foreach (KeyValuePair<string, IChatServiceCallback> c in callbackList)
                     {
-                        c.Value.ReceiveMessage(message, Guid.Empty + "");
+                        Notify(c.Value, other => other.ReceiveMessage(message, Guid.Empty + ""));
                     }
                 }
                 else
@@ -151,6 +154,10 @@ namespace WCFChatService
             try
             {
                 IChatServiceCallback callback = SessionCallback;
+                if (name == null)
+                {
+                    return; //this session never entered
+                }
 
                 if (callbackList.ContainsKey(name) && !initiatedFromServer)
                 {
@@ -173,13 +180,29 @@ namespace WCFChatService
                     foreach (KeyValuePair<string, IChatServiceCallback> c in callbackList)
                     {
                         if (c.Value != callback)
-                            c.Value.UserLeave(name);
+                            Notify(c.Value, other => other.UserLeave(name));
                     }
                 }
             }
             catch (Exception ex)
             {
                 Tracer.WriteLine("Chat Server | LeaveChat\r\n" + ex.ToString(), Tracer.MessageTypes.Error);
+            }
+        }
+
+        /// <summary>Calls one client; the dead channel of a client gone without leaving (killed) throws, which stops
+        /// no one else: the inactivity check throws that client out.</summary>
+        private static bool Notify(IChatServiceCallback callback, Action<IChatServiceCallback> call)
+        {
+            try
+            {
+                call(callback);
+                return true;
+            }
+            catch (Exception ex)
+            {
+                Tracer.WriteLine("Chat Server | client not reachable\r\n" + ex.Message, Tracer.MessageTypes.Warning);
+                return false;
             }
         }
 
@@ -274,7 +297,7 @@ namespace WCFChatService
                     //let other clients know client has left user room
                     foreach (KeyValuePair<string, IChatServiceCallback> kvp in callbackList)
                     {
-                        kvp.Value.UserLeave(clientUserOId);
+                        Notify(kvp.Value, other => other.UserLeave(clientUserOId));
                     }
 
                     //look for more inactive clients
