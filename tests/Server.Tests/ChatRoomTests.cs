@@ -20,7 +20,20 @@ namespace Server.Tests
     [Collection("server")]
     public class ChatRoomTests
     {
-        static T OnView<T>(Form view, Func<T> read) { return (T)view.Invoke(read); }
+        static T OnView<T>(Form view, Func<T> read)
+        {
+            IAsyncResult call = view.BeginInvoke(read);
+            Assert.True(call.AsyncWaitHandle.WaitOne(20000), view.Text + " is frozen");
+            return (T)view.EndInvoke(call);
+        }
+
+        /// <summary>A client on another computer, played by the chat client's proxy.</summary>
+        static ChatServiceClient Proxy(Peer peer)
+        {
+            var binding = new NetTcpBinding();
+            binding.Security.Mode = SecurityMode.None;
+            return new ChatServiceClient(new InstanceContext(peer), binding, new EndpointAddress("net.tcp://localhost:" + ServiceFixture.ChatPort + "/"));
+        }
 
         [Fact]
         public void AnnaStartsAPrivateChatFromTheUserListBuzzesGetsAPrivatePageStaysListedAndTheGoneBenIsThrownOut()
@@ -30,13 +43,8 @@ namespace Server.Tests
             anna.FirstName = "Anna"; ben.FirstName = "Ben"; carl.FirstName = "Carl";
             anna.LastName = ben.LastName = carl.LastName = "Room";
             uow.CommitChanges();
-            var binding = new NetTcpBinding();
-            binding.Security.Mode = SecurityMode.None;
-            var address = new EndpointAddress("net.tcp://localhost:" + ServiceFixture.ChatPort + "/");
             Peer benPeer = new Peer(), carlPeer = new Peer(), benLater = new Peer();
-            var benClient = new ChatServiceClient(new InstanceContext(benPeer), binding, address);
-            var carlClient = new ChatServiceClient(new InstanceContext(carlPeer), binding, address);
-            var benAgain = new ChatServiceClient(new InstanceContext(benLater), binding, address);
+            ChatServiceClient benClient = Proxy(benPeer), carlClient = Proxy(carlPeer), benAgain = Proxy(benLater);
             var annaClient = new ChatClient("localhost", ServiceFixture.ChatPort, anna);
             var annaSees = new System.Collections.Generic.List<string>();
             annaClient.chatEvent += (s, e) => { lock (annaSees) annaSees.Add(e.callbackType + " " + e.userJoin + e.userLeave + e.messageUser); };
@@ -89,6 +97,76 @@ namespace Server.Tests
                 if (benAgain.State == CommunicationState.Opened) benAgain.LeaveChat(false);
                 foreach (ICommunicationObject channel in new ICommunicationObject[] { annaClient.chatProxy, benClient, carlClient, benAgain })
                     if (channel != null) channel.Abort();
+                System.Transactions.Transaction.Current = null; // Mono's channel open leaves an ambient transaction behind
+            }
+        }
+
+        [Fact]
+        public void AKilledClientLeavesNoOneBehindAndChatsAgainWhenRestartedBesideAWindowThatScrolls()
+        {
+            var uow = new UnitOfWork();
+            User dora = new User(uow), emil = new User(uow), fritz = new User(uow);
+            dora.FirstName = "Dora"; emil.FirstName = "Emil"; fritz.FirstName = "Fritz";
+            dora.LastName = emil.LastName = fritz.LastName = "Killed";
+            uow.CommitChanges();
+            Peer fritzPeer = new Peer();
+            ChatServiceClient emilClient = Proxy(new Peer()), fritzClient = Proxy(fritzPeer);
+            var doraClient = new ChatClient("localhost", ServiceFixture.ChatPort, dora);
+            var emilRestarted = new ChatClient("localhost", ServiceFixture.ChatPort, emil);
+            // the client's window starts the chat on its UI thread when it loads, as the client's MainWindow does
+            Form main = null;
+            var ui = new Thread(() =>
+            {
+                SynchronizationContext.SetSynchronizationContext(new WindowsFormsSynchronizationContext());
+                main = new Form { Text = "Client" };
+                main.Load += delegate { doraClient.Start(); };
+                Application.Run(main);
+            });
+            ui.SetApartmentState(ApartmentState.STA);
+            Func<string, Form> view = title => Application.OpenForms.OfType<ChatView>().FirstOrDefault(f => f.Text == title);
+            Func<Form, User, string> conversation = (form, partner) => OnView(form, () => string.Concat(form.Controls.Find(partner.OidString, true).Select(page => page.Controls.Find("richTextBox1", true).Single().Text)));
+            try
+            {
+                ui.Start();
+                Assert.True(WaitUntil(() => view("Chat - Dora Killed") != null));
+                Form doraView = view("Chat - Dora Killed");
+                Assert.Equal(ui, OnView(doraView, () => Thread.CurrentThread));
+                Assert.NotNull(emilClient.EnterChat(emil.OidString));
+                Assert.True(WaitUntil(() => doraClient.IsUserOnline(emil.OID)));
+
+                // Emil writes more lines than Dora's open conversation shows: it scrolls, and the window goes on answering
+                doraClient.ShowConversation(emil.OID);
+                for (int i = 1; i <= 20; i++)
+                    emilClient.sendMessage(@"{\rtf1\ansi line " + i + @"\par}", dora.OidString);
+                Assert.True(WaitUntil(() => conversation(doraView, emil).Contains("line 20")));
+
+                // Emil's client is killed: Fritz enters beside his dead channel and Dora's messages to all reach Fritz
+                emilClient.Abort();
+                Assert.Contains(dora.OidString, fritzClient.EnterChat(fritz.OidString).Cast<string>());
+                doraClient.chatProxy.sendMessage("hello all", null);
+                Assert.True(fritzPeer.WaitFor("hello all from " + Guid.Empty));
+                Assert.True(WaitUntil(() => doraClient.IsUserOnline(fritz.OID)));
+
+                // Emil starts his client again: he is in the room and chats with Dora, Fritz is told when he leaves
+                main.Invoke(new Action(emilRestarted.Start));
+                Assert.True(WaitUntil(() => emilRestarted.IsUserOnline(emil.OID) && emilRestarted.IsUserOnline(dora.OID)));
+                Form emilView = null;
+                Assert.True(WaitUntil(() => (emilView = view("Chat - Emil Killed")) != null));
+                doraClient.chatProxy.sendMessage(@"{\rtf1\ansi Emil again\par}", emil.OidString);
+                Assert.True(WaitUntil(() => conversation(emilView, dora).Contains("Emil again")));
+                emilRestarted.chatProxy.sendMessage(@"{\rtf1\ansi Dora again\par}", dora.OidString);
+                Assert.True(WaitUntil(() => conversation(doraView, emil).Contains("Dora again")));
+            }
+            finally
+            {
+                emilRestarted.Stop(true);
+                fritzPeer.WaitFor("leave " + emil.OidString);
+                doraClient.Stop(true);
+                fritzPeer.WaitFor("leave " + dora.OidString);
+                if (fritzClient.State == CommunicationState.Opened) fritzClient.LeaveChat(false);
+                foreach (ICommunicationObject channel in new ICommunicationObject[] { doraClient.chatProxy, emilRestarted.chatProxy, emilClient, fritzClient })
+                    if (channel != null) channel.Abort();
+                if (main != null) main.BeginInvoke(new Action(() => { foreach (Form form in Application.OpenForms.OfType<ChatView>().Where(f => !f.InvokeRequired).ToArray()) form.Dispose(); main.Close(); }));
                 System.Transactions.Transaction.Current = null; // Mono's channel open leaves an ambient transaction behind
             }
         }
