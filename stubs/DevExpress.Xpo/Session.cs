@@ -459,6 +459,8 @@ namespace DevExpress.Xpo
                     element.isModified = true;
                     RegisterChange(element);
                 }
+                // An object whose reference already points to the owner is in its collection too.
+                else MoveBetweenCollections(element, counterpart, null, owner);
                 return;
             }
             ChangeLink(owner, member, element, true);

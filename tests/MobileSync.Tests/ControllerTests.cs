@@ -32,6 +32,10 @@ namespace MobileSync.Tests
         {
             Assert.True(db.Created, "Install.CreateNewData failed");
             App.ReloadLoginSession(db.DataDir);
+            // The stand-in device's id is the machine's: the device that an earlier test paired is
+            // removed, so each test's user pairs it anew.
+            foreach (PimeroMobile.MobileDevice known in new XPCollection<PimeroMobile.MobileDevice>(App.Instance.GetAppSession()))
+                known.Delete();
         }
 
         public void Dispose()
@@ -177,6 +181,65 @@ namespace MobileSync.Tests
             {
                 FolderApptItem lunch = Find<FolderApptItem>(App.Instance.GetAppointments(uow, new ReadOnlyCollection<string>(new[] { user.GetFirstFolderOfType(FolderTypes.AppointmentFolder).OidString })), a => a.Subject == "Device lunch, later");
                 Assert.Equal(tomorrow.AddHours(14), lunch.Start);
+            }
+        }
+
+        /// <summary>
+        /// The device's delete and edits of items made on the client, before pairing and after it,
+        /// reach the client at the next sync and stay on both sides.
+        /// </summary>
+        [Fact]
+        public void TheDevicesDeleteAndEditOfClientMadeItemsStay()
+        {
+            User user = NewUser("mobile" + Guid.NewGuid().ToString("N").Substring(0, 8));
+            Session session = App.Instance.GetAppSession();
+            DateTime tomorrow = DateTime.Today.AddDays(1);
+            FolderApptItem meeting = new FolderApptItem(session);
+            meeting.Subject = "Desk meeting";
+            meeting.Start = tomorrow.AddHours(10);
+            meeting.End = tomorrow.AddHours(11);
+            meeting.Folders.Add(user.GetFirstFolderOfType(FolderTypes.AppointmentFolder));
+            meeting.Save();
+            FolderContactItem contact = new FolderContactItem(session);
+            contact.Firstname = "Dora";
+            contact.Lastname = "Desk";
+            contact.Folders.Add(user.GetFirstFolderOfType(FolderTypes.ContactFolder));
+            contact.Save();
+            PimeroMobile.Controller controller = new PimeroMobile.Controller();
+            controller.NewDeviceFound += (s, e) => { e.m_bContinue = true; };
+            Sync(controller);
+
+            using (OutlookSession pim = new OutlookSession())
+            {
+                pim.Appointments.Items.Remove(Find<Appointment>(pim.Appointments.Items, a => a.Subject == "Desk meeting"));
+                Contact c = Find<Contact>(pim.Contacts.Items, x => x.LastName == "Desk");
+                c.FirstName = "Dorothea";
+                c.Update();
+            }
+            FolderTaskItem task = new FolderTaskItem(session);
+            task.Subject = "Desk task";
+            task.Folders.Add(user.GetFirstFolderOfType(FolderTypes.TaskFolder));
+            task.Save();
+            Sync(controller);
+            using (OutlookSession pim = new OutlookSession())
+            {
+                Task t = Find<Task>(pim.Tasks.Items, x => x.Subject == "Desk task");
+                t.Subject = "Desk task, done on the device";
+                t.Update();
+            }
+            Sync(controller);
+
+            using (OutlookSession pim = new OutlookSession())
+            {
+                Assert.Null(Find<Appointment>(pim.Appointments.Items, a => a.Subject == "Desk meeting"));
+                Assert.Equal("Dorothea", Find<Contact>(pim.Contacts.Items, x => x.LastName == "Desk").FirstName);
+                Assert.NotNull(Find<Task>(pim.Tasks.Items, x => x.Subject == "Desk task, done on the device"));
+            }
+            using (UnitOfWork uow = new UnitOfWork())
+            {
+                Assert.Null(Find<FolderApptItem>(App.Instance.GetAppointments(uow, new ReadOnlyCollection<string>(new[] { user.GetFirstFolderOfType(FolderTypes.AppointmentFolder).OidString })), a => a.Subject == "Desk meeting"));
+                Assert.Equal("Dorothea", Find<FolderContactItem>(App.Instance.GetContacts(uow, new ReadOnlyCollection<string>(new[] { user.GetFirstFolderOfType(FolderTypes.ContactFolder).OidString })), x => x.Lastname == "Desk").Firstname);
+                Assert.NotNull(Find<FolderTaskItem>(App.Instance.GetTasks(uow, new ReadOnlyCollection<string>(new[] { user.GetFirstFolderOfType(FolderTypes.TaskFolder).OidString }), true, true), x => x.Subject == "Desk task, done on the device"));
             }
         }
     }
