@@ -154,9 +154,13 @@ namespace SfhSync
                 }
             if (source == null)
                 throw new FileNotFoundException("The device program MobileSync.exe was not found.");
+            // A copy over another user's file fails under Mono (it sets the copy's mode), so the old one goes first.
             foreach (string file in deviceFiles)
                 if (File.Exists(Path.Combine(source, file)))
-                    File.Copy(Path.Combine(source, file), DeviceTemp + "\\" + file, true);
+                {
+                    File.Delete(DeviceTemp + "\\" + file);
+                    File.Copy(Path.Combine(source, file), DeviceTemp + "\\" + file);
+                }
             connected = true;
         }
 
