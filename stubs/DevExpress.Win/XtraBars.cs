@@ -628,7 +628,7 @@ namespace DevExpress.XtraBars
                 BarSubItem sub = l.Item as BarSubItem;
                 BarButtonItem bb = l.Item as BarButtonItem;
                 if (sub != null) { m.DropDown = new ContextMenuStrip(); m.DropDownOpening += delegate { Fill(m.DropDown, sub.ItemLinks); }; m.DropDownItems.Add(new ToolStripMenuItem("")); }
-                else if (bb != null && (t is ToolStripSplitButton || t is ToolStripDropDownButton)) { m.DropDown = new ContextMenuStrip(); m.DropDownOpening += delegate { bb.DropDownControl.FillDropDown(m.DropDown); }; m.DropDownItems.Add(new ToolStripMenuItem("")); }
+                else if (bb != null && bb.DropDownControl != null && (t is ToolStripSplitButton || t is ToolStripDropDownButton)) { m.DropDown = new ContextMenuStrip(); m.DropDownOpening += delegate { bb.DropDownControl.FillDropDown(m.DropDown); }; m.DropDownItems.Add(new ToolStripMenuItem("")); }
                 else m.Click += delegate { l.Item.PerformClick(l); };
                 t.Dispose();
                 return m;
