@@ -231,7 +231,11 @@ namespace ServerAdmin
         static void OpenToServer(string database)
         {
             if (Environment.OSVersion.Platform == PlatformID.Unix)
+            {
                 System.Diagnostics.Process.Start("chmod", "666 \"" + database.Replace('\\', '/') + "\"").WaitForExit();
+                // and Firebird's own, as a file it made: a later setup (CreateNewData) makes the database anew over it (root only)
+                System.Diagnostics.Process.Start("chown", "firebird:firebird \"" + database.Replace('\\', '/') + "\"").WaitForExit();
+            }
         }
         string GetDatabaseInfos(string database)
         {
