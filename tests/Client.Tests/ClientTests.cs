@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.Linq;
 using System.Windows.Forms;
 using BLL;
@@ -30,6 +31,12 @@ namespace Client.Tests
                 dialog.AcceptButton.PerformClick();
             };
             timer.Start();
+        }
+
+        /// <summary>The control's controls and theirs, all the way down.</summary>
+        internal static IEnumerable<Control> All(Control control)
+        {
+            return control.Controls.Cast<Control>().SelectMany(c => new[] { c }.Concat(All(c)));
         }
 
         internal static void LogInAs(string login, string password)

@@ -22,6 +22,7 @@ using DevExpress.XtraGrid.Views.Grid;
 using DevExpress.XtraReports.UI;
 using UIControls;
 using Xunit;
+using static Client.Tests.ClientTests;
 
 namespace Client.Tests
 {
@@ -47,11 +48,6 @@ namespace Client.Tests
         static FolderContactItem Stored(Guid oid)
         {
             return new UnitOfWork(Session.DataLayer).GetObjectByKey<FolderContactItem>(oid);
-        }
-
-        static IEnumerable<Control> All(Control control)
-        {
-            return control.Controls.Cast<Control>().SelectMany(c => new[] { c }.Concat(All(c)));
         }
 
         static void OnContactsPage(Action<MainWindow, RibbonPage> steps)

@@ -16,6 +16,7 @@ using DevExpress.XtraGrid.Views.Grid;
 using EmailModule;
 using StandardModules;
 using Xunit;
+using static Client.Tests.ClientTests;
 
 namespace Client.Tests
 {
@@ -24,11 +25,6 @@ namespace Client.Tests
     public class ContextMenuTests
     {
         static Session Session { get { return App.Instance.GetAppSession(); } }
-
-        static IEnumerable<Control> All(Control control)
-        {
-            return control.Controls.Cast<Control>().SelectMany(c => new[] { c }.Concat(All(c)));
-        }
 
         /// <summary>A right click on the list's focused row opens the menu; its entry of that caption, with the entry's sub menu opened.</summary>
         static ToolStripMenuItem SubMenu(GridView list, PopupMenu menu, string caption)

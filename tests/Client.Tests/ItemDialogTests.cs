@@ -20,6 +20,7 @@ using DevExpress.XtraTreeList;
 using StandardModules;
 using UIControls.Editors;
 using Xunit;
+using static Client.Tests.ClientTests;
 
 namespace Client.Tests
 {
@@ -61,11 +62,6 @@ namespace Client.Tests
         {
             List<Control> controls = dialog.Controls.Cast<Control>().ToList();
             return (T)controls[controls.FindIndex(c => c is Label && c.Text == caption) + 1];
-        }
-
-        static IEnumerable<Control> All(Control control)
-        {
-            return control.Controls.Cast<Control>().SelectMany(c => new[] { c }.Concat(All(c)));
         }
 
         /// <summary>Opens the popup editor and clicks the check box of the record in its tree.</summary>

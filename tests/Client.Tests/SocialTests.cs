@@ -14,6 +14,7 @@ using DevExpress.XtraBars.Ribbon;
 using DevExpress.XtraEditors;
 using Newtonsoft.Json.Linq;
 using Xunit;
+using static Client.Tests.ClientTests;
 
 namespace Client.Tests
 {
@@ -26,11 +27,6 @@ namespace Client.Tests
         public SocialTests(NetworksFixture networks)
         {
             this.networks = networks;
-        }
-
-        static IEnumerable<Control> All(Control control)
-        {
-            return control.Controls.Cast<Control>().SelectMany(c => new[] { c }.Concat(All(c)));
         }
 
         static bool WaitFor(Func<bool> condition)

@@ -14,6 +14,7 @@ using Sync.Tests;
 using Xunit;
 using Contact = Microsoft.WindowsMobile.PocketOutlook.Contact;
 using OutlookSession = Microsoft.WindowsMobile.PocketOutlook.OutlookSession;
+using static Client.Tests.ClientTests;
 
 namespace Client.Tests
 {
@@ -97,11 +98,6 @@ namespace Client.Tests
             foreach (string caption in captions)
                 Show(caption);
             Show("Sync");
-        }
-
-        static System.Collections.Generic.IEnumerable<Control> All(Control control)
-        {
-            return control.Controls.Cast<Control>().SelectMany(c => new[] { c }.Concat(All(c)));
         }
 
         /// <summary>Whether a grid of the page (not shown anew) holds a row with the value in the column.</summary>

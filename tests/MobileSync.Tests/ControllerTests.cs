@@ -62,6 +62,17 @@ namespace MobileSync.Tests
             return user;
         }
 
+        /// <summary>The user's "Desk meeting", on the day from 10 to 11.</summary>
+        private static void SaveDeskMeeting(Session session, User user, DateTime day)
+        {
+            FolderApptItem meeting = new FolderApptItem(session);
+            meeting.Subject = "Desk meeting";
+            meeting.Start = day.AddHours(10);
+            meeting.End = day.AddHours(11);
+            meeting.Folders.Add(user.GetFirstFolderOfType(FolderTypes.AppointmentFolder));
+            meeting.Save();
+        }
+
         /// <summary>One sync run in a unit of work, committed when it has succeeded.</summary>
         private static bool Sync(PimeroMobile.Controller controller)
         {
@@ -93,12 +104,7 @@ namespace MobileSync.Tests
             DateTime tomorrow = DateTime.Today.AddDays(1);
             DateTime monday = DateTime.Today.AddDays(7 - ((int)DateTime.Today.DayOfWeek + 6) % 7).AddHours(9);
 
-            FolderApptItem meeting = new FolderApptItem(session);
-            meeting.Subject = "Desk meeting";
-            meeting.Start = tomorrow.AddHours(10);
-            meeting.End = tomorrow.AddHours(11);
-            meeting.Folders.Add(user.GetFirstFolderOfType(FolderTypes.AppointmentFolder));
-            meeting.Save();
+            SaveDeskMeeting(session, user, tomorrow);
             FolderApptItem weekly = new FolderApptItem(session);
             weekly.Subject = "Desk weekly";
             weekly.Start = monday;
@@ -194,12 +200,7 @@ namespace MobileSync.Tests
             User user = NewUser("mobile" + Guid.NewGuid().ToString("N").Substring(0, 8));
             Session session = App.Instance.GetAppSession();
             DateTime tomorrow = DateTime.Today.AddDays(1);
-            FolderApptItem meeting = new FolderApptItem(session);
-            meeting.Subject = "Desk meeting";
-            meeting.Start = tomorrow.AddHours(10);
-            meeting.End = tomorrow.AddHours(11);
-            meeting.Folders.Add(user.GetFirstFolderOfType(FolderTypes.AppointmentFolder));
-            meeting.Save();
+            SaveDeskMeeting(session, user, tomorrow);
             FolderContactItem contact = new FolderContactItem(session);
             contact.Firstname = "Dora";
             contact.Lastname = "Desk";

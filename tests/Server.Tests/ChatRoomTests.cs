@@ -35,14 +35,20 @@ namespace Server.Tests
             return new ChatServiceClient(new InstanceContext(peer), binding, new EndpointAddress("net.tcp://localhost:" + ServiceFixture.ChatPort + "/"));
         }
 
+        /// <summary>Users of the server's data of those first names and the last name.</summary>
+        static User[] Users(string lastName, params string[] firstNames)
+        {
+            var uow = new UnitOfWork();
+            User[] users = firstNames.Select(name => new User(uow) { FirstName = name, LastName = lastName }).ToArray();
+            uow.CommitChanges();
+            return users;
+        }
+
         [Fact]
         public void AnnaStartsAPrivateChatFromTheUserListBuzzesGetsAPrivatePageStaysListedAndTheGoneBenIsThrownOut()
         {
-            var uow = new UnitOfWork();
-            User anna = new User(uow), ben = new User(uow), carl = new User(uow);
-            anna.FirstName = "Anna"; ben.FirstName = "Ben"; carl.FirstName = "Carl";
-            anna.LastName = ben.LastName = carl.LastName = "Room";
-            uow.CommitChanges();
+            User[] room = Users("Room", "Anna", "Ben", "Carl");
+            User anna = room[0], ben = room[1], carl = room[2];
             Peer benPeer = new Peer(), carlPeer = new Peer(), benLater = new Peer();
             ChatServiceClient benClient = Proxy(benPeer), carlClient = Proxy(carlPeer), benAgain = Proxy(benLater);
             var annaClient = new ChatClient("localhost", ServiceFixture.ChatPort, anna);
@@ -104,11 +110,8 @@ namespace Server.Tests
         [Fact]
         public void AKilledClientLeavesNoOneBehindAndChatsAgainWhenRestartedBesideAWindowThatScrolls()
         {
-            var uow = new UnitOfWork();
-            User dora = new User(uow), emil = new User(uow), fritz = new User(uow);
-            dora.FirstName = "Dora"; emil.FirstName = "Emil"; fritz.FirstName = "Fritz";
-            dora.LastName = emil.LastName = fritz.LastName = "Killed";
-            uow.CommitChanges();
+            User[] room = Users("Killed", "Dora", "Emil", "Fritz");
+            User dora = room[0], emil = room[1], fritz = room[2];
             Peer fritzPeer = new Peer();
             ChatServiceClient emilClient = Proxy(new Peer()), fritzClient = Proxy(fritzPeer);
             var doraClient = new ChatClient("localhost", ServiceFixture.ChatPort, dora);
