@@ -30,6 +30,10 @@ namespace AliasHelper
                 result.Add(alias + " = " + path);
                 foreach (string line in result)
                     Tracer.WriteLine(line, Tracer.MessageTypes.Info);
+                // The server sees a change of the file by its time in whole seconds: a write within
+                // the second of the last one would go unseen, so it waits for the next second.
+                long last = File.GetLastWriteTimeUtc(FirebirdServerDataLayer.AliasesPath).Ticks / TimeSpan.TicksPerSecond;
+                while (DateTime.UtcNow.Ticks / TimeSpan.TicksPerSecond <= last) System.Threading.Thread.Sleep(50);
                 File.WriteAllLines(FirebirdServerDataLayer.AliasesPath, result.ToArray(), Encoding.Default);
                 // Exit code 0 means success; 42 in the catch flags any failure, including fewer
                 // than two arguments.

@@ -3,6 +3,7 @@ using System.Diagnostics;
 using System.IO;
 using System.Linq;
 using DAL;
+using FirebirdSql.Data.FirebirdClient;
 using Xunit;
 
 namespace AliasHelper.Tests
@@ -35,6 +36,33 @@ namespace AliasHelper.Tests
             finally
             {
                 File.WriteAllText(file, saved);
+            }
+        }
+
+        [Fact]
+        public void TheServerFollowsAnAliasSetTwiceWithinASecond()
+        {
+            string file = FirebirdServerDataLayer.AliasesPath;
+            string saved = File.ReadAllText(file);
+            string alias = "ALIASTEST_" + Guid.NewGuid().ToString("N").Substring(0, 8);
+            string[] dirs = { Path.Combine(Path.GetTempPath(), alias + "_a"), Path.Combine(Path.GetTempPath(), alias + "_b") };
+            try
+            {
+                while (DateTime.Now.Millisecond > 100) System.Threading.Thread.Sleep(10);
+                foreach (string dir in dirs)
+                {
+                    // the server, which runs as user firebird, writes the database there
+                    Directory.CreateDirectory(dir);
+                    Process.Start("chmod", "777 " + dir).WaitForExit();
+                    Assert.Equal(0, Run(alias + " " + Path.Combine(dir, "a.fdb")));
+                    FbConnection.CreateDatabase("User=SYSDBA;Password=masterkey;DataSource=127.0.0.1;Database=" + alias);
+                    Assert.True(File.Exists(Path.Combine(dir, "a.fdb")));
+                }
+            }
+            finally
+            {
+                File.WriteAllText(file, saved);
+                foreach (string dir in dirs) try { Directory.Delete(dir, true); } catch { }
             }
         }
 
