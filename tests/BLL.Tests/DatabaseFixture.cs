@@ -38,9 +38,6 @@ namespace BLL.Tests
                     placed.Add(target);
                 File.Copy(file, target, true);
             }
-            // The server notices a changed alias file by its modification time (whole seconds): the
-            // alias written below must not fall in the same second as an earlier change.
-            System.Threading.Thread.Sleep(1100);
             try
             {
                 Created = Install.CreateNewData(Install.GartarelInstallationTypes.Standalone, DataDir, "admin-secret", false,

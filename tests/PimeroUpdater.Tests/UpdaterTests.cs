@@ -43,7 +43,6 @@ namespace PimeroUpdater.Tests
             try
             {
                 // the older version's data: the setup's own database with a contact in the public folder
-                System.Threading.Thread.Sleep(1100);
                 Assert.True(Install.CreateNewData(Install.GartarelInstallationTypes.Standalone, oldDir, "net-secret", false,
                     8081, 8083, "127.0.0.1", 8084, false, 8085, false));
                 Session session = App.Instance.GetAppSession();
@@ -64,7 +63,6 @@ namespace PimeroUpdater.Tests
                 File.AppendAllText(FirebirdServerDataLayer.AliasesPath, oldAlias + " = " + Path.Combine(oldDir, newAlias) + "\n");
                 old.DbName = old.Sf_DbName = oldAlias;
                 old.WriteSessionNew(Path.Combine(oldDir, "session"));
-                System.Threading.Thread.Sleep(1100);
 
                 var info = new ProcessStartInfo("mono", "\"" + Path.Combine(bin, "PimeroUpdater.exe") + "\" \"" + bin + "\"") { UseShellExecute = false };
                 info.EnvironmentVariables["MONO_IOMAP"] = "all";

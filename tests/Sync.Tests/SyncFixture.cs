@@ -221,10 +221,6 @@ namespace Sync.Tests
                 File.Copy(file, target);
                 placed.Add(target);
             }
-            // The server notices a changed alias file by its modification time (whole seconds): the
-            // aliases written below must not fall in the same second as an earlier change (a fixture
-            // of the same run that dropped its database).
-            System.Threading.Thread.Sleep(1100);
             Server = server();
             Client = client();
             try

@@ -46,7 +46,6 @@ namespace WebApps.Tests
                     placed.Add(target);
                 File.Copy(file, target, true);
             }
-            System.Threading.Thread.Sleep(1100); // the alias file's change must fall in a new second
             try
             {
                 Created = Install.CreateNewData(Install.GartarelInstallationTypes.Server, DataDir, "admin-secret", false,

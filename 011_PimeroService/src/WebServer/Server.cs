@@ -80,7 +80,11 @@ namespace WebServer
             {
                 if (host != null)
                 {
+                    // the domain is unloaded from here, once the call into it has returned: an unload
+                    // that the application queues itself can abort the caller on its way back
+                    AppDomain domain = host.Domain;
                     host.Stop();
+                    AppDomain.Unload(domain);
                 }
             }
             catch (Exception ex)
@@ -126,10 +130,14 @@ namespace WebServer
             listener.BeginGetContext(OnContext, null);
         }
 
+        public AppDomain Domain
+        {
+            get { return AppDomain.CurrentDomain; }
+        }
+
         public void Stop()
         {
             listener.Close();
-            HttpRuntime.UnloadAppDomain();
         }
 
         private void OnContext(IAsyncResult ar)
