@@ -158,6 +158,11 @@ namespace WCFChatService
                 {
                     return; //this session never entered
                 }
+                if (!initiatedFromServer && callbackList.ContainsKey(name) && callbackList[name] != callback)
+                {
+                    pingTimes.Remove(callback);
+                    return; //a newer login of this user replaced this session: its entries stay
+                }
 
                 if (callbackList.ContainsKey(name) && !initiatedFromServer)
                 {

@@ -173,5 +173,53 @@ namespace Server.Tests
                 System.Transactions.Transaction.Current = null; // Mono's channel open leaves an ambient transaction behind
             }
         }
+
+        [Fact]
+        public void ClosingTheOlderClientAfterADoubleLoginLeavesTheNewerOneChattingInTheRoom()
+        {
+            User[] room = Users("Twice", "Greta", "Hans");
+            User greta = room[0], hans = room[1];
+            Peer hansPeer = new Peer();
+            ChatServiceClient hansClient = Proxy(hansPeer);
+            var gretaOld = new ChatClient("localhost", ServiceFixture.ChatPort, greta);
+            var gretaNew = new ChatClient("localhost", ServiceFixture.ChatPort, greta);
+            var gretaSees = new System.Collections.Generic.List<string>();
+            gretaNew.chatEvent += (s, e) => { lock (gretaSees) gretaSees.Add(e.message + " from " + e.messageUser); };
+            Func<string, bool> gretaGot = line => WaitUntil(() => { lock (gretaSees) return gretaSees.Contains(line); });
+            try
+            {
+                gretaOld.Start();
+                Assert.True(WaitUntil(() => gretaOld.IsUserOnline(greta.OID)));
+                Assert.NotNull(hansClient.EnterChat(hans.OidString));
+
+                // Greta logs in on a second computer: the older client shows its box, she closes it and then that client
+                gretaNew.Start();
+                Assert.True(WaitUntil(() => gretaNew.IsUserOnline(hans.OID) && !gretaOld.IsUserOnline(hans.OID)));
+                Form box = null;
+                Assert.True(WaitUntil(() => (box = Application.OpenForms.Cast<Form>().FirstOrDefault(f => f.Text == "Chat Client")) != null));
+                OnView(box, () => { box.Close(); return 0; });
+                gretaOld.Stop(true);
+
+                // the newer client chats on, privately and in the room, and Hans is never told that Greta left
+                hansClient.sendMessage("hello Greta", greta.OidString);
+                Assert.True(gretaGot("hello Greta from " + hans.OidString));
+                gretaNew.chatProxy.sendMessage("hello Hans", hans.OidString);
+                Assert.True(hansPeer.WaitFor("hello Hans from " + greta.OidString));
+                hansClient.sendMessage("hello room", null);
+                Assert.True(gretaGot("hello room from " + Guid.Empty));
+                gretaNew.chatProxy.sendMessage("hello all", null);
+                Assert.True(hansPeer.WaitFor("hello all from " + Guid.Empty));
+                lock (hansPeer.Lines) Assert.DoesNotContain("leave " + greta.OidString, hansPeer.Lines);
+            }
+            finally
+            {
+                gretaNew.Stop(true);
+                hansPeer.WaitFor("leave " + greta.OidString);
+                if (hansClient.State == CommunicationState.Opened) hansClient.LeaveChat(false);
+                foreach (ICommunicationObject channel in new ICommunicationObject[] { gretaOld.chatProxy, gretaNew.chatProxy, hansClient })
+                    if (channel != null) channel.Abort();
+                System.Transactions.Transaction.Current = null; // Mono's channel open leaves an ambient transaction behind
+            }
+        }
     }
 }
