@@ -97,6 +97,8 @@ namespace DevExpress.XtraGrid.Views.Base
         {
             object ds = DataSource;
             IList newList = ds == null ? null : ToList(ds, GridControl == null ? null : GridControl.DataMember);
+            // StartSorting's handlers see the rows and groups as they are before the new ones are built
+            if (newList != null && GetSortedColumns().Count + (AllowGrouping ? GetGroupColumns().Count : 0) > 0 && StartSorting != null) StartSorting(this, EventArgs.Empty);
             if (!ReferenceEquals(newList, list))
             {
                 if (boundList != null) boundList.ListChanged -= OnListChanged;
@@ -375,7 +377,6 @@ namespace DevExpress.XtraGrid.Views.Base
                 List<GridColumn> sortCols = GetSortedColumns();
                 if (groupCols.Count + sortCols.Count > 0)
                 {
-                    if (StartSorting != null) StartSorting(this, EventArgs.Empty);
                     Comparison<int> cmp = delegate(int a, int b)
                     {
                         foreach (GridColumn c in groupCols)

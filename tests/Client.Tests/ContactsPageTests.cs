@@ -55,7 +55,7 @@ namespace Client.Tests
             OnPage(3, steps);
         }
 
-        static void OnPage(int index, Action<MainWindow, RibbonPage> steps)
+        internal static void OnPage(int index, Action<MainWindow, RibbonPage> steps)
         {
             if (App.Instance.GetActingUser(Session) == null)
                 ClientTests.LogInAs("zoe", "pw");

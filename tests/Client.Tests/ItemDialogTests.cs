@@ -176,6 +176,49 @@ namespace Client.Tests
         }
 
         [Fact]
+        public void OpenTaskGroupsStayOpenAfterATaskDialog()
+        {
+            TaskFolder folder = OwnFolders(name => new TaskFolder(Session, name))[1];
+            App.Instance.UserLocalConfig.OpenFolder(folder.OidString, typeof(TaskFolder));
+            foreach (string room in new[] { "Attic", "Cellar" })
+            {
+                FolderTaskItem task = new FolderTaskItem(Session) { Subject = "Tidy the " + room };
+                task.Folders.Add(folder);
+                task.Categories.Add(NewCategory(room));
+                task.Save();
+            }
+            ContactsPageTests.OnPage(1, (window, page) =>
+            {
+                ModuleTasks tasks = All(window).OfType<ModuleTasks>().Single();
+                RadioGroup grouping = Field<RadioGroup>(tasks, "radioGroupTaskGrouping");
+                grouping.SelectedIndex = (int)BLL.Config.UserLocalConfig.TaskGroupings.None;
+                grouping.SelectedIndex = (int)BLL.Config.UserLocalConfig.TaskGroupings.Category;
+                GridView grid = Field<GridView>(tasks, "gridViewTasks");
+                Func<List<string>> open = () =>
+                {
+                    List<string> values = new List<string>();
+                    for (int h = -1; grid.IsGroupRow(h); h--)
+                        if (grid.GetRowExpanded(h))
+                            values.Add(Convert.ToString(grid.GetGroupRowValue(h)));
+                    return values;
+                };
+                grid.ExpandAllGroups();
+                List<string> expanded = open();
+                Assert.True(expanded.Count > 1);
+
+                FeedHost.InDialog<ItemDialog>(() => Field<BarItem>(tasks, "bbi_new_task").PerformClick(), dialog => dialog.CancelButton.PerformClick());
+                Assert.Equal(expanded, open());
+                FeedHost.InDialog<ItemDialog>(() => Field<BarItem>(tasks, "bbi_new_task").PerformClick(), dialog =>
+                {
+                    Field<TextBox>(dialog, "Subject:").Text = "Tidy the shed";
+                    dialog.AcceptButton.PerformClick();
+                });
+                Assert.Subset(new HashSet<string>(open()), new HashSet<string>(expanded));
+                grouping.SelectedIndex = (int)BLL.Config.UserLocalConfig.TaskGroupings.None;
+            });
+        }
+
+        [Fact]
         public void AWeeklyAppointmentAlsoInTheOtherFolderShowsEachOccurrenceOnceInToday()
         {
             ApptFolder[] folders = OwnFolders(name => new ApptFolder(Session, name));
