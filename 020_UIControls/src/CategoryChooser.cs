@@ -5,6 +5,7 @@ using System.Windows.Forms;
 using BLL;
 using DevExpress.Xpo;
 using DevExpress.XtraEditors;
+using DevExpress.XtraNavBar;
 
 namespace UIControls
 {
@@ -124,7 +125,12 @@ namespace UIControls
                 check.Bounds = new Rectangle(0, y, Math.Max(20, Width), 20);
                 y += 20;
             }
-            Height = Math.Max(20, y);
+            // the group that holds the chooser grows and shrinks with it, so every box shown lies within it
+            int grown = Math.Max(20, y) - Height;
+            Height += grown;
+            NavBarGroupControlContainer container = Parent as NavBarGroupControlContainer;
+            if (grown != 0 && container != null && container.OwnerGroup != null)
+                container.OwnerGroup.GroupClientHeight += grown;
         }
     }
 }

@@ -258,6 +258,38 @@ namespace Client.Tests
         }
 
         [Fact]
+        public void SplitViewTicksEveryCategoryByClickAndShowsThemAllInTheNextWindow()
+        {
+            FolderContactItem tia = NewContact("Tia", "Ticker", "", "");
+            string[] all = App.Instance.GetCategories(Session, true).Cast<Category>().Select(c => c.Name).OrderBy(n => n).ToArray();
+            // the check boxes the split view shows for her
+            Func<MainWindow, RibbonPage, bool, CheckEdit[]> boxes = (window, page, edit) =>
+            {
+                Command(page, "Split").PerformClick();
+                ContactSplitView split = All(window).OfType<ContactSplitView>().Single();
+                split.SetFocusedContact(tia);
+                if (edit)
+                    Command(page, "Edit Contact").PerformClick();
+                return FeedHost.FormField<CategoryChooser>(split, "categoryChooser1").Controls.OfType<CheckEdit>().Where(b => b.Visible).ToArray();
+            };
+            OnContactsPage((window, page) =>
+            {
+                foreach (CheckEdit box in boxes(window, page, true))
+                    FeedHost.ClickAt(box);
+                Command(page, "Save").PerformClick();
+            });
+            Assert.Equal(all, Stored(tia.OID).Categories.Cast<Category>().Select(c => c.Name).OrderBy(n => n));
+            OnContactsPage((window, page) =>
+            {
+                CheckEdit[] ticked = boxes(window, page, false);
+                Assert.Equal(all, ticked.Select(b => b.Text).OrderBy(n => n));
+                foreach (CheckEdit box in ticked)
+                    FeedHost.ClickAt(box);
+                Command(page, "Phone List").PerformClick();
+            });
+        }
+
+        [Fact]
         public void CardsShowAfterTheSplitViewAndTheSplitViewAfterThem()
         {
             NewContact("Cora", "Cardholder", "", "cora@example.org");
