@@ -29,6 +29,7 @@ namespace Client
         readonly TextBox results = new TextBox { Dock = DockStyle.Fill, Multiline = true, ReadOnly = true, ScrollBars = ScrollBars.Vertical };
         readonly PimeroMobile.Controller mobile = new PimeroMobile.Controller();
         readonly BLL.GoogleSyncClient.Client google = new BLL.GoogleSyncClient.Client();
+        readonly Control uiThread = new Control(); // made on the window's thread: it carries the reports while the hidden page has no handle yet
         EvvaBex.Client server;
         UnitOfWork mobileWork;
 
@@ -49,6 +50,7 @@ namespace Client
             Controls.Add(results);
             Controls.Add(status);
             Controls.Add(progress);
+            uiThread.CreateControl();
             google.StatusChanged += (s, e) => {
                 Report(e.Progress, e.Message, null);
                 if (e.Complete && e.Message == "Done") // an error stays shown
@@ -130,9 +132,9 @@ namespace Client
         /// <summary>Shows progress (none: -1) and message (none: null) on the page's thread, then runs then.</summary>
         void Report(int value, string message, MethodInvoker then)
         {
-            if (IsDisposed || !IsHandleCreated)
+            if (IsDisposed)
                 return;
-            BeginInvoke(new MethodInvoker(delegate {
+            uiThread.BeginInvoke(new MethodInvoker(delegate {
                 if (value >= 0)
                     progress.Value = Math.Max(0, Math.Min(100, value));
                 if (message != null)

@@ -66,13 +66,14 @@ namespace Client.Tests
             App.Instance.CurrentLocalConfig.ServerGoogleSyncServicePort = googlePort;
         }
 
-        public void Open()
+        /// <summary>The client's window, on the page of the caption (the Sync page's buttons are clicked whatever is shown).</summary>
+        public void Open(string caption = "Sync")
         {
             window = new MainWindow();
             window.Show();
             RibbonControl ribbon = window.Controls.OfType<RibbonControl>().Single();
             page = ribbon.Pages.Cast<RibbonPage>().Single(p => p.Text == "Sync");
-            ribbon.SelectedPage = page;
+            ribbon.SelectedPage = ribbon.Pages.Cast<RibbonPage>().Single(p => p.Text == caption);
             Application.DoEvents();
             sync = window.Controls.OfType<Panel>().Single().Controls.OfType<SyncPage>().Single();
         }
@@ -92,12 +93,17 @@ namespace Client.Tests
             return window.Controls.OfType<Panel>().Single().Controls.Cast<Control>().Single(c => c.Visible);
         }
 
-        /// <summary>Shows the pages in turn, then the Sync page again.</summary>
+        /// <summary>Shows the pages in turn.</summary>
         public void ShowPages(params string[] captions)
         {
             foreach (string caption in captions)
                 Show(caption);
-            Show("Sync");
+        }
+
+        /// <summary>Whether the window, working meanwhile, is still open and, within the seconds, a grid of the page holds the value in the column.</summary>
+        public bool ShowsWithin(int seconds, string caption, string column, string value)
+        {
+            return Until(() => Shows(caption, column, value), seconds) && window.Visible;
         }
 
         /// <summary>Whether a grid of the page (not shown anew) holds a row with the value in the column.</summary>
@@ -383,7 +389,7 @@ namespace Client.Tests
             {
                 Assert.NotNull(client.SyncNow());
                 ((ItemServer)f.Server).AddToUser(WindowSyncFixture.Login, "Fromtheoffice");
-                client.ShowPages("Today", "Tasks", "Contacts");
+                client.ShowPages("Today", "Tasks", "Contacts", "Sync");
                 Assert.False(client.Shows("Today", "Subject", "Fromtheoffice"));
                 Assert.NotNull(client.SyncNow());
                 Assert.True(client.Shows("Today", "Subject", "Fromtheoffice"));
@@ -426,6 +432,25 @@ namespace Client.Tests
                 Assert.True(client.Shows("Today", "Subject", "Budget review moved"));
                 Assert.Equal(1, Count(f.Client, "Budget review moved"));
                 Assert.Single(XDocument.Load(f.Store).Descendants("event").Where(e => ((string)e.Attribute("title")).StartsWith("Budget")));
+            }
+            finally
+            {
+                client.Close();
+            }
+        }
+
+        [Fact]
+        public void ABackgroundSyncShowsTheServersItemsOnTheOpenPagesWhileTheSyncPageWasNeverShown()
+        {
+            client.Open("Today");
+            try
+            {
+                Assert.True(client.Sync().Ok); // the user's folders on the server
+                ((ItemServer)f.Server).AddToUser(WindowSyncFixture.Login, "Frombackground");
+                client.ShowPages("Tasks", "Contacts", "Today");
+                Assert.True(client.ShowsWithin(90, "Today", "Subject", "Frombackground"));
+                Assert.True(client.Shows("Tasks", "Subject", "Frombackground"));
+                Assert.True(client.Shows("Contacts", "Lastname", "Frombackground"));
             }
             finally
             {
