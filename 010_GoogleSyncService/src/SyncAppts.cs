@@ -421,8 +421,8 @@ namespace GoogleSyncService
                             action = "update";
                             EventEntry e = ((EventEntry)row["REVENT"]);
                             e.Title.Text = (String)row["LSUBJECT"];
-                            e.Locations.First().ValueString = (String)row["LLOCATION"];
-                            e.Content.Content = (String)row["LDESC"];
+                            e.Locations.First().ValueString = "" + row["LLOCATION"];
+                            e.Content.Content = "" + row["LDESC"];
                             e.Times.First().StartTime = (DateTime)row["LSTART"];
                             e.Times.First().EndTime = (DateTime)row["LEND"];
                             e.Times.First().AllDay = (bool)row["LALLDAY"];

@@ -106,6 +106,11 @@ namespace Client.Tests
             return Until(() => Shows(caption, column, value), seconds) && window.Visible;
         }
 
+        public string AppointmentFolder
+        {
+            get { return App.Instance.GetActingUser(App.Instance.GetAppSession()).GetFirstFolderOfType(FolderTypes.AppointmentFolder).OID.ToString(); }
+        }
+
         /// <summary>Whether a grid of the page (not shown anew) holds a row with the value in the column.</summary>
         public bool Shows(string caption, string column, string value)
         {
@@ -266,15 +271,15 @@ namespace Client.Tests
     }
 
     /// <summary>
-    /// A server (007 in an AppDomain of its own, 010 served by 011's WebServer.Server with the
-    /// Google stand-in's store a file of the test) and a client of it in another AppDomain, whose
-    /// first sync is done and whose user is logged in.
+    /// A server (007 in an AppDomain of its own, 010 and the phone's 013 served by 011's WebServer.Server,
+    /// with the Google stand-in's store a file of the test) and a client of it in another AppDomain,
+    /// whose first sync is done and whose user is logged in.
     /// </summary>
     public class WindowSyncFixture : SyncFixture, IDisposable
     {
         public const string GoogleUser = "anna@example.com", GooglePassword = "g-secret", Login = "anna";
-        public readonly string Store, App010;
-        readonly WebServer.Server google;
+        public readonly string Store, App010, Phone;
+        readonly WebServer.Server google, phone;
 
         public WindowSyncFixture() : base(() => Side.Start<ItemServer>("server"), () => Side.Start<WindowClient>("client"))
         {
@@ -292,6 +297,11 @@ namespace Client.Tests
                 new XElement("group", new XAttribute("id", "friends"), new XAttribute("title", "Friends"))))).Save(Store);
             google = new WebServer.Server(Port + 3, "/GoogleSyncService/", App010);
             google.Start();
+            string app013 = Path.Combine(App010, "SyncService");
+            WebApps.Tests.WebAppFixture.Copy(Path.Combine(bin, "..", "..", "..", "..", "011_PimeroService", "bin", "Debug", "SyncService"), app013);
+            phone = new WebServer.Server(Port + 2, "/PimeroSyncService/", app013);
+            phone.Start();
+            Phone = phone.RootUrl + "Service.aspx";
             if (Created)
                 ((WindowClient)Client).LogIn(Login, Port + 3);
         }
@@ -299,6 +309,7 @@ namespace Client.Tests
         public new void Dispose()
         {
             google.Stop();
+            phone.Stop();
             try
             {
                 base.Dispose();
@@ -451,6 +462,39 @@ namespace Client.Tests
                 Assert.True(client.ShowsWithin(90, "Today", "Subject", "Frombackground"));
                 Assert.True(client.Shows("Tasks", "Subject", "Frombackground"));
                 Assert.True(client.Shows("Contacts", "Lastname", "Frombackground"));
+            }
+            finally
+            {
+                client.Close();
+            }
+        }
+
+        /// <summary>The phone's appointment on the day, 12 to 13, without location or notes, synced through 013.</summary>
+        void PhoneSync(string id, string title, DateTime day)
+        {
+            Func<DateTime, string> unix = t => ((long)(t.ToUniversalTime() - new DateTime(1970, 1, 1, 0, 0, 0, DateTimeKind.Utc)).TotalSeconds).ToString();
+            string item = "id{__}" + id + "{--}sd{__}" + unix(day.AddHours(12)) + "{--}ed{__}" + unix(day.AddHours(13)) + "{--}ttl{__}" + Uri.EscapeDataString(title) + "{--}ad{__}0{--}av{__}0";
+            WebApps.Tests.WebAppFixture.Post(f.Phone, new System.Collections.Specialized.NameValueCollection { { "command", "SYNC_APPTS" }, { "remoteHost", "annas-phone" },
+                { "user", WindowSyncFixture.Login }, { "pass", "pw" }, { "folderId", client.AppointmentFolder }, { "version", "3" },
+                { "SCOPEFROM", "11" }, { "SCOPETO", "13" }, { "apptCount", "1" }, { "appt_0", item } });
+        }
+
+        [Fact]
+        public void APhoneAppointmentWithoutLocationOrNotesChangedOnThePhoneGoesToGoogle()
+        {
+            client.Open();
+            try
+            {
+                client.EnterGoogleAccount(WindowSyncFixture.GoogleUser, WindowSyncFixture.GooglePassword, "work", "friends");
+                Assert.NotNull(client.SyncNow());
+                DateTime day = DateTime.Today.AddDays(12);
+                PhoneSync("P43", "Dentist", day);
+                Assert.Equal(1, Count(f.Server, "Dentist"));
+                Assert.StartsWith("Done", client.SyncWithGoogle());
+                Assert.Single(XDocument.Load(f.Store).Descendants("event"), e => (string)e.Attribute("title") == "Dentist");
+                PhoneSync("P43", "Dentist moved", day);
+                Assert.StartsWith("Done", client.SyncWithGoogle());
+                Assert.Single(XDocument.Load(f.Store).Descendants("event"), e => (string)e.Attribute("title") == "Dentist moved");
             }
             finally
             {
