@@ -69,6 +69,7 @@ namespace Client.Tests
         /// <summary>The client's window, on the page of the caption (the Sync page's buttons are clicked whatever is shown).</summary>
         public void Open(string caption = "Sync")
         {
+            System.Threading.SynchronizationContext.SetSynchronizationContext(new WindowsFormsSynchronizationContext()); // as Program.Main
             window = new MainWindow();
             window.Show();
             RibbonControl ribbon = window.Controls.OfType<RibbonControl>().Single();
@@ -167,18 +168,21 @@ namespace Client.Tests
 
         readonly System.Collections.Generic.List<string> boxes = new System.Collections.Generic.List<string>();
 
-        /// <summary>Answers each message box (shown on any thread) with the button, until stopped; their texts are kept.</summary>
+        /// <summary>Answers each message box (shown on any thread) with the button, until stopped; their texts are kept, marked when the box is on another thread than the window's.</summary>
         Timer Answer(string button)
         {
             Timer timer = new Timer { Interval = 200 };
             timer.Tick += delegate
             {
                 foreach (Form box in Application.OpenForms.Cast<Form>().Where(f => f.GetType().Name == "MessageBoxForm" && f.Visible).ToArray())
+                {
+                    string thread = box.InvokeRequired ? "(box on another thread) " : "";
                     box.BeginInvoke(new MethodInvoker(delegate {
-                        boxes.Add(string.Join(" ", box.GetType().GetFields(System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance)
+                        boxes.Add(thread + string.Join(" ", box.GetType().GetFields(System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance)
                             .Where(f => f.FieldType == typeof(string)).Select(f => (string)f.GetValue(box))));
                         Button yes = box.Controls.OfType<Button>().FirstOrDefault(b => b.Text.Replace("&", "") == button);
                         if (yes != null) yes.PerformClick(); else box.Close(); }));
+                }
             };
             timer.Start();
             return timer;
@@ -495,6 +499,28 @@ namespace Client.Tests
                 PhoneSync("P43", "Dentist moved", day);
                 Assert.StartsWith("Done", client.SyncWithGoogle());
                 Assert.Single(XDocument.Load(f.Store).Descendants("event"), e => (string)e.Attribute("title") == "Dentist moved");
+            }
+            finally
+            {
+                client.Close();
+            }
+        }
+
+        [Fact]
+        public void FiveGoogleSyncsInARowShowTheirResultOnTheWindowsThreadAndLeaveTheWindowAnswering()
+        {
+            client.Open();
+            try
+            {
+                client.EnterGoogleAccount(WindowSyncFixture.GoogleUser, WindowSyncFixture.GooglePassword, "work", "friends");
+                Assert.NotNull(client.SyncNow());
+                for (int i = 0; i < 5; i++)
+                {
+                    string done = client.SyncWithGoogle();
+                    Assert.StartsWith("Done", done);
+                    Assert.DoesNotContain("(box on another thread)", done);
+                }
+                Assert.NotNull(client.SyncNow());
             }
             finally
             {

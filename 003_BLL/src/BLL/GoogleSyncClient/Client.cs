@@ -16,6 +16,7 @@ namespace BLL.GoogleSyncClient
     public class Client
     {
         private bool m_bBusy = false;
+        private Control uiThread; // made on the starting window's UI thread, where the result box shows
         public event EventHandler<StatusEventArgs> StatusChanged;    
         
         /// <summary>
@@ -23,6 +24,11 @@ namespace BLL.GoogleSyncClient
         /// </summary>
         public void SyncAsync()
         {
+            if (uiThread == null && SynchronizationContext.Current is WindowsFormsSynchronizationContext)
+            {
+                uiThread = new Control(); // Mono's contexts all post to the thread that made the first one
+                uiThread.CreateControl();
+            }
             Thread t;
             t = new Thread(new ThreadStart(Sync));
             t.IsBackground = true;
@@ -132,7 +138,10 @@ namespace BLL.GoogleSyncClient
                 throw new Exception("Download from server cancelled.");
 
             string result = System.Text.Encoding.Unicode.GetString(e.Result);
-            MessageBox.Show(result);
+            if (uiThread != null) // under Mono a box on this worker thread and the window's thread at X11 at once end the client
+                uiThread.Invoke(new MethodInvoker(delegate { MessageBox.Show(result); }));
+            else
+                MessageBox.Show(result);
         }
 
 
