@@ -527,8 +527,9 @@ namespace EmailModule {
         }
 
         void timer_Tick(object sender, EventArgs e){
-            // Fires after the configured mark-as-read delay while the mail stays focused, then
+            // Fires once after the configured mark-as-read delay while the mail stays focused, then
             // redraws tree and list so read state and counts update.
+            timer.Stop();
             openMail(FocusedMail);
             treeList1.Refresh();
             currentGridView.LayoutChanged();

@@ -16,7 +16,7 @@ namespace EmailModule.Tests
     public partial class MailJobTests
     {
         [Fact]
-        public void ImapMailMarkedReadIsSeenOnTheServerAndOpensWhenNotStored()
+        public void ImapMailMarkedUnreadStaysUnseenOnTheServerWhileFocusedAndOpensWhenNotStored()
         {
             string subject = "seen " + Guid.NewGuid();
             Write(pop, ImapAddress, subject);
@@ -33,10 +33,13 @@ namespace EmailModule.Tests
             Focus(list, subject);
             Email mail = (Email)list.GetRow(list.FocusedRowHandle);
 
+            // read once the module's delay has passed; marked unread, it stays so while it stays focused
+            Assert.True(Until(() => Seen(subject), 10), "not read after the delay");
             MenuItem(list, "Mark as read").PerformClick();
             Assert.True(Seen(subject));
             MenuItem(list, "Mark as unread").PerformClick();
-            Assert.False(Seen(subject));
+            Assert.False(Until(() => Seen(subject), 6), "read again");
+            Assert.Equal((int)EmailStatus.NotRead, ((Email)list.GetRow(list.FocusedRowHandle)).Status);
 
             // not stored here: a double click fetches it from the server
             File.Delete(Path.Combine(inbox.PathAbsolute, mail.FileName));
@@ -45,6 +48,8 @@ namespace EmailModule.Tests
             MailDetailReadOnly shown = Application.OpenForms.OfType<MailDetailReadOnly>().Single();
             Assert.Contains(shown.Controls.Cast<Control>().SelectMany(Texts), t => t == subject);
             shown.Close();
+            // the local inbox again: the IMAP folders are made anew by the next IMAP test
+            tree.FocusedNode = tree.FindNodeByFieldValue("FolderID", app.SpecialFolderKeys["inbox"]);
             Settle();
         }
 
@@ -54,6 +59,18 @@ namespace EmailModule.Tests
             foreach (Control child in c.Controls)
                 foreach (string t in Texts(child))
                     yield return t;
+        }
+
+        /// <summary>Handles the window's messages until the condition holds or the seconds have passed.</summary>
+        static bool Until(Func<bool> done, int seconds)
+        {
+            for (DateTime end = DateTime.Now.AddSeconds(seconds); !done(); System.Threading.Thread.Sleep(100))
+            {
+                if (DateTime.Now > end)
+                    return false;
+                Application.DoEvents();
+            }
+            return true;
         }
 
         bool Seen(string subject)
