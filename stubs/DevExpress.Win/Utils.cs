@@ -134,15 +134,15 @@ namespace DevExpress.Utils
             OnChanged();
         }
 
-        /// <summary>Takes over the values this appearance doesn't use from the given one.</summary>
+        /// <summary>Takes over the values this appearance doesn't use from the given one, and uses them from then on.</summary>
         public void Combine(AppearanceObject app)
         {
             if (app == null) return;
-            if (!Options.UseBackColor && app.Options.UseBackColor) { backColor = app.backColor; backColor2 = app.backColor2; }
-            if (!Options.UseForeColor && app.Options.UseForeColor) foreColor = app.foreColor;
-            if (!Options.UseBorderColor && app.Options.UseBorderColor) borderColor = app.borderColor;
-            if (!Options.UseFont && app.font != null) font = app.font;
-            if (!Options.UseTextOptions && app.Options.UseTextOptions) TextOptions.Assign(app.TextOptions);
+            if (!Options.UseBackColor && app.Options.UseBackColor) { backColor = app.backColor; backColor2 = app.backColor2; Options.UseBackColor = true; }
+            if (!Options.UseForeColor && app.Options.UseForeColor) { foreColor = app.foreColor; Options.UseForeColor = true; }
+            if (!Options.UseBorderColor && app.Options.UseBorderColor) { borderColor = app.borderColor; Options.UseBorderColor = true; }
+            if (!Options.UseFont && app.font != null) { font = app.font; Options.UseFont = true; }
+            if (!Options.UseTextOptions && app.Options.UseTextOptions) { TextOptions.Assign(app.TextOptions); Options.UseTextOptions = true; }
             if (image == null) image = app.image;
         }
 

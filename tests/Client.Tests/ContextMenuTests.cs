@@ -51,7 +51,7 @@ namespace Client.Tests
         }
 
         [Fact]
-        public void CategorizeInTheMailAndTaskMenusListsTheCategoriesAndSetsOne()
+        public void CategorizeInTheMailAndTaskMenusListsTheCategoriesAndSetsOneThatColoursTheMailsRow()
         {
             MailStartTests.LogInWithAccount();
             Category pick = new Category(Session) { Name = "Menu pick", FolderType = FolderTypes.TaskFolder, Color = Color.Orange };
@@ -75,6 +75,18 @@ namespace Client.Tests
                     SubMenu(list, FeedHost.FormField<PopupMenu>(mails, "popupMenuEmail"), "Categorize").DropDownItems
                         .Cast<ToolStripItem>().Single(i => i.Text == "Menu pick").PerformClick();
                     Assert.Equal(Color.Orange.ToArgb(), ((Email)list.GetRow(list.FocusedRowHandle)).Category);
+                    // its row, no longer selected (its date group's row is clicked), shows the category's colour
+                    int mail = list.FocusedRowHandle;
+                    list.ClearSelection();
+                    list.FocusedRowHandle = list.GetParentRowHandle(mail);
+                    DataGridView display = All(list.GridControl).OfType<DataGridView>().First();
+                    Rectangle bounds = display.GetRowDisplayRectangle(list.GetVisibleIndex(mail), true);
+                    using (Bitmap shown = new Bitmap(display.Width, display.Height))
+                    {
+                        display.DrawToBitmap(shown, new Rectangle(Point.Empty, display.Size));
+                        int orange = Enumerable.Range(bounds.Left, bounds.Width).Count(x => shown.GetPixel(x, bounds.Bottom - 3).ToArgb() == Color.Orange.ToArgb());
+                        Assert.True(orange > bounds.Width / 2, orange + " of " + bounds.Width + " pixels orange");
+                    }
 
                     RibbonControl ribbon = window.Controls.OfType<RibbonControl>().Single();
                     ribbon.SelectedPage = ribbon.Pages[1];
