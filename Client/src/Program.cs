@@ -25,6 +25,9 @@ namespace Client
             // this thread waits for, resumed on such a thread, then waits for this thread.
             WindowsFormsSynchronizationContext.AutoInstall = false;
             System.Threading.SynchronizationContext.SetSynchronizationContext(new WindowsFormsSynchronizationContext());
+            // an exception left in a window's event shows the error and the client goes on, as by default on
+            // Windows (under Mono it would end Application.Run, closing every window)
+            Application.ThreadException += ShowError;
             App.DatabaseMode = App.DatabaseModes.FirebirdServerDB;
             if (!File.Exists(Path.Combine(App.DataDir, "session")))
             {
@@ -44,6 +47,14 @@ namespace Client
                 return 2;
             Application.Run(new MainWindow { Argument = args.Length > 0 ? args[0] : null });
             return 0;
+        }
+
+        /// <summary>The error dialog: Abort quits the client, Ignore goes on.</summary>
+        static void ShowError(object sender, System.Threading.ThreadExceptionEventArgs e)
+        {
+            using (ThreadExceptionDialog dialog = new ThreadExceptionDialog(e.Exception))
+                if (dialog.ShowDialog() == DialogResult.Abort)
+                    Application.Exit();
         }
 
         /// <summary>

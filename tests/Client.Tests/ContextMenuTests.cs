@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Diagnostics;
 using System.Drawing;
 using System.IO;
 using System.Linq;
@@ -20,7 +21,7 @@ using static Client.Tests.ClientTests;
 
 namespace Client.Tests
 {
-    /// <summary>The right-click menus of the pages' lists, as the main window shows them.</summary>
+    /// <summary>The right-click menus of the pages' lists and of a mail's body, as the main window shows them.</summary>
     [Collection("client")]
     public class ContextMenuTests
     {
@@ -104,6 +105,79 @@ namespace Client.Tests
             {
                 File.Delete(path);
             }
+        }
+
+        [Fact]
+        public void ARightClickInAnHtmlMailsBodyLeavesTheClientOpen()
+        {
+            MailStartTests.LogInWithAccount();
+            string path = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString("N") + ".eml");
+            File.WriteAllText(path, "From: Ida <ida@example.org>\r\nTo: zoe@mail.test\r\nSubject: Html offer\r\nContent-Type: text/html\r\n\r\n<html><body><p>Two <b>days</b>' work.</p></body></html>\r\n");
+            bool errorShown = false, open = false;
+            Exception failure = null;
+            // the error dialog is answered Ignore
+            Timer answer = new Timer { Interval = 100 };
+            answer.Tick += delegate
+            {
+                ThreadExceptionDialog error = Application.OpenForms.OfType<ThreadExceptionDialog>().FirstOrDefault(f => f.Visible);
+                if (error == null)
+                    return;
+                errorShown = true;
+                ClientTests.All(error).OfType<Button>().Single(b => b.DialogResult == DialogResult.Ignore).PerformClick();
+            };
+            // once the client shows the mail (its argument), the mail in the page's list is right-clicked in its
+            // body; the click and the error it meets are handled by the client's own message loop
+            MainWindow window = null;
+            Stopwatch clicked = null;
+            Timer steps = new Timer { Interval = 200 };
+            steps.Tick += delegate
+            {
+                MailDetailReadOnly viewer = Application.OpenForms.OfType<MailDetailReadOnly>().FirstOrDefault(f => f.Visible);
+                if (clicked == null && viewer == null || clicked != null && !errorShown && clicked.Elapsed.TotalSeconds < 20)
+                    return;
+                window = window ?? Application.OpenForms.OfType<MainWindow>().Single();
+                try
+                {
+                    if (clicked == null)
+                    {
+                        viewer.Close();
+                        ModuleEmail mails = All(window).OfType<ModuleEmail>().Single();
+                        Focus((GridView)FeedHost.FormField<GridControl>(mails, "gridControl1").MainView, row => ((Email)row).Subject == "Html offer");
+                        WebBrowser body = FeedHost.FormField<WebBrowser>(FeedHost.FormField<MailView>(mails, "mailView1"), "webBrowser1");
+                        Point middle = body.PointToScreen(new Point(body.Width / 2, body.Height / 2));
+                        answer.Start();
+                        Process.Start("xdotool", "mousemove --sync " + middle.X + " " + middle.Y + " click 3").WaitForExit();
+                        clicked = Stopwatch.StartNew();
+                        return;
+                    }
+                    open = window.Visible;
+                }
+                catch (Exception e) { failure = e; }
+                steps.Stop();
+                window.Close();
+            };
+            steps.Start();
+            // the client's start asks the login
+            App.LoginSession.AutoUserLogin = false;
+            ClientTests.Answer("zoe", "pw");
+            try
+            {
+                Assert.Equal(0, typeof(Program).GetMethod("Main", BindingFlags.NonPublic | BindingFlags.Static).Invoke(null, new object[] { new[] { path } }));
+            }
+            finally
+            {
+                // the client's start leaves its error dialog and its window context to the other tests
+                Application.ThreadException -= (System.Threading.ThreadExceptionEventHandler)Delegate.CreateDelegate(
+                    typeof(System.Threading.ThreadExceptionEventHandler), typeof(Program).GetMethod("ShowError", BindingFlags.NonPublic | BindingFlags.Static));
+                WindowsFormsSynchronizationContext.AutoInstall = true;
+                answer.Dispose();
+                steps.Dispose();
+                File.Delete(path);
+            }
+            if (failure != null)
+                throw failure;
+            Assert.True(errorShown, "no error shown");
+            Assert.True(open, "the client closed");
         }
     }
 }
