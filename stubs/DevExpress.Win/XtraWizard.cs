@@ -179,7 +179,6 @@ namespace DevExpress.XtraWizard
             title.Text = selected.Text;
             WizardPage wp = selected as WizardPage;
             description.Text = wp != null ? wp.DescriptionText : selected is WelcomeWizardPage ? ((WelcomeWizardPage)selected).IntroductionText : selected is CompletionWizardPage ? ((CompletionWizardPage)selected).FinishText : "";
-            header.Visible = selected is WizardPage;
             int i = Pages.IndexOf(selected);
             back.Enabled = i > 0 && selected.AllowBack;
             next.Enabled = i < Pages.Count - 1 && selected.AllowNext;
