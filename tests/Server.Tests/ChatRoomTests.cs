@@ -179,45 +179,43 @@ namespace Server.Tests
         {
             User[] room = Users("Twice", "Greta", "Hans");
             User greta = room[0], hans = room[1];
-            Peer hansPeer = new Peer();
-            ChatServiceClient hansClient = Proxy(hansPeer);
+            Peer gretaPeer = new Peer(), hansPeer = new Peer();
+            ChatServiceClient gretaNew = Proxy(gretaPeer), hansClient = Proxy(hansPeer);
             var gretaOld = new ChatClient("localhost", ServiceFixture.ChatPort, greta);
-            var gretaNew = new ChatClient("localhost", ServiceFixture.ChatPort, greta);
-            var gretaSees = new System.Collections.Generic.List<string>();
-            gretaNew.chatEvent += (s, e) => { lock (gretaSees) gretaSees.Add(e.message + " from " + e.messageUser); };
-            Func<string, bool> gretaGot = line => WaitUntil(() => { lock (gretaSees) return gretaSees.Contains(line); });
             try
             {
                 gretaOld.Start();
                 Assert.True(WaitUntil(() => gretaOld.IsUserOnline(greta.OID)));
                 Assert.NotNull(hansClient.EnterChat(hans.OidString));
 
-                // Greta logs in on a second computer: the older client shows its box, she closes it and then that client
-                gretaNew.Start();
-                Assert.True(WaitUntil(() => gretaNew.IsUserOnline(hans.OID) && !gretaOld.IsUserOnline(hans.OID)));
+                // Greta logs in on a second computer: the older client shows its box, she clicks OK and closes that client
+                Form[] before = Application.OpenForms.Cast<Form>().ToArray();
+                Assert.Contains(hans.OidString, gretaNew.EnterChat(greta.OidString).Cast<string>());
                 Form box = null;
-                Assert.True(WaitUntil(() => (box = Application.OpenForms.Cast<Form>().FirstOrDefault(f => f.Text == "Chat Client")) != null));
+                Assert.True(WaitUntil(() => (box = Application.OpenForms.Cast<Form>().FirstOrDefault(f => f.Text == "Chat Client" && !before.Contains(f))) != null));
                 OnView(box, () => { box.Close(); return 0; });
                 gretaOld.Stop(true);
 
-                // the newer client chats on, privately and in the room, and Hans is never told that Greta left
+                // the newer instance chats on, privately and in the room, and Hans is never told that Greta left
                 hansClient.sendMessage("hello Greta", greta.OidString);
-                Assert.True(gretaGot("hello Greta from " + hans.OidString));
-                gretaNew.chatProxy.sendMessage("hello Hans", hans.OidString);
+                Assert.True(gretaPeer.WaitFor("hello Greta from " + hans.OidString));
+                gretaNew.sendMessage("hello Hans", hans.OidString);
                 Assert.True(hansPeer.WaitFor("hello Hans from " + greta.OidString));
                 hansClient.sendMessage("hello room", null);
-                Assert.True(gretaGot("hello room from " + Guid.Empty));
-                gretaNew.chatProxy.sendMessage("hello all", null);
+                Assert.True(gretaPeer.WaitFor("hello room from " + Guid.Empty));
+                gretaNew.sendMessage("hello all", null);
                 Assert.True(hansPeer.WaitFor("hello all from " + Guid.Empty));
                 lock (hansPeer.Lines) Assert.DoesNotContain("leave " + greta.OidString, hansPeer.Lines);
             }
             finally
             {
-                gretaNew.Stop(true);
+                if (gretaNew.State == CommunicationState.Opened) gretaNew.LeaveChat(false);
                 hansPeer.WaitFor("leave " + greta.OidString);
                 if (hansClient.State == CommunicationState.Opened) hansClient.LeaveChat(false);
-                foreach (ICommunicationObject channel in new ICommunicationObject[] { gretaOld.chatProxy, gretaNew.chatProxy, hansClient })
+                foreach (ICommunicationObject channel in new ICommunicationObject[] { gretaOld.chatProxy, gretaNew, hansClient })
                     if (channel != null) channel.Abort();
+                foreach (Form view in Application.OpenForms.OfType<ChatView>().Where(f => f.Text == "Chat - Greta Twice").ToArray())
+                    view.Invoke(new Action(view.Dispose)); // the closed client's window, and its thread, end
                 System.Transactions.Transaction.Current = null; // Mono's channel open leaves an ambient transaction behind
             }
         }
