@@ -2,6 +2,8 @@ using System;
 using System.Collections.Generic;
 using System.ServiceModel;
 using System.Threading;
+using System.Linq;
+using System.Windows.Forms;
 using BLL;
 using DevExpress.Xpo;
 using WCFChatClient;
@@ -20,6 +22,13 @@ namespace Server.Tests
         {
             for (int i = 0; i < 200; i++) { if (condition()) return true; Thread.Sleep(50); }
             return false;
+        }
+
+        /// <summary>Closes the chat windows and the chat's message boxes left open, so their threads end before the run does.</summary>
+        internal static void CloseChatWindows()
+        {
+            foreach (Form form in Application.OpenForms.Cast<Form>().Where(f => f is ChatView || f.Text == "Chat Client").ToArray())
+                form.Invoke(new Action(form is ChatView ? (Action)form.Dispose : form.Close));
         }
 
         internal class Peer : IChatServiceCallback
@@ -80,12 +89,14 @@ namespace Server.Tests
                 annaSecond.EnterChat(anna.OidString);
                 Assert.True(annaSaw("leave " + anna.OidString));
                 Assert.False(annaClient.IsUserOnline(anna.OID));
+                Assert.True(WaitUntil(() => Application.OpenForms.Cast<Form>().Any(f => f.Text == "Chat Client")), "no box");
                 annaSecond.LeaveChat(false);
             }
             finally
             {
                 foreach (ICommunicationObject channel in new ICommunicationObject[] { annaClient.chatProxy, benClient, annaSecond })
                     if (channel != null) channel.Abort();
+                CloseChatWindows(); // the older client's window and its box
                 // the host stays open until the run ends: Mono's net.tcp listener, closed while an accept
                 // is pending, throws on a pool thread and ends the whole test process
                 System.Transactions.Transaction.Current = null; // Mono's channel open leaves an ambient transaction behind

@@ -103,6 +103,7 @@ namespace Server.Tests
                 if (benAgain.State == CommunicationState.Opened) benAgain.LeaveChat(false);
                 foreach (ICommunicationObject channel in new ICommunicationObject[] { annaClient.chatProxy, benClient, carlClient, benAgain })
                     if (channel != null) channel.Abort();
+                CloseChatWindows();
                 System.Transactions.Transaction.Current = null; // Mono's channel open leaves an ambient transaction behind
             }
         }
@@ -214,8 +215,7 @@ namespace Server.Tests
                 if (hansClient.State == CommunicationState.Opened) hansClient.LeaveChat(false);
                 foreach (ICommunicationObject channel in new ICommunicationObject[] { gretaOld.chatProxy, gretaNew, hansClient })
                     if (channel != null) channel.Abort();
-                foreach (Form view in Application.OpenForms.OfType<ChatView>().Where(f => f.Text == "Chat - Greta Twice").ToArray())
-                    view.Invoke(new Action(view.Dispose)); // the closed client's window, and its thread, end
+                CloseChatWindows(); // the closed client's window, and its thread, end
                 System.Transactions.Transaction.Current = null; // Mono's channel open leaves an ambient transaction behind
             }
         }
