@@ -214,7 +214,9 @@ namespace Server.Tests
                 hansPeer.WaitFor("leave " + greta.OidString);
                 if (hansClient.State == CommunicationState.Opened) hansClient.LeaveChat(false);
                 foreach (ICommunicationObject channel in new ICommunicationObject[] { gretaOld.chatProxy, gretaNew, hansClient })
-                    if (channel != null) channel.Abort();
+                    // closed as a client closes, aborted only if that fails: aborted at once, they left Mono's sockets
+                    // in a state where a later HTTP client in this process could miss its response (WebServerTests hung)
+                    if (channel != null) { try { channel.Close(TimeSpan.FromSeconds(5)); } catch (Exception) { channel.Abort(); } }
                 CloseChatWindows(); // the closed client's window, and its thread, end
                 System.Transactions.Transaction.Current = null; // Mono's channel open leaves an ambient transaction behind
             }
