@@ -188,7 +188,7 @@ namespace DevExpress.XtraEditors
             UpdateDisplay();
         }
 
-        protected override void OnEnabledChanged(EventArgs e) { base.OnEnabledChanged(e); ApplyProperties(); }
+        protected override void OnEnabledChanged(EventArgs e) { base.OnEnabledChanged(e); ApplyProperties(); UpdateDisplay(); }
         protected override void OnFontChanged(EventArgs e) { base.OnFontChanged(e); ApplyProperties(); UpdateDisplay(); }
         protected override void OnForeColorChanged(EventArgs e) { base.OnForeColorChanged(e); UpdateDisplay(); }
         bool applyingBackColor;
