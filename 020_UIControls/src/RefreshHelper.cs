@@ -57,9 +57,19 @@ namespace UIControls
                 new XmlSerializer(typeof(ViewInfo)).Serialize(stream, info);
         }
 
+        /// <summary>
+        /// A top group is known by the value of GroupColumnField that its rows share (its group
+        /// value is only its first row's value), an inner group by its group value.
+        /// </summary>
         string GroupKey(int rowHandle)
         {
-            return view.GetRowLevel(rowHandle) + ":" + Convert.ToString(view.GetGroupRowValue(rowHandle));
+            int level = view.GetRowLevel(rowHandle);
+            if (level > 0 || string.IsNullOrEmpty(GroupColumnField))
+                return level + ":" + Convert.ToString(view.GetGroupRowValue(rowHandle));
+            int dataHandle = rowHandle;
+            while (view.IsGroupRow(dataHandle))
+                dataHandle = view.GetChildRowHandle(dataHandle, 0);
+            return level + ":" + Convert.ToString(view.GetRowCellValue(dataHandle, GroupColumnField));
         }
 
         string RowKey(int rowHandle)

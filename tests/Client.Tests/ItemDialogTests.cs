@@ -219,6 +219,54 @@ namespace Client.Tests
         }
 
         [Fact]
+        public void TaskGroupsStayOpenOrClosedWhenANewTaskSortsFirstInOneAndAfterEditCancel()
+        {
+            TaskFolder[] folders = OwnFolders(name => new TaskFolder(Session, name));
+            foreach (TaskFolder folder in folders)
+                App.Instance.UserLocalConfig.OpenFolder(folder.OidString, typeof(TaskFolder));
+            Category garden = NewCategory("Garden");
+            new FolderTaskItem(Session) { Subject = "Mow the lawn", Deadline = DateTime.Today.AddDays(40), Folders = { folders[1] }, Categories = { garden } }.Save();
+            new FolderTaskItem(Session) { Subject = "Oil the door", Deadline = DateTime.Today.AddDays(-3), Folders = { folders[1] }, Categories = { NewCategory("Garage") } }.Save();
+            ContactsPageTests.OnPage(1, (window, page) =>
+            {
+                ModuleTasks tasks = All(window).OfType<ModuleTasks>().Single();
+                RadioGroup grouping = Field<RadioGroup>(tasks, "radioGroupTaskGrouping");
+                GridView grid = Field<GridView>(tasks, "gridViewTasks");
+                Func<string, int> group = text =>
+                {
+                    for (int h = -1; grid.IsGroupRow(h); h--)
+                        if (grid.GetGroupRowValueText(h) == text)
+                            return h;
+                    throw new InvalidOperationException("no group " + text);
+                };
+                grouping.SelectedIndex = (int)BLL.Config.UserLocalConfig.TaskGroupings.Category;
+                grid.ExpandAllGroups();
+                grid.CollapseGroupRow(group("Garage"));
+                grid.FocusedRowHandle = group("Garage");
+                // the new task comes first in Garden, by its later deadline
+                FeedHost.InDialog<ItemDialog>(() => Field<BarItem>(tasks, "bbi_new_task").PerformClick(), dialog =>
+                {
+                    Field<TextBox>(dialog, "Subject:").Text = "Prune the roses";
+                    Field<DateTimePicker>(dialog, "Deadline:").Value = DateTime.Today.AddDays(60);
+                    Tick(Field<CategoryPopupEdit>(dialog, "Categories:"), garden);
+                    dialog.AcceptButton.PerformClick();
+                });
+                Assert.Equal("Prune the roses", ((FolderTaskItem)grid.GetRow(grid.GetChildRowHandle(group("Garden"), 0))).Subject);
+                Assert.True(grid.GetRowExpanded(group("Garden")));
+                Assert.False(grid.GetRowExpanded(group("Garage")));
+
+                grouping.SelectedIndex = (int)BLL.Config.UserLocalConfig.TaskGroupings.Instancy;
+                grid.ExpandAllGroups();
+                grid.CollapseGroupRow(group(BLL.Resources.Strings.INSTANCY_OVERDUE));
+                grid.FocusedRowHandle = Enumerable.Range(0, grid.DataRowCount).Single(h => ((FolderTaskItem)grid.GetRow(h)).Subject == "Mow the lawn");
+                FeedHost.InDialog<ItemDialog>(() => Field<BarItem>(tasks, "bbi_edit_task").PerformClick(), dialog => dialog.CancelButton.PerformClick());
+                Assert.True(grid.GetRowExpanded(group(BLL.Resources.Strings.INSTANCY_NORMAL)));
+                Assert.False(grid.GetRowExpanded(group(BLL.Resources.Strings.INSTANCY_OVERDUE)));
+                grouping.SelectedIndex = (int)BLL.Config.UserLocalConfig.TaskGroupings.None;
+            });
+        }
+
+        [Fact]
         public void AWeeklyAppointmentAlsoInTheOtherFolderShowsEachOccurrenceOnceInToday()
         {
             ApptFolder[] folders = OwnFolders(name => new ApptFolder(Session, name));
