@@ -38,21 +38,24 @@ namespace DevExpress.XtraRichEdit.API.Native
     public enum UnderlineType { None, Single, Double, Dotted }
     public enum StrikeoutType { None, Single, Double }
 
+    /// <summary>A place in the text; one that the document handed out follows its later edits, as DevExpress's does.</summary>
     public partial class DocumentPosition : IComparable<DocumentPosition>
     {
-        readonly int pos;
+        int pos;
         public DocumentPosition(int pos) { this.pos = pos; }
         public int ToInt() { return pos; }
+        /// <summary>Count characters were inserted (negative: removed) at the offset.</summary>
+        internal void Move(int at, int count) { if (pos > at) pos = Math.Max(at, pos + count); }
         public int CompareTo(DocumentPosition other) { return pos.CompareTo(other.pos); }
         public override string ToString() { return pos.ToString(); }
     }
 
     public partial class DocumentRange
     {
-        public DocumentRange(int start, int length) { Start = new DocumentPosition(start); End = new DocumentPosition(start + length); Length = length; }
+        public DocumentRange(int start, int length) { Start = new DocumentPosition(start); End = new DocumentPosition(start + length); }
         public DocumentPosition Start { get; private set; }
         public DocumentPosition End { get; private set; }
-        public int Length { get; private set; }
+        public int Length { get { return End.ToInt() - Start.ToInt(); } }
         public bool Contains(DocumentPosition p) { return p.ToInt() >= Start.ToInt() && p.ToInt() <= End.ToInt(); }
     }
 
@@ -92,7 +95,22 @@ namespace DevExpress.XtraRichEdit.API.Native
     {
         readonly RichTextBox box;
         int updateCount;
+        readonly List<WeakReference> handedOut = new List<WeakReference>();
         internal Document(RichTextBox box) { this.box = box; }
+
+        DocumentRange HandOut(DocumentRange r)
+        {
+            handedOut.RemoveAll(w => !w.IsAlive);
+            handedOut.Add(new WeakReference(r.Start));
+            handedOut.Add(new WeakReference(r.End));
+            return r;
+        }
+
+        void Moved(int at, int count)
+        {
+            foreach (WeakReference w in handedOut)
+                (w.Target as DocumentPosition)?.Move(at, count);
+        }
 
         public DocumentRange Range { get { return new DocumentRange(0, box.TextLength); } }
         public string Text { get { return box.Text; } set { box.Text = value; } }
@@ -100,7 +118,7 @@ namespace DevExpress.XtraRichEdit.API.Native
         public DocumentPosition CaretPosition { get { return new DocumentPosition(box.SelectionStart); } set { box.Select(value.ToInt(), 0); } }
         public DocumentRange Selection { get { return new DocumentRange(box.SelectionStart, box.SelectionLength); } set { Select(value); } }
         public DocumentPosition CreatePosition(int pos) { return new DocumentPosition(pos); }
-        public DocumentRange CreateRange(int start, int length) { return new DocumentRange(Clamp(start), Math.Max(0, Math.Min(length, box.TextLength - Clamp(start)))); }
+        public DocumentRange CreateRange(int start, int length) { return HandOut(new DocumentRange(Clamp(start), Math.Max(0, Math.Min(length, box.TextLength - Clamp(start))))); }
         public DocumentRange CreateRange(DocumentPosition start, int length) { return CreateRange(start.ToInt(), length); }
 
         int Clamp(int p) { return Math.Max(0, Math.Min(p, box.TextLength)); }
@@ -127,6 +145,7 @@ namespace DevExpress.XtraRichEdit.API.Native
             int p = Clamp(pos.ToInt());
             box.Select(p, 0);
             box.SelectedText = text ?? "";
+            Moved(p, (text ?? "").Length);
             return new DocumentRange(p, (text ?? "").Length);
         }
 
@@ -137,6 +156,7 @@ namespace DevExpress.XtraRichEdit.API.Native
             if (string.IsNullOrEmpty(rtf)) return new DocumentRange(p, 0);
             if (before == 0) box.Rtf = rtf;
             else { box.Select(p, 0); box.SelectedRtf = rtf; }
+            Moved(p, box.TextLength - before);
             return new DocumentRange(p, box.TextLength - before);
         }
 
@@ -145,10 +165,12 @@ namespace DevExpress.XtraRichEdit.API.Native
         public void Delete(DocumentRange range)
         {
             Select(range);
-            if (box.SelectionLength > 0) box.SelectedText = "";
+            int start = box.SelectionStart, length = box.SelectionLength;
+            if (length > 0) box.SelectedText = "";
+            Moved(start, -length);
         }
 
-        public void Replace(DocumentRange range, string text) { Select(range); box.SelectedText = text ?? ""; }
+        public void Replace(DocumentRange range, string text) { Delete(range); InsertText(range.Start, text); }
 
         public DocumentRange[] FindAll(string text, SearchOptions options) { return FindAll(text, options, Range); }
         public DocumentRange[] FindAll(string text, SearchOptions options, DocumentRange range)
@@ -161,7 +183,7 @@ namespace DevExpress.XtraRichEdit.API.Native
             for (int i = all.IndexOf(text, Clamp(range.Start.ToInt()), cmp); i >= 0 && i + text.Length <= end; i = all.IndexOf(text, i + text.Length, cmp))
             {
                 if ((options & SearchOptions.WholeWord) != 0 && ((i > 0 && char.IsLetterOrDigit(all[i - 1])) || (i + text.Length < all.Length && char.IsLetterOrDigit(all[i + text.Length])))) continue;
-                found.Add(new DocumentRange(i, text.Length));
+                found.Add(HandOut(new DocumentRange(i, text.Length)));
             }
             return found.ToArray();
         }
