@@ -342,7 +342,7 @@ namespace EmailModule
                 tbOwnerName.Text = account.OwnerName;
                 tbAddress.Text = account.MailAddress;
 
-                insertSig(account.Sig);
+                insertSig(richEditSig, account.Sig);
                 chkSigNew.Checked = account.UseSigNew;
                 chkSigReply.Checked = account.UseSigReply;
                 chkSigFwd.Checked = account.UseSigFwd;
@@ -431,10 +431,10 @@ namespace EmailModule
         }
 
         /// <summary>
-        /// Loads a stored RTF signature into the editor and keeps only the text between the [SIG]
-        /// and [\SIG] markers.
+        /// Loads a stored RTF signature into the editor (the dialog's, or the mail editor's for its
+        /// text) and keeps only the text between the [SIG] and [\SIG] markers.
         /// </summary>
-        private void insertSig(string sig)
+        internal static void insertSig(RichEditControl richEditSig, string sig)
         {
             // Clears the editor first so that loading a signature replaces the old text instead of
             // adding to it.

@@ -131,20 +131,21 @@ namespace EmailModule
                 text = PreDefBody ?? "";
             }
             bool useSig = action == Actions.New ? account.UseSigNew : action == Actions.Forward ? account.UseSigFwd : account.UseSigReply;
-            if (useSig && !string.IsNullOrEmpty(account.Sig))
-                text = "\n\n" + SignatureText(account.Sig) + text;
+            string sig = useSig && !string.IsNullOrEmpty(account.Sig) ? SignatureText(account.Sig) : "";
+            if (sig.Trim().Length > 0)
+                text = "\n\n" + sig + text;
             body.Text = text;
         }
 
-        /// <summary>The signature is kept as RTF (Konto's editor); the mail gets its text.</summary>
+        /// <summary>The signature is kept as RTF between the markers [SIG] and [\SIG] (Konto's editor); the mail gets the text between them.</summary>
         private static string SignatureText(string sig)
         {
             if (!sig.StartsWith("{\\rtf"))
                 return sig;
-            using (RichTextBox rtb = new RichTextBox())
+            using (DevExpress.XtraRichEdit.RichEditControl rec = new DevExpress.XtraRichEdit.RichEditControl())
             {
-                rtb.Rtf = sig;
-                return rtb.Text;
+                Konto.insertSig(rec, sig);
+                return rec.Text;
             }
         }
 

@@ -386,5 +386,84 @@ namespace EmailModule.Tests
         {
             form.Controls.Find(name, true)[0].Text = text;
         }
+
+        /// <summary>
+        /// The account wizard's two-line signature ends a reply, a forward and a new mail written in the E-mail page's
+        /// windows without its [SIG] markers; the wizard's empty one adds nothing.
+        /// </summary>
+        [Fact]
+        public void MailsFromThePageCarryTheWizardsSignatureWithoutItsMarkers()
+        {
+            string ask = "signature " + Guid.NewGuid(), news = "new " + ask, unsigned = "unsigned " + ask;
+            Write(imap, PopAddress, ask);
+            ReceivePop();
+            pop.Sig = WizardSignature("Regards,\nTess");
+            pop.UseSigNew = pop.UseSigReply = pop.UseSigFwd = pop.IsDefault = true;
+            pop.WriteAccountFile();
+            app.ReloadAccountList();
+            ShowModule();
+            TreeList tree = (TreeList)module.Controls.Find("treeList1", true)[0];
+            GridView list = (GridView)((GridControl)module.Controls.Find("gridControl1", true)[0]).MainView;
+            tree.FocusedNode = tree.FindNodeByFieldValue("FolderID", app.SpecialFolderKeys["inbox"]);
+            Focus(list, ask);
+            SendFromPage("Reply", null);
+            Focus(list, ask);
+            SendFromPage("Forward", null);
+            SendFromPage("New Email", news);
+            pop.Sig = WizardSignature("");
+            pop.WriteAccountFile();
+            app.ReloadAccountList();
+            SendFromPage("New Email", unsigned);
+
+            string[] subjects = { "Re: " + ask, "Fwd: " + ask, news, unsigned };
+            string[] bodies = null;
+            Assert.True(Until(() => (bodies = Arrived(subjects)).All(b => b != null), 30), "not all arrived");
+            Assert.All(bodies, b => Assert.DoesNotContain("SIG", b));
+            Assert.All(bodies.Take(3), b => Assert.StartsWith("Regards,\nTess\n", b.TrimStart() + "\n"));
+            Assert.Equal("Regards,\nTess", bodies[2].Trim());
+            Assert.Equal("", bodies[3].Trim());
+        }
+
+        /// <summary>The signature that the account wizard stores for the text typed into its signature editor.</summary>
+        static string WizardSignature(string typed)
+        {
+            using (AccountWizard wizard = new AccountWizard())
+            {
+                wizard.Show();
+                ((Control)Field(wizard, "recSig")).Text = typed;
+                return (string)typeof(AccountWizard).GetMethod("createSig", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).Invoke(wizard, null);
+            }
+        }
+
+        /// <summary>The form's field of that name (its controls are fields of the form).</summary>
+        static object Field(object o, string name)
+        {
+            return o.GetType().GetField(name, System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).GetValue(o);
+        }
+
+        /// <summary>Opens the page's mail window by the button of that caption, addresses it to the IMAP user and sends it from there.</summary>
+        void SendFromPage(string caption, string subject)
+        {
+            Button(modulePage, caption).PerformClick();
+            MailDetail md = Application.OpenForms.OfType<MailDetail>().Single(f => f.Visible);
+            ((Control)Field(md, "teTo")).Text = ImapAddress;
+            if (subject != null)
+                ((Control)Field(md, "teSubject")).Text = subject;
+            // the page sends the outbox at once; its run ends before the next test's
+            RunToEnd<BoolDataEventRags>(h => app.MailSender.SendingComplete += h, h => app.MailSender.SendingComplete -= h,
+                () => md.Controls.OfType<ToolStrip>().Single().Items.Cast<ToolStripItem>().Single(i => i.Text == "Send").PerformClick());
+        }
+
+        /// <summary>The bodies of the mails of these subjects in the IMAP user's inbox on the server, null for one not there.</summary>
+        string[] Arrived(string[] subjects)
+        {
+            using (Rebex.Net.Imap session = EmailApp.GetImap(imap))
+            {
+                session.SelectFolder("INBOX");
+                Rebex.Net.ImapMessageCollection infos = session.GetMessageList(Rebex.Net.ImapListFields.Envelope);
+                return subjects.Select(s => infos.Cast<Rebex.Net.ImapMessageInfo>().Where(i => i.Subject == s)
+                    .Select(i => session.GetMailMessage(i.UniqueId).BodyText.Replace("\r\n", "\n")).FirstOrDefault()).ToArray();
+            }
+        }
     }
 }
