@@ -59,7 +59,21 @@ namespace Client
 
         public NumericUpDown NumberField(string caption, int value, int minimum, int maximum)
         {
-            return (NumericUpDown)Field(caption, new NumericUpDown { Minimum = minimum, Maximum = maximum, Value = Math.Max(minimum, Math.Min(maximum, value)) });
+            return (NumericUpDown)Field(caption, new NumberBox { Minimum = minimum, Maximum = maximum, Value = Math.Max(minimum, Math.Min(maximum, value)) });
+        }
+
+        /// <summary>
+        /// A NumericUpDown that takes the next edit as the user's once it has written its text, as .NET's does: Mono's leaves
+        /// ChangingText set when the text it writes is the one already shown (the first 0, or a typed value it has just
+        /// validated), so the next digit typed was not marked as the user's edit and Value kept the old number.
+        /// </summary>
+        class NumberBox : NumericUpDown
+        {
+            protected override void UpdateEditText()
+            {
+                base.UpdateEditText();
+                ChangingText = false;
+            }
         }
 
         public new DialogResult ShowDialog()

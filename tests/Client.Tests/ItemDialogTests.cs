@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Data;
+using System.Diagnostics;
 using System.Drawing;
 using System.Linq;
 using System.Reflection;
@@ -173,6 +174,31 @@ namespace Client.Tests
                 Assert.Contains("Progress", table.Columns.Cast<DataGridViewColumn>().Select(c => c.HeaderText));
                 window.Close();
             }
+        }
+
+        [Fact]
+        public void AOneDigitProgressTypedOverTheSelectedValueIsStored()
+        {
+            ContactsPageTests.OnPage(1, (window, page) =>
+            {
+                ModuleTasks tasks = All(window).OfType<ModuleTasks>().Single();
+                FeedHost.InDialog<ItemDialog>(() => Field<BarItem>(tasks, "bbi_new_task").PerformClick(), dialog =>
+                {
+                    Field<TextBox>(dialog, "Subject:").Text = "Water the plants";
+                    // the field's 0 selected by a double click, then 5 typed over it
+                    NumericUpDown progress = Field<NumericUpDown>(dialog, "Progress (%):");
+                    Point start = progress.PointToScreen(new Point(8, progress.Height / 2));
+                    Process.Start("xdotool", "mousemove --sync " + start.X + " " + start.Y + " click --repeat 2 1").WaitForExit();
+                    for (Stopwatch watch = Stopwatch.StartNew(); !progress.ContainsFocus && watch.ElapsedMilliseconds < 5000; ) Application.DoEvents();
+                    Process.Start("xdotool", "type 5").WaitForExit();
+                    for (Stopwatch watch = Stopwatch.StartNew(); progress.Text != "5" && watch.ElapsedMilliseconds < 5000; ) Application.DoEvents();
+                    Assert.Equal("5", progress.Text);
+                    dialog.AcceptButton.PerformClick();
+                });
+                FolderTaskItem task = Session.FindObject<FolderTaskItem>(DevExpress.Data.Filtering.CriteriaOperator.Parse("Subject = 'Water the plants'"));
+                task.Reload();
+                Assert.Equal(5, task.Progress);
+            });
         }
 
         [Fact]
