@@ -181,15 +181,18 @@ namespace Client
 
         readonly HashSet<IRibbonPage> loaded = new HashSet<IRibbonPage>();
 
-        /// <summary>Shows the selected page's module, loading its data when it is first shown.</summary>
+        /// <summary>Shows the selected page's module, loading its data when it is first shown; it counts as loaded once that load has ended.</summary>
         void ShowSelected()
         {
             foreach (KeyValuePair<RibbonPage, IRibbonPage> pair in modules)
             {
                 bool selected = pair.Key == ribbon.SelectedPage;
                 ((Control)pair.Value).Visible = selected;
-                if (selected && loaded.Add(pair.Value))
+                if (selected && !loaded.Contains(pair.Value))
+                {
                     pair.Value.LoadData();
+                    loaded.Add(pair.Value);
+                }
             }
         }
 

@@ -246,6 +246,76 @@ namespace Client.Tests
             item.Save();
         }
 
+        /// <summary>
+        /// The E-mail page shown while the user has no mail account: its first load opens the account wizard, left open
+        /// through two background syncs a minute apart that bring the server's items (the second those the server gets after
+        /// the first); then a POP3 account made in it. The most wizards open at once, and the accounts the list then shows.
+        /// </summary>
+        public string MailAccountThroughTwoBackgroundSyncs(ItemServer server, string login)
+        {
+            int interval = App.Instance.CurrentLocalConfig.SyncIntervall;
+            App.Instance.CurrentLocalConfig.SyncIntervall = 1;
+            server.AddToUser(login, "Firstsync");
+            Open("Today");
+            int most = 0, synced = 0;
+            string listed = "";
+            Stopwatch since = Stopwatch.StartNew();
+            using (Timer steps = new Timer { Interval = 500 })
+            {
+                steps.Tick += delegate
+                {
+                    Form[] wizards = Application.OpenForms.OfType<EmailModule.AccountWizard>().Where(w => w.Visible).ToArray();
+                    most = Math.Max(most, wizards.Length);
+                    if (synced < 2 && Has<FolderTaskItem>("Subject = '" + (synced == 0 ? "Firstsync" : "Secondsync") + "'"))
+                    {
+                        if (++synced == 1)
+                            server.AddToUser(login, "Secondsync");
+                        since.Restart();
+                    }
+                    // once the second sync's reload has run (or none came), the account is made in the wizard, and the list is read
+                    else if (since.Elapsed.TotalSeconds < (synced == 2 ? 3 : 240))
+                        return;
+                    else if (wizards.Length == 1)
+                    {
+                        DevExpress.XtraWizard.WizardControl wizard = (DevExpress.XtraWizard.WizardControl)wizards[0].Controls.Find("wizardControl1", true)[0];
+                        Action<string> click = text => All(wizard).OfType<Button>().First(b => b.Text == text).PerformClick();
+                        Action<string, string> type = (name, text) => wizards[0].Controls.Find(name, true)[0].Text = text;
+                        click(wizard.NextText);
+                        type("tbOwnerName", "Anna");
+                        type("tbAccName", "Anna's mail");
+                        type("tbMailAddress", "anna@example.org");
+                        click(wizard.NextText);
+                        type("tbInboxServer", "127.0.0.1");
+                        type("tbInboxUser", "test");
+                        type("tbInboxPass", "test");
+                        click(wizard.NextText);
+                        type("tbSmtpServer", "127.0.0.1");
+                        click(wizard.NextText);
+                        click(wizard.NextText);
+                        click(wizard.FinishText);
+                    }
+                    else
+                    {
+                        foreach (Form extra in wizards.Reverse())
+                            extra.Close();
+                        foreach (EmailModule.AccountList list in Application.OpenForms.OfType<EmailModule.AccountList>().Where(l => l.Visible).ToArray())
+                        {
+                            DevExpress.XtraGrid.Views.Grid.GridView view = (DevExpress.XtraGrid.Views.Grid.GridView)((DevExpress.XtraGrid.GridControl)list.Controls.Find("gridControlAccounts", true)[0]).MainView;
+                            listed += string.Join(", ", Enumerable.Range(0, view.DataRowCount).Select(h => view.GetRowCellValue(h, "AccountName")));
+                            list.Close();
+                        }
+                    }
+                };
+                steps.Start();
+                Show("Email");
+            }
+            foreach (EmailModule.MailAccount account in EmailModule.EmailApp.Instance.AccountList)
+                File.Delete(Path.Combine(EmailModule.EmailApp.Instance.ConfigAcc, account.AccountNr + ".pmac"));
+            EmailModule.EmailApp.Instance.ReloadAccountList();
+            App.Instance.CurrentLocalConfig.SyncIntervall = interval;
+            return most + " wizard(s), listed: " + listed;
+        }
+
         public void AddTask(string subject)
         {
             ClientTests.Answer(subject);
@@ -466,6 +536,20 @@ namespace Client.Tests
                 Assert.True(client.ShowsWithin(90, "Today", "Subject", "Frombackground"));
                 Assert.True(client.Shows("Tasks", "Subject", "Frombackground"));
                 Assert.True(client.Shows("Contacts", "Lastname", "Frombackground"));
+            }
+            finally
+            {
+                client.Close();
+            }
+        }
+
+        [Fact]
+        public void AMailAccountWizardLeftOpenThroughTwoBackgroundSyncsIsTheOnlyOneAndItsAccountIsListed()
+        {
+            try
+            {
+                Assert.True(client.Sync().Ok); // the user's folders on the server
+                Assert.Equal("1 wizard(s), listed: Anna's mail", client.MailAccountThroughTwoBackgroundSyncs((ItemServer)f.Server, WindowSyncFixture.Login));
             }
             finally
             {
