@@ -17,6 +17,13 @@ namespace DevExpress.XtraNavBar
     {
         public NavBarGroupControlContainer() { BackColor = SystemColors.Window; }
         public NavBarGroup OwnerGroup { get; internal set; }
+
+        /// <summary>A height that the code gives the container is the height its group shows; the groups below move with it.</summary>
+        protected override void OnSizeChanged(EventArgs e)
+        {
+            base.OnSizeChanged(e);
+            if (OwnerGroup != null && OwnerGroup.GroupClientHeight != Height) OwnerGroup.GroupClientHeight = Height;
+        }
     }
 
     public partial class NavBarGroup : Component

@@ -19,6 +19,7 @@ using DevExpress.XtraGrid;
 using DevExpress.XtraGrid.Columns;
 using DevExpress.XtraGrid.Views.Card;
 using DevExpress.XtraGrid.Views.Grid;
+using DevExpress.XtraNavBar;
 using DevExpress.XtraReports.UI;
 using UIControls;
 using Xunit;
@@ -285,6 +286,58 @@ namespace Client.Tests
                 Assert.Equal(all, ticked.Select(b => b.Text).OrderBy(n => n));
                 foreach (CheckEdit box in ticked)
                     FeedHost.ClickAt(box);
+                Command(page, "Phone List").PerformClick();
+            });
+        }
+
+        [Fact]
+        public void SplitViewGrowsThePhoneAndInternetGroupsForThreeNumbersAndTwoAddressesAddedByClick()
+        {
+            FolderContactItem pia = NewContact("Pia", "Phoner", "", "");
+            string[] numbers = { "030 1111", "030 2222", "030 3333" };
+            string[] mails = { "pia@example.org", "pia.two@example.org" };
+            // the split view showing her, its Phone numbers and Internet groups expanded
+            Func<MainWindow, RibbonPage, bool, ContactSplitView> show = (window, page, edit) =>
+            {
+                Command(page, "Split").PerformClick();
+                ContactSplitView split = All(window).OfType<ContactSplitView>().Single();
+                split.SetFocusedContact(pia);
+                if (edit)
+                    Command(page, "Edit Contact").PerformClick();
+                FeedHost.FormField<NavBarGroup>(split, "nav_phone").Expanded = true;
+                FeedHost.FormField<NavBarGroup>(split, "nav_internet").Expanded = true;
+                Application.DoEvents();
+                return split;
+            };
+            OnContactsPage((window, page) =>
+            {
+                ContactSplitView split = show(window, page, true);
+                for (int i = 0; i < numbers.Length; i++)
+                {
+                    PhoneNumberControl row = All(split).OfType<PhoneNumberControl>().Last();
+                    FeedHost.ClickAt(FeedHost.FormField<Label>(row, "labelInfo"));
+                    row.SetNumber(i + 1, numbers[i]);
+                }
+                foreach (string mail in mails)
+                {
+                    FeedHost.ClickAt(FeedHost.FormField<PictureBox>(All(split).OfType<EmailAddControl>().Single(), "pictureBoxNew"));
+                    TextEdit box = FeedHost.FormField<TextEdit>(All(split).OfType<EmailEditControl>().Last(), "textEdit1");
+                    FeedHost.ClickAt(box);
+                    box.Text = mail;
+                }
+                Command(page, "Save").PerformClick();
+                Assert.False(split.IsInEditMode);
+            });
+            FolderContactItem stored = Stored(pia.OID);
+            Assert.Equal(numbers, stored.PhoneNumbers.Cast<PhoneNumber>().Select(n => n.Number).OrderBy(n => n));
+            Assert.Equal(mails, new[] { stored.Email1Address, stored.Email2Address });
+            OnContactsPage((window, page) =>
+            {
+                ContactSplitView split = show(window, page, false);
+                // each number and address shown is reached by a click, so it lies within its group and under no other
+                Func<TextEdit, string> reached = box => { FeedHost.ClickAt(box); return box.Text; };
+                Assert.Equal(numbers, All(split).OfType<PhoneNumberControl>().Where(r => r.Visible).Select(r => reached(r.textEditNum)).OrderBy(n => n));
+                Assert.Equal(mails, All(split).OfType<EmailEditControl>().Select(r => reached(FeedHost.FormField<TextEdit>(r, "textEdit1"))));
                 Command(page, "Phone List").PerformClick();
             });
         }
