@@ -149,7 +149,16 @@ namespace DevExpress.XtraNavBar
             base.OnLayout(levent);
             if (initCount > 0 || arranging) return;
             arranging = true;
-            try { Arrange(); } finally { arranging = false; }
+            // the scroll bars follow the groups as arranged (a layout within this one is dropped), and
+            // the groups then keep clear of the vertical bar
+            try
+            {
+                bool bar;
+                int pass = 0;
+                do { bar = VerticalScroll.Visible; Arrange(); base.OnLayout(levent); }
+                while (bar != VerticalScroll.Visible && ++pass < 3);
+            }
+            finally { arranging = false; }
             Invalidate();
         }
 
@@ -157,7 +166,8 @@ namespace DevExpress.XtraNavBar
         {
             captionRects.Clear();
             int indent = ExplorerBarGroupOuterIndent;
-            int width = Math.Max(0, ClientSize.Width - 2 * indent);
+            // Mono's scroll bars lie within the client area
+            int width = Math.Max(0, ClientSize.Width - 2 * indent - (VerticalScroll.Visible ? SystemInformation.VerticalScrollBarWidth : 0));
             Point scroll = AutoScrollPosition;
             int y = indent;
             foreach (NavBarGroup g in Groups)

@@ -338,6 +338,15 @@ namespace Client.Tests
                 Func<TextEdit, string> reached = box => { FeedHost.ClickAt(box); return box.Text; };
                 Assert.Equal(numbers, All(split).OfType<PhoneNumberControl>().Where(r => r.Visible).Select(r => reached(r.textEditNum)).OrderBy(n => n));
                 Assert.Equal(mails, All(split).OfType<EmailEditControl>().Select(r => reached(FeedHost.FormField<TextEdit>(r, "textEdit1"))));
+                // with every group open, the groups keep clear of the scroll bar, and the last one is reached by scrolling down to it
+                NavBarControl bar = FeedHost.FormField<NavBarControl>(split, "navBar");
+                foreach (NavBarGroup group in bar.Groups)
+                    group.Expanded = true;
+                Control last = FeedHost.FormField<Control>(split, "navBarGroupControlContainercust");
+                bar.ScrollControlIntoView(last);
+                Application.DoEvents();
+                Assert.True(bar.VerticalScroll.Visible && !bar.HorizontalScroll.Visible, "the groups are cut off at the right");
+                FeedHost.ClickAt(last);
                 Command(page, "Phone List").PerformClick();
             });
         }
