@@ -2,7 +2,7 @@
 # Installs from Debian what the builds, programs and tests need, when missing.
 set -e
 need=""
-for p in mono-complete xvfb firebird3.0-server firebird3.0-utils gcc dovecot-imapd dovecot-pop3d python3-aiosmtpd xdotool iputils-ping; do
+for p in mono-complete xvfb firebird3.0-server firebird3.0-utils gcc dovecot-imapd dovecot-pop3d python3-aiosmtpd xdotool iputils-ping curl; do
   dpkg -s "$p" >/dev/null 2>&1 || need="$need $p"
 done
 if [ -n "$need" ]; then

@@ -1,6 +1,6 @@
 using System;
+using System.Diagnostics;
 using System.IO;
-using System.Net;
 using Xunit;
 
 namespace Server.Tests
@@ -21,18 +21,26 @@ namespace Server.Tests
             {
                 Assert.Null(error);
                 Assert.Equal("http://localhost:18084/PimeroSyncService/", server.RootUrl);
-                using (var wc = new WebClient())
-                {
-                    Assert.Equal("sum=3 LOGIN_CHECK", wc.DownloadString(server.RootUrl + "Service.aspx?command=LOGIN_CHECK"));
-                    // the phone posts its fields
-                    var form = new System.Collections.Specialized.NameValueCollection { { "command", "SYNC_APPTS" } };
-                    Assert.Equal("sum=3 SYNC_APPTS", System.Text.Encoding.UTF8.GetString(wc.UploadValues(server.RootUrl + "Service.aspx", form)));
-                }
+                // the requests come from another process, as the phone's do: in this process, after the chat tests' WCF
+                // clients, Mono's HTTP client now and then never read a response the server had sent (100 s time-out)
+                Assert.Equal("sum=3 LOGIN_CHECK", Curl(server.RootUrl + "Service.aspx?command=LOGIN_CHECK"));
+                // the phone posts its fields
+                Assert.Equal("sum=3 SYNC_APPTS", Curl("-d command=SYNC_APPTS " + server.RootUrl + "Service.aspx"));
             }
             finally
             {
                 server.Stop();
                 Directory.Delete(dir, true);
+            }
+        }
+
+        static string Curl(string args)
+        {
+            using (var curl = Process.Start(new ProcessStartInfo("curl", "-sS --max-time 30 " + args) { UseShellExecute = false, RedirectStandardOutput = true }))
+            {
+                string output = curl.StandardOutput.ReadToEnd();
+                curl.WaitForExit();
+                return output;
             }
         }
     }
