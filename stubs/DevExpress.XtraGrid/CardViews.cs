@@ -128,7 +128,7 @@ namespace DevExpress.XtraGrid.Views.Card
             foreach (GridColumn c in Columns.GetVisibleColumns())
             {
                 object v = GetRowCellValue(rowHandle, c);
-                if (!OptionsView.ShowEmptyFields && (v == null || v is DBNull || Convert.ToString(v) == "")) continue;
+                if (!OptionsView.ShowEmptyFields && (IsNullValue(v) || Convert.ToString(v) == "")) continue;
                 int h = v is Image || c.ColumnEdit is RepositoryItemPictureEdit ? 64 : font.Height + 4;
                 r.Add(new KeyValuePair<GridColumn, Rectangle>(c, new Rectangle(0, y, width, h)));
                 y += h;

@@ -248,6 +248,9 @@ namespace DevExpress.XtraGrid.Views.Base
             Invalidate();
         }
 
+        /// <summary>No value: null, DBNull, or DateTime.MinValue, the null date of the date editor that a date column without ColumnEdit has.</summary>
+        internal static bool IsNullValue(object value) { return value == null || value is DBNull || (value is DateTime && (DateTime)value == DateTime.MinValue); }
+
         public string GetListDisplayText(int listIndex, GridColumn column, object value)
         {
             string text;
@@ -255,8 +258,9 @@ namespace DevExpress.XtraGrid.Views.Base
             if (value is Image) text = "";
             else if (column.ColumnEdit != null && column.DisplayFormat.IsEmpty) text = column.ColumnEdit.GetDisplayText(column.ColumnEdit.DisplayFormat, value);
             else if (!column.DisplayFormat.IsEmpty) text = column.DisplayFormat.GetDisplayText(value);
+            else if (IsNullValue(value)) text = "";
             else if (value is DateTime && ((DateTime)value).TimeOfDay == TimeSpan.Zero) text = ((DateTime)value).ToShortDateString();
-            else text = value == null || value is DBNull ? "" : Convert.ToString(value, CultureInfo.CurrentCulture);
+            else text = Convert.ToString(value, CultureInfo.CurrentCulture);
             if (CustomColumnDisplayText != null)
             {
                 CustomColumnDisplayTextEventArgs e = new CustomColumnDisplayTextEventArgs(column, value, text, listIndex, 0);

@@ -106,6 +106,9 @@ namespace StandardModules.Tests
             Session session = App.Instance.GetAppSession();
             ContactFolder own = ModuleHost.OwnFolder<ContactFolder>(ann, FolderTypes.ContactFolder);
             Contact(session, own, "Dora", "Delta", "Dots");
+            FolderContactItem emil = Contact(session, own, "Emil", "Echo", "Ears");
+            emil.Birthday = new DateTime(1980, 5, 17);
+            emil.Save();
             App.Instance.UserLocalConfig.ContactViewMode = UserLocalConfig.ContactViewModes.Cards;
             ContactGridView contacts = new ContactGridView();
             using (Form form = ModuleHost.Show(contacts, ModuleHost.SettingsDir()))
@@ -113,6 +116,11 @@ namespace StandardModules.Tests
                 DevExpress.XtraGrid.Views.Card.CardView cards = ModuleHost.Field<DevExpress.XtraGrid.Views.Card.CardView>(contacts, "cardViewContacts");
                 Assert.Same(cards, ModuleHost.Field<GridControl>(contacts, "gridControlContacts").MainView);
                 Assert.Contains(Enumerable.Range(0, cards.DataRowCount).Select(i => ((FolderContactItem)cards.GetRow(i)).Lastname), n => n == "Delta");
+                // no birthday or anniversary (DateTime.MinValue) shows empty, a birthday as its date
+                int dora = Enumerable.Range(0, cards.DataRowCount).First(i => ((FolderContactItem)cards.GetRow(i)).Lastname == "Delta");
+                int echo = Enumerable.Range(0, cards.DataRowCount).First(i => ((FolderContactItem)cards.GetRow(i)).Lastname == "Echo");
+                Assert.Equal("", cards.GetRowCellDisplayText(dora, "Birthday") + cards.GetRowCellDisplayText(dora, "Anniversary"));
+                Assert.Equal(new DateTime(1980, 5, 17).ToShortDateString(), cards.GetRowCellDisplayText(echo, "Birthday"));
             }
             App.Instance.UserLocalConfig.ContactViewMode = UserLocalConfig.ContactViewModes.List;
         }
