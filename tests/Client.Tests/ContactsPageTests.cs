@@ -352,6 +352,26 @@ namespace Client.Tests
         }
 
         [Fact]
+        public void SplitViewShowsASavedPhoneNumberWhole()
+        {
+            FolderContactItem wim = NewContact("Wim", "Wholenumber", "", "", "+49 171 600 7003");
+            OnContactsPage((window, page) =>
+            {
+                Command(page, "Split").PerformClick();
+                ContactSplitView split = All(window).OfType<ContactSplitView>().Single();
+                FeedHost.FormField<NavBarGroup>(split, "nav_phone").Expanded = true;
+                Application.DoEvents();
+                // shown again in the expanded group
+                Command(page, "Split").PerformClick();
+                split.SetFocusedContact(wim);
+                TextEdit number = All(split).OfType<PhoneNumberControl>().Single(r => r.Visible).textEditNum;
+                Assert.Equal("+49 171 600 7003", number.Text);
+                Assert.InRange(TextRenderer.MeasureText(number.Text, number.MaskBox.Font).Width, 1, number.MaskBox.ClientSize.Width);
+                Command(page, "Phone List").PerformClick();
+            });
+        }
+
+        [Fact]
         public void CardsShowAfterTheSplitViewAndTheSplitViewAfterThem()
         {
             NewContact("Cora", "Cardholder", "", "cora@example.org");
