@@ -190,7 +190,7 @@ namespace EmailModule
             message.Subject = teSubject.Text;
             message.BodyText = body.Text;
             if (account.UseHtml)
-                message.BodyHtml = "<html><body><pre>" + System.Web.HttpUtility.HtmlEncode(body.Text) + "</pre></body></html>";
+                message.BodyHtml = "<html><body><pre>" + System.Web.HttpUtility.HtmlEncode(body.Text).Replace("\r", "").Replace("\n", "<br>") + "</pre></body></html>";
             if (account.RequestReadReceipt)
                 message.Headers.Add("Disposition-Notification-To", account.MailAddress);
             if (account.RequestDeliveryReceipt)

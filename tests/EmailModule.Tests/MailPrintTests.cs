@@ -1,0 +1,66 @@
+using System;
+using System.IO;
+using System.Linq;
+using System.Windows.Forms;
+using DevExpress.XtraBars;
+using DevExpress.XtraGrid;
+using DevExpress.XtraGrid.Views.Grid;
+using DevExpress.XtraReports.UI;
+using DevExpress.XtraTreeList;
+using Xunit;
+
+namespace EmailModule.Tests
+{
+    /// <summary>The mail menu's Print ▸ Print as text, through the module as the client hosts it.</summary>
+    public partial class MailJobTests
+    {
+        [Fact]
+        public void PrintAsTextKeepsTheLinesOfAMailWrittenHere()
+        {
+            string subject = "lines " + Guid.NewGuid();
+            imap.UseHtml = imap.UseSigNew = true;
+            imap.Sig = WizardSignature("Best regards\nVera");
+            imap.WriteAccountFile();
+            app.ReloadAccountList();
+            using (MailDetail md = new MailDetail(imap))
+            {
+                md.PreDefReceiver = PopAddress;
+                md.PreDefSubject = subject;
+                md.Prefill();
+                RichTextBox body = (RichTextBox)Field(md, "body");
+                body.Text = "The offer is\nstill valid." + body.Text;
+                Assert.True(md.Send());
+            }
+            SendOutbox();
+            ReceivePop();
+
+            string file = Path.Combine(Path.GetTempPath(), Guid.NewGuid() + ".txt");
+            PrintAsText(subject).ExportToText(file);
+            string[] lines = File.ReadAllLines(file).Select(l => l.Trim()).ToArray();
+            File.Delete(file);
+            foreach (string line in new[] { "The offer is", "still valid.", "Best regards", "Vera" })
+                Assert.Contains(line, lines);
+        }
+
+        /// <summary>The received mail of that subject printed with the menu's Print ▸ Print as text: the report of the preview shown.</summary>
+        XtraReport PrintAsText(string subject)
+        {
+            ShowModule();
+            TreeList tree = (TreeList)module.Controls.Find("treeList1", true)[0];
+            GridView list = (GridView)((GridControl)module.Controls.Find("gridControl1", true)[0]).MainView;
+            tree.FocusedNode = tree.FindNodeByFieldValue("FolderID", app.SpecialFolderKeys["inbox"]);
+            Focus(list, subject);
+            PopupMenu print = (PopupMenu)((BarButtonItem)MenuItem(list, "Print")).DropDownControl;
+            XtraReport shown = null;
+            WhenShown<ReportPreviewForm>(preview =>
+            {
+                shown = (XtraReport)Field(module, "report");
+                preview.Close();
+            });
+            print.ItemLinks.Cast<BarItemLink>().Single(l => l.Item.Caption == "Print as text").Item.PerformClick();
+            Settle();
+            Assert.NotNull(shown);
+            return shown;
+        }
+    }
+}
