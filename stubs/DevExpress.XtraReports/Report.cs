@@ -265,7 +265,8 @@ namespace DevExpress.XtraReports.UI
             List<XRControl> controls = new List<XRControl>();
             foreach (XRControl c in band.Controls) controls.Add(c);
             controls.Sort((a, b) => a.LocationFloat.Y.CompareTo(b.LocationFloat.Y));
-            List<KeyValuePair<RectangleF, float>> growth = new List<KeyValuePair<RectangleF, float>>();
+            // each control printed so far: its designed bounds and the bottom it printed at (band-relative)
+            List<KeyValuePair<RectangleF, float>> printed = new List<KeyValuePair<RectangleF, float>>();
             float bottom = 0, origBottom = 0;
             bool changedHeight = false;
             foreach (XRControl c in controls)
@@ -277,8 +278,10 @@ namespace DevExpress.XtraReports.UI
                 if (!raiseEvents && !c.RaiseBeforePrint()) { c.Text = saved; continue; }
                 if (!c.Visible) { c.Text = saved; continue; }
                 RectangleF r = c.BoundsF;
-                float shift = 0;
-                foreach (KeyValuePair<RectangleF, float> g in growth) if (g.Key.Bottom <= r.Top + 0.5f) shift += g.Value;
+                // moved by as much as the lowest edge of what lies above it moved (a row of controls side by side once)
+                float above = 0, printedAbove = 0;
+                foreach (KeyValuePair<RectangleF, float> g in printed) if (g.Key.Bottom <= r.Top + 0.5f) { above = Math.Max(above, g.Key.Bottom); printedAbove = Math.Max(printedAbove, g.Value); }
+                float shift = printedAbove - above;
                 r.Offset(x, l.Y + shift);
                 float h = r.Height;
                 XRSubreport sub = c as XRSubreport;
@@ -291,7 +294,8 @@ namespace DevExpress.XtraReports.UI
                 else if (c is XRLine) l.Page.Items.Add(new RenderItem { Bounds = r, IsLine = true, ForeColor = c.ForeColor.IsEmpty ? Color.Black : c.ForeColor, LineWidth = ((XRLine)c).LineWidth, Text = ((XRLine)c).LineDirection == LineDirection.Vertical ? "|" : "-" });
                 else if (c is XRPictureBox) { if (((XRPictureBox)c).Image != null) l.Page.Items.Add(new RenderItem { Bounds = r, Image = ((XRPictureBox)c).Image }); }
                 else if (c is XRTable) h = EmitTable(l.Page, (XRTable)c, r);
-                if (Math.Abs(h - r.Height) > 0.5f) { growth.Add(new KeyValuePair<RectangleF, float>(c.BoundsF, h - r.Height)); changedHeight = true; }
+                printed.Add(new KeyValuePair<RectangleF, float>(c.BoundsF, r.Top - l.Y + h));
+                if (Math.Abs(h - r.Height) > 0.5f) changedHeight = true;
                 bottom = Math.Max(bottom, r.Top - l.Y + h);
                 origBottom = Math.Max(origBottom, c.BoundsF.Bottom);
                 c.RaiseAfterPrint();

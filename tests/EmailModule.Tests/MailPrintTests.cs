@@ -1,6 +1,8 @@
 using System;
+using System.Drawing;
 using System.IO;
 using System.Linq;
+using System.Reflection;
 using System.Windows.Forms;
 using DevExpress.XtraBars;
 using DevExpress.XtraGrid;
@@ -40,6 +42,36 @@ namespace EmailModule.Tests
             File.Delete(file);
             foreach (string line in new[] { "The offer is", "still valid.", "Best regards", "Vera" })
                 Assert.Contains(line, lines);
+        }
+
+        [Fact]
+        public void PrintAsTextGivesToCcAndSubjectTheirOwnRows()
+        {
+            string plain = "no cc " + Guid.NewGuid(), copied = "cc " + Guid.NewGuid();
+            Write(imap, PopAddress, plain);
+            using (MailDetail md = new MailDetail(imap))
+            {
+                md.PreDefReceiver = PopAddress;
+                md.PreDefCC = ImapAddress;
+                md.PreDefSubject = copied;
+                md.Prefill();
+                Assert.True(md.Send());
+            }
+            SendOutbox();
+            ReceivePop();
+
+            RectangleF[] rows = Captions(plain, "To:", "Subject:");
+            Assert.True(rows[0].Bottom <= rows[1].Top, "Subject over To");
+            rows = Captions(copied, "To:", "CC:", "Subject:");
+            Assert.True(rows[0].Bottom <= rows[1].Top && rows[1].Bottom <= rows[2].Top, "CC not between To and Subject");
+        }
+
+        /// <summary>Where the preview of the received mail of that subject, printed as text, shows these captions.</summary>
+        RectangleF[] Captions(string subject, params string[] captions)
+        {
+            XtraReport report = PrintAsText(subject);
+            var pages = (System.Collections.Generic.List<RenderPage>)typeof(XtraReport).GetProperty("Pages", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(report);
+            return captions.Select(c => pages[0].Items.Single(i => i.Text == c).Bounds).ToArray();
         }
 
         /// <summary>The received mail of that subject printed with the menu's Print ▸ Print as text: the report of the preview shown.</summary>
