@@ -6,6 +6,7 @@ using System.Collections;
 using System.Collections.Generic;
 using System.ComponentModel;
 using System.Drawing;
+using System.Linq;
 using System.Windows.Forms;
 using DevExpress.Utils;
 using DevExpress.XtraEditors.Repository;
@@ -281,8 +282,10 @@ namespace DevExpress.XtraBars
             string s = Edit != null ? Edit.GetDisplayText(editValue) : Convert.ToString(editValue);
             if (box.Text != s) box.Text = s;
             box.Enabled = Enabled; box.Visible = IsVisible;
-            if (Width > 0) box.Width = Width;
+            box.TextBox.MinimumSize = new Size(Width > 0 ? Width : 100, 0);   // Mono sizes a box to its text
         }
+        /// <summary>Shows a value without raising EditValueChanged.</summary>
+        internal void ShowValue(object value) { editValue = value; UpdateViews(); }
     }
 
     /// <summary>An item's place in a bar, menu or ribbon group.</summary>
@@ -465,11 +468,21 @@ namespace DevExpress.XtraBars
         public AppearanceObject Appearance { get; private set; }
         public BarManager Manager { get; set; }
         public bool AutoSizeInLayoutControl { get; set; }
-        internal void Show(ToolStrip strip)
+        readonly List<Bar> bars = new List<Bar>();
+        internal void Show(Bar bar, ToolStrip strip)
         {
             if (strip.Parent == this) return;
-            strip.Dock = System.Windows.Forms.DockStyle.Fill;
+            bars.Add(bar);
+            strip.Dock = System.Windows.Forms.DockStyle.None;
             Controls.Add(strip);
+        }
+        /// <summary>The bars stand side by side, in their DockCol order.</summary>
+        protected override void OnLayout(LayoutEventArgs e)
+        {
+            base.OnLayout(e);
+            int x = 0;
+            foreach (Bar bar in bars.OrderBy(b => b.DockCol))
+                if (bar.Visible) { bar.ToolStrip.Location = new Point(x, 0); x += bar.ToolStrip.Width; }
         }
     }
 
@@ -528,7 +541,7 @@ namespace DevExpress.XtraBars
             foreach (Bar bar in Bars)
             {
                 ToolStrip strip = bar.EnsureStrip(bar == StatusBar);
-                if (bar.DockStyle == BarDockStyle.Standalone && bar.StandaloneBarDockControl != null) { bar.StandaloneBarDockControl.Show(strip); continue; }
+                if (bar.DockStyle == BarDockStyle.Standalone && bar.StandaloneBarDockControl != null) { bar.StandaloneBarDockControl.Show(bar, strip); continue; }
                 if (strip.Parent == form) continue;
                 switch (bar.DockStyle)
                 {

@@ -28,6 +28,15 @@ namespace DevExpress.XtraRichEdit
         public string HtmlText { get { return Text; } set { Text = value; } }
         public DevExpress.LookAndFeel.UserLookAndFeel LookAndFeel { get; } = new DevExpress.LookAndFeel.UserLookAndFeel(null);
         public void CreateNewDocument() { Clear(); }
+        /// <summary>Mono's RichTextBox gives all its text the control's font when its handle is made (when its tab page
+        /// first shows), so the text's own formatting is put back.</summary>
+        protected override void OnHandleCreated(EventArgs e)
+        {
+            string rtf = TextLength > 0 ? Rtf : null;
+            int start = SelectionStart, length = SelectionLength;
+            base.OnHandleCreated(e);
+            if (rtf != null) { Rtf = rtf; Select(start, length); }
+        }
     }
 }
 
@@ -292,9 +301,10 @@ namespace DevExpress.XtraRichEdit.UI
         }
     }
 
-    /// <summary>A button acting on the rich edit's selection.</summary>
+    /// <summary>A button acting on the rich edit's selection; it shows its command's caption, its hint the command's name.</summary>
     public abstract partial class RichEditCommandBarButtonItem : BarButtonItem, IRichEditBarItem
     {
+        protected RichEditCommandBarButtonItem(string caption, string hint) { Caption = caption; Hint = hint; }
         public RichEditControl Control { get; set; }
         protected override void OnPress(ItemClickEventArgs e)
         {
@@ -309,16 +319,17 @@ namespace DevExpress.XtraRichEdit.UI
         }
     }
 
-    public partial class ToggleFontBoldItem : RichEditCommandBarButtonItem { protected override void Execute(RichEditControl c) { ToggleStyle(c, FontStyle.Bold); } }
-    public partial class ToggleFontItalicItem : RichEditCommandBarButtonItem { protected override void Execute(RichEditControl c) { ToggleStyle(c, FontStyle.Italic); } }
-    public partial class ToggleFontUnderlineItem : RichEditCommandBarButtonItem { protected override void Execute(RichEditControl c) { ToggleStyle(c, FontStyle.Underline); } }
-    public partial class ToggleParagraphAlignmentLeftItem : RichEditCommandBarButtonItem { protected override void Execute(RichEditControl c) { c.SelectionAlignment = HorizontalAlignment.Left; } }
-    public partial class ToggleParagraphAlignmentCenterItem : RichEditCommandBarButtonItem { protected override void Execute(RichEditControl c) { c.SelectionAlignment = HorizontalAlignment.Center; } }
-    public partial class ToggleParagraphAlignmentRightItem : RichEditCommandBarButtonItem { protected override void Execute(RichEditControl c) { c.SelectionAlignment = HorizontalAlignment.Right; } }
-    public partial class ToggleMultiLevelListItem : RichEditCommandBarButtonItem { protected override void Execute(RichEditControl c) { c.SelectionBullet = !c.SelectionBullet; } }
+    public partial class ToggleFontBoldItem : RichEditCommandBarButtonItem { public ToggleFontBoldItem() : base("B", "Bold") { } protected override void Execute(RichEditControl c) { ToggleStyle(c, FontStyle.Bold); } }
+    public partial class ToggleFontItalicItem : RichEditCommandBarButtonItem { public ToggleFontItalicItem() : base("I", "Italic") { } protected override void Execute(RichEditControl c) { ToggleStyle(c, FontStyle.Italic); } }
+    public partial class ToggleFontUnderlineItem : RichEditCommandBarButtonItem { public ToggleFontUnderlineItem() : base("U", "Underline") { } protected override void Execute(RichEditControl c) { ToggleStyle(c, FontStyle.Underline); } }
+    public partial class ToggleParagraphAlignmentLeftItem : RichEditCommandBarButtonItem { public ToggleParagraphAlignmentLeftItem() : base("Left", "Align left") { } protected override void Execute(RichEditControl c) { c.SelectionAlignment = HorizontalAlignment.Left; } }
+    public partial class ToggleParagraphAlignmentCenterItem : RichEditCommandBarButtonItem { public ToggleParagraphAlignmentCenterItem() : base("Center", "Center") { } protected override void Execute(RichEditControl c) { c.SelectionAlignment = HorizontalAlignment.Center; } }
+    public partial class ToggleParagraphAlignmentRightItem : RichEditCommandBarButtonItem { public ToggleParagraphAlignmentRightItem() : base("Right", "Align right") { } protected override void Execute(RichEditControl c) { c.SelectionAlignment = HorizontalAlignment.Right; } }
+    public partial class ToggleMultiLevelListItem : RichEditCommandBarButtonItem { public ToggleMultiLevelListItem() : base("List", "List") { } protected override void Execute(RichEditControl c) { c.SelectionBullet = !c.SelectionBullet; } }
 
     public partial class ChangeFontColorItem : RichEditCommandBarButtonItem
     {
+        public ChangeFontColorItem() : base("Color", "Font color") { }
         protected override void Execute(RichEditControl c)
         {
             using (ColorDialog d = new ColorDialog()) { d.Color = c.SelectionColor; if (d.ShowDialog() == DialogResult.OK) c.SelectionColor = d.Color; }
@@ -326,6 +337,7 @@ namespace DevExpress.XtraRichEdit.UI
     }
     public partial class ChangeFontBackColorItem : RichEditCommandBarButtonItem
     {
+        public ChangeFontBackColorItem() : base("Back color", "Back color") { }
         protected override void Execute(RichEditControl c)
         {
             using (ColorDialog d = new ColorDialog()) { d.Color = c.SelectionBackColor; if (d.ShowDialog() == DialogResult.OK) c.SelectionBackColor = d.Color; }
@@ -334,6 +346,7 @@ namespace DevExpress.XtraRichEdit.UI
     /// <summary>Inserts a picture file at the caret (through the clipboard, as RichTextBox takes images).</summary>
     public partial class InsertPictureItem : RichEditCommandBarButtonItem
     {
+        public InsertPictureItem() : base("Picture", "Insert picture") { }
         protected override void Execute(RichEditControl c)
         {
             using (OpenFileDialog d = new OpenFileDialog())
@@ -348,17 +361,30 @@ namespace DevExpress.XtraRichEdit.UI
         }
     }
 
-    /// <summary>The font name list; choosing a name sets the selection's font.</summary>
-    public partial class ChangeFontNameItem : BarEditItem, IRichEditBarItem
+    /// <summary>An editor of the selection's font that shows the selection's value.</summary>
+    public abstract partial class RichEditFontEditItem : BarEditItem, IRichEditBarItem
     {
-        public ChangeFontNameItem() { EditValueChanged += delegate { if (Control != null && EditValue != null) { Font f = Control.SelectionFont ?? Control.Font; try { Control.SelectionFont = new Font(EditValue.ToString(), f.Size, f.Style); } catch (ArgumentException) { } } }; }
-        public RichEditControl Control { get; set; }
+        RichEditControl control;
+        public RichEditControl Control
+        {
+            get { return control; }
+            set { if (value != null && value != control) value.SelectionChanged += delegate { if (value.SelectionFont != null) ShowValue(Shown(value.SelectionFont)); }; control = value; }
+        }
+        protected abstract object Shown(Font f);
     }
 
-    public partial class ChangeFontSizeItem : BarEditItem, IRichEditBarItem
+    /// <summary>The font name list; choosing a name sets the selection's font.</summary>
+    public partial class ChangeFontNameItem : RichEditFontEditItem
+    {
+        public ChangeFontNameItem() { EditValueChanged += delegate { if (Control != null && EditValue != null) { Font f = Control.SelectionFont ?? Control.Font; try { Control.SelectionFont = new Font(EditValue.ToString(), f.Size, f.Style); } catch (ArgumentException) { } } }; }
+        protected override object Shown(Font f) { return f.FontFamily.Name; }
+    }
+
+    public partial class ChangeFontSizeItem : RichEditFontEditItem
     {
         public ChangeFontSizeItem()
         {
+            Width = 40;
             EditValueChanged += delegate
             {
                 float size;
@@ -367,7 +393,7 @@ namespace DevExpress.XtraRichEdit.UI
                 Control.SelectionFont = new Font(f.FontFamily, size, f.Style);
             };
         }
-        public RichEditControl Control { get; set; }
+        protected override object Shown(Font f) { return f.SizeInPoints; }
     }
 
     public partial class FontBar : Bar { public FontBar() { } public FontBar(RichEditBarItemCollection items) { } }

@@ -64,10 +64,7 @@ namespace EmailModule.Tests
                 {
                     Assert.Equal("test", k.tbAccountName.Text);
                     // the receipt options on their tab page, reachable inside the editor
-                    Control page = k.chkRequestReadReceipt;
-                    while (!(page is DevExpress.XtraTab.XtraTabPage)) page = page.Parent;
-                    ((DevExpress.XtraTab.XtraTabPage)page).TabControl.SelectedTabPage = (DevExpress.XtraTab.XtraTabPage)page;
-                    Application.DoEvents();
+                    ShowPageOf(k.chkRequestReadReceipt);
                     LaidOut(k, k.chkRequestReadReceipt, Find<RadioButton>(k, "radioAlways"), Find<SimpleButton>(k, "simpleButtonOk"));
                     k.tbAccountName.Text = "edited";
                     k.chkRequestReadReceipt.Checked = true;
@@ -81,6 +78,53 @@ namespace EmailModule.Tests
             Assert.Equal("edited", stored.AccountName);
             Assert.True(stored.RequestReadReceipt);
             Assert.Equal(MailAccount.receiptOptions.always, stored.RespondReadReceipt);
+        }
+
+        [Fact]
+        public void SignatureMadeBoldWithTheFormatBarIsBoldAgainAfterOkAndEdit()
+        {
+            using (AccountList list = new AccountList(false))
+            {
+                list.Show();
+                GridControl grid = Find<GridControl>(list, "gridControlAccounts");
+                ClickCell(grid, Row((GridView)grid.MainView, pop.AccountNr), 1);
+                WhenShown<Konto>(k =>
+                {
+                    Control dock = Find<Control>(k, "standaloneBarDockControl1");
+                    ShowPageOf(dock);
+                    // the three bars side by side: every button shows inside the dock, apart from the others
+                    List<Rectangle> placed = new List<Rectangle>();
+                    foreach (ToolStripItem item in dock.Controls.OfType<ToolStrip>().SelectMany(s => s.Items.Cast<ToolStripItem>()))
+                    {
+                        Rectangle r = dock.RectangleToClient(item.Owner.RectangleToScreen(item.Bounds));
+                        Assert.True(item.Visible && r.Width > 0 && dock.ClientRectangle.Contains(r), item.Text + " not shown: " + r);
+                        Assert.True(item is ToolStripTextBox || item.Text != "" || item.Image != null, "a blank button");
+                        Assert.False(placed.Any(p => p.IntersectsWith(r)), item.Text + " overlaps another button");
+                        placed.Add(r);
+                    }
+                    Assert.Equal(11, placed.Count);
+                    RichTextBox sig = Find<RichTextBox>(k, "richEditSig");
+                    sig.Text = "Best regards\nVera";
+                    sig.Select(0, 4);
+                    dock.Controls.OfType<ToolStrip>().SelectMany(s => s.Items.Cast<ToolStripItem>()).Single(i => i.ToolTipText == "Bold").PerformClick();
+                    Find<SimpleButton>(k, "simpleButtonOk").PerformClick();
+                });
+                Find<SimpleButton>(list, "simpleButtonEdit").PerformClick();
+                Check();
+                WhenShown<Konto>(k =>
+                {
+                    RichTextBox sig = Find<RichTextBox>(k, "richEditSig");
+                    ShowPageOf(sig);
+                    Assert.Equal("Best regards\nVera", sig.Text.Trim());
+                    sig.Select(0, 4);
+                    Assert.True(sig.SelectionFont.Bold);
+                    sig.Select(5, 7);
+                    Assert.False(sig.SelectionFont.Bold);
+                    k.Close();
+                });
+                Find<SimpleButton>(list, "simpleButtonEdit").PerformClick();
+                Check();
+            }
         }
 
         [Fact]
@@ -218,6 +262,14 @@ namespace EmailModule.Tests
                 Assert.False(placed.Any(p => p.IntersectsWith(r)), c.Name + " overlaps another field");
                 placed.Add(r);
             }
+        }
+
+        /// <summary>Selects the tab page holding the control, as a click on its tab does.</summary>
+        static void ShowPageOf(Control c)
+        {
+            while (!(c is DevExpress.XtraTab.XtraTabPage)) c = c.Parent;
+            ((DevExpress.XtraTab.XtraTabPage)c).TabControl.SelectedTabPage = (DevExpress.XtraTab.XtraTabPage)c;
+            Application.DoEvents();
         }
 
         static T Find<T>(Control parent, string name) where T : Control
