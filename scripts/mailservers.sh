@@ -3,7 +3,7 @@
 #   Debian's dovecot: IMAP on 143, POP3 on 110, plain login, maildir under /var/lib/pimero-mail/<user>;
 #   an SMTP server on 2525 (python3-aiosmtpd, SIZE announced) that hands each mail for a local user
 #   to dovecot's LDA, so that it shows up over IMAP and POP3; mail for other addresses is dropped.
-# Users (password = user name): test, test2 (addresses test@localhost, test2@localhost).
+# Users (password = user name): test, test2 (addresses test@localhost.localdomain, test2@localhost.localdomain).
 # Safe to run again: does nothing when the servers already answer.
 set -e
 ROOT=/var/lib/pimero-mail
