@@ -266,10 +266,7 @@ namespace EmailModule.Tests
             string subject = "receipt " + Guid.NewGuid();
             Write(imap, PopAddress, subject);
             ReceivePop();
-            ShowModule();
-            TreeList tree = (TreeList)module.Controls.Find("treeList1", true)[0];
-            GridView list = (GridView)((GridControl)module.Controls.Find("gridControl1", true)[0]).MainView;
-            tree.FocusedNode = tree.FindNodeByFieldValue("FolderID", app.SpecialFolderKeys["inbox"]);
+            GridView list = ShowInbox();
             Focus(list, subject);
             string file = ((Email)list.GetRow(list.FocusedRowHandle)).FileName;
             MailFolder inbox = app.MailFolderDict[app.SpecialFolderKeys["inbox"]];
@@ -322,6 +319,15 @@ namespace EmailModule.Tests
             module.LoadData();
             form.Show();
             return module;
+        }
+
+        /// <summary>The module shown with its local inbox focused: the inbox's mail list.</summary>
+        GridView ShowInbox()
+        {
+            ShowModule();
+            TreeList tree = (TreeList)module.Controls.Find("treeList1", true)[0];
+            tree.FocusedNode = tree.FindNodeByFieldValue("FolderID", app.SpecialFolderKeys["inbox"]);
+            return (GridView)((GridControl)module.Controls.Find("gridControl1", true)[0]).MainView;
         }
 
         static void Focus(GridView list, string subject)
@@ -401,10 +407,7 @@ namespace EmailModule.Tests
             pop.UseSigNew = pop.UseSigReply = pop.UseSigFwd = pop.IsDefault = true;
             pop.WriteAccountFile();
             app.ReloadAccountList();
-            ShowModule();
-            TreeList tree = (TreeList)module.Controls.Find("treeList1", true)[0];
-            GridView list = (GridView)((GridControl)module.Controls.Find("gridControl1", true)[0]).MainView;
-            tree.FocusedNode = tree.FindNodeByFieldValue("FolderID", app.SpecialFolderKeys["inbox"]);
+            GridView list = ShowInbox();
             Focus(list, ask);
             SendFromPage("Reply", null);
             Focus(list, ask);

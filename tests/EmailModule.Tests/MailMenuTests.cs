@@ -90,10 +90,7 @@ namespace EmailModule.Tests
             Write(imap, PopAddress, archived);
             Write(imap, PopAddress, moved);
             ReceivePop();
-            ShowModule();
-            TreeList tree = (TreeList)module.Controls.Find("treeList1", true)[0];
-            GridView list = (GridView)((GridControl)module.Controls.Find("gridControl1", true)[0]).MainView;
-            tree.FocusedNode = tree.FindNodeByFieldValue("FolderID", app.SpecialFolderKeys["inbox"]);
+            GridView list = ShowInbox();
 
             Focus(list, archived);
             string[] captions = null;

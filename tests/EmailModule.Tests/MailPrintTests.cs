@@ -5,10 +5,8 @@ using System.Linq;
 using System.Reflection;
 using System.Windows.Forms;
 using DevExpress.XtraBars;
-using DevExpress.XtraGrid;
 using DevExpress.XtraGrid.Views.Grid;
 using DevExpress.XtraReports.UI;
-using DevExpress.XtraTreeList;
 using Xunit;
 
 namespace EmailModule.Tests
@@ -77,10 +75,7 @@ namespace EmailModule.Tests
         /// <summary>The received mail of that subject printed with the menu's Print ▸ Print as text: the report of the preview shown.</summary>
         XtraReport PrintAsText(string subject)
         {
-            ShowModule();
-            TreeList tree = (TreeList)module.Controls.Find("treeList1", true)[0];
-            GridView list = (GridView)((GridControl)module.Controls.Find("gridControl1", true)[0]).MainView;
-            tree.FocusedNode = tree.FindNodeByFieldValue("FolderID", app.SpecialFolderKeys["inbox"]);
+            GridView list = ShowInbox();
             Focus(list, subject);
             PopupMenu print = (PopupMenu)((BarButtonItem)MenuItem(list, "Print")).DropDownControl;
             XtraReport shown = null;
