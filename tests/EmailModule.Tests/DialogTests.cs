@@ -55,25 +55,17 @@ namespace EmailModule.Tests
         [Fact]
         public void EditorChangesAnAccountAndItsReadReceipt()
         {
-            using (AccountList list = new AccountList(false))
+            EditPop(k =>
             {
-                list.Show();
-                GridControl grid = Find<GridControl>(list, "gridControlAccounts");
-                ClickCell(grid, Row((GridView)grid.MainView, pop.AccountNr), 1);
-                WhenShown<Konto>(k =>
-                {
-                    Assert.Equal("test", k.tbAccountName.Text);
-                    // the receipt options on their tab page, reachable inside the editor
-                    ShowPageOf(k.chkRequestReadReceipt);
-                    LaidOut(k, k.chkRequestReadReceipt, Find<RadioButton>(k, "radioAlways"), Find<SimpleButton>(k, "simpleButtonOk"));
-                    k.tbAccountName.Text = "edited";
-                    k.chkRequestReadReceipt.Checked = true;
-                    Find<RadioButton>(k, "radioAlways").Checked = true;
-                    Find<SimpleButton>(k, "simpleButtonOk").PerformClick();
-                });
-                Find<SimpleButton>(list, "simpleButtonEdit").PerformClick();
-                Check();
-            }
+                Assert.Equal("test", k.tbAccountName.Text);
+                // the receipt options on their tab page, reachable inside the editor
+                ShowPageOf(k.chkRequestReadReceipt);
+                LaidOut(k, k.chkRequestReadReceipt, Find<RadioButton>(k, "radioAlways"), Find<SimpleButton>(k, "simpleButtonOk"));
+                k.tbAccountName.Text = "edited";
+                k.chkRequestReadReceipt.Checked = true;
+                Find<RadioButton>(k, "radioAlways").Checked = true;
+                Find<SimpleButton>(k, "simpleButtonOk").PerformClick();
+            });
             MailAccount stored = Stored(pop);
             Assert.Equal("edited", stored.AccountName);
             Assert.True(stored.RequestReadReceipt);
@@ -83,48 +75,38 @@ namespace EmailModule.Tests
         [Fact]
         public void SignatureMadeBoldWithTheFormatBarIsBoldAgainAfterOkAndEdit()
         {
-            using (AccountList list = new AccountList(false))
+            EditPop(k =>
             {
-                list.Show();
-                GridControl grid = Find<GridControl>(list, "gridControlAccounts");
-                ClickCell(grid, Row((GridView)grid.MainView, pop.AccountNr), 1);
-                WhenShown<Konto>(k =>
+                Control dock = Find<Control>(k, "standaloneBarDockControl1");
+                ShowPageOf(dock);
+                // the three bars side by side: every button shows inside the dock, apart from the others
+                List<Rectangle> placed = new List<Rectangle>();
+                foreach (ToolStripItem item in dock.Controls.OfType<ToolStrip>().SelectMany(s => s.Items.Cast<ToolStripItem>()))
                 {
-                    Control dock = Find<Control>(k, "standaloneBarDockControl1");
-                    ShowPageOf(dock);
-                    // the three bars side by side: every button shows inside the dock, apart from the others
-                    List<Rectangle> placed = new List<Rectangle>();
-                    foreach (ToolStripItem item in dock.Controls.OfType<ToolStrip>().SelectMany(s => s.Items.Cast<ToolStripItem>()))
-                    {
-                        Rectangle r = dock.RectangleToClient(item.Owner.RectangleToScreen(item.Bounds));
-                        Assert.True(item.Visible && r.Width > 0 && dock.ClientRectangle.Contains(r), item.Text + " not shown: " + r);
-                        Assert.True(item is ToolStripTextBox || item.Text != "" || item.Image != null, "a blank button");
-                        Assert.False(placed.Any(p => p.IntersectsWith(r)), item.Text + " overlaps another button");
-                        placed.Add(r);
-                    }
-                    Assert.Equal(11, placed.Count);
-                    RichTextBox sig = Find<RichTextBox>(k, "richEditSig");
-                    sig.Text = "Best regards\nVera";
-                    sig.Select(0, 4);
-                    dock.Controls.OfType<ToolStrip>().SelectMany(s => s.Items.Cast<ToolStripItem>()).Single(i => i.ToolTipText == "Bold").PerformClick();
-                    Find<SimpleButton>(k, "simpleButtonOk").PerformClick();
-                });
-                Find<SimpleButton>(list, "simpleButtonEdit").PerformClick();
-                Check();
-                WhenShown<Konto>(k =>
-                {
-                    RichTextBox sig = Find<RichTextBox>(k, "richEditSig");
-                    ShowPageOf(sig);
-                    Assert.Equal("Best regards\nVera", sig.Text.Trim());
-                    sig.Select(0, 4);
-                    Assert.True(sig.SelectionFont.Bold);
-                    sig.Select(5, 7);
-                    Assert.False(sig.SelectionFont.Bold);
-                    k.Close();
-                });
-                Find<SimpleButton>(list, "simpleButtonEdit").PerformClick();
-                Check();
-            }
+                    Rectangle r = dock.RectangleToClient(item.Owner.RectangleToScreen(item.Bounds));
+                    Assert.True(item.Visible && r.Width > 0 && dock.ClientRectangle.Contains(r), item.Text + " not shown: " + r);
+                    Assert.True(item is ToolStripTextBox || item.Text != "" || item.Image != null, "a blank button");
+                    Assert.False(placed.Any(p => p.IntersectsWith(r)), item.Text + " overlaps another button");
+                    placed.Add(r);
+                }
+                Assert.Equal(11, placed.Count);
+                RichTextBox sig = Find<RichTextBox>(k, "richEditSig");
+                sig.Text = "Best regards\nVera";
+                sig.Select(0, 4);
+                dock.Controls.OfType<ToolStrip>().SelectMany(s => s.Items.Cast<ToolStripItem>()).Single(i => i.ToolTipText == "Bold").PerformClick();
+                Find<SimpleButton>(k, "simpleButtonOk").PerformClick();
+            },
+            k =>
+            {
+                RichTextBox sig = Find<RichTextBox>(k, "richEditSig");
+                ShowPageOf(sig);
+                Assert.Equal("Best regards\nVera", sig.Text.Trim());
+                sig.Select(0, 4);
+                Assert.True(sig.SelectionFont.Bold);
+                sig.Select(5, 7);
+                Assert.False(sig.SelectionFont.Bold);
+                k.Close();
+            });
         }
 
         [Fact]
@@ -223,6 +205,23 @@ namespace EmailModule.Tests
         static MailAccount Stored(MailAccount acc)
         {
             return MailAccount.ReadAccountFromFile(Path.Combine(EmailApp.Instance.ConfigAcc, acc.AccountNr + ".pmac"));
+        }
+
+        /// <summary>Opens the account list with the POP account's row clicked, and its editor with Edit once for each of the steps.</summary>
+        void EditPop(params Action<Konto>[] steps)
+        {
+            using (AccountList list = new AccountList(false))
+            {
+                list.Show();
+                GridControl grid = Find<GridControl>(list, "gridControlAccounts");
+                ClickCell(grid, Row((GridView)grid.MainView, pop.AccountNr), 1);
+                foreach (Action<Konto> step in steps)
+                {
+                    WhenShown(step);
+                    Find<SimpleButton>(list, "simpleButtonEdit").PerformClick();
+                    Check();
+                }
+            }
         }
 
         static int Row(GridView view, int accountNr)
