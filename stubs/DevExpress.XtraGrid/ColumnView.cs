@@ -257,8 +257,8 @@ namespace DevExpress.XtraGrid.Views.Base
             if (column.ColumnEdit != null) column.ColumnEdit.EnsureLoaded();
             if (value is Image) text = "";
             else if (column.ColumnEdit != null && column.DisplayFormat.IsEmpty) text = column.ColumnEdit.GetDisplayText(column.ColumnEdit.DisplayFormat, value);
-            else if (!column.DisplayFormat.IsEmpty) text = column.DisplayFormat.GetDisplayText(value);
             else if (IsNullValue(value)) text = "";
+            else if (!column.DisplayFormat.IsEmpty) text = column.DisplayFormat.GetDisplayText(value);
             else if (value is DateTime && ((DateTime)value).TimeOfDay == TimeSpan.Zero) text = ((DateTime)value).ToShortDateString();
             else text = Convert.ToString(value, CultureInfo.CurrentCulture);
             if (CustomColumnDisplayText != null)

@@ -108,7 +108,9 @@ namespace StandardModules.Tests
             App.Instance.UserLocalConfig.TaskGridViewMode = UserLocalConfig.TaskGridViewModes.SingleLine;
             FolderTaskItem alpha = Task(session, own, "alpha report", false, false);
             Task(session, own, "beta call", true, false);
-            Task(session, own, "gamma trip", false, true);
+            FolderTaskItem gamma = Task(session, own, "gamma trip", false, true);
+            gamma.Deadline = DateTime.MinValue; // no deadline, as 003 keeps a device's task without end date
+            gamma.Save();
 
             ModuleTasks module = new ModuleTasks();
             RibbonPage page;
@@ -125,6 +127,9 @@ namespace StandardModules.Tests
                 Assert.Contains("beta call", Subjects(view));
                 ModuleHost.Field<CheckEdit>(module, "checkEditShowCancelledTasks").Checked = true;
                 Assert.Contains("gamma trip", Subjects(view));
+                GridColumn ending = ModuleHost.Field<GridColumn>(module, "gridColumnTDeadline");
+                Assert.Equal("", view.GetRowCellDisplayText(Subjects(view).IndexOf("gamma trip"), ending));
+                Assert.Equal(alpha.Deadline.ToString("g"), view.GetRowCellDisplayText(Subjects(view).IndexOf("alpha report"), ending));
 
                 TextEdit search = ModuleHost.Field<TextEdit>(module, "textEditLiveSearch");
                 search.EditValue = "lpha re";
