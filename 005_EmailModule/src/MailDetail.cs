@@ -133,7 +133,7 @@ namespace EmailModule
             bool useSig = action == Actions.New ? account.UseSigNew : action == Actions.Forward ? account.UseSigFwd : account.UseSigReply;
             string sig = useSig && !string.IsNullOrEmpty(account.Sig) ? SignatureText(account.Sig) : "";
             if (sig.Trim().Length > 0)
-                text = "\n\n" + sig + text;
+                text = "\n\n" + sig + (sig.EndsWith("\n") ? "" : "\n") + text;
             body.Text = text;
         }
 

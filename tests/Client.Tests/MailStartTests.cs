@@ -49,14 +49,22 @@ namespace Client.Tests
             return ((Control)form.GetType().GetField(name, System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).GetValue(form)).Text;
         }
 
+        /// <summary>With a signature used for new mails whose text ends without a line break, as the account dialog stores
+        /// one edited there, the link's body starts on a line of its own.</summary>
         [Fact]
         public void AMailtoLinkOpensANewMailToIt()
         {
+            foreach (MailAccount account in EmailApp.Instance.AccountList)
+            {
+                account.Sig = @"{\rtf1 [SIG]Regards,\par Zoe[\\SIG]}";
+                account.UseSigNew = true;
+            }
             using (MailDetail mail = Start<MailDetail>("mailto:ada@example.org,bob@example.org?subject=Engine%20notes&cc=charles@example.org&body=Dear%20Ada%0D%0A"))
             {
                 Assert.Equal("ada@example.org,bob@example.org", Text(mail, "teTo"));
                 Assert.Equal("charles@example.org", Text(mail, "teCC"));
                 Assert.Equal("Engine notes", Text(mail, "teSubject"));
+                Assert.Contains("Regards,\nZoe\nDear Ada", Text(mail, "body"));
             }
         }
 
