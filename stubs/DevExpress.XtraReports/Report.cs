@@ -135,7 +135,7 @@ namespace DevExpress.XtraReports.UI
         {
             public List<RenderPage> Pages = new List<RenderPage>();
             public RenderPage Page;
-            public float Y, Bottom, Width;
+            public float Y, Top, Bottom, Width;
             public bool Paged;
         }
 
@@ -167,7 +167,8 @@ namespace DevExpress.XtraReports.UI
             l.Pages.Add(l.Page);
             l.Y = 0;
             PageHeaderBand ph = Bands.Find<PageHeaderBand>();
-            if (ph != null && ph.Visible) EmitBand(l, ph, 0, l.Width);
+            if (ph != null && ph.Visible) l.Y = EmitBand(l, ph, 0, l.Width);
+            l.Top = l.Y; // the page's first band starts below its header
         }
 
         /// <summary>Report header, group headers, detail rows (in columns), report footer.</summary>
@@ -228,7 +229,7 @@ namespace DevExpress.XtraReports.UI
                 float h = MeasureBand(detail, colWidth);
                 if (column == 0)
                 {
-                    if (l.Paged && l.Y + h > l.Bottom && l.Y > 0) NewPage(l);
+                    if (l.Paged && l.Y + h > l.Bottom && l.Y > l.Top) NewPage(l);
                     rowTop = l.Y; rowHeight = 0;
                 }
                 Layout cl = new Layout { Page = l.Page, Y = rowTop, Width = colWidth, Bottom = float.MaxValue };
@@ -247,7 +248,7 @@ namespace DevExpress.XtraReports.UI
         void Place(Layout l, Band b)
         {
             float h = MeasureBand(b, l.Width);
-            if (l.Paged && l.Y + h > l.Bottom && l.Y > 0) NewPage(l);
+            if (l.Paged && l.Y + h > l.Bottom && l.Y > l.Top) NewPage(l);
             l.Y += EmitBand(l, b, 0, l.Width);
         }
 

@@ -11,6 +11,8 @@ using DevExpress.XtraBars.Ribbon;
 using DevExpress.XtraEditors;
 using DevExpress.XtraGrid.Columns;
 using DevExpress.XtraGrid.Views.Grid;
+using DevExpress.XtraReports.UI;
+using Gartarel.Reports;
 using Xunit;
 
 namespace StandardModules.Tests
@@ -90,6 +92,17 @@ namespace StandardModules.Tests
                     Assert.Equal(((Category)catItem.Tag).OID, fresh.GetObjectByKey<FolderTaskItem>(delta.OID).Categories.Cast<Category>().Single().OID);
             }
             delta.Delete();
+        }
+
+        [Fact]
+        public void ShortPrintShowsTheFirstTaskBelowTheColumnHeader()
+        {
+            ModuleHost.LogIn();
+            TaskReportSimple report = new TaskReportSimple();
+            // as Print ▸ Short Format hands it the selected tasks
+            report.DataSource = new List<FolderTaskItem> { new FolderTaskItem(App.Instance.GetAppSession()) { Subject = "Subject for Tom" } };
+            RenderPage page = ((List<RenderPage>)typeof(XtraReport).GetProperty("Pages", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).GetValue(report))[0];
+            Assert.True(page.Items.Single(i => i.Text == "Subject").Bounds.Bottom <= page.Items.Single(i => i.Text == "Subject for Tom").Bounds.Top, "task row under the column header");
         }
 
         [Fact]
