@@ -199,7 +199,9 @@ namespace DevExpress.XtraRichEdit.API.Native
 
         public CharacterProperties BeginUpdateCharacters(DocumentRange range) { return new CharacterProperties(range); }
 
-        /// <summary>Applies the set values to the range, keeping each run's other font settings.</summary>
+        /// <summary>Applies the set values to the range, keeping each run's other font settings; with no font value set
+        /// (only Hidden, which a RichTextBox can't show, or colours) the fonts stay as they are: under Mono a run read over a
+        /// line break has no SelectionFont, and a font set up to a line break reaches the next line's first character.</summary>
         public void EndUpdateCharacters(CharacterProperties cp)
         {
             int ss = box.SelectionStart, sl = box.SelectionLength;
@@ -229,7 +231,8 @@ namespace DevExpress.XtraRichEdit.API.Native
             if (cp.Strikeout.HasValue) style = cp.Strikeout.Value != StrikeoutType.None ? style | FontStyle.Strikeout : style & ~FontStyle.Strikeout;
             string name = cp.FontName ?? f.FontFamily.Name;
             float size = cp.FontSize ?? f.Size;
-            try { box.SelectionFont = new Font(name, size, style); } catch (ArgumentException) { box.SelectionFont = new Font(f.FontFamily, size, style); }
+            if (cp.FontName != null || cp.FontSize.HasValue || cp.Bold.HasValue || cp.Italic.HasValue || cp.Underline.HasValue || cp.Strikeout.HasValue)
+                try { box.SelectionFont = new Font(name, size, style); } catch (ArgumentException) { box.SelectionFont = new Font(f.FontFamily, size, style); }
             if (cp.ForeColor.HasValue) box.SelectionColor = cp.ForeColor.Value;
             if (cp.BackColor.HasValue) box.SelectionBackColor = cp.BackColor.Value;
             if (cp.Superscript == true) box.SelectionCharOffset = 4;

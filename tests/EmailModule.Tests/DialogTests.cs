@@ -91,20 +91,27 @@ namespace EmailModule.Tests
                 }
                 Assert.Equal(11, placed.Count);
                 RichTextBox sig = Find<RichTextBox>(k, "richEditSig");
-                sig.Text = "Best regards\nVera";
-                sig.Select(0, 4);
-                dock.Controls.OfType<ToolStrip>().SelectMany(s => s.Items.Cast<ToolStripItem>()).Single(i => i.ToolTipText == "Bold").PerformClick();
+                sig.Text = "Best regards\nVera Email";
+                // a word of the first line, one at the start and one at the end of the second
+                foreach (int[] word in new[] { new[] { 0, 4 }, new[] { 13, 4 }, new[] { 18, 5 } })
+                {
+                    sig.Select(word[0], word[1]);
+                    dock.Controls.OfType<ToolStrip>().SelectMany(s => s.Items.Cast<ToolStripItem>()).Single(i => i.ToolTipText == "Bold").PerformClick();
+                }
                 Find<SimpleButton>(k, "simpleButtonOk").PerformClick();
             },
             k =>
             {
                 RichTextBox sig = Find<RichTextBox>(k, "richEditSig");
                 ShowPageOf(sig);
-                Assert.Equal("Best regards\nVera", sig.Text.Trim());
-                sig.Select(0, 4);
-                Assert.True(sig.SelectionFont.Bold);
-                sig.Select(5, 7);
-                Assert.False(sig.SelectionFont.Bold);
+                Assert.Equal("Best regards\nVera Email", sig.Text.Trim());
+                // every letter of the three words bold, and no other (Mono's RTF reader gives a lone space between two bold runs their bold)
+                for (int i = 0; i < 23; i++)
+                    if (char.IsLetter(sig.Text[i]))
+                    {
+                        sig.Select(i, 1);
+                        Assert.True(sig.SelectionFont.Bold == (i < 4 || i >= 13), "bold at " + i);
+                    }
                 k.Close();
             });
         }
