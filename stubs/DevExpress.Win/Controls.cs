@@ -5,6 +5,7 @@
 // StyleController.
 using System;
 using System.Collections;
+using System.Collections.Generic;
 using System.ComponentModel;
 using System.Drawing;
 using System.Windows.Forms;
@@ -27,9 +28,44 @@ namespace DevExpress.XtraEditors
     public partial class XtraUserControl : UserControl
     {
         readonly UserLookAndFeel lookAndFeel;
-        public XtraUserControl() { lookAndFeel = new UserLookAndFeel(this); Appearance = new AppearanceObject(); }
+        readonly HiddenAnchors anchors;
+        public XtraUserControl() { lookAndFeel = new UserLookAndFeel(this); Appearance = new AppearanceObject(); anchors = new HiddenAnchors(this); }
         public UserLookAndFeel LookAndFeel { get { return lookAndFeel; } }
         public AppearanceObject Appearance { get; private set; }
+        protected override void OnSizeChanged(EventArgs e) { anchors.Place(this); base.OnSizeChanged(e); }
+    }
+
+    /// <summary>
+    /// A hidden control anchored right keeps its distance from its parent's right edge as the parent is resized, as in
+    /// .NET: Mono lays out no hidden control and then takes its old bounds for its anchoring, so a field hidden while
+    /// its parent was resized kept its width (the split view's Salutation, Title and name fields in view mode, a new
+    /// phone row's number box) and lost it as the parent narrowed. The distance outlives a width cut to 0. Placed
+    /// when the parent's size has changed, before its layout.
+    /// </summary>
+    internal sealed class HiddenAnchors
+    {
+        int width;
+        Dictionary<Control, KeyValuePair<Rectangle, int>> placed = new Dictionary<Control, KeyValuePair<Rectangle, int>>();
+        internal HiddenAnchors(Control parent) { width = parent.Width; }
+
+        internal void Place(Control parent)
+        {
+            if (parent.Width == width) return;
+            Dictionary<Control, KeyValuePair<Rectangle, int>> now = new Dictionary<Control, KeyValuePair<Rectangle, int>>();
+            parent.SuspendLayout();
+            foreach (Control c in parent.Controls)
+            {
+                if (c.Visible || c.Dock != DockStyle.None || (c.Anchor & AnchorStyles.Right) == 0) continue;
+                KeyValuePair<Rectangle, int> p;
+                int right = placed.TryGetValue(c, out p) && p.Key == c.Bounds ? p.Value : width - c.Right;
+                if ((c.Anchor & AnchorStyles.Left) != 0) c.Width = Math.Max(0, parent.Width - right - c.Left);
+                else c.Left = parent.Width - right - c.Width;
+                now[c] = new KeyValuePair<Rectangle, int>(c.Bounds, right);
+            }
+            placed = now;
+            width = parent.Width;
+            parent.ResumeLayout();
+        }
     }
 
     public static partial class XtraMessageBox

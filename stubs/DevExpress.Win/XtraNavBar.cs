@@ -15,12 +15,17 @@ namespace DevExpress.XtraNavBar
 
     public partial class NavBarGroupControlContainer : Panel
     {
-        public NavBarGroupControlContainer() { BackColor = SystemColors.Window; }
+        readonly DevExpress.XtraEditors.HiddenAnchors anchors;
+        public NavBarGroupControlContainer() { BackColor = SystemColors.Window; anchors = new DevExpress.XtraEditors.HiddenAnchors(this); }
         public NavBarGroup OwnerGroup { get; internal set; }
 
-        /// <summary>A height that the code gives the container is the height its group shows; the groups below move with it.</summary>
+        /// <summary>
+        /// Its hidden controls follow their anchors; a height that the code gives the container is the height its group
+        /// shows, and the groups below move with it.
+        /// </summary>
         protected override void OnSizeChanged(EventArgs e)
         {
+            anchors.Place(this);
             base.OnSizeChanged(e);
             if (OwnerGroup != null && OwnerGroup.GroupClientHeight != Height) OwnerGroup.GroupClientHeight = Height;
         }

@@ -364,9 +364,32 @@ namespace Client.Tests
                 // shown again in the expanded group
                 Command(page, "Split").PerformClick();
                 split.SetFocusedContact(wim);
-                TextEdit number = All(split).OfType<PhoneNumberControl>().Single(r => r.Visible).textEditNum;
-                Assert.Equal("+49 171 600 7003", number.Text);
-                Assert.InRange(TextRenderer.MeasureText(number.Text, number.MaskBox.Font).Width, 1, number.MaskBox.ClientSize.Width);
+                // it fits its box, and the box its group, at the default size and narrowed to 900×700; and in the editor, with a
+                // number added there in a window widened to 1250×1000 and then narrowed, where Salutation and Title show theirs
+                Action<string> whole = text =>
+                {
+                    TextEdit box = All(split).OfType<TextEdit>().Single(b => b.Visible && b.Text == text);
+                    Assert.InRange(TextRenderer.MeasureText(text, box.MaskBox.Font).Width, 1, box.MaskBox.ClientSize.Width);
+                    Control group = box.Parent;
+                    while (!(group is NavBarGroupControlContainer))
+                        group = group.Parent;
+                    Assert.InRange(group.RectangleToClient(box.Parent.RectangleToScreen(box.Bounds)).Right, 1, group.ClientSize.Width);
+                };
+                Action<int, int> size = (width, height) => { window.Size = new System.Drawing.Size(width, height); Application.DoEvents(); };
+                whole("+49 171 600 7003");
+                size(900, 700);
+                whole("+49 171 600 7003");
+                size(1250, 1000);
+                Command(page, "Edit Contact").PerformClick();
+                PhoneNumberControl added = All(split).OfType<PhoneNumberControl>().Last();
+                FeedHost.ClickAt(FeedHost.FormField<Label>(added, "labelInfo"));
+                added.SetNumber(2, "+49 40 600 7002");
+                size(900, 700);
+                FeedHost.FormField<ComboBoxEdit>(split, "comboBoxEditSalute").Text = "Mrs.";
+                FeedHost.FormField<ComboBoxEdit>(split, "comboBoxEditTitle").Text = "Prof.";
+                foreach (string text in new[] { "+49 171 600 7003", "+49 40 600 7002", "Mrs.", "Prof." })
+                    whole(text);
+                Command(page, "Cancel").PerformClick();
                 Command(page, "Phone List").PerformClick();
             });
         }
