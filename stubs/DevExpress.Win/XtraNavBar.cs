@@ -184,11 +184,10 @@ namespace DevExpress.XtraNavBar
                 {
                     if (g.ControlContainer.Parent != this) Controls.Add(g.ControlContainer);
                     g.ControlContainer.Visible = g.Expanded;
+                    // a closed group's container has the bar's width too, for what the code lays out in it
+                    g.ControlContainer.Bounds = new Rectangle(indent + scroll.X, y + scroll.Y, width, g.GroupClientHeight);
                     if (g.Expanded)
-                    {
-                        g.ControlContainer.Bounds = new Rectangle(indent + scroll.X, y + scroll.Y, width, g.GroupClientHeight);
                         y += g.GroupClientHeight;
-                    }
                 }
                 y += ExplorerBarGroupInterval;
             }

@@ -359,13 +359,9 @@ namespace Client.Tests
             {
                 Command(page, "Split").PerformClick();
                 ContactSplitView split = All(window).OfType<ContactSplitView>().Single();
-                FeedHost.FormField<NavBarGroup>(split, "nav_phone").Expanded = true;
-                Application.DoEvents();
-                // shown again in the expanded group
-                Command(page, "Split").PerformClick();
-                split.SetFocusedContact(wim);
-                // it fits its box, and the box its group, at the default size and narrowed to 900×700; and in the editor, with a
-                // number added there in a window widened to 1250×1000 and then narrowed, where Salutation and Title show theirs
+                // it fits its box, and the box and its row its group, at the default size and narrowed to 900×700; and in the
+                // editor, with a number added there in a window widened to 1250×1000 and then narrowed, where Salutation and
+                // Title show theirs
                 Action<string> whole = text =>
                 {
                     TextEdit box = All(split).OfType<TextEdit>().Single(b => b.Visible && b.Text == text);
@@ -374,8 +370,21 @@ namespace Client.Tests
                     while (!(group is NavBarGroupControlContainer))
                         group = group.Parent;
                     Assert.InRange(group.RectangleToClient(box.Parent.RectangleToScreen(box.Bounds)).Right, 1, group.ClientSize.Width);
+                    // a phone row with its delete spot at its right end
+                    if (box.Parent is PhoneNumberControl)
+                        Assert.InRange(box.Parent.Right, 1, group.ClientSize.Width);
                 };
                 Action<int, int> size = (width, height) => { window.Size = new System.Drawing.Size(width, height); Application.DoEvents(); };
+                // picked while the group is closed, then opened
+                NavBarGroup phones = FeedHost.FormField<NavBarGroup>(split, "nav_phone");
+                phones.Expanded = false;
+                split.SetFocusedContact(wim);
+                phones.Expanded = true;
+                Application.DoEvents();
+                whole("+49 171 600 7003");
+                // shown again in the expanded group
+                Command(page, "Split").PerformClick();
+                split.SetFocusedContact(wim);
                 whole("+49 171 600 7003");
                 size(900, 700);
                 whole("+49 171 600 7003");
