@@ -342,6 +342,20 @@ namespace Client
             }
         }
 
+        /// <summary>
+        /// A task pasted from the clipboard (003's text form read back; null when it held none): a new
+        /// task with its fields, saved into the folder where New puts a task.
+        /// </summary>
+        public static void PasteTask(FolderTaskItem pasted)
+        {
+            if (pasted == null)
+                return;
+            FolderTaskItem task = new FolderTaskItem(Session);
+            task.CloneData(pasted);
+            task.Folders.Add(FolderFor<TaskFolder>(FolderTypes.TaskFolder));
+            task.Save();
+        }
+
         static readonly System.Drawing.Printing.PageSettings pageSettings = new System.Drawing.Printing.PageSettings();
 
         /// <summary>The page setup of the modules' printing.</summary>

@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Globalization;
 using System.IO;
+using System.Linq;
 using System.Windows.Forms;
 using BLL;
 using DevExpress.XtraBars;
@@ -52,9 +53,19 @@ namespace Client
             tasks.EditTaskDialog += delegate(object s, TaskEventArgs e) { Dialogs.EditTask(e.Task); tasks.LoadData(); };
             tasks.OpenSearchDialog += delegate { Dialogs.Search(); };
             tasks.OpenPageSetupDialog += delegate { Dialogs.PageSetup(); };
-            tasks.Cut += delegate { Edit(box => box.Cut()); };
-            tasks.Copy += delegate { Edit(box => box.Copy()); };
-            tasks.Paste += delegate { Edit(box => box.Paste()); };
+            // the ribbon's clipboard acts on the selected tasks, unless a text box has the focus
+            tasks.Cut += delegate {
+                if (Edit(box => box.Cut())) return;
+                List<FolderTaskItem> selected = tasks.SelectedTasks;
+                CopyEntries(selected);
+                foreach (FolderTaskItem task in selected) task.Delete(true);
+                tasks.LoadData(); };
+            tasks.Copy += delegate { if (!Edit(box => box.Copy())) CopyEntries(tasks.SelectedTasks); };
+            tasks.Paste += delegate {
+                if (Edit(box => box.Paste())) return;
+                foreach (string entry in PastedEntries())
+                    Dialogs.PasteTask(FolderTaskItem.FromMimeString(App.Instance.GetAppSession(), entry, "text/xml"));
+                tasks.LoadData(); };
             Add(tasks);
 
             ModuleNotes notes = new ModuleNotes();
@@ -157,14 +168,30 @@ namespace Client
             modules.Add(page, module);
         }
 
-        /// <summary>Cut, copy or paste in the text box that has the focus.</summary>
-        void Edit(Action<TextBoxBase> action)
+        /// <summary>Cut, copy or paste in the text box that has the focus; false when none has it.</summary>
+        bool Edit(Action<TextBoxBase> action)
         {
             Control focused = ActiveControl;
             while (focused is ContainerControl && ((ContainerControl)focused).ActiveControl != null)
                 focused = ((ContainerControl)focused).ActiveControl;
             if (focused is TextBoxBase)
                 action((TextBoxBase)focused);
+            return focused is TextBoxBase;
+        }
+
+        /// <summary>Puts the entries' "text/xml" mime strings on the clipboard, one a line.</summary>
+        static void CopyEntries(IEnumerable<SyncronizableItem> entries)
+        {
+            DataObject data = new DataObject();
+            data.SetData("text/xml", string.Join("\n", entries.Select(entry => entry.ToMimeString("text/xml"))));
+            Clipboard.SetDataObject(data, true);
+        }
+
+        /// <summary>The "text/xml" mime strings of the entries on the clipboard; none where it holds other data.</summary>
+        static string[] PastedEntries()
+        {
+            IDataObject data = Clipboard.GetDataObject();
+            return data != null && data.GetDataPresent("text/xml") ? ((string)data.GetData("text/xml")).Split('\n') : new string[0];
         }
 
         readonly Timer receiveTimer = new Timer(), imapTimer = new Timer();

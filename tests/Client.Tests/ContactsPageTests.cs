@@ -78,7 +78,7 @@ namespace Client.Tests
         }
 
         /// <summary>The page's command at the path of captions; a menu on the way is opened (so it is filled).</summary>
-        static BarItem Command(RibbonPage page, params string[] path)
+        internal static BarItem Command(RibbonPage page, params string[] path)
         {
             IEnumerable<BarItemLink> links = page.Groups.Cast<RibbonPageGroup>().SelectMany(g => g.ItemLinks.Cast<BarItemLink>());
             BarItem item = null;
