@@ -5,6 +5,7 @@ using System.IO;
 using System.Linq;
 using System.Windows.Forms;
 using BLL;
+using DevExpress.Xpo;
 using DevExpress.XtraBars;
 using DevExpress.XtraBars.Ribbon;
 using EmailModule;
@@ -71,9 +72,37 @@ namespace Client
             ModuleNotes notes = new ModuleNotes();
             notes.OpenSearchDialog += delegate { Dialogs.Search(); };
             notes.OpenPageSetupDialog += delegate { Dialogs.PageSetup(); };
-            notes.Cut += delegate { Edit(box => box.Cut()); };
-            notes.Copy += delegate { Edit(box => box.Copy()); };
-            notes.Paste += delegate { Edit(box => box.Paste()); };
+            // the page's Copy and Cut are for its focused note (Cut where it may be removed), and a note's text box keeps
+            // its own keys; the box is left first, which saves a text typed into it (a ribbon click takes no focus)
+            notes.Copy += delegate { content.Focus(); CopyEntries(notes.SelectedNotes); };
+            notes.Cut += delegate {
+                content.Focus();
+                List<FolderNoteItem> cut = notes.SelectedNotes;
+                CopyEntries(cut);
+                notes.FocusedNote = null;
+                foreach (FolderNoteItem note in cut)
+                    note.Delete();
+                notes.LoadData(); };
+            notes.Paste += delegate {
+                content.Focus();
+                Session session = App.Instance.GetAppSession();
+                List<Guid> added = new List<Guid>();
+                foreach (string entry in PastedEntries())
+                {
+                    FolderNoteItem pasted = FolderNoteItem.FromMimeString(session, entry, "text/xml");
+                    if (pasted == null)
+                        continue;
+                    // a new note with the copy's text and categories, in the copy's folders
+                    FolderNoteItem note = new FolderNoteItem(session) { OID = Guid.NewGuid() };
+                    note.CloneData(pasted);
+                    note.SetDesiredReferences(session);
+                    note.Save();
+                    added.Add(note.OID);
+                }
+                notes.LoadData();
+                // a pasted note comes to the front, focused, as a new one does
+                foreach (NoteForm form in notes.Controls.OfType<NoteForm>().Where(form => added.Contains(form.Oid)).ToList())
+                    form.IsActive = true; };
             Add(notes);
             FeedPage social = App.Instance.CurrentLocalConfig.AllowSocial ? new FeedPage() : null;
             Add(new ModuleContacts(social == null ? null : social.Feed));
