@@ -44,6 +44,7 @@ namespace UIControls
                 CheckEdit check = new CheckEdit();
                 check.Tag = cat;
                 check.Properties.Caption = cat.Name;
+                check.Anchor = AnchorStyles.Top | AnchorStyles.Left | AnchorStyles.Right;
                 check.Checked = checkedOids.Contains(cat.OID);
                 check.CheckedChanged += new EventHandler(check_CheckedChanged);
                 Controls.Add(check);

@@ -273,9 +273,31 @@ namespace Client.Tests
                     Command(page, "Edit Contact").PerformClick();
                 return FeedHost.FormField<CategoryChooser>(split, "categoryChooser1").Controls.OfType<CheckEdit>().Where(b => b.Visible).ToArray();
             };
+            // with every group open, they and the Custom fields control lie inside their groups at the default size, narrowed to
+            // 900×700 and widened to 1250×1000
+            Action<MainWindow, CheckEdit[]> inside = (window, shown) =>
+            {
+                ContactSplitView split = All(window).OfType<ContactSplitView>().Single();
+                foreach (NavBarGroup group in FeedHost.FormField<NavBarControl>(split, "navBar").Groups)
+                    group.Expanded = true;
+                foreach (System.Drawing.Size size in new[] { window.Size, new System.Drawing.Size(900, 700), new System.Drawing.Size(1250, 1000) })
+                {
+                    window.Size = size;
+                    Application.DoEvents();
+                    foreach (Control box in shown.Concat<Control>(All(split).OfType<CustomFieldsControl>()))
+                    {
+                        Control group = box.Parent;
+                        while (!(group is NavBarGroupControlContainer))
+                            group = group.Parent;
+                        Assert.InRange(group.RectangleToClient(box.Parent.RectangleToScreen(box.Bounds)).Right, 1, group.ClientSize.Width);
+                    }
+                }
+            };
             OnContactsPage((window, page) =>
             {
-                foreach (CheckEdit box in boxes(window, page, true))
+                CheckEdit[] shown = boxes(window, page, true);
+                inside(window, shown);
+                foreach (CheckEdit box in shown)
                     FeedHost.ClickAt(box);
                 Command(page, "Save").PerformClick();
             });
@@ -284,6 +306,7 @@ namespace Client.Tests
             {
                 CheckEdit[] ticked = boxes(window, page, false);
                 Assert.Equal(all, ticked.Select(b => b.Text).OrderBy(n => n));
+                inside(window, ticked);
                 foreach (CheckEdit box in ticked)
                     FeedHost.ClickAt(box);
                 Command(page, "Phone List").PerformClick();
