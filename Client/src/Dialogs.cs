@@ -356,6 +356,21 @@ namespace Client
             task.Save();
         }
 
+        /// <summary>
+        /// A note pasted from the clipboard (003's text form read back; null when it held none): a new note with its text
+        /// and categories, saved into the copy's folders, or null.
+        /// </summary>
+        public static FolderNoteItem PasteNote(FolderNoteItem pasted)
+        {
+            if (pasted == null)
+                return null;
+            FolderNoteItem note = new FolderNoteItem(Session);
+            note.CloneData(pasted);
+            note.SetDesiredReferences(Session);
+            note.Save();
+            return note;
+        }
+
         static readonly System.Drawing.Printing.PageSettings pageSettings = new System.Drawing.Printing.PageSettings();
 
         /// <summary>The page setup of the modules' printing.</summary>

@@ -5,7 +5,6 @@ using System.IO;
 using System.Linq;
 using System.Windows.Forms;
 using BLL;
-using DevExpress.Xpo;
 using DevExpress.XtraBars;
 using DevExpress.XtraBars.Ribbon;
 using EmailModule;
@@ -85,20 +84,8 @@ namespace Client
                 notes.LoadData(); };
             notes.Paste += delegate {
                 content.Focus();
-                Session session = App.Instance.GetAppSession();
-                List<Guid> added = new List<Guid>();
-                foreach (string entry in PastedEntries())
-                {
-                    FolderNoteItem pasted = FolderNoteItem.FromMimeString(session, entry, "text/xml");
-                    if (pasted == null)
-                        continue;
-                    // a new note with the copy's text and categories, in the copy's folders
-                    FolderNoteItem note = new FolderNoteItem(session) { OID = Guid.NewGuid() };
-                    note.CloneData(pasted);
-                    note.SetDesiredReferences(session);
-                    note.Save();
-                    added.Add(note.OID);
-                }
+                List<Guid> added = PastedEntries().Select(entry => Dialogs.PasteNote(FolderNoteItem.FromMimeString(App.Instance.GetAppSession(), entry, "text/xml")))
+                    .Where(note => note != null).Select(note => note.OID).ToList();
                 notes.LoadData();
                 // a pasted note comes to the front, focused, as a new one does
                 foreach (NoteForm form in notes.Controls.OfType<NoteForm>().Where(form => added.Contains(form.Oid)).ToList())
