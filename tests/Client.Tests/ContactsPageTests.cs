@@ -77,6 +77,16 @@ namespace Client.Tests
             }
         }
 
+        /// <summary>The nav bar group's container that the control lies in, which its right edge doesn't pass.</summary>
+        static Control InsideGroup(Control control)
+        {
+            Control group = control.Parent;
+            while (!(group is NavBarGroupControlContainer))
+                group = group.Parent;
+            Assert.InRange(group.RectangleToClient(control.Parent.RectangleToScreen(control.Bounds)).Right, 1, group.ClientSize.Width);
+            return group;
+        }
+
         /// <summary>The page's command at the path of captions; a menu on the way is opened (so it is filled).</summary>
         internal static BarItem Command(RibbonPage page, params string[] path)
         {
@@ -285,12 +295,7 @@ namespace Client.Tests
                     window.Size = size;
                     Application.DoEvents();
                     foreach (Control box in shown.Concat<Control>(All(split).OfType<CustomFieldsControl>()))
-                    {
-                        Control group = box.Parent;
-                        while (!(group is NavBarGroupControlContainer))
-                            group = group.Parent;
-                        Assert.InRange(group.RectangleToClient(box.Parent.RectangleToScreen(box.Bounds)).Right, 1, group.ClientSize.Width);
-                    }
+                        InsideGroup(box);
                 }
             };
             OnContactsPage((window, page) =>
@@ -389,10 +394,7 @@ namespace Client.Tests
                 {
                     TextEdit box = All(split).OfType<TextEdit>().Single(b => b.Visible && b.Text == text);
                     Assert.InRange(TextRenderer.MeasureText(text, box.MaskBox.Font).Width, 1, box.MaskBox.ClientSize.Width);
-                    Control group = box.Parent;
-                    while (!(group is NavBarGroupControlContainer))
-                        group = group.Parent;
-                    Assert.InRange(group.RectangleToClient(box.Parent.RectangleToScreen(box.Bounds)).Right, 1, group.ClientSize.Width);
+                    Control group = InsideGroup(box);
                     // a phone row with its delete spot at its right end
                     if (box.Parent is PhoneNumberControl)
                         Assert.InRange(box.Parent.Right, 1, group.ClientSize.Width);
