@@ -157,7 +157,8 @@ namespace Client
 
         /// <summary>
         /// New task (task null) or the given one: subject, start, deadline, status (open, finished,
-        /// cancelled), progress, folders (020's folder editor) and categories; OK saves.
+        /// cancelled), progress, folders (020's folder editor), categories and description; OK saves
+        /// (an empty description as an empty text).
         /// </summary>
         public static bool EditTask(FolderTaskItem task)
         {
@@ -183,6 +184,8 @@ namespace Client
                 folderEdit.Properties.FolderItem = task;
                 PopupField(dialog, "Folders:", folderEdit, task, () => task.GetFoldersCSV(", "));
                 CategoryField(dialog, task);
+                TextBox description = (TextBox)dialog.Field("Description:", new TextBox { Text = task.Description ?? "", Multiline = true,
+                    AcceptsReturn = true, ScrollBars = ScrollBars.Vertical }, 40);
                 if (dialog.ShowDialog() != DialogResult.OK)
                 {
                     // a new task leaves no link behind
@@ -191,6 +194,7 @@ namespace Client
                     return false;
                 }
                 task.Subject = subject.Text;
+                task.Description = description.Text;
                 task.Start = start.Value;
                 task.Deadline = deadline.Value;
                 task.Finished = status.SelectedIndex == 1;

@@ -137,6 +137,7 @@ namespace Client.Tests
                     Tick(folderEdit, folders[0]);
                     Assert.Equal(folders[1].ResourceDisplayName, folderEdit.Text);
                     Tick(Field<CategoryPopupEdit>(dialog, "Categories:"), errand);
+                    Field<TextBox>(dialog, "Description:").Text = "Two novels" + Environment.NewLine + "and the atlas";
                     dialog.AcceptButton.PerformClick();
                 });
 
@@ -147,6 +148,7 @@ namespace Client.Tests
                 Assert.Equal(start, task.Start);
                 Assert.Equal(new[] { folders[1] }, task.Folders.ToArray());
                 Assert.Equal(new[] { errand }, task.Categories.ToArray());
+                Assert.Equal("Two novels" + Environment.NewLine + "and the atlas", task.Description);
 
                 GridView grid = Field<GridView>(tasks, "gridViewTasks");
                 Func<int> row = () => Enumerable.Range(0, grid.DataRowCount).Where(h => grid.GetRow(h) == task).DefaultIfEmpty(-1).First();
@@ -165,6 +167,12 @@ namespace Client.Tests
                 Application.DoEvents();
                 DataGridViewColumn progress = table.Columns.Cast<DataGridViewColumn>().Single(c => c.HeaderText == "Progress");
                 Assert.Equal("40", table[progress.Index, grid.GetVisibleIndex(row())].FormattedValue);
+                // Multiple Lines makes room for the description's two lines at once, and Single Line gives it back
+                int single = table.Rows[grid.GetVisibleIndex(row())].Height;
+                Field<BarItem>(tasks, "bbi_MultiLine").PerformClick();
+                Assert.True(table.Rows[grid.GetVisibleIndex(row())].Height >= single + 2 * table.Font.Height);
+                Field<BarItem>(tasks, "bbi_SingleLine").PerformClick();
+                Assert.Equal(single, table.Rows[grid.GetVisibleIndex(row())].Height);
                 window.Close();
             }
             // closing saved the layout: the column is still shown when the window opens again
@@ -172,6 +180,21 @@ namespace Client.Tests
             {
                 DataGridView table = All(Field<GridControl>(showTasks(window), "gridControlTasks")).OfType<DataGridView>().First();
                 Assert.Contains("Progress", table.Columns.Cast<DataGridViewColumn>().Select(c => c.HeaderText));
+                // Edit shows the description; Cancel keeps it, an emptied field stores an empty text
+                ModuleTasks tasks = All(window).OfType<ModuleTasks>().Single();
+                GridView grid = Field<GridView>(tasks, "gridViewTasks");
+                grid.FocusedRowHandle = Enumerable.Range(0, grid.DataRowCount).Single(h => ((FolderTaskItem)grid.GetRow(h)).Subject == "Return the books");
+                foreach (bool ok in new[] { false, true })
+                    FeedHost.InDialog<ItemDialog>(() => Field<BarItem>(tasks, "bbi_edit_task").PerformClick(), dialog =>
+                    {
+                        TextBox description = Field<TextBox>(dialog, "Description:");
+                        Assert.Equal("Two novels" + Environment.NewLine + "and the atlas", description.Text);
+                        description.Text = "";
+                        (ok ? dialog.AcceptButton : dialog.CancelButton).PerformClick();
+                    });
+                FolderTaskItem task = Session.FindObject<FolderTaskItem>(DevExpress.Data.Filtering.CriteriaOperator.Parse("Subject = 'Return the books'"));
+                task.Reload();
+                Assert.Equal("", task.Description);
                 window.Close();
             }
         }
