@@ -120,7 +120,10 @@ namespace DevExpress.XtraGrid.Views.Grid
         public bool ShowVertLines { get; set; }
         public bool ShowColumnHeaders { get; set; }
         public bool ShowGroupedColumns { get; set; }
-        public bool ShowPreview { get; set; }
+        bool showPreview;
+        /// <summary>Turned on or off, the rows take or give back their preview's height at once (PreviewChanged).</summary>
+        public bool ShowPreview { get { return showPreview; } set { if (showPreview == value) return; showPreview = value; if (PreviewChanged != null) PreviewChanged(); } }
+        internal Action PreviewChanged;
         public bool ShowPreviewLines { get; set; }
         public bool AutoCalcPreviewLineCount { get; set; }
         public bool ShowFooter { get; set; }
@@ -157,7 +160,7 @@ namespace DevExpress.XtraGrid.Views.Grid
         {
             Appearance = new GridViewAppearances();
             AppearancePrint = new GridViewAppearances();
-            OptionsView = new GridOptionsView();
+            OptionsView = new GridOptionsView { PreviewChanged = () => { if (display != null && !display.IsDisposed) display.SyncRows(); } };
             OptionsCustomization = new GridOptionsCustomization();
             OptionsMenu = new GridOptionsMenu();
             OptionsDetail = new GridOptionsDetail();
