@@ -43,6 +43,12 @@ namespace Client
             return (TextBox)Field(caption, new TextBox { Text = value ?? "", UseSystemPasswordChar = password });
         }
 
+        /// <summary>A text of several lines: Enter starts a new line, and a scroll bar shows what lies below.</summary>
+        public TextBox TextAreaField(string caption, string value)
+        {
+            return (TextBox)Field(caption, new TextBox { Text = value ?? "", Multiline = true, AcceptsReturn = true, ScrollBars = ScrollBars.Vertical }, 40);
+        }
+
         public DateTimePicker DateField(string caption, DateTime value)
         {
             return (DateTimePicker)Field(caption, new DateTimePicker { Format = DateTimePickerFormat.Custom, CustomFormat = "yyyy-MM-dd HH:mm",
@@ -184,8 +190,7 @@ namespace Client
                 folderEdit.Properties.FolderItem = task;
                 PopupField(dialog, "Folders:", folderEdit, task, () => task.GetFoldersCSV(", "));
                 CategoryField(dialog, task);
-                TextBox description = (TextBox)dialog.Field("Description:", new TextBox { Text = task.Description ?? "", Multiline = true,
-                    AcceptsReturn = true, ScrollBars = ScrollBars.Vertical }, 40);
+                TextBox description = dialog.TextAreaField("Description:", task.Description);
                 if (dialog.ShowDialog() != DialogResult.OK)
                 {
                     // a new task leaves no link behind
@@ -248,8 +253,7 @@ namespace Client
                 attendees.LoadData(attending, App.Instance.GetApptFoldersWithCreateRights(Session).Where(f => !attending.Contains(f)).ToList());
                 dialog.Field("Attendees:", attendees, 300);
                 CategoryField(dialog, item);
-                TextBox description = (TextBox)dialog.Field("Description:", new TextBox { Text = item.Description ?? "", Multiline = true,
-                    AcceptsReturn = true, ScrollBars = ScrollBars.Vertical }, 40);
+                TextBox description = dialog.TextAreaField("Description:", item.Description);
                 if (dialog.ShowDialog() != DialogResult.OK)
                 {
                     Restore(item.Categories, categories);
