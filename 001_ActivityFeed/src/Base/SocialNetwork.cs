@@ -35,8 +35,8 @@ namespace ActivityFeed.Base
                 Ping myPing = new Ping();
                 PingReply reply = myPing.Send(host, timeout);
 
-                // Only a timeout counts as failure; any other reply status returns true.
-                if (reply.Status == IPStatus.TimedOut)
+                // Any reply status other than success counts as failure.
+                if (reply.Status != IPStatus.Success)
                 {
                     Logger.ErrorInstance.WriteLog(info + ": " + reply.Status);
                     if (DEBUG) Logger.InfoInstance.WriteLog("[END] TestInternetConnection() [Failure]");
