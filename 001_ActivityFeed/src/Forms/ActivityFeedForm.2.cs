@@ -926,9 +926,9 @@ return;
 if (UserInfoPopUp != null)
 UserInfoPopUp.Dispose();
 
-// Unlike the click handler, this does not check FirstName and LastName for null before calling
+// Like the click handler, this checks FirstName and LastName for null before calling
 // Equals.
-if (!u.FirstName.Equals("Facebook") && !u.LastName.Equals("Pages"))
+if (u.FirstName != null && u.LastName != null && !u.FirstName.Equals("Facebook") && !u.LastName.Equals("Pages"))
 {
 Point popupLocation = GetPointOnScreen(view.GridControl);
 popupLocation.X = popupLocation.X + 10;
