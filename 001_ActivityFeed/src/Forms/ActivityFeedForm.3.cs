@@ -73,7 +73,7 @@ namespace ActivityFeed.Forms
                     blockcss = "block";
                 }
                  htmlHeader = divOpen + " class='connection' style=\"display:" + blockcss + ";\">" + imgHeadOpen + "<div class='activity'>" + linkHeadOpen + "<div class='typemessage'>" + 
-                              Tools.GetHtmlString(item.ItemCaption) + "<a onclick=\"window.external.OpenFileInBrowser('"+ JsAttributeString(item.UserLink)+"');\" target=_blank>"+WebUtility.HtmlEncode(item.ToDisplayName)+"</a>." +divClose + mainclass + divClose;
+                              Tools.GetHtmlString(item.ItemCaption) + "<a onclick=\"window.external.OpenFileInBrowser('"+ JsAttributeString(item.ToLink)+"');\" target=_blank>"+WebUtility.HtmlEncode(item.ToDisplayName)+"</a>." +divClose + mainclass + divClose;
             }
             else if (item.ItemType.Equals("PROF", StringComparison.OrdinalIgnoreCase))
             {
@@ -146,7 +146,7 @@ namespace ActivityFeed.Forms
            htmlHeader = line1 + "class='" + item.ItemType + "' style=\"display:" + cssHidden + ";\">" + Environment.NewLine + userpic1 +  Environment.NewLine + "<div class='activity' style=\"overflow:hidden; word-wrap:break-word;\">" + Environment.NewLine + name;
            if (UserOptions.SHORTENMESSAGE && !string.IsNullOrEmpty( item.ItemMessage))
            {
-               htmlHeader += "<div class='typemessage'>" + Tools.GetHtmlString(item.ItemMessage).Substring(0,item.ItemMessage.Length< UserOptions.MESSAGELENGTH ? item.ItemMessage.Length : UserOptions.MESSAGELENGTH ); 
+               htmlHeader += "<div class='typemessage'>" + Tools.GetHtmlString(item.ItemMessage.Substring(0,item.ItemMessage.Length< UserOptions.MESSAGELENGTH ? item.ItemMessage.Length : UserOptions.MESSAGELENGTH )); 
            }
            else
            {
