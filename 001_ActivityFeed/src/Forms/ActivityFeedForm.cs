@@ -606,6 +606,8 @@ namespace ActivityFeed.Forms
 
                 if (DEBUG) Logger.InfoInstance.WriteLog("Monitor.Enter(lockvarContactList) [InsertOrUpdateAccountToContactInContactList]");
                 Monitor.Enter(lockvarContactList);
+                try
+                {
 
                 // Accounts are matched to contacts only by a non-empty GartarelID. An account with
                 // no GartarelID always becomes a new contact, so repeated loads can add duplicates
@@ -662,9 +664,13 @@ namespace ActivityFeed.Forms
                 // Sort uses Contact's own comparison.
                 ContactList.Sort();
 
-                // The lock is held across the whole merge. If an exception is thrown before this
-                // line, Monitor.Exit is skipped and the lock stays held.
+                }
+                finally
+                {
+                // The lock is held across the whole merge and is released here even when an
+                // exception is thrown.
                 Monitor.Exit(lockvarContactList);
+                }
                 if (DEBUG) Logger.InfoInstance.WriteLog("Monitor.Exit(lockvarContactList) [InsertOrUpdateAccountToContactInContactList]");
             }
         }
@@ -818,6 +824,9 @@ namespace ActivityFeed.Forms
                         LinkedInUpdateAllowed = true;
                     }
                 }
+                Monitor.Enter(lockvarActivities);
+                try
+                {
                 // New items are merged only when their network is shown; the combined tab leaves
                 // out Twitter.
                 if (tabControl.SelectedTabPage.Name.Equals("tab" + SocialNetworkKey, StringComparison.OrdinalIgnoreCase)
@@ -844,8 +853,13 @@ namespace ActivityFeed.Forms
                     newListItems.Clear();
                 }
 
-                // Sorting and LastUpdateTime run outside the lock, even when nothing was merged.
+                // Sorting runs inside the lock, even when nothing was merged.
                 ActualActivitys.Sort();
+                }
+                finally
+                {
+                    Monitor.Exit(lockvarActivities);
+                }
                 LastUpdateTime = DateTime.Now;
                 if (DEBUG) Logger.InfoInstance.WriteLog("[END] GetActivitiesFromWeb(" + SocialNetworkKey + ")");
                 UpdateBrowser();
