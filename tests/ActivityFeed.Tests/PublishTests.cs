@@ -64,9 +64,9 @@ namespace ActivityFeed.Tests
                     FeedHost.Click(form, "btnEvent_Click");
                     AttachmentEvent party = (AttachmentEvent)Attachment(form);
                     string day = DateTime.Today.AddDays(3).ToShortDateString();
-                    // each field takes what is typed where a click on it lands (a day before its time)
-                    foreach (string[] field in new[] { new[] { "teEventName", "Summer party" }, new[] { "teLocation", "Harbour" }, new[] { "dateStart", day },
-                        new[] { "timeStart", DateTime.Today.AddHours(18).ToShortTimeString() }, new[] { "dateEnd", day }, new[] { "timeEnd", DateTime.Today.AddHours(23).ToShortTimeString() } })
+                    // each field takes what is typed where a click on it lands (the start's time before its day)
+                    foreach (string[] field in new[] { new[] { "teEventName", "Summer party" }, new[] { "teLocation", "Harbour" }, new[] { "timeStart", DateTime.Today.AddHours(18).ToShortTimeString() },
+                        new[] { "dateStart", day }, new[] { "dateEnd", day }, new[] { "timeEnd", DateTime.Today.AddHours(23).ToShortTimeString() } })
                         FeedHost.ClickAt(FeedHost.FormField<Control>(party, field[0])).Text = field[1];
                     subject.Text = "Bring your friends";
                     FeedHost.Click(form, "btnSend_Click");

@@ -35,27 +35,26 @@ namespace ActivityFeed.Forms.AttachmentPanels
 
         private void deStart_EditValueChanged(object sender, EventArgs e)
         {
-            EventStart = dateStart.DateTime;
+            EventStart = dateStart.DateTime.Add(timeStart.Time.TimeOfDay);
         }
 
         private void deEnd_EditValueChanged(object sender, EventArgs e)
         {
-            EventEnd = dateEnd.DateTime;
+            EventEnd = dateEnd.DateTime.Add(timeEnd.Time.TimeOfDay);
         }
 
         private void timeStart_EditValueChanged(object sender, EventArgs e)
         {
             var date = dateStart.DateTime;
             // Combines dateStart's current value with this time of day. Changing the date
-            // afterwards resets EventStart to dateStart's value without this time, so the date
-            // must be set first.
+            // afterwards keeps this time, so the date and time may be set in either order.
             EventStart = date.Add(timeStart.Time.TimeOfDay);
         }
 
         private void timeEnd_EditValueChanged(object sender, EventArgs e)
         {
             var date = dateEnd.DateTime;
-            // Same order rule as the start: the end time must be set after the end date.
+            // Same as the start: the end date and end time may be set in either order.
             EventEnd = date.Add(timeEnd.Time.TimeOfDay);
         }
 
