@@ -468,6 +468,7 @@ namespace DevExpress.XtraEditors
         public SortOrder SortOrder { get { return Sorted ? SortOrder.Ascending : SortOrder.None; } set { Sorted = value != SortOrder.None; } }
         public void CheckAll() { for (int i = 0; i < Items.Count; i++) SetItemChecked(i, true); }
         public void UnCheckAll() { for (int i = 0; i < Items.Count; i++) SetItemChecked(i, false); }
+        public object GetItemValue(int index) { return FilterItemOnProperty(Items[index], ValueMember); }
         protected override void OnItemCheck(ItemCheckEventArgs ice) { if (ItemChecking != null) ItemChecking(this, ice); base.OnItemCheck(ice); }
         void ISupportInitialize.BeginInit() { }
         void ISupportInitialize.EndInit() { }

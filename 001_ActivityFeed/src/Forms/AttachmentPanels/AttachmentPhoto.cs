@@ -137,8 +137,8 @@ namespace ActivityFeed.Forms.AttachmentPanels
                 // textEdit1 is a proxy for album validation: its rule passes only when Text equals
                 // "true", so any other text fails Validate.
                 textEdit1.Text = "true";
-                // The album id is looked up by the checked index in the bound list.
-                PhotoAlbumId = ((List<FacebookAlbum>)clAlbums.DataSource)[clAlbums.CheckedIndices[0]].ItemId;
+                // The album id is looked up by the checked index in the displayed (sorted) list.
+                PhotoAlbumId = Convert.ToString(clAlbums.GetItemValue(clAlbums.CheckedIndices[0]));
             }
             else
             {
