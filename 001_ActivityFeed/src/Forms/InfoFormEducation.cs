@@ -94,6 +94,7 @@ namespace ActivityFeed.Forms
         /// <param name="end">end date</param>
         public void setDates(int start, int end)
         {
+            startYear = start;
             // Start 0 with an end set shows only the formatted resource text in brackets; end 0
             // hides the label whatever the start; both set gives, for 10 and 14, "(10 - 14)".
             if (start == 0 && end != 0)
@@ -173,16 +174,17 @@ namespace ActivityFeed.Forms
         /// <returns>Integer</returns>
         public int CompareTo(object o)
         {
-            // Returns -1 for other types and whenever this start year is not greater than o's;
-            // school names decide the order only when it is. A null o throws.
+            // Returns -1 for other types; otherwise orders by start year, and school names decide
+            // the order only when the start years are equal. A null o throws.
             if (this.GetType().Equals(o.GetType()))
             {
-                // Compare school names only when this start year is the later one
-                if (1 == startYear.CompareTo(((InfoFormEducation)o).startYear))
+                // Compare school names only when the start years are equal
+                int yearOrder = startYear.CompareTo(((InfoFormEducation)o).startYear);
+                if (yearOrder != 0)
                 {
-                    return eiLabelSchool.Text.CompareTo(((InfoFormEducation)o).eiLabelSchool.Text);
+                    return yearOrder;
                 }
-                return -1;
+                return eiLabelSchool.Text.CompareTo(((InfoFormEducation)o).eiLabelSchool.Text);
             }
             return -1;
         }
