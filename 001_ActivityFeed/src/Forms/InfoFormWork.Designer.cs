@@ -5,6 +5,8 @@ namespace ActivityFeed.Forms
     public class InfoFormWork : System.Windows.Forms.UserControl, System.IComparable
     {
         private int fromTop;
+        private DateTime startDate;
+        private DateTime endDate;
 
         private System.ComponentModel.IContainer components;
 
@@ -63,6 +65,8 @@ namespace ActivityFeed.Forms
         public void setDates(DateTime start, DateTime end)
         {
             bool to_show = false;
+            this.startDate = start;
+            this.endDate = end;
 
             if (start.Ticks == new DateTime().Ticks)
             {
@@ -132,25 +136,12 @@ namespace ActivityFeed.Forms
         {
             if (this.GetType().Equals(o.GetType()))
             {
-                if (1 == this.wiLabelStartDate.Text.CompareTo(((InfoFormWork)o).wiLabelStartDate.Text))
+                int result = this.startDate.CompareTo(((InfoFormWork)o).startDate);
+                if (result == 0)
                 {
-                    if (1 == this.wiLabelEndDate.Text.CompareTo(((InfoFormWork)o).wiLabelEndDate.Text))
-                    {
-                        return 1;
-                    } 
-                    else if (this.wiLabelEndDate == ((InfoFormWork)o).wiLabelEndDate)
-                    {
-                        return 0;
-                    }
-                    else
-                    {
-                        return -1;
-                    }
+                    result = this.endDate.CompareTo(((InfoFormWork)o).endDate);
                 }
-                else
-                {
-                    return -1;
-                }
+                return result;
             }
             return -1;
         }
