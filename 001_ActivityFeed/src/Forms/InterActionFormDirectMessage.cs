@@ -90,12 +90,11 @@ namespace ActivityFeed.Forms
                 dic.Add("message", tbMessage.Text);
                 dic.Add("recipients", RecipientIDs);
                 
-                // Stored in a field because sendResultCallback calls EndInvoke on it; a second
-                // send before the first completes overwrites the field that the earlier callback
-                // will read.
+                // Passed as the async state so sendResultCallback calls EndInvoke on the same
+                // instance that began the call, even if a later send replaces the field.
                 notifyDelegate = Notify;
                 // call it async to not block the main thread
-                notifyDelegate.BeginInvoke(new ObserverEventArgs("DirectMessage", dic), new AsyncCallback(sendResultCallback), null);
+                notifyDelegate.BeginInvoke(new ObserverEventArgs("DirectMessage", dic), new AsyncCallback(sendResultCallback), notifyDelegate);
                
             }
         }
@@ -249,7 +248,7 @@ namespace ActivityFeed.Forms
             {
                 // EndInvoke rethrows any exception thrown inside Notify, so a failed send ends in
                 // the catch block and is reported the same way as a false result.
-                Boolean result = notifyDelegate.EndInvoke(ar);
+                Boolean result = ((NotifyDelegate)ar.AsyncState).EndInvoke(ar);
                 if (result)
                 {
                     MessageBox.Show(String.Format(Strings.SUCESSFULLY_PUBLISHED_TO_X, "Twitter"), Strings.SUCCESS);

@@ -125,7 +125,7 @@ namespace ActivityFeed.Forms
                 notifyDelegate = new NotifyDelegate(Notify);
                 // Notify runs on a thread-pool thread so the form stays responsive; the result
                 // comes back in sendResultCallback on that same background thread.
-                notifyDelegate.BeginInvoke(new ObserverEventArgs("SendMessage", receiveArgs), new AsyncCallback(this.sendResultCallback), null);
+                notifyDelegate.BeginInvoke(new ObserverEventArgs("SendMessage", receiveArgs), new AsyncCallback(this.sendResultCallback), notifyDelegate);
             }
           
         }
@@ -297,7 +297,7 @@ namespace ActivityFeed.Forms
         {
             try
             {
-                bool result = notifyDelegate.EndInvoke(ar);
+                bool result = ((NotifyDelegate)ar.AsyncState).EndInvoke(ar);
                 if (result)
                 {
                     MessageBox.Show(string.Format(Strings.SUCESSFULLY_PUBLISHED_TO_X, "LinkedIn"), Strings.SUCCESS);
