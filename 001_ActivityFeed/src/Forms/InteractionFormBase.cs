@@ -469,7 +469,7 @@ namespace ActivityFeed.Forms
 
             AttachmentControl.Left = tbSubject.Left;
 
-            Height += AttachmentControl.Height + 10 - OldHeight;
+            Height += AttachmentControl.Height - OldHeight;
 
             Attachment = true;
 
