@@ -46,7 +46,10 @@ namespace ActivityFeed.Tests
                     FeedHost.ClickAt(FeedHost.FormField<TextEdit>(link, "teUrl")).Text = "http://example.org/trip";
                     FeedHost.ClickAt(FeedHost.FormField<TextEdit>(link, "tePicture")).Text = "http://example.org/trip.png";
                     subject.Text = "Our trip report";
+                    // Send clicked again before the first post is back: both are reported as sent
                     FeedHost.Click(form, "btnSend_Click");
+                    FeedHost.Click(form, "btnSend_Click");
+                    Assert.Contains("Success", host.CloseMessageBox());
                     Assert.Contains("Success", host.CloseMessageBox());
 
                     // The photo panel lists the user's albums from the server; a click on its photo box asks for the file.

@@ -352,7 +352,7 @@ namespace ActivityFeed.Forms
                         if (!string.IsNullOrEmpty(_event.EventName))
                             param.Add("name", _event.EventName);
                         if (!string.IsNullOrEmpty(_event.EventDescription))
-                            param.Add("description", _event.EventDescription);
+                            param.Set("description", _event.EventDescription);
                         if (!string.IsNullOrEmpty(_event.EventLocation))
                             param.Add("location", _event.EventLocation);
 
@@ -388,13 +388,13 @@ namespace ActivityFeed.Forms
             // Every branch that reaches here has put "type" and "uniqueIDs" in obj. The observer
             // receives them with the request parameters under "parameter".
             obj.Add("parameter", param);
-            // Kept in a field because the callback needs this same delegate instance for
-            // EndInvoke; each send replaces it.
+            // Passed as the async state because the callback needs this same delegate instance
+            // for EndInvoke; each send replaces the field.
             notifyDelegate = new NotifyDelegate(Notify);
             // The delegate's BeginInvoke runs Notify on a thread-pool thread, so the form stays
             // responsive while the post is sent; sendResultCallback is called on that thread when
             // Notify returns.
-            notifyDelegate.BeginInvoke(new ObserverEventArgs("PublishToFacebook", obj), new AsyncCallback(sendResultCallback), null);
+            notifyDelegate.BeginInvoke(new ObserverEventArgs("PublishToFacebook", obj), new AsyncCallback(sendResultCallback), notifyDelegate);
         }
 
         /// <summary>
@@ -406,7 +406,7 @@ namespace ActivityFeed.Forms
             SetLoadingIcon(false);
             // EndInvoke returns Notify's result, or rethrows any exception Notify threw on the
             // worker thread.
-            bool result = notifyDelegate.EndInvoke(ar);
+            bool result = ((NotifyDelegate)ar.AsyncState).EndInvoke(ar);
             if (result)
                 MessageBox.Show(Strings.SUCCESSFULLY_PUBLISHED_TO, Strings.SUCCESS);
             else
