@@ -524,7 +524,7 @@ namespace ActivityFeed.Forms
                             birthdayString = "dd.MM.";
 
                         piBirthdayValue.Top = piBirthdayLabel.Top + piBirthdayLabel.Height + 1;
-                        piBirthdayValue.Text = fbProfile.Birthday.ToLocalTime().ToString(birthdayString);
+                        piBirthdayValue.Text = fbProfile.Birthday.ToString(birthdayString);
                         piPanelBirthday.Top = FromTop;
 
                         FromTop += piPanelBirthday.Height + gap;
@@ -1200,6 +1200,20 @@ namespace ActivityFeed.Forms
 
         public void UpdateCompleted(List<FacebookAlbum> updateList)
         {
+            if (InvokeRequired)
+            {
+                try
+                {
+                    BeginInvoke(new Action<List<FacebookAlbum>>(UpdateCompleted), updateList);
+                }
+                catch (Exception ex)
+                {
+                    if (DEBUG)
+                        Logger.InfoInstance.WriteLog(ex.Message, ex.StackTrace, "UserInfo.UpdateCompleted(albums)");
+                }
+                return;
+            }
+
             if (FacebookAccount != null)
             {
                 // An empty result keeps the albums already held, but still marks the update as
@@ -1217,6 +1231,20 @@ namespace ActivityFeed.Forms
 
         public void UpdateCompleted(List<FacebookGroup> updateList)
         {
+            if (InvokeRequired)
+            {
+                try
+                {
+                    BeginInvoke(new Action<List<FacebookGroup>>(UpdateCompleted), updateList);
+                }
+                catch (Exception ex)
+                {
+                    if (DEBUG)
+                        Logger.InfoInstance.WriteLog(ex.Message, ex.StackTrace, "UserInfo.UpdateCompleted(groups)");
+                }
+                return;
+            }
+
             if (FacebookAccount != null)
             {
                 if (updateList.Count > 0)

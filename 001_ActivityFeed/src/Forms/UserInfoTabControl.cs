@@ -401,7 +401,7 @@ namespace ActivityFeed.Forms
                             dateFormat = "dd.MM.";
 
                         piBirthdayValue.Top = piBirthdayLabel.Top + piBirthdayLabel.Height + 1;
-                        piBirthdayValue.Text = fbAccount.Birthday.ToLocalTime().ToString(dateFormat);
+                        piBirthdayValue.Text = fbAccount.Birthday.ToString(dateFormat);
                         piPanelBirthday.Top = FromTop;
 
                         // Example: a 38 px birthday panel moves the next section's start to 48.

@@ -76,7 +76,7 @@ namespace ActivityFeed.Forms
 				// birthday means none is known and leaves the label blank.
 				if(((ActivityFeed.SocialNetworks.Facebook.FacebookAccount)SocialUser).Birthday != default(DateTime))
 				{
-					labelSnData.Text = ((ActivityFeed.SocialNetworks.Facebook.FacebookAccount)SocialUser).Birthday.ToLocalTime().ToShortDateString();
+					labelSnData.Text = ((ActivityFeed.SocialNetworks.Facebook.FacebookAccount)SocialUser).Birthday.ToShortDateString();
 				}
 				groupControl2.Text = "Facebook Account";
 			}
@@ -108,12 +108,12 @@ namespace ActivityFeed.Forms
 			{
 				if(UserBirthday != default(DateTime))
 				{
-					labelGartarelData.Text = UserBirthday.ToLocalTime().ToShortDateString();
+					labelGartarelData.Text = UserBirthday.ToShortDateString();
 				}
 			} else if(snKey.Equals("li")) {
 				if(UserBirthday != default(DateTime))
 				{
-					labelGartarelData.Text = UserBirthday.ToLocalTime().ToShortDateString();
+					labelGartarelData.Text = UserBirthday.ToShortDateString();
 				}
 			} else if(snKey.Equals("tw"))
 			{
