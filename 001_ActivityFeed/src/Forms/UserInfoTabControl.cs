@@ -145,7 +145,7 @@ namespace ActivityFeed.Forms
         /// </summary>
         private void UserInfoForm_Load(object sender, EventArgs e)
         {
-            if (CurrentUser.Accounts.ContainsKey("fb"))
+            if (CurrentUser != null && CurrentUser.Accounts.ContainsKey("fb"))
             {
                 Dictionary<string, object> Identifiers = new Dictionary<string, object>();
                 // Observers find the account through the "userid" key. The key name is part of the
