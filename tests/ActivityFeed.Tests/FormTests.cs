@@ -31,10 +31,16 @@ namespace ActivityFeed.Tests
                 FeedHost.InDialog<UserOptionsForm>(() => host.Call("MenuSettings_Click", null, null), form =>
                 {
                     FeedHost.FormField<RadioGroup>(form, "rgShowOwnActivities").SelectedIndex = UserOptions.SHOWOWNACTIVITIESOPTIONS.AlwaysShow;
+                    // the timeout typed anew, digit by digit, into the cleared field
+                    TextEdit timeout = FeedHost.FormField<TextEdit>(form, "teNetworkTimeout");
+                    FeedHost.ClickAt(timeout).Focus();
+                    timeout.Text = "";
+                    foreach (char digit in "3000") timeout.Text += digit;
                     FeedHost.Click(form, "btnOk_Click");
                 });
 
                 Assert.Contains("<SHOWOWNACTIVITIES>2</SHOWOWNACTIVITIES>", File.ReadAllText(Path.Combine(host.DataPath, "config", "userconfig.xml")));
+                Assert.Contains("<NETWORKTIMEOUT>3000</NETWORKTIMEOUT>", File.ReadAllText(Path.Combine(host.DataPath, "config", "userconfig.xml")));
                 host.Call("MenuItemUpdateActivitiesFB_Click", null, null);
                 Assert.True(host.WaitFor(() => host.Html.Contains("Only shown when always shown")), host.Log);
             }

@@ -114,7 +114,7 @@ namespace ActivityFeed.Forms
             Base.UserOptions.STORETWITTERSESSION = cbStoreTwitterSession.Checked;
             // int.Parse throws on empty or non-numeric text before SaveUserSettings runs. The
             // fields above are then already changed in memory but not written.
-            Base.UserOptions.NETWORKTIMEOUT = int.Parse(teNetworkTimeout.Text);
+            Base.UserOptions.NETWORKTIMEOUT = Math.Max(1000, int.Parse(teNetworkTimeout.Text));
             Base.UserOptions.SaveUserSettings();
         }
 
@@ -288,13 +288,15 @@ namespace ActivityFeed.Forms
         }
 
         /// <summary>
-        /// Enforces a minimum of 1000, e.g. 250 becomes 1000. Rewriting Text raises this event
-        /// again, but 1000 passes the check, so it does not loop. int.Parse throws on empty or
-        /// non-numeric text.
+        /// Enforces a minimum of 1000 on values set from code, e.g. 250 becomes 1000. Values
+        /// typed by the user are raised to the minimum on save. Rewriting Text raises this event
+        /// again, but 1000 passes the check, so it does not loop. Empty or non-numeric text is
+        /// left as it is.
         /// </summary>
         private void teNetworkTimeout_EditValueChanged(object sender, EventArgs e)
         {
-            if (int.Parse(teNetworkTimeout.Text) < 1000)
+            int timeout;
+            if (!teNetworkTimeout.ContainsFocus && int.TryParse(teNetworkTimeout.Text, out timeout) && timeout < 1000)
             {
                 teNetworkTimeout.Text = 1000.ToString();
             }
