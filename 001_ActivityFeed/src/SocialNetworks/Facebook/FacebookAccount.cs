@@ -18,9 +18,10 @@ namespace ActivityFeed.SocialNetworks.Facebook
         /// <param name="firstName">First name</param>
         /// <param name="lastName">Last name</param>
         public FacebookAccount(string uid, string firstName, string lastName)
+            : this()
         {
-            // This constructor does not call the parameterless one, so SocialNetwork stays unset
-            // and Groups and Albums stay null here.
+            // This constructor calls the parameterless one, so SocialNetwork is set
+            // and Groups and Albums start as empty lists here.
             this.UserID = uid;
             this.FirstName = firstName;
             this.LastName = lastName;
@@ -42,7 +43,7 @@ namespace ActivityFeed.SocialNetworks.Facebook
         }
 
         /// <summary>
-        /// Only this constructor sets SocialNetwork to "fb" and creates the Groups and Albums
+        /// Sets SocialNetwork to "fb" and creates the Groups and Albums
         /// lists.
         /// </summary>
         public FacebookAccount()
