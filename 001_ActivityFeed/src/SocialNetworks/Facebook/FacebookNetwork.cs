@@ -125,9 +125,9 @@ namespace ActivityFeed.SocialNetworks.Facebook
                     ConnectedUserID = graphAPI.CurrentUser.UserID;
                     if (DEBUG)
                     Base.Logger.InfoInstance.WriteLog("[END] Connect(fb) [Success]");
-                    // Returns true once the first token check succeeded, whatever the recursive
-                    // Connect above reported.
-                    return true;
+                    // Returns the connection state, which the recursive Connect above may have
+                    // changed.
+                    return Connected;
                 }
                 else
                 {
@@ -666,6 +666,8 @@ namespace ActivityFeed.SocialNetworks.Facebook
                 // Held while the folder lists change; lockvar is static, so it is shared by all
                 // instances.
                 System.Threading.Monitor.Enter(lockvar);
+                try
+                {
                 foreach (XmlNode thread in nodeList)
                 {
                     newThread = new FacebookMessageThread();
@@ -756,7 +758,11 @@ namespace ActivityFeed.SocialNetworks.Facebook
                     }
 
                 }
-                System.Threading.Monitor.Exit(lockvar);
+                }
+                finally
+                {
+                    System.Threading.Monitor.Exit(lockvar);
+                }
                 // Runs after the lock is released.
                 Mailbox.SortThreads();
             }
@@ -1008,6 +1014,7 @@ namespace ActivityFeed.SocialNetworks.Facebook
                             }
                         }
                     }
+                    groups = account.Groups;
                 }
             }
             Base.Observer.ObserverEventArgs updatedgroups = new Base.Observer.ObserverEventArgs("GroupsUpdated");
