@@ -552,7 +552,10 @@ namespace ActivityFeed.SocialNetworks.LinkedIn
                 {
                     // Builds the multi-id selector. For contacts A and B this loop gives
                     // "id=A,id=B," and the next line completes it as "id=A,id=B,id=ME".
-                    allIDs += "id=" + account.UserID + ",";
+                    if (account.UserID != ConnectedUserID)
+                    {
+                        allIDs += "id=" + account.UserID + ",";
+                    }
                 }
                 
 
@@ -1198,7 +1201,7 @@ namespace ActivityFeed.SocialNetworks.LinkedIn
                                     {
                                         // The cached picture is deleted so the new picture is
                                         // downloaded below instead of the stale file being reused.
-                                        string path = Path.Combine(Path.Combine(Tools.DataPath, "cache"), string.Format("liuser_{0}", lic.UserID));
+                                        string path = Path.Combine(Path.Combine(Tools.DataPath, "cache"), string.Format("liuser_{0}.png", lic.UserID));
                                         if (File.Exists(path))
                                         {
                                             File.Delete(path); 
@@ -1740,17 +1743,17 @@ namespace ActivityFeed.SocialNetworks.LinkedIn
                 {
                     String response;
                     String newstatus = "<?xml version=\"1.0\" encoding=\"UTF-8\"?>";
-                    // s is inserted as-is, so it must already be valid XML text.
-                    newstatus += "<current-status>" + s + "</current-status>";
+                    newstatus += "<current-status>" + System.Security.SecurityElement.Escape(s) + "</current-status>";
                     response = OAuthManager.APIWebRequest("PUT", Tools.LinkedInApiAddress + "/v1/people/~/current-status", newstatus);
                 }
 
                 catch (Exception exxt)
                 {
                     Logger.ErrorInstance.WriteLog(exxt.Message, exxt.StackTrace);
+                    return false;
                 }
-                // A true result means only that the connection test passed. Request errors are
-                // logged but still return true.
+                // A true result means the connection test passed and the request raised no error.
+                // Request errors are logged and return false.
                 return true;
             }
 
@@ -1776,7 +1779,7 @@ namespace ActivityFeed.SocialNetworks.LinkedIn
                 {
                     String response;
                     String newComment = "<?xml version=\"1.0\" encoding=\"UTF-8\"?>";
-                    newComment += "<update-comment>" + "<comment>" + message + "</comment></update-comment>";
+                    newComment += "<update-comment>" + "<comment>" + System.Security.SecurityElement.Escape(message) + "</comment></update-comment>";
                     response = OAuthManager.APIWebRequest("POST", Tools.LinkedInApiAddress + "/v1/people/~/network/updates/key=" + post_id + "/update-comments", newComment);
 
                     // An empty response is taken as success. Any returned body counts as failure.
@@ -1831,8 +1834,8 @@ namespace ActivityFeed.SocialNetworks.LinkedIn
         insertMessage = "<?xml version='1.0' encoding='UTF-8'?>";
         insertMessage += "<mailbox-item>";
         insertMessage += InsertRecipients(userIds, getOwnCopy);
-        insertMessage += string.Format("<subject>{0}</subject>", subject);
-        insertMessage += string.Format("<body>{0}</body>", message);
+        insertMessage += string.Format("<subject>{0}</subject>", System.Security.SecurityElement.Escape(subject));
+        insertMessage += string.Format("<body>{0}</body>", System.Security.SecurityElement.Escape(message));
         insertMessage += "</mailbox-item>";
         try
         {
