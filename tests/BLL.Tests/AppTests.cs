@@ -231,7 +231,7 @@ namespace BLL.Tests
         }
 
         [Fact]
-        public void AddressParserParsesAGermanAddressBlock()
+        public void AddressParserParsesAGermanAndACanadianAddressBlock()
         {
             using (Form editor = new Form())
             {
@@ -248,6 +248,13 @@ namespace BLL.Tests
                 Assert.Equal("info@muster.example", address.Email);
                 Assert.Equal("www.muster.example", address.Website);
                 Assert.Equal(new[] { "Max Mustermann" }, parser.UnusedParts);
+                // a Canadian city line with a comma before the province
+                address = parser.Parse("Maple Ltd\n100 Main St\nOttawa, ON K1A 0B1\nCanada\nTel. 613 555 0100\ninfo@maple.example");
+                Assert.Equal("K1A 0B1", address.Zip);
+                Assert.Equal("ON", address.State);
+                Assert.Equal("Canada", address.Country);
+                Assert.Equal("info@maple.example", address.Email);
+                Assert.Equal(new[] { "Ottawa" }, parser.UnusedParts);
             }
         }
     }

@@ -479,7 +479,7 @@ namespace AddressParser {
                         // Country
                         //
                     }
-                    else if (s.Contains("SPAIN")) {
+                    else if (s.Contains("SPAIN") || s.Contains("ESPAÑA")) {
                         result.Country = "Spain";
                         UnusedParts.Remove(part);
                     }
@@ -798,7 +798,7 @@ namespace AddressParser {
                             // For "OTTAWA ON K1A 0B1" (length 17), the zip starts at 10 and the
                             // state cut at 6. That gives zip "K1A 0B1", state " ON", trimmed to
                             // "ON", and city "OTTAWA".
-                            int state_break_index = zip_break_index - 4; //State break-index
+                            int state_break_index = Math.Max(0, zip_break_index - 4); //State break-index
                             string zip = part.Substring(zip_break_index); //Zip
                             string state = part.Substring(state_break_index, 3); //State
                             string city = part.Substring(0, state_break_index); //City
