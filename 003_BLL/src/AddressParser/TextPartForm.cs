@@ -67,6 +67,8 @@ namespace AddressParser
             PaintParts(gfx);
 
             e.Graphics.DrawImageUnscaled(bmp, 0, 0);
+            gfx.Dispose();
+            bmp.Dispose();
         }
 
         private void PaintParts(Graphics gfx)
