@@ -54,9 +54,11 @@ namespace BLL
                     DevExpress.Data.Filtering.BinaryOperator folderFilter = new DevExpress.Data.Filtering.BinaryOperator("OID", cf.OID);
                     folders.Operands.Add(folderFilter);
                 }
+                if (folders.Operands.Count == 0)
+                    folders.Operands.Add(new DevExpress.Data.Filtering.BinaryOperator(new DevExpress.Data.Filtering.OperandValue(1), new DevExpress.Data.Filtering.OperandValue(0), DevExpress.Data.Filtering.BinaryOperatorType.Equal));
 
                 // Keeps only contacts whose Folders collection holds at least one readable folder.
-                // If the user can read no folder, the OR group has no operands.
+                // If the user can read no folder, the OR group holds a single condition that is always false.
                 DevExpress.Data.Filtering.ContainsOperator inFolders = new DevExpress.Data.Filtering.ContainsOperator("Folders", folders);
 
                 DevExpress.Data.Filtering.GroupOperator filter = new DevExpress.Data.Filtering.GroupOperator();
