@@ -25,9 +25,14 @@ namespace BLL
 		public string InternalValue
 		{ 
 			get{ return internalValue; } 
-			// The setter runs the value through Truncate400 while the column is declared with Size
-			// 300, so the two limits differ.
-			set{ SetPropertyValue( "InternalValue", ref internalValue, Truncate400( value ) ); } 
+			// The setter runs the value through Truncate400 and then cuts it to the column's
+			// declared Size of 300.
+			set
+			{
+				string truncated = Truncate400( value );
+				if ( truncated != null && truncated.Length > 300 ) { truncated = truncated.Substring( 0, 300 ); }
+				SetPropertyValue( "InternalValue", ref internalValue, truncated );
+			} 
 		}
 		
 		/// <summary>
