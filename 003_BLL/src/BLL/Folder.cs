@@ -586,16 +586,20 @@ namespace BLL {
             }
         }
         /// <summary>
-        /// Static and built once from the first caller's type, so later calls from other subclasses
-        /// reuse that serializer.
+        /// Static and rebuilt whenever the caller's type differs from the type it was built for.
         /// </summary>
         private static System.Xml.Serialization.XmlSerializer xmlSerializer;
+        private static Type xmlSerializerType;
         public virtual string ToXMLString() {
             try {
-                if (xmlSerializer == null)
-                    xmlSerializer = new System.Xml.Serialization.XmlSerializer(GetType());
+                System.Xml.Serialization.XmlSerializer serializer = xmlSerializer;
+                if (serializer == null || xmlSerializerType != GetType()) {
+                    serializer = new System.Xml.Serialization.XmlSerializer(GetType());
+                    xmlSerializer = serializer;
+                    xmlSerializerType = GetType();
+                }
                 System.IO.TextWriter writer = new System.IO.StringWriter();
-                xmlSerializer.Serialize(writer, this);
+                serializer.Serialize(writer, this);
                 string xml = writer.ToString();
                 // The XML is returned encoded, not as plain text.
                 string xsgz = LowLevelTools.Tools.EncodeTo64(xml);
