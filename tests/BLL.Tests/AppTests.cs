@@ -178,6 +178,27 @@ namespace BLL.Tests
         }
 
         [Fact]
+        public void ASubjectAndACustomValueLongerThanTheirColumnsAreSavedCut()
+        {
+            LogIn("ann", "pw1");
+            Session session = App.Instance.GetAppSession();
+            string text = new string('x', 350);
+            FolderTaskItem task = new FolderTaskItem(session);
+            task.Subject = text;
+            task.Folders.Add(App.Instance.GetPublicTaskFolder(session));
+            task.Save();
+            CustomValue value = new CustomValue(session);
+            value.FolderItem = task;
+            value.InternalValue = text;
+            value.Save();
+            using (UnitOfWork fresh = new UnitOfWork())
+            {
+                Assert.Equal(text.Substring(0, 300), fresh.GetObjectByKey<FolderTaskItem>(task.OID).Subject);
+                Assert.Equal(text.Substring(0, 300), fresh.GetObjectByKey<CustomValue>(value.OID).InternalValue);
+            }
+        }
+
+        [Fact]
         public void AContactAndAnAppointmentMakeTheTransferRoundTrips()
         {
             LogIn("ann", "pw1");

@@ -76,9 +76,13 @@ namespace BLL
         public string Subject
         {
             get { return subject; }
-            // Subject is passed through Truncate400 before being stored. The column is declared
-            // with a size of 300.
-            set { SetPropertyValue<string>("Subject", ref subject, Truncate400(value)); }
+            // Subject is passed through Truncate400 and cut to 300 characters before being stored.
+            // The column is declared with a size of 300.
+            set
+            {
+                string v = Truncate400(value);
+                SetPropertyValue<string>("Subject", ref subject, v != null && v.Length > 300 ? v.Substring(0, 300) : v);
+            }
         }
 
         private string subject;
