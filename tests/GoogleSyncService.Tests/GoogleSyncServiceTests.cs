@@ -183,5 +183,23 @@ namespace WebApps.Tests
                 Assert.Equal("Done 100", messages.Last());
             Assert.Single(XDocument.Load(store).Root.Element("account").Element("calendar").Elements("event"), e => (string)e.Attribute("title") == "Client lunch");
         }
+
+        [Fact]
+        public void ClientSyncEndsWithTheErrorWhenTheServerIsUnreachable()
+        {
+            App.Instance.CurrentLocalConfig.SyncWithServer = true;
+            App.Instance.CurrentLocalConfig.ServerAddress = "127.0.0.1";
+            App.Instance.CurrentLocalConfig.ServerGoogleSyncServicePort = 18199; // nothing listens there
+            App.Instance.Login(f.Login, WebAppFixture.Password);
+            var client = new BLL.GoogleSyncClient.Client();
+            var done = new System.Threading.ManualResetEvent(false);
+            var ends = new System.Collections.Generic.List<string>();
+            client.StatusChanged += (s, e) => { if (e.Complete) { lock (ends) ends.Add(e.Message); done.Set(); } };
+            client.SyncAsync();
+            Assert.True(done.WaitOne(60000), "the client's sync did not end");
+            System.Threading.Thread.Sleep(1000); // a second end would come within the status loop's 200 ms
+            lock (ends)
+                Assert.StartsWith("Error: ", Assert.Single(ends));
+        }
     }
 }

@@ -17,6 +17,7 @@ namespace BLL.GoogleSyncClient
     {
         private bool m_bBusy = false;
         private Control uiThread; // made on the starting window's UI thread, where the result box shows
+        private volatile DownloadDataCompletedEventArgs m_completed; // set by the download's completed handler
         public event EventHandler<StatusEventArgs> StatusChanged;    
         
         /// <summary>
@@ -78,16 +79,17 @@ namespace BLL.GoogleSyncClient
                 using (WebClient webClient = new WebClient())
                 {
                     string query = string.Format("/GoogleSyncService/Service.aspx?command={0}&pimerouser={1}&pimeropass={2}&sessionid={3}", 
-                        "SYNC_ALL", user.Login, user.Password, sessionIDHash);
+                        "SYNC_ALL", Uri.EscapeDataString(user.Login), Uri.EscapeDataString(user.Password), sessionIDHash);
 
                  
                     // Starten des asynchronen Aufrufs.
                     webClient.DownloadDataCompleted += new DownloadDataCompletedEventHandler(m_webClient_DownloadDataCompleted);
+                    m_completed = null;
                     webClient.DownloadDataAsync(new Uri(serverURL + query));
 
 
                     // Überprüfen, ob Download noch aktiv
-                    while (webClient.IsBusy) // Während der Download 
+                    while (m_completed == null) // Während der Download 
                     {
                         // Frage nach dem Status
                         try
@@ -111,6 +113,10 @@ namespace BLL.GoogleSyncClient
                         }
                         Thread.Sleep(200);
                     }
+                    if (m_completed.Error != null)
+                        throw new Exception(m_completed.Error.Message);
+                    if (m_completed.Cancelled)
+                        throw new Exception("Download from server cancelled.");
                 }
 
 
@@ -131,11 +137,9 @@ namespace BLL.GoogleSyncClient
  
         private void m_webClient_DownloadDataCompleted(object sender, DownloadDataCompletedEventArgs e)
         {
-            if (e.Error != null)
-                throw new Exception(e.Error.Message);
-
-            if (e.Cancelled)
-                throw new Exception("Download from server cancelled.");
+            m_completed = e; // the sync thread reports an error or cancel as the sync's end
+            if (e.Error != null || e.Cancelled)
+                return;
 
             string result = System.Text.Encoding.Unicode.GetString(e.Result);
             if (uiThread != null) // under Mono a box on this worker thread and the window's thread at X11 at once end the client
