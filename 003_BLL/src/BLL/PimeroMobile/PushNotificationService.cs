@@ -40,6 +40,8 @@ namespace BLL.PimeroMobile
             // The timer is stopped while one pass runs, so a slow pass cannot overlap the next
             // tick; it restarts only at the end.
             timer.Stop();
+            try
+            {
 
             Dictionary<Guid, List<PushNotifyMsg>> messages = new Dictionary<Guid, List<PushNotifyMsg>>();
 
@@ -128,9 +130,12 @@ namespace BLL.PimeroMobile
                 }
             }
 
-            // Restarts the timer. An exception thrown earlier in this handler skips this line, and
-            // the service then stops.
-            timer.Start();
+            }
+            finally
+            {
+                // Restarts the timer, also when an exception was thrown earlier in this handler.
+                timer.Start();
+            }
         }
 
         private DataSet FindApptPushReminders(Dictionary<Guid, List<PushNotifyMsg>> messages)
