@@ -1,5 +1,6 @@
 using System;
 using System.Linq;
+using System.Net;
 
 
 namespace BLL.RSSFeedReader
@@ -32,9 +33,9 @@ namespace BLL.RSSFeedReader
         public string GetHtmlContents(RssFeed Feed, string Template, string ItemPrefix, string ItemSuffix)
         {
             string result = Template;
-            result = result.Replace("%Title%", Feed.Title);
-            result = result.Replace("%Description%", Feed.Description);
-            result = result.Replace("%Link%", Feed.Link);
+            result = result.Replace("%Title%", WebUtility.HtmlEncode(Feed.Title));
+            result = result.Replace("%Description%", WebUtility.HtmlEncode(Feed.Description));
+            result = result.Replace("%Link%", WebUtility.HtmlEncode(Feed.Link));
             string strItems = "";
             string tempPrefix = "";
             // A MaxItems of zero, or one above the item count, renders every item. The clamp
@@ -46,15 +47,15 @@ namespace BLL.RSSFeedReader
             for (int i = 0; i < maxItems; i++)
             {
                 tempPrefix = ItemPrefix;
-                tempPrefix = tempPrefix.Replace("%Title%", Feed.Items[i].Title);
-                tempPrefix = tempPrefix.Replace("%Description%", Feed.Items[i].Description);
-                tempPrefix = tempPrefix.Replace("%Link%", Feed.Items[i].Link);
+                tempPrefix = tempPrefix.Replace("%Title%", WebUtility.HtmlEncode(Feed.Items[i].Title));
+                tempPrefix = tempPrefix.Replace("%Description%", WebUtility.HtmlEncode(Feed.Items[i].Description));
+                tempPrefix = tempPrefix.Replace("%Link%", WebUtility.HtmlEncode(Feed.Items[i].Link));
                 strItems += tempPrefix;
                 // The suffix takes the same per-item placeholders as the prefix.
                 tempPrefix = ItemSuffix;
-                tempPrefix = tempPrefix.Replace("%Title%", Feed.Items[i].Title);
-                tempPrefix = tempPrefix.Replace("%Description%", Feed.Items[i].Description);
-                tempPrefix = tempPrefix.Replace("%Link%", Feed.Items[i].Link);
+                tempPrefix = tempPrefix.Replace("%Title%", WebUtility.HtmlEncode(Feed.Items[i].Title));
+                tempPrefix = tempPrefix.Replace("%Description%", WebUtility.HtmlEncode(Feed.Items[i].Description));
+                tempPrefix = tempPrefix.Replace("%Link%", WebUtility.HtmlEncode(Feed.Items[i].Link));
                 strItems += tempPrefix;
             }
             // Items are inserted after the feed placeholders were replaced, so %Title% and the
