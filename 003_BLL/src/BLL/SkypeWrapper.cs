@@ -104,7 +104,7 @@ namespace BLL
                 tries = 0;
                 // Polls the online status every 500 ms; the tenth failed check returns
                 // UserOffline.
-                while (skype.CurrentUser.OnlineStatus != TOnlineStatus.olsOnline)
+                while (skype.CurrentUser.OnlineStatus == TOnlineStatus.olsOffline || skype.CurrentUser.OnlineStatus == TOnlineStatus.olsUnknown)
                 {
                     tries++;
                     if (tries >= maxTries)
