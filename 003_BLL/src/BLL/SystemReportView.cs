@@ -447,7 +447,7 @@ namespace BLL
                                     }
                                     else
                                     {
-                                        string[] ipAddress = (string[])SelectedAdapter.GetValue("IPAddress", SelectedAdapter);
+                                        string[] ipAddress = (string[])SelectedAdapter.GetValue("IPAddress", new string[0]);
                                         AddRow("Network adapter", friendlyName.ToString());
                                         for (int i = 0; i < ipAddress.Length; i++)
                                         {
@@ -703,18 +703,24 @@ namespace BLL
             html += "</tr>\n";
         }
 
+        private static string HtmlEscape(string value)
+        {
+            if (value == null) return "";
+            return value.Replace("&", "&amp;").Replace("<", "&lt;").Replace(">", "&gt;").Replace("\"", "&quot;");
+        }
+
         /// <summary>
         /// Adds a two-column row, with the label right-aligned and followed by a colon, and mirrors
-        /// the pair into txt. Both strings are inserted into the HTML as given.
+        /// the pair into txt. Both strings are HTML-escaped before being inserted into the HTML.
         /// </summary>
         private void AddRow(string itemName, string itemInfo)
         {
             html += "<tr>";
             html += "<td align=right valign=top class=content>";
-            html += itemName + ":&nbsp;";
+            html += HtmlEscape(itemName) + ":&nbsp;";
             html += "</td>";
             html += "<td align class=content>";
-            html += itemInfo;
+            html += HtmlEscape(itemInfo);
             html += "</td>";
             html += "</tr>\n";
             this.txt += itemName + " " + itemInfo + System.Environment.NewLine;
