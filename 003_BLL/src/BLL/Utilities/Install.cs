@@ -67,8 +67,8 @@ namespace BLL.Utilities {
 				process.StartInfo.Arguments = pService + " /U";
 				process.StartInfo.ErrorDialog = true;
 				process.StartInfo.CreateNoWindow = true;
-				process.StartInfo.RedirectStandardOutput  = true;
-				process.StartInfo.RedirectStandardError   = true;
+				process.StartInfo.RedirectStandardOutput  = false;
+				process.StartInfo.RedirectStandardError   = false;
 				process.Start();
 
 				// The UI is pumped while InstallUtil runs so the window keeps responding. This
@@ -82,7 +82,7 @@ namespace BLL.Utilities {
 					Tracer.WriteLine("Uninstall Service completed. ExitCode was "+ process.ExitCode, Tracer.MessageTypes.Information);
 				} else {
 					// install not succeeded
-					Tracer.WriteLine("Uninstall Service NOT completed!.\r\nCommand: " + process.StartInfo.FileName + " " + process.StartInfo.Arguments + "\r\nExitCode was " + process.ExitCode + ". Ausgabe: " + process.StandardOutput.ReadToEnd().ToString(), Tracer.MessageTypes.Error);
+					Tracer.WriteLine("Uninstall Service NOT completed!.\r\nCommand: " + process.StartInfo.FileName + " " + process.StartInfo.Arguments + "\r\nExitCode was " + process.ExitCode, Tracer.MessageTypes.Error);
 				}
 
 			} catch ( Exception exc ) {
@@ -140,8 +140,8 @@ namespace BLL.Utilities {
 					process.StartInfo.Arguments = "\"" + pService + "\" /I";
 					process.StartInfo.ErrorDialog = true;
 					process.StartInfo.CreateNoWindow = true;
-					process.StartInfo.RedirectStandardOutput  = true;
-					process.StartInfo.RedirectStandardError   = true;
+					process.StartInfo.RedirectStandardOutput  = false;
+					process.StartInfo.RedirectStandardError   = false;
 					process.Start();
 					// WaitForExit already blocks until the process ends, so the DoEvents loop
 					// after it never runs.
@@ -312,8 +312,8 @@ namespace BLL.Utilities {
 					process.StartInfo.Arguments				= "\"" + pService + "\" /I";
 					process.StartInfo.ErrorDialog			= true;
 					process.StartInfo.CreateNoWindow		= true;
-					process.StartInfo.RedirectStandardOutput  = true;
-					process.StartInfo.RedirectStandardError   = true;
+					process.StartInfo.RedirectStandardOutput  = false;
+					process.StartInfo.RedirectStandardError   = false;
 					process.Start();
 					process.WaitForExit();
 					while ( process.HasExited == false ) {
@@ -1206,13 +1206,12 @@ namespace BLL.Utilities {
             LoginSession source = LoginSession.ReadSessionFromFile(Path.Combine(sourceDir, "session"));
 			string sourceConnection_str = "";
 			// new Decimal(46, 0, 0, false, 1) is 46 with a scale of one, so 4.6. Sources up to 4.6
-			// are opened with the ISO8859_1 charset, exactly 5.1 with UTF8, and from 5.2 on the
-			// stored connection string is used as written. A version strictly between 4.6 and 5.1,
-			// or between 5.1 and 5.2 (for example 4.8 or 5.15), matches no branch and leaves the
-			// connection string empty.
+			// are opened with the ISO8859_1 charset, above 4.6 up to 5.1 with UTF8, and from 5.2 on the
+			// stored connection string is used as written. A version strictly between 5.1 and 5.2
+			// (for example 5.15) matches no branch and leaves the connection string empty.
 			if ( sourceVersion <= new Decimal(46, 0, 0, false, 1) ) {
 				sourceConnection_str = String.Format("XpoProvider=Firebird;User={0};Password={1};Database={2};DataSource=127.0.0.1;Role=PIMEROROLE;ServerType=0;Charset=ISO8859_1", source.DbUserLogin, source.DbUserPassword, source.DbName);
-			} else if ( sourceVersion == new Decimal(51, 0, 0, false, 1) ) {
+			} else if ( sourceVersion <= new Decimal(51, 0, 0, false, 1) ) {
                 sourceConnection_str = String.Format("XpoProvider=Firebird;User={0};Password={1};Database={2};DataSource=127.0.0.1;Role=PIMEROROLE;ServerType=0;Charset=UTF8", source.DbUserLogin, source.DbUserPassword, source.DbName);
 			} else if ( sourceVersion >= new Decimal(52, 0, 0, false, 1) ) {
                 sourceConnection_str = source.DbConnectionString;
@@ -1486,12 +1485,12 @@ namespace BLL.Utilities {
             // get connection data from the external database
             LoginSession source = LoginSession.ReadSessionFromFile(Path.Combine(sourceDir, "session"));
             string sourceConnection_str = "";
-            // Same version split as the client import: 4.6 or lower uses ISO8859_1, exactly 5.1
+            // Same version split as the client import: 4.6 or lower uses ISO8859_1, above 4.6 up to 5.1
             // uses UTF8, and 5.2 or higher reuses the session's own connection string. Any other
             // value leaves the string empty, and opening connOld will then fail.
             if (sourceVersion <= new Decimal(46, 0, 0, false, 1)) {
                 sourceConnection_str = String.Format("XpoProvider=Firebird;User={0};Password={1};Database={2};DataSource=127.0.0.1;Role=PIMEROROLE;ServerType=0;Charset=ISO8859_1", source.DbUserLogin, source.DbUserPassword, source.DbName);
-            } else if (sourceVersion == new Decimal(51, 0, 0, false, 1)) {
+            } else if (sourceVersion <= new Decimal(51, 0, 0, false, 1)) {
                 sourceConnection_str = String.Format("XpoProvider=Firebird;User={0};Password={1};Database={2};DataSource=127.0.0.1;Role=PIMEROROLE;ServerType=0;Charset=UTF8", source.DbUserLogin, source.DbUserPassword, source.DbName);
             } else if (sourceVersion >= new Decimal(52, 0, 0, false, 1)) {
                 sourceConnection_str = source.DbConnectionString;
