@@ -184,6 +184,8 @@ namespace DalveLia.Tests
                 Assert.Contains("Brown, Bob", Rows(form.listContacts));
                 form.textEditLetter.MaskBox.Text = "Q";
                 Assert.Equal(new[] { "Quade, Quinn", "Quist, Quentin" }, Rows(form.listContacts));
+                form.textEditLetter.MaskBox.Text = "q";
+                Assert.Equal(new[] { "Quade, Quinn", "Quist, Quentin" }, Rows(form.listContacts));
             }
         }
 

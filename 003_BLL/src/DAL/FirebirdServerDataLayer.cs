@@ -424,14 +424,14 @@ namespace DAL
                 gsec.StartInfo.UseShellExecute = false;
                 gsec.StartInfo.Arguments =
                     "-database \"127.0.0.1:" + SecurityFdbPath + "\" " +
-                    "-user SYSDBA -password masterkey " +
+                    "-user " + QuoteArgument(rootLogin) + " -password " + QuoteArgument(rootPassword) + " " +
                     "-del " + QuoteArgument(dbUserLogin);
                 gsec.Start();
                 gsec.WaitForExit();
 
                 gsec.StartInfo.Arguments =
                     "-database \"127.0.0.1:" + SecurityFdbPath + "\" " +
-                    "-user SYSDBA -password masterkey " +
+                    "-user " + QuoteArgument(rootLogin) + " -password " + QuoteArgument(rootPassword) + " " +
                     "-role PIMEROROLE " +
                     "-add " + QuoteArgument(dbUserLogin) + " " +
                     "-pw " + QuoteArgument(pwd);
@@ -796,8 +796,8 @@ namespace DAL
                 importProcess.StartInfo.Arguments =
                     string.Format(
                                 "-REP -c -v -user {0} -password {1} \"{2}\" \"127.0.0.1:{3}\"",
-                                "SYSDBA",
-                                "masterkey",
+                                QuoteArgument(rootLogin),
+                                QuoteArgument(rootPassword),
                                 backupSource,
                                 destinationDatabase
                                 );
@@ -1087,12 +1087,13 @@ namespace DAL
 		// row tombstone
 		public override void DeleteAllTableData()
 		{
+			List<ForeignKeyDescriptor> fks = null;
 			try
 			{
 				Tracer.WriteLine("FirebirdServerDataLayer::DeleteAllTableData()", Tracer.MessageTypes.Warning);
 
 				// PART 1 - drop and store fks
-				List<ForeignKeyDescriptor> fks = DropAllForeignKeys();
+				fks = DropAllForeignKeys();
 				FbConnection fbcon = new FbConnection(GetRootConnectionString_UTF8(userDatabase));
 				fbcon.Open();
 				string cmdRelations = "SELECT  r.rdb$relation_name AS TABLENAME,  r.rdb$system_flag FROM rdb$relations r";
@@ -1115,11 +1116,18 @@ namespace DAL
 				fbcon.Close();
 
 				// PART 2 - add stored fks
-				AddForeignKeys(fks);
+				List<ForeignKeyDescriptor> storedFks = fks;
+				fks = null;
+				AddForeignKeys(storedFks);
 			}
 			catch (Exception ex)
 			{
 				Tracer.WriteLine(ex.ToString(), Tracer.MessageTypes.Error);
+				if (fks != null)
+				{
+					AddForeignKeys(fks);
+				}
+				throw;
 			}
 		}			                        
 
@@ -1607,11 +1615,11 @@ namespace DAL
                     "INNER JOIN \"Folder\" ON ( \"FolderContactItemItems_E07C250E\".\"Folders\" = \"Folder\".OID) " +
                     "WHERE (\"SyncronizableItem\".\"GCRecord\" IS NULL AND " +
                     "((\"Folder\".\"IsDefaultFolder\") = 1 OR \"Folder\".\"Owner\" = @owner)) " +
-                    "AND \"FolderContactItem\".\"Lastname\" LIKE @letter) GROUP BY OID,Salutation,Lastname,Firstname,Picture) ";
+                    "AND UPPER(\"FolderContactItem\".\"Lastname\") LIKE @letter) GROUP BY OID,Salutation,Lastname,Firstname,Picture) ";
 
                 FbCommand foo = new FbCommand(selectCommand, fbcon);
                 foo.Parameters.AddWithValue("@owner", BLL.App.Instance.GetActingUser(BLL.App.Instance.GetAppSession()).OidString);
-                foo.Parameters.AddWithValue("@letter", "%" + letter + "%");
+                foo.Parameters.AddWithValue("@letter", "%" + letter.ToUpper() + "%");
                 int count = Convert.ToInt32(foo.ExecuteScalar());
 
                 return count;
@@ -2513,7 +2521,7 @@ namespace DAL
 				fbcom.Parameters.AddWithValue("@user3", userId);
 				FbDataReader dreader = fbcom.ExecuteReader();
 				
-				List<string> matrixDimension =  new List<string>(dreader.RecordsAffected);
+				List<string> matrixDimension =  new List<string>();
 				
 				while (dreader.Read())
 				{
@@ -2528,7 +2536,7 @@ namespace DAL
 				fbcom.Parameters.AddWithValue("@user3", userId);
 				dreader = fbcom.ExecuteReader();
 				
-				matrixDimension =  new List<string>(dreader.RecordsAffected);
+				matrixDimension =  new List<string>();
 				
 				while (dreader.Read())
 				{
@@ -2543,7 +2551,7 @@ namespace DAL
 				fbcom.Parameters.AddWithValue("@user3", userId);
 				dreader = fbcom.ExecuteReader();
 				
-				matrixDimension =  new List<string>(dreader.RecordsAffected);
+				matrixDimension =  new List<string>();
 				
 				while (dreader.Read())
 				{
@@ -2558,7 +2566,7 @@ namespace DAL
 				fbcom.Parameters.AddWithValue("@user3", userId);
 				dreader = fbcom.ExecuteReader();
 				
-				matrixDimension =  new List<string>(dreader.RecordsAffected);
+				matrixDimension =  new List<string>();
 				
 				while (dreader.Read())
 				{
@@ -2981,6 +2989,7 @@ namespace DAL
 					{
 						Tracer.WriteLine("---> ERROR, Table: " + tablename + ", New: " + cudNew + ", Update: " + cudOverwritten + DumpRow(importRow), Tracer.MessageTypes.Error);
 						Tracer.WriteLine("Import Row Error (" + ex.Message + "). Leaving out row.", Tracer.MessageTypes.Error);
+						dsServer.Tables[0].RejectChanges();
 					}
 				}
 			}
