@@ -71,11 +71,11 @@ namespace PimeroMobile
                 apt.End = master.End;
 
                 OccurrenceCalculator calc0 = OccurrenceCalculator.CreateInstance(r1);
-                // The occurrence index is found by taking the date the device reports for this
+                // The occurrence index is found by taking the original date the device reports for this
                 // exception and adding the master's time of day. For example, a master at 09:00
                 // and an exception dated 12.05 search for 12.05 09:00, so a moved time on the
                 // exception does not break the lookup.
-                int seriesIndex = calc0.FindOccurrenceIndex(ToDateTime(mAppt.AStart).Date + apt.Start.TimeOfDay, apt);
+                int seriesIndex = calc0.FindOccurrenceIndex(ToDateTime(mAppt.OriginalDate).Date + apt.Start.TimeOfDay, apt);
                 appt.RecurPattern = CreateDevExpressPatternException(seriesId, seriesIndex);
                 string recurId0 = GetRecurrenceIdFromXml(appt.RecurPattern);
                 string recurId1 = GetRecurrenceIdFromXml(master.RecurPattern);
@@ -453,6 +453,8 @@ namespace PimeroMobile
                         break;
                     }
                 }
+                if (master == null)
+                    return false;
 
                 //Calculate SeriesIndex
                 RecurrenceInfo r1 = RecurrenceInfoXmlPersistenceHelper.ObjectFromXml(master.RecurPattern,
