@@ -469,9 +469,10 @@ namespace EmailModule
                 foldername = System.IO.Path.Combine(EmailApp.Instance.MailDataRoot, account.MailAddress);
 
                 System.IO.File.Delete(filename);
-                // Directory.Delete throws when the folder does not exist. The reload, the grid
-                // refill and the notification below are then skipped.
-                System.IO.Directory.Delete(foldername, true);
+                // A folder that was never created is skipped, so the reload, the grid refill and
+                // the notification below still run.
+                if (System.IO.Directory.Exists(foldername))
+                    System.IO.Directory.Delete(foldername, true);
 
                 EmailApp.Instance.ReloadAccountList();
                 this.fillAccountGrid();

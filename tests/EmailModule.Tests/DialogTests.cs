@@ -53,6 +53,31 @@ namespace EmailModule.Tests
         }
 
         [Fact]
+        public void ImapAccountWithNoLocalFolderYetLeavesTheListWhenDeleted()
+        {
+            MailAccount fresh = MailJobTests.Account(2002, true, "test3@mail.test", "test2");
+            app.ReloadAccountList();
+            using (AccountList list = new AccountList(false))
+            {
+                list.Show();
+                GridControl grid = Find<GridControl>(list, "gridControlAccounts");
+                GridView view = (GridView)grid.MainView;
+                ClickCell(grid, Row(view, fresh.AccountNr), 1);
+                Timer ok = new Timer { Interval = 100 };
+                ok.Tick += delegate
+                {
+                    Form box = Application.OpenForms.Cast<Form>().FirstOrDefault(f => f.Visible && f.Modal);
+                    if (box == null) return;
+                    ok.Dispose();
+                    box.DialogResult = DialogResult.OK;
+                };
+                ok.Start();
+                Find<SimpleButton>(list, "simpleButtonDelete").PerformClick();
+                Assert.Throws<InvalidOperationException>(() => Row(view, fresh.AccountNr));
+            }
+        }
+
+        [Fact]
         public void EditorChangesAnAccountAndItsReadReceipt()
         {
             EditPop(k =>
