@@ -265,9 +265,9 @@ namespace EmailModule
         }
         private void wizardControl1_FinishClick(object sender, CancelEventArgs e)
         {
-            // Only the address rule on dxValidationProvider1 is run at finish. Setting Cancel
-            // keeps the wizard open so the address can be corrected.
-            if (dxValidationProvider1.Validate())
+            // The address rule and both port rules are run at finish. Setting Cancel keeps the
+            // wizard open so the entries can be corrected.
+            if (dxValidationProvider1.Validate() & dxValidationProvider2.Validate() & dxValidationProvider3.Validate())
             {
                 CreateNewAccount();
             }
@@ -463,9 +463,10 @@ namespace EmailModule
         private void createSpecialImapFolder()
         {
             Cursor.Current = Cursors.WaitCursor;
-            Rebex.Net.Imap imap = EmailApp.GetImap(account);
+            Rebex.Net.Imap imap = null;
             try
             {
+                imap = EmailApp.GetImap(account);
                 string name = MailAccount.DefaultImapDraftsFolder;
                 string name1 = MailAccount.DefaultImapSentFolder;
                 string name2 = MailAccount.DefaultImapDeletedFolder;
@@ -630,7 +631,8 @@ namespace EmailModule
             }
             finally
             {
-                imap.Disconnect();
+                if (imap != null)
+                    imap.Disconnect();
                 Cursor.Current = Cursors.Default;
             }
         }
