@@ -114,6 +114,7 @@ namespace EmailModule
                     // Any failure during setup is logged and null is returned, so callers of
                     // Instance must handle null.
                     Tracer.WriteLine("EmailApp Instance: " + ex.Message, Tracer.MessageTypes.Error);
+                    instance = null;
                     return null;
                 }
             }
