@@ -378,8 +378,8 @@ namespace EmailModule
 
         /// <summary>
         /// Copies the selected mails to folderTo on the server, and deletes them from folderFrom if
-        /// delete is set. The local list, search index, unread count and offline files are changed
-        /// before the server call, so a server error leaves the local side already updated.
+        /// delete is set. When delete is set, the local list, search index, unread count and offline
+        /// files are changed before the server call, so a server error leaves the local side already updated.
         /// </summary>
         internal static void DoMoveMails(MailFolder folderFrom, MailFolder folderTo,
  List<Email> selectedMails, MailAccount acc, bool delete)
@@ -426,6 +426,8 @@ namespace EmailModule
                 foreach (Email m in selectedMails)
                 {
                     mails.Add(m.Uid);
+                    if (!delete)
+                        continue;
                     EmailApp.Instance.MailFolderDict[folderFrom.FolderID].EmailList.Mails.Remove(m);
                     EmailApp.Instance.MailFolderDict[folderFrom.FolderID].EmailList.Uids.Remove(m.Uid);
                     EmailApp.Instance.fileSearcher.RemoveFile(folderFrom.PathAbsolute, m.FileName);
