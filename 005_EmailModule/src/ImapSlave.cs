@@ -307,7 +307,7 @@ namespace EmailModule {
         }
         void worker_RunWorkerCompleted(object sender, RunWorkerCompletedEventArgs e) {
             Busy = false;
-            if (e.Cancelled) {
+            if (e.Cancelled || e.Error != null) {
                 if (ReceivingComplete != null) {
                     ReceivingComplete(null, new IntDataEventArgs(0));
                 }
