@@ -502,7 +502,8 @@ namespace EmailModule
                 }
 
                 // The tail is trimmed only when exactly one [\SIG] marker is found. Its position
-                // comes from the search made before the head was deleted.
+                // comes from a new search made after the head was deleted.
+                ranges2 = richEditSig.Document.FindAll(end, DevExpress.XtraRichEdit.API.Native.SearchOptions.CaseSensitive);
                 if (ranges2.Length == 1)
                 {
                     int all = richEditSig.Document.Range.End.ToInt();
@@ -523,6 +524,7 @@ namespace EmailModule
             }
             catch
             {
+                richEditSig.Document.Delete(richEditSig.Document.Range);
                 richEditSig.Document.InsertText(richEditSig.Document.Range.Start, sig);
             }
         }
