@@ -125,6 +125,8 @@ namespace EmailModule
                             NewMailsCounted(this, new MailsCountedArgs(newMessageSeqNrList.Count, acc.MailAddress));
                         }
 
+                        try
+                        {
                         foreach (int seqNr in newMessageSeqNrList)
                         {
                             bool isOkay = downloadMail(seqNr, acc, pop);
@@ -140,9 +142,14 @@ namespace EmailModule
                             if (cancelled)
                                 break;
                         }
+                        }
+                        catch (Exception e)
+                        {
+                            Tracer.WriteLine("MailReceiver_DoReceive(): " + e.Message, Tracer.MessageTypes.Error);
+                        }
 
                         // The downloaded-ID set is persisted after the batch, including when it
-                        // was cut short by cancel, so IDs already recorded are not fetched again.
+                        // was cut short by cancel or an error, so IDs already recorded are not fetched again.
                         acc.saveDownloadedList();
 
                         EmailApp.Instance.UpdateFolder(inboxKey);
