@@ -17,6 +17,8 @@ namespace EmailModule
         private bool moreWorkToDo;
         private bool cancelled;
         private bool incredibleMailSize;
+        private readonly object sendLock = new object();
+        private bool running;
         
         private Smtp smtp;
 
@@ -50,12 +52,16 @@ namespace EmailModule
 
         public void Send()
         {
-            if (Busy)
+            lock (sendLock)
             {
-                // A call made while a run is in progress is not queued separately; it only sets a
-                // flag so that the running DoSend starts one more pass after it finishes.
-                moreWorkToDo = true;
-                return;
+                if (running)
+                {
+                    // A call made while a run is in progress is not queued separately; it only sets a
+                    // flag so that the running DoSend starts one more pass after it finishes.
+                    moreWorkToDo = true;
+                    return;
+                }
+                running = true;
             }
 
             
@@ -225,6 +231,7 @@ namespace EmailModule
             {
                 moreWorkToDo = false;
                 DoSend();
+                return;
             }
 
             Busy = false;
@@ -236,6 +243,17 @@ namespace EmailModule
                 SendingComplete(this, new BoolDataEventRags(incredibleMailSize));
             }
             incredibleMailSize = false;
+
+            bool again;
+            lock (sendLock)
+            {
+                again = moreWorkToDo;
+                moreWorkToDo = false;
+                if (!again)
+                    running = false;
+            }
+            if (again)
+                DoSend();
         }
 
         private bool requestsDelivery(MailMessage msg)
