@@ -88,7 +88,7 @@ namespace EmailModule
             int Height = this.multiAddressLabel1.Bottom;
             this.panelHead.Height = Height;
             this.panelViewHolder.Top = this.panelHead.Bottom;
-            int Height2 = base.Bottom - this.panelViewHolder.Top;
+            int Height2 = base.Height - this.panelViewHolder.Top;
             this.panelViewHolder.Height = Height2;
             this.panelViewHolder.Width = base.Width;
 
@@ -414,7 +414,11 @@ namespace EmailModule
                 string val = e.LinkText.Substring(7);
                 EmailLinkClicked(this, new StringDataEventArgs(val));
             }
-            else
+            else if (e.LinkText.StartsWith("http://", StringComparison.OrdinalIgnoreCase)
+                    || e.LinkText.StartsWith("https://", StringComparison.OrdinalIgnoreCase)
+                    || e.LinkText.StartsWith("ftp://", StringComparison.OrdinalIgnoreCase)
+                    || e.LinkText.StartsWith("www.", StringComparison.OrdinalIgnoreCase)
+                    || e.LinkText.StartsWith("mailto:", StringComparison.OrdinalIgnoreCase))
                 Process.Start(e.LinkText);
         }
 
@@ -458,19 +462,25 @@ namespace EmailModule
 
 
 
+        private static string HtmlText(string text)
+        {
+            if (text == null) return "";
+            return text.Replace("&", "&amp;").Replace("<", "&lt;").Replace(">", "&gt;").Replace("\"", "&quot;");
+        }
+
         internal void Print(MailMessage mailMsg)
         {
             string from;
             string to = "";
             string cc = "";
 
-            try { from = mailMsg.From[0].DisplayName + " &lt;" + mailMsg.From[0].Address + "&gt;"; }
+            try { from = HtmlText(mailMsg.From[0].DisplayName) + " &lt;" + HtmlText(mailMsg.From[0].Address) + "&gt;"; }
             catch { from = ""; }
             try
             {
                 foreach (MailAddress tmpAdr in mailMsg.To)
                 {
-                    to += tmpAdr.DisplayName + " &lt;" + tmpAdr.Address + "&gt;; ";
+                    to += HtmlText(tmpAdr.DisplayName) + " &lt;" + HtmlText(tmpAdr.Address) + "&gt;; ";
                 }
                 if (to.Length > 2) to = to.Remove(to.Length - 2);
             }
@@ -479,14 +489,14 @@ namespace EmailModule
             {
                 foreach (MailAddress tmpAdr in mailMsg.CC)
                 {
-                    cc += tmpAdr.DisplayName + " &lt;" + tmpAdr.Address + "&gt;; ";
+                    cc += HtmlText(tmpAdr.DisplayName) + " &lt;" + HtmlText(tmpAdr.Address) + "&gt;; ";
                 }
                 if (cc.Length > 2) cc = cc.Remove(cc.Length - 2);
             }
             catch { cc = ""; }
 
             string date = mailMsg.Date.LocalTime.ToString("g");
-            string subject = mailMsg.Subject;
+            string subject = HtmlText(mailMsg.Subject);
 
             string Headtemplate = "<table style=\"width:100%; font-family:Arial;\">";
             Headtemplate += "<tr><td style=\"width:70%; vertical-align:top;\">";
@@ -514,7 +524,7 @@ namespace EmailModule
 
                 foreach (Attachment attitem in mailMsg.Attachments)
                 {
-                    Headtemplate += "<li>" + attitem.FileName + "</li>";
+                    Headtemplate += "<li>" + HtmlText(attitem.FileName) + "</li>";
                 }
             }
             Headtemplate += "</ul></td></tr>";
