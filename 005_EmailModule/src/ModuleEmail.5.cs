@@ -190,9 +190,8 @@ namespace EmailModule
                 }
                 //very important: releases directory for move
                 EmailApp.ClearFolder(CurrentMailFolder.PathAbsolute);
-                // The rename uses the folder's display name, while the Inbox check above uses the
-                // stripped path.
-                im.RenameFolder(CurrentMailFolder.FolderName, newFolderName);
+                // The rename uses the stripped server path, as the Inbox check above does.
+                im.RenameFolder(stripName, newFolderName);
                 Utility.CheckImapDirectories(EmailApp.Instance, im, acc); //also creates directory
                 Utility.ReInitializeFolders();
                 treeList1.RefreshDataSource();
@@ -362,10 +361,15 @@ namespace EmailModule
                 // BeginDataUpdate/EndDataUpdate keep the grid from repainting while the mail list
                 // changes under it.
                 currentGridView.BeginDataUpdate();
-
-                ImapHandler.DoMoveMails(folder, realfolder, SelectedMails, acc, true);
+                try
+                {
+                    ImapHandler.DoMoveMails(folder, realfolder, SelectedMails, acc, true);
+                }
+                finally
+                {
+                    currentGridView.EndDataUpdate();
+                }
                 List<MailFolder> fList = new List<MailFolder>() { folder, realfolder };
-                currentGridView.EndDataUpdate();
                 currentGridView.LayoutChanged(); //I need this to refresh the gridview..
                 // The list is shorter after the move, so a handle past the end is clamped to the
                 // last row. An emptied list gives -1, which leaves no row focused.
@@ -493,9 +497,15 @@ namespace EmailModule
 
                     currentGridView.BeginDataUpdate();
                     // Only the source and target are passed to the background sync below.
-                    ImapHandler.DoMoveMails(source, target, SelectedMails, acc, true);
+                    try
+                    {
+                        ImapHandler.DoMoveMails(source, target, SelectedMails, acc, true);
+                    }
+                    finally
+                    {
+                        currentGridView.EndDataUpdate();
+                    }
                     List<MailFolder> fList = new List<MailFolder>() { source, target };
-                    currentGridView.EndDataUpdate();
                     currentGridView.LayoutChanged(); //I need this to refresh the gridview..
                     if (newRowHandle >= currentGridView.RowCount)
                     {
