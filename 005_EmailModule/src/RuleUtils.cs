@@ -100,6 +100,9 @@ namespace EmailModule
             [System.Runtime.InteropServices.DllImport("shell32.dll", EntryPoint = "ExtractIconA", ExactSpelling = true, CharSet = System.Runtime.InteropServices.CharSet.Ansi, SetLastError = true)]
             public static extern IntPtr ExtractIcon(int hInst, string lpszExeFileName, int nIconIndex);      
 
+            [System.Runtime.InteropServices.DllImport("user32.dll", SetLastError = true)]
+            private static extern bool DestroyIcon(IntPtr hIcon);
+
             public FileSources FileSource { get; set; }
             public string Path { get; set; }
             public string FileName { get; set; }
@@ -331,8 +334,11 @@ namespace EmailModule
                         System.Drawing.Icon myIcon = System.Drawing.Icon.FromHandle(imageHandle);
                         
                         Bitmap icon = myIcon.ToBitmap();
+                        myIcon.Dispose();
+                        DestroyIcon(imageHandle);
                         // The icon is scaled to a 16x16 thumbnail for list display.
                         Image img = icon.GetThumbnailImage(16, 16, null, IntPtr.Zero);
+                        icon.Dispose();
 
                         return img;
                     }
