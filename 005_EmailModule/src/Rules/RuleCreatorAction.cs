@@ -112,6 +112,7 @@ namespace EmailModule.Rules
             ComboBox cb = sender as ComboBox;
             // SelectedValue is cast straight to the enum, so this handler assumes the combo is
             // bound to the table from fillActions.
+            if (cb.SelectedValue == null) return;
             MailRuleAction.Actions sv = (MailRuleAction.Actions)cb.SelectedValue;
 
             if (sv == MailRuleAction.Actions.Move || sv == MailRuleAction.Actions.Copy)
@@ -197,6 +198,7 @@ namespace EmailModule.Rules
         {
             get
             {
+                if (comboAction.SelectedValue == null) return myAction;
                 MailRuleAction action = new MailRuleAction();
                 action.Action = (MailRuleAction.Actions) comboAction.SelectedValue;
                 if (action.Action == MailRuleAction.Actions.Move || action.Action == MailRuleAction.Actions.Copy || action.Action == MailRuleAction.Actions.Categorize)
