@@ -135,9 +135,8 @@ namespace SFService
         public FirebirdServerSyncProvider()
             : base()
         {
-            // Any failure while building the provider is only logged. The provider then exists
-            // with whatever was set up before the exception, for example an open connection with
-            // no adapters registered.
+            // Any failure while building the provider is logged and rethrown, so a provider with
+            // only part of its setup done is never handed to the caller.
             try
             {
                 FbConnection conn = new FbConnection(BLL.App.GetSfConnectionString());
@@ -252,6 +251,7 @@ namespace SFService
             catch (Exception ex)
             {
                 Tracer.WriteLine("FirebirdServerSyncProvider(): " + ex.ToString(), Tracer.MessageTypes.Error);
+                throw;
             }
         }
 
@@ -325,6 +325,10 @@ namespace SFService
             // Only the first row of each conflict table is compared. The comparison depends on
             // OSFLASTMODIFIED being present and non-null on both sides.
             if ((e.Conflict.ClientChange != null) && (e.Conflict.ServerChange != null) &&
+                (e.Conflict.ClientChange.Rows[0].RowState != DataRowState.Deleted) &&
+                (e.Conflict.ServerChange.Rows[0].RowState != DataRowState.Deleted) &&
+                (e.Conflict.ClientChange.Rows[0]["OSFLASTMODIFIED"] is DateTime) &&
+                (e.Conflict.ServerChange.Rows[0]["OSFLASTMODIFIED"] is DateTime) &&
                 ((DateTime)e.Conflict.ClientChange.Rows[0]["OSFLASTMODIFIED"]) > ((DateTime)e.Conflict.ServerChange.Rows[0]["OSFLASTMODIFIED"]))
             {
                 e.Action = Microsoft.Synchronization.Data.ApplyAction.RetryWithForceWrite;
