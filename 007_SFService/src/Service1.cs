@@ -36,10 +36,12 @@ namespace SFService
                     sessionVarEx.Source.ToString() + " \r\n" +
                     sessionVarEx.Parameter.ParameterName + " \r\n" +
                     sessionVarEx.HelpLink + " \r\n", BLL.Trace.Tracer.MessageTypes.Error);
+                throw;
             }
             catch (Exception ex)
             {
                 BLL.Trace.Tracer.WriteLine("SyncContext ApplyChanges: \r\n" + ex.ToString(), BLL.Trace.Tracer.MessageTypes.Error);
+                throw;
             }
             return syncContext;
         }
