@@ -27,8 +27,8 @@ namespace SFConvert
 
         /// <summary>
         /// The order matters. The opening text starts the namespace and class, and AddEnd closes
-        /// both braces. Every write appends, so running this twice on the same file leaves two
-        /// copies.
+        /// both braces. The opening text replaces any earlier content of the file, and later
+        /// writes append.
         /// </summary>
         public void GenerateFile()
         {
@@ -52,9 +52,9 @@ namespace SFConvert
                          "\tclass TestSyncAgent : SyncAgent\r\n" +
                          "\t{\r\n\r\n";
 
-            // AppendAllText creates the file if it does not exist. Otherwise it adds to the end
-            // and never clears what is already there.
-            File.AppendAllText(_filename, var);
+            // WriteAllText creates the file if it does not exist. Otherwise it replaces
+            // what is already there.
+            File.WriteAllText(_filename, var);
 
         }
 
