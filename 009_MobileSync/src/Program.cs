@@ -288,14 +288,15 @@ namespace MobileSync
                     st = tsk.StartDate.ToString(@"dd.MM.yyyy HH:mm:ss");
                     dd = tsk.DueDate.ToString(@"dd.MM.yyyy HH:mm:ss");
 
-                    // Year 4501 is the organizer's "no date" value for tasks. It is sent as
-                    // 01.01.0001, the empty-date marker shared with the update path.
-                    if (tsk.StartDate.Year == 4501)
+                    // Year 4501 is the organizer's "no date" value for tasks, and 1900 is what the
+                    // update path writes for an empty date. Both are sent as 01.01.0001, the
+                    // empty-date marker shared with the update path.
+                    if ((tsk.StartDate.Year == 4501) || (tsk.StartDate.Year == 1900))
                     {
                         st = "01.01.0001 00:00:00";
                     }
 
-                    if (tsk.DueDate.Year == 4501)
+                    if ((tsk.DueDate.Year == 4501) || (tsk.DueDate.Year == 1900))
                     {
                         dd = "01.01.0001 00:00:00";
                     }
@@ -494,6 +495,8 @@ namespace MobileSync
 
             root = doc.DocumentElement;
             nodes = root.SelectNodes("/xml/item");
+            N = nodes.Count;
+            records = new string[N, 2];
             i = 0;
 
             string id = "", pimeroid = "", subject = "", start_s = "", end_s = "", body = "", location = "", alldayevent = "", categories = "", isrecurring = "", pattern = "";
@@ -1811,9 +1814,9 @@ namespace MobileSync
 
                     if (rapp != null)
                     {                        
-                        // Only items inside the requested window are removed. An item that
-                        // overlaps the window without its start or end falling inside is kept.
-                        if ((start <= rapp.Start) && (rapp.Start <= end) || ((start <= rapp.End) && (rapp.End <= end)))
+                        // With both bounds, only items inside the requested window are removed. An
+                        // item that overlaps the window without its start or end falling inside is kept.
+                        if ((astart == "") || (aend == "") || (start <= rapp.Start) && (rapp.Start <= end) || ((start <= rapp.End) && (rapp.End <= end)))
                         {
                             pca.Remove(rapp);
                         }
@@ -2158,6 +2161,7 @@ namespace MobileSync
 
             XmlElement root = doc.DocumentElement;
             XmlNodeList nodes = root.SelectNodes("/xml/item");
+            records = new string[nodes.Count, 2];
             i = 0;
 
             string id = "", pimeroid = "", subject = "", start_s = "", end_s = "", body = "", priority = "", status = "", categories = "", isrecurring = "", sensitivity = "";
@@ -2751,6 +2755,7 @@ namespace MobileSync
             i = 0;
 
             string id = "", pimeroid = "", name = "", anniversary = "", birthday = "", assistant = "", assistantphone = "", body = "", business2phone = "", businesscity = "", businesscountry = "", businesszipcode = "", businessstate = "", businessstreet = "", businessfax = "", businessphone = "", carphone = "", categories = "", children = "", company = "", companyphone = "", department = "", email1 = "", email2 = "", email3 = "", firstname = "", homephone2 = "", homecity = "", homecountry = "", homezipcode = "", homestate = "", homestreet = "", homefax = "", homephone = "", im1 = "", im2 = "", im3 = "", jobtitle = "", lastname = "", manager = "", middlename = "", mobilephone = "", nickname = "", officelocation = "", othercity = "", othercountry = "", otherzipcode = "", otherstate = "", otherstreet = "", pagernumber = "", spouse = "", title = "", webpage = "";
+            records = new string[nodes.Count, 2];
             foreach (XmlNode nod in nodes)
             {
                 id = "";
@@ -3734,7 +3739,7 @@ namespace MobileSync
                 FileInfo F = new FileInfo(files[i]);
 
                 // Example: "\My Documents\Notes\a.txt" is written as name "Notes\a.txt".
-                values += "<item name=\"" + files[i].Replace("\\My Documents\\", "") + "\" size=\"" + F.Length + "\"  />\r\n";
+                values += "<item name=\"" + maskString(files[i].Replace("\\My Documents\\", "")) + "\" size=\"" + F.Length + "\"  />\r\n";
             }
 
             values += "</xml>";

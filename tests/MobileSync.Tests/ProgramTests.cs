@@ -148,5 +148,19 @@ namespace MobileSync.Tests
                 Assert.Equal("anna@example.org", Item(r, "id", contact.GetAttribute("id")).GetAttribute("email1"));
             }
         }
+
+        [Fact]
+        public void MoreThanThreeHundredContactsAreAllStored()
+        {
+            using (Device device = new Device())
+            {
+                string items = "";
+                for (int i = 0; i < 301; i++)
+                    items += "<item id=\"000\" pimeroid=\"c" + i + "\" name=\"N" + i + "\" lastname=\"N" + i + "\" />";
+                XmlElement r = device.Run("<xml command=\"updateallcontacts\">" + items + "</xml>");
+                Assert.Equal(301, r.SelectNodes("item").Count);
+                Assert.NotNull(Item(r, "pimeroid", "c300"));
+            }
+        }
     }
 }
