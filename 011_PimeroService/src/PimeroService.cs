@@ -312,6 +312,7 @@ namespace PimeroService
             catch (Exception ex)
             {
                 Tracer.WriteLine(ex.ToString(), Tracer.MessageTypes.Error, "Error while starting service.");
+                throw;
             }
         }
 
