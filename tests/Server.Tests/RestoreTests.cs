@@ -166,8 +166,8 @@ namespace Server.Tests
                             // the window's own destination, the session's alias, is the data dir's file (the restore cancelled here)
                             using (new Dialogs(f => { f.DialogResult = DialogResult.Cancel; return true; }))
                                 Call(view, "simpleButtonRestore_Click", null, null);
-                            // the service has stopped
-                            Assert.Equal(new[] { "start", "stop" }, File.ReadAllLines(requests));
+                            // the service has stopped, and started again as the restore was cancelled
+                            Assert.Equal(new[] { "start", "stop", "start" }, Notes(requests));
                             Assert.Equal(Path.Combine(fx.DataDir, App.LoginSession.DbName).Replace('\\', '/'), Field<TextEdit>(view, "textEditDestinationDatabase").Text);
                         }
                         string target = Path.Combine(dir, "restored" + extension.ToLower() + ".FDB");
@@ -179,8 +179,8 @@ namespace Server.Tests
                         Assert.Equal(target, BLL.Config.LoginSession.ReadSessionFromFile(session).Sf_DbName);
                     }
                 }
-                // the .fbk restore started the service again
-                Assert.Equal(new[] { "start", "stop", "start" }, Notes(requests));
+                // each restore stopped the service and started it again
+                Assert.Equal(new[] { "start", "stop", "start", "stop", "start", "stop", "start" }, Notes(requests));
             }
             finally
             {

@@ -37,9 +37,9 @@ namespace ServerAdmin
                 // path as it is, so the data dir's backslashes become the system's separator.
                 this.textEditDestinationDatabase.Text = Path.Combine(App.DataDir, this.textEditDestinationDatabase.Text).Replace('\\', Path.DirectorySeparatorChar);
                 // Restoring onto the backup file itself is refused because the destination is
-                // deleted before the copy, which would destroy the source. The check is a plain
-                // string comparison of the two paths.
-                if (FocusedBackup.FullName==this.textEditDestinationDatabase.Text)
+                // deleted before the copy, which would destroy the source. The check compares the
+                // two full paths without regard to letter case.
+                if (string.Equals(Path.GetFullPath(FocusedBackup.FullName), Path.GetFullPath(this.textEditDestinationDatabase.Text), StringComparison.OrdinalIgnoreCase))
                 {
                     MessageBox.Show(Strings.SOURCE_TARGET_ID);
                     return;
@@ -134,6 +134,12 @@ namespace ServerAdmin
                             sc.Start();
                         XtraMessageBox.Show(Strings.RESTORE_SUCC);
                     }
+                    else
+                    {
+                        ServiceController sc = new ServiceController("PimeroService");
+                        if (sc.Status == ServiceControllerStatus.Stopped)
+                            sc.Start();
+                    }
                 }
                 else if (FocusedBackup.Extension == ".fdb" ||
                     FocusedBackup.Extension == ".FDB")
@@ -201,7 +207,16 @@ namespace ServerAdmin
                         session.WriteSessionNew(Path.Combine(newDirectory, "session"));
                         if (Output[0])
                             PushAnchorsInServerDB();
+                        ServiceController sc = new ServiceController("PimeroService");
+                        if (sc.Status == ServiceControllerStatus.Stopped)
+                            sc.Start();
                         XtraMessageBox.Show(Strings.RESTORE_SUCC);
+                    }
+                    else
+                    {
+                        ServiceController sc = new ServiceController("PimeroService");
+                        if (sc.Status == ServiceControllerStatus.Stopped)
+                            sc.Start();
                     }
                 }
             }
@@ -354,6 +369,8 @@ namespace ServerAdmin
             catch (Exception ex)
             {
                 Tracer.WriteLine(ex.ToString());
+                Cursor = Cursors.Default;
+                XtraMessageBox.Show(ex.Message);
             }
         }
 
@@ -480,8 +497,9 @@ namespace ServerAdmin
                     config.Save(settingsPath);
                 }
                 // The service is restarted so it picks up the new settings. A running service is
-                // stopped and awaited first. WaitForStatus has no timeout and blocks the UI until
-                // the state is reached. If the service is in a pending state, Start can throw and
+                // stopped and awaited first. Waiting for the stop has no timeout and blocks the UI
+                // until the state is reached; the start is awaited only while it is pending and
+                // fails if the service does not end up running. If the service is in a pending state, Start can throw and
                 // the error message is shown.
                 ServiceController c = new ServiceController("PimeroService");
                 if (c.Status == ServiceControllerStatus.Running)
@@ -490,7 +508,7 @@ namespace ServerAdmin
                     c.WaitForStatus(ServiceControllerStatus.Stopped);
                 }
                 c.Start();
-                c.WaitForStatus(ServiceControllerStatus.Running);
+                WaitWhileStartPending(c);
                 this.simpleButtoniPhoneApply.Visible = false;
             }
             catch (Exception exc)
@@ -568,7 +586,7 @@ namespace ServerAdmin
                     config.Save(settingsPath);
                 }
                 // Same restart sequence as the phone apply. It blocks without a timeout until the
-                // service is stopped and then running.
+                // service is stopped, and then while its start is pending.
                 ServiceController c = new ServiceController("PimeroService");
                 if (c.Status == ServiceControllerStatus.Running)
                 {
@@ -576,7 +594,7 @@ namespace ServerAdmin
                     c.WaitForStatus(ServiceControllerStatus.Stopped);
                 }
                 c.Start();
-                c.WaitForStatus(ServiceControllerStatus.Running);
+                WaitWhileStartPending(c);
                 this.simpleButtonSyncGoogleApply.Visible = false;
             }
             catch (Exception exc)
@@ -622,6 +640,15 @@ namespace ServerAdmin
                     this.labelControlGAvail.Text = Resource1.AVAILCHECK_UNKNOWN;
             }
             catch (Exception exc) { Tracer.WriteLine(exc.ToString(), Tracer.MessageTypes.ERROR); this.labelControlGAvail.Text = exc.Message; }
+        }
+
+        private static void WaitWhileStartPending(ServiceController c)
+        {
+            c.Refresh();
+            while (c.Status == ServiceControllerStatus.StartPending)
+                c.Refresh();
+            if (c.Status != ServiceControllerStatus.Running)
+                throw new InvalidOperationException("PimeroService did not start.");
         }
 
         private ServerStatus GetServerStatus(string url)

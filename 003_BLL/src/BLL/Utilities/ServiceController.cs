@@ -15,6 +15,7 @@ namespace BLL.Utilities
     public class ServiceController
     {
         private readonly string serviceName;
+        private Process starting; // the mono-service started here: pending till its lock file names it
 
         public ServiceController(string serviceName)
         {
@@ -83,7 +84,8 @@ namespace BLL.Utilities
                 {
                     throw new InvalidOperationException("Service " + serviceName + " was not found on this computer.");
                 }
-                return RunningPid != 0 ? ServiceControllerStatus.Running : ServiceControllerStatus.Stopped;
+                if (RunningPid != 0) return ServiceControllerStatus.Running;
+                return starting != null && !starting.HasExited ? ServiceControllerStatus.StartPending : ServiceControllerStatus.Stopped;
             }
         }
 
@@ -97,7 +99,12 @@ namespace BLL.Utilities
                 string.Format("-a mono-service --debug -l:\"{0}\" \"{1}\"", LockFile, ServiceExe));
             psi.UseShellExecute = false;
             psi.WorkingDirectory = Application.StartupPath;
-            Process.Start(psi);
+            starting = Process.Start(psi);
+        }
+
+        /// <summary>Status is read afresh on each call: nothing to refresh.</summary>
+        public void Refresh()
+        {
         }
 
         public void Stop()
