@@ -16,6 +16,7 @@ namespace SyncService.Classes
 	private  static Dictionary<string, string> colNamesLocal2Sync = null;
 	private  static Dictionary<string, string> convertibleColTypesRemote = null;
 	private  static Dictionary<string, string> convertibleColTypesLocal = null;
+	private  static readonly object colNamesLock = new object();
 
 	private LocalDB localDB;
 	private Hash hash;
@@ -89,6 +90,10 @@ namespace SyncService.Classes
 		throw new ArgumentException("Error while reading appointment scope (SCOPEFROM/SCOPETO).");
 	    }
 
+		lock (colNamesLock)
+		{
+		if (colNamesSync2Remote == null)
+		{
 		colNamesSync2Remote = new Dictionary<string, string>();
 		colNamesSync2Remote.Add("RID", "id");
 		colNamesSync2Remote.Add("RSTART", "sd");
@@ -140,6 +145,8 @@ namespace SyncService.Classes
 		convertibleColTypesLocal = new Dictionary<string, string>();
 		convertibleColTypesLocal.Add("Start", "DateTime");
 		convertibleColTypesLocal.Add("End", "DateTime");
+		}
+		}
 		hash = new Hash();
 		valueConverter = new ValueConverter();
 		dtObjectTypes = localDB.GetObjectTypesTable();
