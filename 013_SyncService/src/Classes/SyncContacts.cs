@@ -37,6 +37,9 @@ namespace SyncService.Classes
         // Name of entry is name of column in the local database.
         private static Dictionary<string, string> convertibleColTypesLocal = null;
 
+        // Guards the one-time build of the static column mappings above.
+        private static readonly object mappingLock = new object();
+
         // Data Splitting Helpers
         private static string[] splitterValue = { "{--}" };
         private static string[] splitterProperty = { "{__}" };
@@ -88,6 +91,10 @@ namespace SyncService.Classes
                 if (fCharLastName == "noLastName") fCharLastName = null;
             }
 
+            lock (mappingLock)
+            {
+            if (convertibleColTypesLocal == null)
+            {
             colNamesSync2Remote = new Dictionary<string, string>();
             colNamesSync2Remote.Add("RID", "id");
             colNamesSync2Remote.Add("RFIRSTN", "fn");
@@ -217,6 +224,8 @@ namespace SyncService.Classes
 
             convertibleColTypesLocal = new Dictionary<string, string>();
             convertibleColTypesLocal.Add("Birthday", "DateTime");
+            }
+            }
 
             hash = new Hash();
             valueConverter = new ValueConverter();
