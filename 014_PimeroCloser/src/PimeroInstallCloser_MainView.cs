@@ -107,9 +107,24 @@ namespace PimeroCloser
       {
         running = true;
         labelControl1.Text = Strings.CLOSE_ADMIN_MSG;
-        while (BLL.Utilities.Install.ServerAdminRunning(ref E))
+        finish = DateTime.Now + new TimeSpan(0, 0, 60);
+        while (BLL.Utilities.Install.ServerAdminRunning(ref E) && !abort)
         {
+          Application.DoEvents();
           BLL.Utilities.Install.closeServerAdmin(ref E);
+          if (DateTime.Now > finish)
+          {
+            MessageBox.Show(Strings.UNABLE_CLOSE_MSG, 
+              "Pimero Closer");
+            Environment.ExitCode = (-1);
+            abort = true;
+          }
+        }
+
+        if (abort)
+        {
+          Close();
+          return;
         }
         finish = DateTime.Now + new TimeSpan(0, 0, 1);
         while (DateTime.Now < finish)
