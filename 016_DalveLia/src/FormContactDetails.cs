@@ -182,9 +182,7 @@ namespace DalveLia
                         // compares equal and shows the "today" text instead of a count.
                         if (tempDate.CompareTo(DateTime.Now.Date) > 0)
                         {
-                            // TimeSpan.Days drops the part of a day, so a gap of 2 days 9 hours
-                            // shows as 2.
-                            birthday.Text = fci.Birthday.ToShortDateString() + " (" + (tempDate - DateTime.Now).Days + DalveLia.Resources.Strings.days; 
+                            birthday.Text = fci.Birthday.ToShortDateString() + " (" + (tempDate - DateTime.Now.Date).Days + DalveLia.Resources.Strings.days; 
                         }
                         else if (tempDate.CompareTo(DateTime.Now.Date) == 0)
                         {
@@ -194,7 +192,7 @@ namespace DalveLia
                         {
                             // Once this year's date has passed, the count runs to the same date
                             // next year.
-                            birthday.Text = fci.Birthday.ToShortDateString() + " (" + (tempDate.AddYears(1) - DateTime.Now).Days + DalveLia.Resources.Strings.days;
+                            birthday.Text = fci.Birthday.ToShortDateString() + " (" + (tempDate.AddYears(1) - DateTime.Now.Date).Days + DalveLia.Resources.Strings.days;
                         }
                     }
                 }

@@ -207,7 +207,8 @@ namespace DalveLia.Tests
         [Fact]
         public void DoubleClickOpensTheContactsCard()
         {
-            FolderContactItem c = new FolderContactItem(Session) { Firstname = "Cora", Lastname = "Card", HomeAddressStreet = "Elm Street 5", CompanyName = "Card & Co", Email1Address = "cora@example.org" };
+            FolderContactItem c = new FolderContactItem(Session) { Firstname = "Cora", Lastname = "Card", HomeAddressStreet = "Elm Street 5", CompanyName = "Card & Co", Email1Address = "cora@example.org",
+                Birthday = DateTime.Today.AddDays(1).AddYears(-28) };
             c.Folders.Add(Own<ContactFolder>(FolderTypes.ContactFolder));
             c.Save();
             using (FormMain form = Show())
@@ -219,6 +220,8 @@ namespace DalveLia.Tests
                 string[] texts = All(card).Select(x => x.Text).ToArray();
                 Assert.Contains("Elm Street 5", texts);
                 Assert.Contains("Card && Co", texts);
+                // a birthday tomorrow is one day away, whatever the time of day
+                Assert.Contains(c.Birthday.ToShortDateString() + " (1 days)", texts);
                 Assert.Contains("cora@example.org", All(card).OfType<LinkLabel>().Select(l => l.Text));
                 card.Close();
             }
