@@ -151,10 +151,10 @@ namespace DalveLia
 			SHAppBarMessage(ABM_SETPOS, ref abd);			// So, this will change the windows app bar size.
 			
 			this.Location = new System.Drawing.Point(abd.rc.left, abd.rc.top);
-			// Width and height are taken from rc.right and rc.bottom themselves, not from their
-			// distance to left and top, plus 5 and 3 pixels. With right 240 and bottom 1080 the
-			// window becomes 245 by 1083.
-			this.Size = new System.Drawing.Size(abd.rc.right+5, abd.rc.bottom+3);
+			// Width and height are the distance from left to right and from top to bottom, plus
+			// 5 and 3 pixels. With left 0, right 240, top 0 and bottom 1080 the window becomes
+			// 245 by 1083.
+			this.Size = new System.Drawing.Size(abd.rc.right - abd.rc.left + 5, abd.rc.bottom - abd.rc.top + 3);
 		}
 
 
@@ -279,10 +279,10 @@ namespace DalveLia
 
             // 0 is ABE_LEFT in the shell's edge numbering.
             abd.uEdge = 0; // left edge
-            abd.rc.top = 0;
+            abd.rc.top = s.Bounds.Top;
             abd.rc.left = s.WorkingArea.Left;
-            abd.rc.bottom = s.Bounds.Height;
-            abd.rc.right = 240;
+            abd.rc.bottom = s.Bounds.Bottom;
+            abd.rc.right = s.WorkingArea.Left + 240;
             AppBar(abd);
         }
 
@@ -302,9 +302,9 @@ namespace DalveLia
             abd.uEdge = 2; // right edge
             // The height comes from the primary monitor, whatever screen s is.
             abd.rc.bottom = SystemInformation.PrimaryMonitorSize.Height;
-            abd.rc.right = 240;
+            abd.rc.right = s.WorkingArea.Right;
             abd.rc.top = 0;
-            abd.rc.left = s.WorkingArea.Right - abd.rc.right;
+            abd.rc.left = s.WorkingArea.Right - 240;
             AppBar(abd);
         }
 
@@ -315,7 +315,7 @@ namespace DalveLia
             abd.hWnd = this.Handle;
             abd.uCallbackMessage = RegisterWindowMessage(Guid.NewGuid().ToString());
 
-            SHAppBarMessage(ABM_NEW, ref abd);
+            SHAppBarMessage(ABM_REMOVE, ref abd);
             abd.rc = new RECT();
 
             abd.uEdge = 4;
@@ -323,8 +323,8 @@ namespace DalveLia
             // screen's working area. The window then becomes sizable and counts as undocked.
             abd.rc.top = this.CurrentScreen.WorkingArea.Y + 200;
             abd.rc.left = this.CurrentScreen.WorkingArea.X + 200;
-            abd.rc.bottom = 663;
-            abd.rc.right = 274;
+            abd.rc.bottom = abd.rc.top + 663;
+            abd.rc.right = abd.rc.left + 274;
             AppBar(abd);
             FormBorderStyle = FormBorderStyle.Sizable;
             currentDockPos = WindowDockPos.None;
