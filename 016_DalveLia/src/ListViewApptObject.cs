@@ -50,7 +50,7 @@ namespace DalveLia
                     // 00:00 and end 00:00 the next day.
                     if (start.CompareTo(end.Subtract(new TimeSpan(1, 0, 0, 0))) == 0)
                     {
-                        TmpListViewApptObject.EndTime = ((System.DateTime)dataRow["Start"]).Subtract(new TimeSpan(0, 0, 1));
+                        TmpListViewApptObject.EndTime = ((System.DateTime)dataRow["End"]).Subtract(new TimeSpan(0, 0, 1));
                     }
                     else
                     {
