@@ -265,6 +265,7 @@ namespace ChartsForTasks
             // Starts a week before the earliest bar, midnight aligned, so day lines fall on whole
             // days.
             absoluteStart = bars[0].Start.Date.AddDays(-7);
+            AbsoluteEnd = absoluteStart;
             int lastbarStart = -1;
             int lastbarEnd = -1;
             int lastBarRow = 0;
@@ -473,7 +474,7 @@ namespace ChartsForTasks
                 Rectangle fullr = bar.AbsFullRect;
                 Rectangle fr = new Rectangle(fullr.X - Offset+12, r.Top + r.Height / 2 - prioFonts[bar.Prio].Height / 2, bar.AbsFullRect.Width, barHeight - 4);
 
-                LinearGradientBrush brush = new LinearGradientBrush(tr, Color.WhiteSmoke, Color.LightGray, 90);
+                LinearGradientBrush brush = tr.Width > 0 ? new LinearGradientBrush(tr, Color.WhiteSmoke, Color.LightGray, 90) : null;
                 try
                 {
                     e.Graphics.FillRectangle(Brushes.LightGray, tr);
