@@ -84,6 +84,22 @@ namespace StandardModules.Tests
                     oid = saved.OID;
                 }
 
+                // viewed with all three addresses, then one deleted in the editor: it can be added again;
+                // the remembered cities are offered once, however many contacts were viewed
+                FolderContactItem eve = session.GetObjectByKey<FolderContactItem>(oid);
+                eve.Email2Address = "eve@two.example";
+                eve.Email3Address = "eve@three.example";
+                eve.Save();
+                App.Instance.SaveMruValues("ContactView.mruEditCityPri", new System.Collections.Generic.List<string> { "Berlin" });
+                split.SetInReadOnlyMode();
+                split.LoadContact(eve);
+                split.LoadContact(eve);
+                Assert.Single(ModuleHost.Field<MRUEdit>(split, "mruEditCityPri").Properties.Items.Cast<object>(), city => "Berlin".Equals(city));
+                split.SetInEditMode();
+                EmailEditControl first = inet.Controls.OfType<EmailEditControl>().First();
+                typeof(EmailEditControl).GetMethod("pictureBoxDel_Click", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(first, new object[] { first, EventArgs.Empty });
+                Assert.Single(inet.Controls.OfType<EmailAddControl>());
+
                 split.SetInReadOnlyMode();
                 split.LoadData(true);
                 GridView view = ModuleHost.Field<GridView>(split, "gridViewContacts");

@@ -717,6 +717,7 @@ namespace ContactControls
             {
                 navBarGroupControlContainer_Inet.Controls.RemoveAt(i);
             }
+            the_addy = null;
             yNextFolderControl = this.yStartFolderControl;
             yNextPhoneControl = this.yStartPhoneControl;
             yNextEmailControl = this.yStartEmailControl;
@@ -929,7 +930,7 @@ namespace ContactControls
             // hiding empty company or birthday fields.
             SetControlMode(isInEditMode);
 
-            // MRU item lists are appended on every load and are not cleared first.
+            // MRU item lists are appended on every load, skipping values already present.
             LoadMruValues(Controls);
         }
 
@@ -1161,7 +1162,7 @@ namespace ContactControls
             catch (Exception ex)
             {
                 Tracer.WriteLine(ex.ToString(), Tracer.MessageTypes.Info);
-                return true;
+                return false;
             }
         }
 
@@ -1211,7 +1212,8 @@ namespace ContactControls
                     string key = "ContactView." + ctl.Name;
                     foreach (string item in App.Instance.GetMruValues(key))
                     {
-                        ((MRUEdit)ctl).Properties.Items.Add(item);
+                        if (!((MRUEdit)ctl).Properties.Items.Contains(item))
+                            ((MRUEdit)ctl).Properties.Items.Add(item);
                     }
                 }
 
