@@ -402,7 +402,8 @@ namespace StandardModules
 
         private void buttonMenu_MouseUp(object sender, MouseEventArgs e)
         {
-            buttonMenu_Click(sender, e);
+            if (e.Button == MouseButtons.Right)
+                buttonMenu_Click(sender, e);
         }
         #endregion
 
