@@ -242,6 +242,7 @@ namespace UIControls
                 SolidBrush color = new SolidBrush(r.Color);
                 e.Graphics.FillRectangle(color, e.Bounds);
                 color.Dispose();
+                e.Appearance.BackColor = r.Color;
             }
         }
 

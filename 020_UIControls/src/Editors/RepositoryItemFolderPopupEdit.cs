@@ -371,6 +371,7 @@ namespace UIControls.Editors
                     SolidBrush brush = new SolidBrush((Color)folder.Color);
                     e.Graphics.FillRectangle(brush, e.Bounds);
                     brush.Dispose();
+                    e.Appearance.BackColor = (Color)folder.Color;
                 }
             }
             catch (Exception ex) {
