@@ -83,7 +83,7 @@ namespace UIControls {
     }
 
     DevExpress.Xpo.Session session;
-    bool isInEditMode;
+    bool isInEditMode = true;
     Color origBackColor_Text;
   }
 }
