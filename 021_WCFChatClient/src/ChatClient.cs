@@ -269,7 +269,8 @@ namespace WCFChatClient
                     chatProxy.Abort();
                 }
                 Thread.Sleep(5000);
-                DoStart();
+                chatProxy = new ChatServiceClient(new InstanceContext(this), chatProxy.Endpoint.Binding, chatProxy.Endpoint.Address);
+                OpenLoop();
             }
         }
 
