@@ -25,14 +25,8 @@ namespace BLL
 		public string InternalValue
 		{ 
 			get{ return internalValue; } 
-			// The setter runs the value through Truncate400 and then cuts it to the column's
-			// declared Size of 300.
-			set
-			{
-				string truncated = Truncate400( value );
-				if ( truncated != null && truncated.Length > 300 ) { truncated = truncated.Substring( 0, 300 ); }
-				SetPropertyValue( "InternalValue", ref internalValue, truncated );
-			} 
+			// The setter cuts the value to the column's declared Size of 300.
+			set{ SetPropertyValue( "InternalValue", ref internalValue, Truncate( value, 300 ) ); } 
 		}
 		
 		/// <summary>

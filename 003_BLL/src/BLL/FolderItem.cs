@@ -76,13 +76,9 @@ namespace BLL
         public string Subject
         {
             get { return subject; }
-            // Subject is passed through Truncate400 and cut to 300 characters before being stored.
-            // The column is declared with a size of 300.
-            set
-            {
-                string v = Truncate400(value);
-                SetPropertyValue<string>("Subject", ref subject, v != null && v.Length > 300 ? v.Substring(0, 300) : v);
-            }
+            // Subject is cut to 300 characters before being stored. The column is declared with a
+            // size of 300.
+            set { SetPropertyValue<string>("Subject", ref subject, Truncate(value, 300)); }
         }
 
         private string subject;
