@@ -7,6 +7,7 @@ using Rebex.Mime;
 using DevExpress.XtraEditors;
 using System.IO;
 using System.Diagnostics;
+using System.Net;
 using Rebex.Mime.Headers;
 using System.ComponentModel;
 using EmailModule.Controls;
@@ -462,25 +463,19 @@ namespace EmailModule
 
 
 
-        private static string HtmlText(string text)
-        {
-            if (text == null) return "";
-            return text.Replace("&", "&amp;").Replace("<", "&lt;").Replace(">", "&gt;").Replace("\"", "&quot;");
-        }
-
         internal void Print(MailMessage mailMsg)
         {
             string from;
             string to = "";
             string cc = "";
 
-            try { from = HtmlText(mailMsg.From[0].DisplayName) + " &lt;" + HtmlText(mailMsg.From[0].Address) + "&gt;"; }
+            try { from = WebUtility.HtmlEncode(mailMsg.From[0].DisplayName) + " &lt;" + WebUtility.HtmlEncode(mailMsg.From[0].Address) + "&gt;"; }
             catch { from = ""; }
             try
             {
                 foreach (MailAddress tmpAdr in mailMsg.To)
                 {
-                    to += HtmlText(tmpAdr.DisplayName) + " &lt;" + HtmlText(tmpAdr.Address) + "&gt;; ";
+                    to += WebUtility.HtmlEncode(tmpAdr.DisplayName) + " &lt;" + WebUtility.HtmlEncode(tmpAdr.Address) + "&gt;; ";
                 }
                 if (to.Length > 2) to = to.Remove(to.Length - 2);
             }
@@ -489,14 +484,14 @@ namespace EmailModule
             {
                 foreach (MailAddress tmpAdr in mailMsg.CC)
                 {
-                    cc += HtmlText(tmpAdr.DisplayName) + " &lt;" + HtmlText(tmpAdr.Address) + "&gt;; ";
+                    cc += WebUtility.HtmlEncode(tmpAdr.DisplayName) + " &lt;" + WebUtility.HtmlEncode(tmpAdr.Address) + "&gt;; ";
                 }
                 if (cc.Length > 2) cc = cc.Remove(cc.Length - 2);
             }
             catch { cc = ""; }
 
             string date = mailMsg.Date.LocalTime.ToString("g");
-            string subject = HtmlText(mailMsg.Subject);
+            string subject = WebUtility.HtmlEncode(mailMsg.Subject);
 
             string Headtemplate = "<table style=\"width:100%; font-family:Arial;\">";
             Headtemplate += "<tr><td style=\"width:70%; vertical-align:top;\">";
@@ -524,7 +519,7 @@ namespace EmailModule
 
                 foreach (Attachment attitem in mailMsg.Attachments)
                 {
-                    Headtemplate += "<li>" + HtmlText(attitem.FileName) + "</li>";
+                    Headtemplate += "<li>" + WebUtility.HtmlEncode(attitem.FileName) + "</li>";
                 }
             }
             Headtemplate += "</ul></td></tr>";

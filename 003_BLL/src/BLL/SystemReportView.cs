@@ -703,12 +703,6 @@ namespace BLL
             html += "</tr>\n";
         }
 
-        private static string HtmlEscape(string value)
-        {
-            if (value == null) return "";
-            return value.Replace("&", "&amp;").Replace("<", "&lt;").Replace(">", "&gt;").Replace("\"", "&quot;");
-        }
-
         /// <summary>
         /// Adds a two-column row, with the label right-aligned and followed by a colon, and mirrors
         /// the pair into txt. Both strings are HTML-escaped before being inserted into the HTML.
@@ -717,10 +711,10 @@ namespace BLL
         {
             html += "<tr>";
             html += "<td align=right valign=top class=content>";
-            html += HtmlEscape(itemName) + ":&nbsp;";
+            html += WebUtility.HtmlEncode(itemName) + ":&nbsp;";
             html += "</td>";
             html += "<td align class=content>";
-            html += HtmlEscape(itemInfo);
+            html += WebUtility.HtmlEncode(itemInfo);
             html += "</td>";
             html += "</tr>\n";
             this.txt += itemName + " " + itemInfo + System.Environment.NewLine;
