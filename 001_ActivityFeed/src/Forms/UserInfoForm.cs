@@ -1198,21 +1198,30 @@ namespace ActivityFeed.Forms
             return notified;
         }
 
+        /// <summary>
+        /// On a worker thread, posts the update to the UI thread and returns true (a failed
+        /// BeginInvoke is only logged when DEBUG is set); on the UI thread, returns false.
+        /// </summary>
+        private bool PostedToUiThread<T>(Action<T> update, T updateList, string what)
+        {
+            if (!InvokeRequired)
+                return false;
+            try
+            {
+                BeginInvoke(update, updateList);
+            }
+            catch (Exception ex)
+            {
+                if (DEBUG)
+                    Logger.InfoInstance.WriteLog(ex.Message, ex.StackTrace, "UserInfo.UpdateCompleted(" + what + ")");
+            }
+            return true;
+        }
+
         public void UpdateCompleted(List<FacebookAlbum> updateList)
         {
-            if (InvokeRequired)
-            {
-                try
-                {
-                    BeginInvoke(new Action<List<FacebookAlbum>>(UpdateCompleted), updateList);
-                }
-                catch (Exception ex)
-                {
-                    if (DEBUG)
-                        Logger.InfoInstance.WriteLog(ex.Message, ex.StackTrace, "UserInfo.UpdateCompleted(albums)");
-                }
+            if (PostedToUiThread<List<FacebookAlbum>>(UpdateCompleted, updateList, "albums"))
                 return;
-            }
 
             if (FacebookAccount != null)
             {
@@ -1231,19 +1240,8 @@ namespace ActivityFeed.Forms
 
         public void UpdateCompleted(List<FacebookGroup> updateList)
         {
-            if (InvokeRequired)
-            {
-                try
-                {
-                    BeginInvoke(new Action<List<FacebookGroup>>(UpdateCompleted), updateList);
-                }
-                catch (Exception ex)
-                {
-                    if (DEBUG)
-                        Logger.InfoInstance.WriteLog(ex.Message, ex.StackTrace, "UserInfo.UpdateCompleted(groups)");
-                }
+            if (PostedToUiThread<List<FacebookGroup>>(UpdateCompleted, updateList, "groups"))
                 return;
-            }
 
             if (FacebookAccount != null)
             {
