@@ -128,18 +128,11 @@ namespace ServerAdmin
 
                         if (Output[0])
                             PushAnchorsInServerDB();
-                        // Only a stopped service is started. In any other state it is left as is.
-                        ServiceController sc = new ServiceController("PimeroService");
-                        if (sc.Status == ServiceControllerStatus.Stopped)
-                            sc.Start();
+                        StartServiceIfStopped();
                         XtraMessageBox.Show(Strings.RESTORE_SUCC);
                     }
                     else
-                    {
-                        ServiceController sc = new ServiceController("PimeroService");
-                        if (sc.Status == ServiceControllerStatus.Stopped)
-                            sc.Start();
-                    }
+                        StartServiceIfStopped();
                 }
                 else if (FocusedBackup.Extension == ".fdb" ||
                     FocusedBackup.Extension == ".FDB")
@@ -207,17 +200,11 @@ namespace ServerAdmin
                         session.WriteSessionNew(Path.Combine(newDirectory, "session"));
                         if (Output[0])
                             PushAnchorsInServerDB();
-                        ServiceController sc = new ServiceController("PimeroService");
-                        if (sc.Status == ServiceControllerStatus.Stopped)
-                            sc.Start();
+                        StartServiceIfStopped();
                         XtraMessageBox.Show(Strings.RESTORE_SUCC);
                     }
                     else
-                    {
-                        ServiceController sc = new ServiceController("PimeroService");
-                        if (sc.Status == ServiceControllerStatus.Stopped)
-                            sc.Start();
-                    }
+                        StartServiceIfStopped();
                 }
             }
             catch (Exception ex)
@@ -640,6 +627,14 @@ namespace ServerAdmin
                     this.labelControlGAvail.Text = Resource1.AVAILCHECK_UNKNOWN;
             }
             catch (Exception exc) { Tracer.WriteLine(exc.ToString(), Tracer.MessageTypes.ERROR); this.labelControlGAvail.Text = exc.Message; }
+        }
+
+        /// <summary>Only a stopped service is started. In any other state it is left as is.</summary>
+        private static void StartServiceIfStopped()
+        {
+            ServiceController sc = new ServiceController("PimeroService");
+            if (sc.Status == ServiceControllerStatus.Stopped)
+                sc.Start();
         }
 
         private static void WaitWhileStartPending(ServiceController c)
