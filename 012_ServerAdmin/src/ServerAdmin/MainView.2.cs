@@ -641,7 +641,10 @@ namespace ServerAdmin
         {
             c.Refresh();
             while (c.Status == ServiceControllerStatus.StartPending)
+            {
+                System.Threading.Thread.Sleep(250);
                 c.Refresh();
+            }
             if (c.Status != ServiceControllerStatus.Running)
                 throw new InvalidOperationException("PimeroService did not start.");
         }
