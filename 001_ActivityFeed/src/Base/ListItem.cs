@@ -32,10 +32,9 @@ namespace ActivityFeed.Base
         public ListItem(string uid, string FirstName, string LastName, string ActivityType, long Timestamp)
             : this(uid, FirstName, LastName, ActivityType)
         {
-            // The chained constructors leave Timestamp at default(DateTime), so the seconds are
-            // added to that value, not to the fixed start the parameterless constructor uses: 60
-            // gives one minute past DateTime.MinValue.
-            this.Timestamp = this.Timestamp.AddSeconds(Timestamp);
+            // The seconds count from 1 January 1970, the start the parameterless constructor uses:
+            // 60 gives one minute past it.
+            this.Timestamp = new DateTime(1970, 1, 1).AddSeconds(Timestamp);
             // SortOrder starts equal to Timestamp but is a separate property and can be changed on
             // its own.
             this.SortOrder = this.Timestamp;
