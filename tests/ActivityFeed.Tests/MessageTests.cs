@@ -1,7 +1,10 @@
 using System.Collections.Generic;
+using System.Diagnostics;
 using System.Linq;
+using System.Threading;
 using System.Windows.Forms;
 using ActivityFeed.Base;
+using ActivityFeed.Base.Observer;
 using ActivityFeed.SocialNetworks.Facebook;
 using DevExpress.XtraTreeList;
 using DevExpress.XtraTreeList.Nodes;
@@ -47,7 +50,26 @@ namespace ActivityFeed.Tests
 
                 FeedHost.Click(mailbox, "UpdateMailboxButton_Click");
                 Assert.True(host.WaitFor(() => folders.Nodes.Count > 0 && folders.Nodes[0].Nodes.Cast<TreeListNode>().Any(n => ((string)n.GetValue("Folder")).Contains("(2)"))), host.Log);
+
+                // a refresh that ends at once, before the click's own thread marks it running, still lets the next one start
+                ((IObservable)mailbox).RemoveObserver(host.Feed);
+                Refreshes refreshes = new Refreshes();
+                ((IObservable)mailbox).AddObserver(refreshes);
+                Stopwatch watch = Stopwatch.StartNew();
+                while (refreshes.Count < 2000 && watch.ElapsedMilliseconds < 20000) FeedHost.Click(mailbox, "UpdateMailboxButton_Click");
+                Assert.True(refreshes.Count >= 2000, refreshes.Count + " refreshes, then the mailbox stayed busy");
                 mailbox.Close();
+            }
+        }
+
+        private class Refreshes : IObserver
+        {
+            public int Count;
+
+            public bool Update(object subject, ObserverEventArgs args)
+            {
+                Interlocked.Increment(ref Count);
+                return true;
             }
         }
 

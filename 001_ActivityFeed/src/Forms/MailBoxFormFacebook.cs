@@ -55,12 +55,12 @@ namespace ActivityFeed.Forms {
 				BackColor = foreColor;
 			}
 			notifyDelegate = Notify;
+			updateing = true;
 			// The mailbox refresh runs on a thread-pool thread through the delegate's BeginInvoke;
 			// NotifyCallback clears the busy flag when it ends.
 			notifyDelegate.BeginInvoke(new ObserverEventArgs("UpdateMailbox"), NotifyCallback, "UpdateMailbox");
 			// The flag drives the loading image in OnPaint, and Invalidate forces a repaint so it
 			// shows at once.
-			updateing = true;
 			Invalidate();
 			UpdateData();
 			if (treeListFolders.Nodes.Count > 0) {
@@ -198,8 +198,8 @@ namespace ActivityFeed.Forms {
 			// A second refresh is not started while one is still running.
 			if (!updateing) {
 				notifyDelegate = Notify;
-				notifyDelegate.BeginInvoke(new ObserverEventArgs("UpdateMailbox"), NotifyCallback, "UpdateMailbox");
 				updateing = true;
+				notifyDelegate.BeginInvoke(new ObserverEventArgs("UpdateMailbox"), NotifyCallback, "UpdateMailbox");
 			}
 		}
 
