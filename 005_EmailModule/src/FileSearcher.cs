@@ -44,22 +44,25 @@ namespace EmailModule
             try
             {
 
-                if (!searchStrings.ContainsKey(directory))
+                lock (searchStrings)
                 {
-                    searchStrings.Add(directory, search);
-                }
-                else
-                {
-                    searchStrings[directory] = search;
-                }
+                    if (!searchStrings.ContainsKey(directory))
+                    {
+                        searchStrings.Add(directory, search);
+                    }
+                    else
+                    {
+                        searchStrings[directory] = search;
+                    }
 
-                // Only one search thread runs at a time. While one is alive, this call only
-                // records the search string, which that thread then runs.
-                if ( thread == null || !thread.IsAlive )
-                {
-                    thread = new Thread(DoFindText);
-                    thread.IsBackground = true;
-                    thread.Start(directory);
+                    // Only one search thread runs at a time. While one searches, this call only
+                    // records the search string, which that thread then runs.
+                    if ( thread == null || !thread.IsAlive )
+                    {
+                        thread = new Thread(DoFindText);
+                        thread.IsBackground = true;
+                        thread.Start(directory);
+                    }
                 }
             }
             catch ( Exception ex )
@@ -72,19 +75,30 @@ namespace EmailModule
         {
             FileIndexer indexer = GetIndexer((string)directory);
             
-            if (!searchResults.ContainsKey((string)directory))
+            lock (searchResults)
             {
-                // The placeholder is null, so GetSearchResults returns null until this search
-                // finishes.
-                searchResults.Add((string)directory, null);
+                if (!searchResults.ContainsKey((string)directory))
+                {
+                    // The placeholder is null, so GetSearchResults returns null until this search
+                    // finishes.
+                    searchResults.Add((string)directory, null);
+                }
             }
 
             string search;
+            bool changed;
             do
             {
-                search = searchStrings[(string)directory];
-                searchResults[(string)directory] = indexer.FindText(search);
-            } while (search != searchStrings[(string)directory]);  // a query made meanwhile is run too
+                lock (searchStrings) search = searchStrings[(string)directory];
+                HashSet<string> found = indexer.FindText(search);
+                lock (searchResults) searchResults[(string)directory] = found;
+                lock (searchStrings)
+                {
+                    changed = search != searchStrings[(string)directory];  // a query made meanwhile is run too
+                    if (!changed)
+                        thread = null;  // a query made from now on starts a new search
+                }
+            } while (changed);
             this.FireSearchResultsChanged();
         }
 
@@ -109,9 +123,12 @@ namespace EmailModule
         {
             try
             {
-                if ( searchResults.ContainsKey(directory) )
+                lock (searchResults)
                 {
-                    return searchResults[directory];
+                    if ( searchResults.ContainsKey(directory) )
+                    {
+                        return searchResults[directory];
+                    }
                 }
                    
                 // Null means no search has been started or finished for this folder.
@@ -135,9 +152,12 @@ namespace EmailModule
         /// </summary>
         public void SaveChanges()
         {
-            foreach ( FileIndexer indexer in indexers.Values )
+            lock (indexers)
             {
-                indexer.SaveText();
+                foreach ( FileIndexer indexer in indexers.Values )
+                {
+                    indexer.SaveText();
+                }
             }
         }
 
@@ -170,12 +190,15 @@ namespace EmailModule
 
         private FileIndexer GetIndexer(string directory)
         {
-            if ( !indexers.ContainsKey(directory) )
+            lock (indexers)
             {
-                 indexers.Add(directory, FileIndexer.LoadText(directory));
-            }
+                if ( !indexers.ContainsKey(directory) )
+                {
+                     indexers.Add(directory, FileIndexer.LoadText(directory));
+                }
 
-            return indexers[directory];
+                return indexers[directory];
+            }
         }
         
     }

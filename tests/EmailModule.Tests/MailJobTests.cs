@@ -235,12 +235,23 @@ namespace EmailModule.Tests
             TextBox search = ((DevExpress.XtraEditors.TextEdit)module.Controls.Find("buttonEditSearchMails", true)[0]).MaskBox;
             search.Focus();
             Application.DoEvents();
+            // typed on while the first letter's search hands its result to the window: the whole word is searched too
+            search.Text = "x";
+            Thread.Sleep(1000);
             search.Text = token;
             DateTime end = DateTime.Now + Wait;
             while (list.DataRowCount != 1 && DateTime.Now < end)
                 Application.DoEvents();
             Assert.Equal(1, list.DataRowCount);
             Assert.Equal(subject, ((Email)list.GetRow(0)).Subject);
+            // searches run while the window's thread indexes files and reads results of other folders
+            FileSearcher searcher = new FileSearcher(module);
+            for (int i = 0; i < 200000; i++)
+            {
+                searcher.FindText(Path.Combine(app.MailDataRoot, "searched" + i), token);
+                searcher.RemoveFile(Path.Combine(app.MailDataRoot, "indexed" + i), "none.eml");
+                searcher.GetSearchResults(Path.Combine(app.MailDataRoot, "searched" + (i - 1)));
+            }
 
             Focus(list, subject);
             Button(modulePage, "Delete").PerformClick();
