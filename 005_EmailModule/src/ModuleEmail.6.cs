@@ -89,9 +89,9 @@ namespace EmailModule {
                 }
             }
             else if (e.PropertyName == "EmailMarkAsReadTime") {
-                // A negative setting pushes the interval to int.MaxValue so the mark-as-read tick
-                // practically never fires; zero is passed through as is.
-                if (userLocalConfig.EmailMarkAsReadTime < 0)
+                // A negative or zero setting pushes the interval to int.MaxValue so the mark-as-read
+                // tick practically never fires.
+                if (userLocalConfig.EmailMarkAsReadTime <= 0)
                     timer.Interval = int.MaxValue;
                 else
                     timer.Interval = userLocalConfig.EmailMarkAsReadTime;

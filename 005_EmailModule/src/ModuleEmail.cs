@@ -342,11 +342,11 @@ namespace EmailModule
             // The timer is only created and wired up here and is not started. Whatever starts it
             // after a mail is opened decides when the delay begins.
             this.timer = new System.Windows.Forms.Timer();
-            // Negative EmailMarkAsReadTime disables the mark-as-read delay. A Timer interval
-            // cannot be negative, so int.MaxValue milliseconds (about 24.8 days) is used instead,
-            // which never elapses in practice. Any other value, including zero, is passed to the
-            // timer unchanged.
-            if (userLocalConfig.EmailMarkAsReadTime < 0) {
+            // A negative or zero EmailMarkAsReadTime disables the mark-as-read delay. A Timer
+            // interval must be positive, so int.MaxValue milliseconds (about 24.8 days) is used
+            // instead, which never elapses in practice. Any other value is passed to the timer
+            // unchanged.
+            if (userLocalConfig.EmailMarkAsReadTime <= 0) {
                 this.timer.Interval = int.MaxValue;
             } else {
                 this.timer.Interval = userLocalConfig.EmailMarkAsReadTime;

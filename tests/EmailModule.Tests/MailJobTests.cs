@@ -299,6 +299,11 @@ namespace EmailModule.Tests
                 }
             }
             Assert.True(arrived, "no read receipt");
+            // a delay of zero set while the module is open
+            BLL.Config.UserLocalConfig config = BLL.App.Instance.GetUserLocalConfig(BLL.App.Instance.GetAppSession());
+            int delay = config.EmailMarkAsReadTime;
+            try { config.EmailMarkAsReadTime = 0; }
+            finally { config.EmailMarkAsReadTime = delay; }
             Settle();
         }
 
