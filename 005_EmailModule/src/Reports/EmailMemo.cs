@@ -408,11 +408,16 @@ namespace EmailModule.Reports
         private void xrLabelCCCaption_BeforePrint(object sender, System.Drawing.Printing.PrintEventArgs e)
         {
             // The caption and the value are both CanShrink labels. Clearing both when CC is empty
-            // lets the empty CC line collapse.
+            // lets the empty CC line collapse; the unbound caption gets its text back for a
+            // message with CC.
             string val = GetCurrentColumnValue("CC").ToString();
             if (val == "")
             {
                 ((XRLabel)sender).Text = string.Empty;
+            }
+            else
+            {
+                ((XRLabel)sender).Text = "CC:";
             }
         }
 
