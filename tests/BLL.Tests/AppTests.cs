@@ -275,7 +275,13 @@ namespace BLL.Tests
                 Assert.Equal("ON", address.State);
                 Assert.Equal("Canada", address.Country);
                 Assert.Equal("info@maple.example", address.Email);
-                Assert.Equal(new[] { "Ottawa" }, parser.UnusedParts);
+                Assert.Equal("Ottawa", address.City);
+                Assert.Empty(parser.UnusedParts);
+                // a US city line with a comma before the state
+                address = parser.Parse("100 Main St\nSpringfield, IL 62704\nUSA");
+                Assert.Equal("Springfield", address.City);
+                Assert.Equal("IL", address.State);
+                Assert.Equal("62704", address.Zip);
             }
         }
     }

@@ -924,6 +924,9 @@ namespace AddressParser {
             // between the two is dropped by the split below, so a CRLF break never leaves a blank
             // part.
             addressBlock = addressBlock.Replace("\r", "\n").Replace("\n", "\r");
+            // The comma between a city and its state and zip, as in "Springfield, IL 62704", is
+            // dropped, so the three stay one part.
+            addressBlock = System.Text.RegularExpressions.Regex.Replace(addressBlock, @",( [A-Z]{2,3} [0-9A-Z][0-9])", "$1");
             // Parts are split at line breaks and also at ", " (comma followed by a space). "Main
             // St 5, 10115 Berlin" therefore yields two parts. A comma with no space after it does
             // not split.
