@@ -208,8 +208,7 @@ namespace DalveLia
                 LabelHeadlineLvl2 labelBusiness = new LabelHeadlineLvl2(ref labelTop, Resources.Strings.Business, panel1);
                 if (!(string.IsNullOrEmpty(fci.CompanyName)))
                 {
-                    // Every "&" is doubled, so "A & B" is shown as "A && B".
-                    this.textEditCompanyName = new TextEditColumn(ref labelTop, fci.CompanyName.Replace("&", "&&"), Resources.Strings.Company, panel1);
+                    this.textEditCompanyName = new TextEditColumn(ref labelTop, fci.CompanyName, Resources.Strings.Company, panel1);
                 }
                 else
                 {

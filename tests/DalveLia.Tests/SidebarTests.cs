@@ -236,6 +236,8 @@ namespace DalveLia.Tests
         public void TheCardsEditorSavesTheChanges()
         {
             FolderContactItem c = Contact("Ed", "Editor");
+            c.CompanyName = "Ed & Sons";
+            c.Save();
             using (FormMain form = Show())
             {
                 FormContactDetails card = form.ShowContact(c);
@@ -247,7 +249,10 @@ namespace DalveLia.Tests
                 Assert.False(card.Visible);
             }
             using (Session fresh = new Session(Session.DataLayer))
+            {
                 Assert.Equal("Oak Road 7", fresh.GetObjectByKey<FolderContactItem>(c.OID).HomeAddressStreet);
+                Assert.Equal("Ed & Sons", fresh.GetObjectByKey<FolderContactItem>(c.OID).CompanyName);
+            }
         }
 
         static FolderContactItem AddContact(string lastName, object birthday)
