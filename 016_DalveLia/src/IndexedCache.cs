@@ -145,6 +145,9 @@ namespace DalveLia
                         row_number = index - 500;
                         fetch = index + 2000;
                     }                    
+                    // The cache holds the whole window, so the rows read after the requested one
+                    // don't evict it.
+                    size = Math.Max(size, fetch - row_number);
                     DataTable dataTable = null;
                     // An empty or null letter loads all contacts; otherwise only those whose names
                     // start with the given letters.

@@ -190,7 +190,7 @@ namespace DalveLia.Tests
         }
 
         [Fact]
-        public void MoreNotesThanTheCacheHoldsAreAllListed()
+        public void MoreNotesAndContactsThanTheCacheHoldsAreAllListed()
         {
             NoteFolder notes = Own<NoteFolder>(FolderTypes.NoteFolder);
             string[] texts = Enumerable.Range(0, 520).Select(i => "note " + i.ToString("000")).ToArray();
@@ -199,9 +199,13 @@ namespace DalveLia.Tests
                 FolderNoteItem note = new FolderNoteItem(Session) { Description = text };
                 note.Folders.Add(notes);
                 note.Save();
+                Contact(null, "Aaron" + text.Substring(5));
             }
             using (FormMain form = Show())
+            {
                 Assert.Equal(texts, Rows(form.listNotes).Where(r => r.StartsWith("note ")).OrderBy(r => r));
+                Assert.Equal(texts.Select(t => "Aaron" + t.Substring(5)), Rows(form.listContacts).Where(r => r.StartsWith("Aaron")).OrderBy(r => r));
+            }
         }
 
         [Fact]
