@@ -209,7 +209,7 @@ namespace GoogleSyncService
             string s2 = "";
             string s3 = String.Format("{0}PIMEROSERVER_{1}.FDB", s2, a);
            
-            string connectionString = String.Format(baseConnectionString, "SYSDBA", "masterkey", s3);
+            string connectionString = String.Format(baseConnectionString, System.Configuration.ConfigurationManager.AppSettings["RootLogin"], System.Configuration.ConfigurationManager.AppSettings["RootPassword"], s3);
 
             return connectionString;
         }

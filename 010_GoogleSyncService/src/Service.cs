@@ -188,7 +188,7 @@ namespace GoogleSyncService {
             string xpath = "";
             string pimeroDBPath = string.Format("{0}PIMEROSERVER_{1}.FDB", xpath, pimeroVersionTrimed);
 
-            string connectionstring = string.Format(connectionString, "SYSDBA", "masterkey", pimeroDBPath);
+            string connectionstring = string.Format(connectionString, System.Configuration.ConfigurationManager.AppSettings["RootLogin"], System.Configuration.ConfigurationManager.AppSettings["RootPassword"], pimeroDBPath);
 
             try {
                 FBConnection = new FbConnection(connectionstring);
