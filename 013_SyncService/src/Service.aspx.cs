@@ -175,8 +175,8 @@ namespace SyncService {
                 string dbName = String.Format("{0}PIMEROSERVER_{1}.FDB", path, v);
 
                 string cs = String.Format("XpoProvider=Firebird;User={0};Password={1};Database={2};DataSource=127.0.0.1;Role=PIMEROROLE;ServerType=0;Charset=UTF8",
-                    /*0*/ "SYSDBA",
-                    /*1*/ "masterkey",
+                    /*0*/ System.Configuration.ConfigurationManager.AppSettings["RootLogin"],
+                    /*1*/ System.Configuration.ConfigurationManager.AppSettings["RootPassword"],
                     /*2*/ dbName);
 
                 Application["ConnectionString"] = cs;

@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Specialized;
+using System.IO;
 using System.Linq;
 using System.Xml.Linq;
 using BLL;
@@ -60,6 +61,13 @@ namespace WebApps.Tests
             NameValueCollection noDevice = Fields("LOGIN_CHECK");
             noDevice.Remove("remoteHost");
             Assert.Contains("remoteHost", Message(WebAppFixture.Post(url, noDevice)));
+            // the database is opened with the account of the app's web.config: one that Firebird refuses lets no login through
+            string refused = f.Serve("SyncService", "/PimeroSyncService/", 18187, dir =>
+            {
+                string config = Path.Combine(dir, "web.config");
+                File.WriteAllText(config, File.ReadAllText(config).Replace("key=\"RootPassword\" value=\"masterkey\"", "key=\"RootPassword\" value=\"other\""));
+            });
+            Assert.StartsWith("Your user name and password are not defined", Message(WebAppFixture.Post(refused + "Service.aspx", Fields("LOGIN_CHECK"))));
         }
 
         [Fact]
