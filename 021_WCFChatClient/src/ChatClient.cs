@@ -253,24 +253,27 @@ namespace WCFChatClient
 
         private void OpenLoop()
         {
-            try
+            while (true) // tries again every 5 s until the channel is open
             {
-                if (chatProxy.State != CommunicationState.Opened)
+                try
                 {
-                    chatProxy.Open();
-                    System.Transactions.Transaction.Current = null; // Mono's channel open leaves an ambient transaction behind
+                    if (chatProxy.State != CommunicationState.Opened)
+                    {
+                        chatProxy.Open();
+                        System.Transactions.Transaction.Current = null; // Mono's channel open leaves an ambient transaction behind
+                    }
+                    return;
                 }
-            }
-            catch (Exception ex)
-            {
-                Tracer.WriteLine(ex.ToString(), Tracer.MessageTypes.Warning);
-                if (chatProxy.State == CommunicationState.Faulted)
+                catch (Exception ex)
                 {
-                    chatProxy.Abort();
+                    Tracer.WriteLine(ex.ToString(), Tracer.MessageTypes.Warning);
+                    if (chatProxy.State == CommunicationState.Faulted)
+                    {
+                        chatProxy.Abort();
+                    }
+                    Thread.Sleep(5000);
+                    chatProxy = new ChatServiceClient(new InstanceContext(this), chatProxy.Endpoint.Binding, chatProxy.Endpoint.Address);
                 }
-                Thread.Sleep(5000);
-                chatProxy = new ChatServiceClient(new InstanceContext(this), chatProxy.Endpoint.Binding, chatProxy.Endpoint.Address);
-                OpenLoop();
             }
         }
 

@@ -40,6 +40,18 @@ namespace Server.Tests
             public bool WaitFor(string line) { return WaitUntil(() => { lock (Lines) return Lines.Contains(line); }); }
         }
 
+        /// <summary>Takes, at each line logged from the chat client's open, how many of its opens are on the stack.</summary>
+        class OpenDepths : System.Diagnostics.TraceListener
+        {
+            public readonly List<int> Depths = new List<int>();
+            public override void Write(string message) { }
+            public override void WriteLine(string message)
+            {
+                int depth = new System.Diagnostics.StackTrace().GetFrames().Count(f => f.GetMethod().Name == "OpenLoop");
+                if (depth > 0) lock (Depths) Depths.Add(depth);
+            }
+        }
+
         [Fact]
         public void TwoUsersEnterMessageEachOtherAndAllBuzzLeaveAndADoubleLoginEndsTheOlderClient()
         {
@@ -48,7 +60,6 @@ namespace Server.Tests
             binding.Security.Mode = SecurityMode.None;
             var host = new ServiceHost(typeof(WCFChatService.ChatService));
             host.AddServiceEndpoint(typeof(WCFChatService.IChatService), binding, new Uri("net.tcp://localhost:" + port));
-            host.Open();
             var uow = new UnitOfWork();
             User anna = new User(uow), ben = new User(uow);
             anna.FirstName = "Anna";
@@ -64,9 +75,15 @@ namespace Server.Tests
             Peer benPeer = new Peer(), annaElsewhere = new Peer();
             var benClient = new ChatServiceClient(new InstanceContext(benPeer), binding, new EndpointAddress("net.tcp://localhost:" + port + "/"));
             var annaSecond = new ChatServiceClient(new InstanceContext(annaElsewhere), binding, new EndpointAddress("net.tcp://localhost:" + port + "/"));
+            var opens = new OpenDepths();
+            System.Diagnostics.Trace.Listeners.Add(opens);
             try
             {
+                // Anna's client starts before the server: it tries again every 5 s, and enters once the server is up
                 annaClient.Start();
+                Assert.True(WaitUntil(() => { lock (opens.Depths) return opens.Depths.Count >= 2; }));
+                host.Open();
+                lock (opens.Depths) Assert.Equal(new[] { 1, 1 }, opens.Depths.Take(2));
                 Assert.True(WaitUntil(() => annaClient.IsUserOnline(anna.OID)));
                 Assert.Contains(anna.OidString, benClient.EnterChat(ben.OidString));
                 Assert.True(annaSaw("join " + ben.OidString));
@@ -94,6 +111,7 @@ namespace Server.Tests
             }
             finally
             {
+                System.Diagnostics.Trace.Listeners.Remove(opens);
                 foreach (ICommunicationObject channel in new ICommunicationObject[] { annaClient.chatProxy, benClient, annaSecond })
                     if (channel != null) channel.Abort();
                 CloseChatWindows(); // the older client's window and its box
