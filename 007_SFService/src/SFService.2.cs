@@ -104,8 +104,8 @@ namespace SFService
             this.SelectConflictDeletedRowsCommand.CommandText = "SP_CONDEL_ADFF0F5F4";
             this.SelectConflictDeletedRowsCommand.CommandType = System.Data.CommandType.StoredProcedure;
             this.SelectConflictDeletedRowsCommand.Parameters.Add(new global::FirebirdSql.Data.FirebirdClient.FbParameter("@OOID", global::FirebirdSql.Data.FirebirdClient.FbDbType.Char));
-            // @OSFLASTMODIFIED lets the deleted-row lookup compare the client change against the
-            // time the server row was removed.
+            // @OSFLASTMODIFIED is passed to the deleted-row lookup, which finds the removed server
+            // row by its OOID alone.
             this.SelectConflictDeletedRowsCommand.Parameters.Add(new global::FirebirdSql.Data.FirebirdClient.FbParameter("@OSFLASTMODIFIED", global::FirebirdSql.Data.FirebirdClient.FbDbType.TimeStamp));
             this.SelectIncrementalInsertsCommand = ((System.Data.IDbCommand)(new global::FirebirdSql.Data.FirebirdClient.FbCommand()));
             this.SelectIncrementalInsertsCommand.CommandText = "SP_INCINS_ADFF0F5F4";

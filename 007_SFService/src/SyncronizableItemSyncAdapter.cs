@@ -78,8 +78,8 @@ namespace SFService {
             FbParameter syncRowCountParam3 = new FbParameter("@sync_row_count", FbDbType.Integer);
             syncRowCountParam3.Direction = System.Data.ParameterDirection.Output;
             this.UpdateCommand.Parameters.Add(syncRowCountParam3);
-            // The conflict lookups fetch the live row, or the deleted row matched by OOID and
-            // timestamp, only after an apply reports zero affected rows.
+            // The conflict lookups fetch the live row, or the deleted row matched by its OOID (the
+            // timestamp is passed but not compared), only after an apply reports zero affected rows.
             this.SelectConflictUpdatedRowsCommand = new FbCommand();
             this.SelectConflictUpdatedRowsCommand.CommandText = "SP_CONUPD_SyncronizableItem";
             this.SelectConflictUpdatedRowsCommand.CommandType = System.Data.CommandType.StoredProcedure;
