@@ -75,11 +75,7 @@ namespace WebApps.Tests
             Assert.Equal("The Pimero user does not exist or the password is wrong.", Message(Call("Service.aspx", "command", "LOGIN_CHECK", "pimeropass", "wrong", "sessionid", "s1")));
             Assert.Equal("UNKNOWN_COMMAND", Message(Call("Service.aspx", "command", "NO_SUCH", "sessionid", "s1")));
             // the database is opened with the account of the app's web.config: one that Firebird refuses lets no login through
-            string refused = f.Serve("GoogleSyncService", "/GoogleSyncService/", 18186, dir =>
-            {
-                string config = Path.Combine(dir, "web.config");
-                File.WriteAllText(config, File.ReadAllText(config).Replace("key=\"RootPassword\" value=\"masterkey\"", "key=\"RootPassword\" value=\"other\""));
-            });
+            string refused = f.ServeWithRefusedRootPassword("GoogleSyncService", "/GoogleSyncService/", 18186);
             Assert.StartsWith("Your user name and password are not defined", Message(WebAppFixture.Post(refused + "Service.aspx", new NameValueCollection {
                 { "pimerouser", f.Login }, { "pimeropass", WebAppFixture.Password }, { "command", "LOGIN_CHECK" }, { "sessionid", "s1" } })));
         }

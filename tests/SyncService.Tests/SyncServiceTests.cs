@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Specialized;
-using System.IO;
 using System.Linq;
 using System.Xml.Linq;
 using BLL;
@@ -62,11 +61,7 @@ namespace WebApps.Tests
             noDevice.Remove("remoteHost");
             Assert.Contains("remoteHost", Message(WebAppFixture.Post(url, noDevice)));
             // the database is opened with the account of the app's web.config: one that Firebird refuses lets no login through
-            string refused = f.Serve("SyncService", "/PimeroSyncService/", 18187, dir =>
-            {
-                string config = Path.Combine(dir, "web.config");
-                File.WriteAllText(config, File.ReadAllText(config).Replace("key=\"RootPassword\" value=\"masterkey\"", "key=\"RootPassword\" value=\"other\""));
-            });
+            string refused = f.ServeWithRefusedRootPassword("SyncService", "/PimeroSyncService/", 18187);
             Assert.StartsWith("Your user name and password are not defined", Message(WebAppFixture.Post(refused + "Service.aspx", Fields("LOGIN_CHECK"))));
         }
 

@@ -85,7 +85,7 @@ namespace WebApps.Tests
             string bin = Path.GetDirectoryName(typeof(WebAppFixture).Assembly.Location); // tests/X/bin[.slot]/Debug
             string root = Path.GetFullPath(Path.Combine(bin, "..", "..", "..", ".."));
             string built = Path.Combine(root, "011_PimeroService", Path.GetFileName(Path.GetDirectoryName(bin)), Path.GetFileName(bin), app);
-            string dir = Path.Combine(DataDir, app);
+            string dir = Path.Combine(DataDir, app + "_" + port); // one copy a server, so that one's web.config leaves the other's alone
             Copy(built, dir);
             if (prepare != null)
                 prepare(dir);
@@ -97,6 +97,16 @@ namespace WebApps.Tests
                 throw new Exception(error);
             servers.Add(server);
             return server.RootUrl;
+        }
+
+        /// <summary>Serves a copy of the app whose web.config holds a Firebird admin password that the server refuses.</summary>
+        public string ServeWithRefusedRootPassword(string app, string virtualDir, int port)
+        {
+            return Serve(app, virtualDir, port, dir =>
+            {
+                string config = Path.Combine(dir, "web.config");
+                File.WriteAllText(config, File.ReadAllText(config).Replace("key=\"RootPassword\" value=\"masterkey\"", "key=\"RootPassword\" value=\"other\""));
+            });
         }
 
         internal static void Copy(string from, string to)
