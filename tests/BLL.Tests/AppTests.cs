@@ -284,5 +284,19 @@ namespace BLL.Tests
                 Assert.Equal("62704", address.Zip);
             }
         }
+
+        [Fact]
+        public void RssHtmlHelperRendersEachFeedUpToItsMaxItems()
+        {
+            RSSFeedReader.RssHTMLHelper helper = new RSSFeedReader.RssHTMLHelper { MaxItems = 5 };
+            foreach (int count in new[] { 3, 10 })
+            {
+                RSSFeedReader.RssFeed feed = new RSSFeedReader.RssFeed { Items = new RSSFeedReader.RssItems() };
+                for (int i = 0; i < count; i++)
+                    feed.Items.Add(new RSSFeedReader.RssItem { Title = "x" });
+                // a 3-item feed renders 3, a 10-item feed after it renders 5
+                Assert.Equal(string.Concat(Enumerable.Repeat("<li>x</li>", Math.Min(count, 5))), helper.GetHtmlContents(feed, "%Items%", "<li>%Title%", "</li>"));
+            }
+        }
     }
 }

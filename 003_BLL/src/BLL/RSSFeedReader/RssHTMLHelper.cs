@@ -39,12 +39,13 @@ namespace BLL.RSSFeedReader
             string strItems = "";
             string tempPrefix = "";
             // A MaxItems of zero, or one above the item count, renders every item. The clamp
-            // writes back into the field, so later calls keep the lowered limit. Example: MaxItems
-            // 0 with 5 items renders 5; MaxItems 10 with 3 items renders 3 and leaves MaxItems at
-            // 3. A negative value renders nothing.
-            if ((maxItems == 0) || (maxItems > Feed.Items.Count))
-                maxItems = Feed.Items.Count;
-            for (int i = 0; i < maxItems; i++)
+            // stays in this call, so MaxItems is kept for later feeds. Example: MaxItems 0 with 5
+            // items renders 5; MaxItems 10 with 3 items renders 3 and leaves MaxItems at 10. A
+            // negative value renders nothing.
+            int count = maxItems;
+            if ((count == 0) || (count > Feed.Items.Count))
+                count = Feed.Items.Count;
+            for (int i = 0; i < count; i++)
             {
                 tempPrefix = ItemPrefix;
                 tempPrefix = tempPrefix.Replace("%Title%", WebUtility.HtmlEncode(Feed.Items[i].Title));
