@@ -76,7 +76,11 @@ namespace ActivityFeed.Tests
                     Assert.Contains("Success", host.CloseMessageBox());
                 });
 
+                // a photo for two friends goes to each friend's photos, not twice into the user's own
+                Assert.True(host.Run(() => ((ActivityFeed.SocialNetworks.Facebook.FacebookNetwork)host.Feed.SocialNetworkMap["fb"]).Publish(new List<string> { "100002", "100003" },
+                    ActivityFeed.SocialNetworks.Facebook.Connection.GraphAPI.GraphPublish.photos, new System.Collections.Specialized.NameValueCollection { { "message", "For you both" }, { "media", photoFile } })));
                 JArray posts = (JArray)host.Run(() => networks.Held)["facebookPosts"];
+                Assert.Equal(new[] { "100002", "100003" }, posts.Where(p => (string)p["message"] == "For you both").Select(p => ((string)p["id"]).Split('_')[0]));
                 Assert.Contains(posts, p => (string)p["type"] == "link" && (string)p["link"] == "http://example.org/trip" && (string)p["picture"] == "http://example.org/trip.png" && (string)p["message"] == "Our trip report");
                 JToken photo = posts.Single(p => (string)p["type"] == "photo" && (string)p["message"] == "At the beach");
                 using (System.Net.WebClient client = new System.Net.WebClient())

@@ -934,7 +934,7 @@ namespace ActivityFeed.SocialNetworks.Facebook.Connection {
         uniqueIDs = new List<string>();
       }
       // With no targets the post goes to "me". With more than one, every target gets a feed post
-      // whatever publishType was asked for.
+      // whatever publishType was asked for, except a photo, which is uploaded to each target.
       if (uniqueIDs.Count == 0) {
         uniqueIDs.Add("me");
       } else if (uniqueIDs.Count > 1) {
@@ -951,11 +951,11 @@ namespace ActivityFeed.SocialNetworks.Facebook.Connection {
         uniqueID = string.Format("{0}", _uniqueID);
         // PUBLISH STREAM INFO START   => https://graph.facebook.com/me/feed?access_token=...
         try {
-          // A photo is uploaded once for each target, but the upload never uses the target id, so
-          // each target adds the same photo to the user's album again.
+          // A photo is uploaded once for each target, into that target's photos; the chosen album
+          // is used when the photo has a single target.
           if (publishType.Equals(GraphPublish.photos)) {
             message = urlParameter["message"];
-            response = Tools.UploadImage(media, string.IsNullOrEmpty(message) ? "" : message, album, acctoken);
+            response = Tools.UploadImage(media, string.IsNullOrEmpty(message) ? "" : message, multiwall || string.IsNullOrEmpty(album) ? uniqueID : album, acctoken);
           } else {
             reqUrl = string.Format("{0}{1}/{2}?access_token={3}", baseurl, uniqueID, publishMethod, acctoken);
             response = Tools.WebRequestSendData(reqUrl, urlParameter);
