@@ -30,6 +30,10 @@ namespace ActivityFeed.Tests
                 Assert.True(host.WaitFor(() => host.Run(() => networks.Held)["facebookPosts"].Any(p => (string)p["message"] == "Back from the mountains")));
                 host.Call("MenuItemUpdateActivitiesFB_Click", null, null);
                 Assert.True(host.WaitFor(() => host.Html.Contains("Back from the mountains")), host.Html);
+                // an item posted by an id takes its owner's names as they are
+                ListItem item = new ActivityFeed.SocialNetworks.Facebook.FacebookItem("100002", "", "", "status"), owner = new ActivityFeed.SocialNetworks.Facebook.FacebookItem("100002", "Mary Ann", "Lee", "status");
+                typeof(ListItem).GetMethod("SetOwner", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).Invoke(item, new object[] { owner });
+                Assert.Equal(new[] { "Mary Ann", "Lee" }, new[] { item.UserFirstName, item.UserLastName });
             }
         }
     

@@ -376,14 +376,14 @@ namespace ActivityFeed.Base
         {
             // Copies only the poster fields; item content, Timestamp, comments and the To fields
             // are left as they are.
+            // This runs before the direct copies, which overwrite the first and last names it
+            // re-splits from "First Last": first "Mary Ann" with last "Lee" stays "Mary Ann" and "Lee".
+            UserName = listItem.UserName;
             UserFirstName = listItem.UserFirstName;
             UserID = listItem.UserID;
             UserLastName = listItem.UserLastName;
             UserLink = listItem.UserLink;
             UserMiddleName = listItem.UserMiddleName;
-            // This runs after the direct copies, so the first and last names end up re-split from
-            // "First Last": first "Mary Ann" with last "Lee" becomes "Mary" and "Ann".
-            UserName = listItem.UserName;
             UserPicture = listItem.UserPicture;
         }
 
