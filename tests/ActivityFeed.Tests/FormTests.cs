@@ -5,6 +5,7 @@ using System.Linq;
 using System.Windows.Forms;
 using ActivityFeed.Base;
 using ActivityFeed.Forms;
+using ActivityFeed.SocialNetworks.Facebook;
 using DevExpress.XtraEditors;
 using Xunit;
 
@@ -68,9 +69,17 @@ namespace ActivityFeed.Tests
                 popup.Close();
 
                 // the tab control of 019's split view, for the contact's ids as the split view asks for them
-                UserInfoTabControl tabs = new UserInfoTabControl(host.Feed.GetUserInfo(new List<string> { "li-tom", "100002" }));
+                Contact tom = host.Feed.GetUserInfo(new List<string> { "li-tom", "100002" });
+                UserInfoTabControl tabs = new UserInfoTabControl(tom);
                 Assert.Equal(new DateTime(1975, 11, 3).ToString("dd.MM.yyyy"), tabs.piBirthdayValue.Text);
                 Assert.True(tabs.RecommendedHeight >= 260);
+                // albums an observer delivers from its worker thread go into the grid's list on the window's thread
+                host.Window.Controls.Add(tabs);
+                List<FacebookAlbum> albums = ((FacebookAccount)tom.Accounts["fb"]).Albums;
+                FacebookAlbum album = new FacebookAlbum();
+                System.Threading.Tasks.Task.Run(() => tabs.UpdateCompleted(new List<FacebookAlbum> { album })).Wait();
+                Assert.DoesNotContain(albums, a => ReferenceEquals(a, album));
+                Assert.True(host.WaitFor(() => albums.Any(a => ReferenceEquals(a, album))));
             }
         }
     }

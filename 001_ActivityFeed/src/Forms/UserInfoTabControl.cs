@@ -941,10 +941,16 @@ namespace ActivityFeed.Forms
 
         /// <summary>
         /// An empty result keeps the existing albums instead of clearing them. Either way, the
-        /// fetch is marked finished, so the tab moves out of "updating".
+        /// fetch is marked finished, so the tab moves out of "updating". A call from an observer's
+        /// worker thread is re-posted to the UI thread, where the grid reads the list.
         /// </summary>
         public void UpdateCompleted(List<FacebookAlbum> updateList)
         {
+            if (this.InvokeRequired)
+            {
+                this.BeginInvoke(new Action<List<FacebookAlbum>>(UpdateCompleted), updateList);
+                return;
+            }
             if (FacebookAccount != null)
             {
                 if (updateList.Count > 0)
@@ -964,6 +970,11 @@ namespace ActivityFeed.Forms
         /// </summary>
         public void UpdateCompleted(List<FacebookGroup> updateList)
         {
+            if (this.InvokeRequired)
+            {
+                this.BeginInvoke(new Action<List<FacebookGroup>>(UpdateCompleted), updateList);
+                return;
+            }
             if (FacebookAccount != null)
             {
                 if (updateList.Count > 0)
