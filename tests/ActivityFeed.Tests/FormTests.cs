@@ -70,9 +70,17 @@ namespace ActivityFeed.Tests
 
                 // the tab control of 019's split view, for the contact's ids as the split view asks for them
                 Contact tom = host.Feed.GetUserInfo(new List<string> { "li-tom", "100002" });
+                tom.Accounts["li"].WorkInfo.Add(new WorkInfo("Acme", new DateTime(2001, 1, 1), DateTime.Today, "Engineer", ""));
                 UserInfoTabControl tabs = new UserInfoTabControl(tom);
                 Assert.Equal(new DateTime(1975, 11, 3).ToString("dd.MM.yyyy"), tabs.piBirthdayValue.Text);
                 Assert.True(tabs.RecommendedHeight >= 260);
+                // the same control filled for a contact with no birthday and no job keeps none of Tom's
+                tabs.FullUpdate(host.Feed.GetUserInfo(new List<string> { "li-eva", "100003" }));
+                Assert.Equal("-", tabs.piBirthdayValue.Text);
+                Assert.Empty(tabs.panelJobInfo.Controls);
+                tabs.FullUpdate(tom);
+                Assert.Equal(new DateTime(1975, 11, 3).ToString("dd.MM.yyyy"), tabs.piBirthdayValue.Text);
+                Assert.Single(tabs.panelJobInfo.Controls);
                 // albums an observer delivers from its worker thread go into the grid's list on the window's thread
                 host.Window.Controls.Add(tabs);
                 List<FacebookAlbum> albums = ((FacebookAccount)tom.Accounts["fb"]).Albums;

@@ -378,6 +378,10 @@ namespace ActivityFeed.Forms
             piPanelSpecialities.Visible = true;
             piPanelExperience.Visible = true;
 
+            // Texts left by a contact shown before go back to "-", the mark of a section without data.
+            piBirthdayValue.Text = piSpecialitiesValue.Text = piIndustryValue.Text = "-";
+            piInterestsValue.Text = piInterestsValue2.Text = piAboutMeValue.Text = piAboutMeValue2.Text = "-";
+
             NoInfoToShow = 0;
             FromTop = 0;
 
@@ -387,8 +391,7 @@ namespace ActivityFeed.Forms
             {
                 FacebookAccount fbAccount = (FacebookAccount)CurrentUser.Accounts["fb"];
 
-                // The "-" check means a label already filled by an earlier call is kept, not
-                // overwritten.
+                // The label was set back to "-" above, so this contact's birthday fills it.
                 if (piBirthdayValue.Text == "-")
                 {
                     if (fbAccount.Birthday != default(DateTime))
@@ -559,6 +562,12 @@ namespace ActivityFeed.Forms
             fPanelBooks.Height = 0;
             fPanelQuotes.Height = 0;
 
+            fpanelMusic.Visible = true;
+            fpanelTv.Visible = true;
+            fpanelMovies.Visible = true;
+            fPanelBooks.Visible = true;
+            fPanelQuotes.Visible = true;
+
             const int leftValue = 3;
             fBooksValue.Left = leftValue;
             fMoviesValue.Left = leftValue;
@@ -659,6 +668,7 @@ namespace ActivityFeed.Forms
         private void UpdateTabPastWorkInfo(Dictionary<string, Base.Account> accounts)
         {
             panelPastJobInfo.Height = 0; // reset height before adding Controls
+            panelPastJobInfo.Controls.Clear(); // cards of a contact shown before
 
             List<InfoFormWork> workInfos = new List<InfoFormWork>();
             List<Base.WorkInfo> workList = new List<Base.WorkInfo>();
@@ -732,6 +742,7 @@ namespace ActivityFeed.Forms
         private void UpdateTabWorkInfo(Dictionary<string, Base.Account> accounts)
         {
             panelJobInfo.Height = 0; // reset height before adding Controls
+            panelJobInfo.Controls.Clear(); // cards of a contact shown before
 
             List<InfoFormWork> workInfos = new List<InfoFormWork>();
             List<Base.WorkInfo> workList = new List<Base.WorkInfo>();
@@ -791,12 +802,12 @@ namespace ActivityFeed.Forms
 
         #region EducationInfo
         /// <summary>
-        /// This does the same for education entries. Tab 1 is hidden when there are none. Controls
-        /// are added without clearing earlier ones, so a repeated call stacks new cards onto the
-        /// old.
+        /// This does the same for education entries. Tab 1 is hidden when there are none. Cards
+        /// of a contact shown before are removed first.
         /// </summary>
         private void UpdateTabEducationInfo(Dictionary<string, Base.Account> account)
         {
+            panelEducationInfo.Controls.Clear();
             List<InfoFormEducation> educationInfos = new List<InfoFormEducation>();
             List<Base.EducationInfo> educationList = new List<Base.EducationInfo>();
 
@@ -1145,6 +1156,10 @@ namespace ActivityFeed.Forms
             // This assignment must happen before the fill methods run, because they read
             // CurrentUser.
             this.CurrentUser = snContact;
+            // Tabs hidden and counted for a contact shown before are shown and counted anew.
+            StandardInfoCount = 0;
+            foreach (DevExpress.XtraTab.XtraTabPage page in tabControl.TabPages)
+                page.PageVisible = true;
 
             if (this.CurrentUser.Accounts.ContainsKey("fb"))
             {
