@@ -362,8 +362,8 @@ namespace MobileSync
 
         /// <summary>
         /// Walks subfolders recursively, appending each file path to files and advancing nrFiles.
-        /// files has 100 slots. Any exception ends the walk of the current folder and is written to
-        /// the console; paths already added stay in the list.
+        /// files starts with 100 slots and doubles when they are full. Any exception ends the walk of
+        /// the current folder and is written to the console; paths already added stay in the list.
         /// </summary>
         static void DirSearch(string sDir)
         {
@@ -373,6 +373,8 @@ namespace MobileSync
                 {
                     foreach (string f in Directory.GetFiles(d, "*.*"))
                     {
+                        if (nrFiles == files.Length)
+                            Array.Resize(ref files, nrFiles * 2);
                         files[nrFiles] = f;
                         nrFiles = nrFiles + 1;
                     }

@@ -1,3 +1,4 @@
+using System.IO;
 using System.Text.RegularExpressions;
 using System.Xml;
 using Microsoft.WindowsMobile.PocketOutlook;
@@ -160,6 +161,29 @@ namespace MobileSync.Tests
                 XmlElement r = device.Run("<xml command=\"updateallcontacts\">" + items + "</xml>");
                 Assert.Equal(301, r.SelectNodes("item").Count);
                 Assert.NotNull(Item(r, "pimeroid", "c300"));
+            }
+        }
+
+        [Fact]
+        public void TheNotesHashListsEveryFileOfTheDocumentsFolder()
+        {
+            string folder = Path.Combine("/My Documents", System.Guid.NewGuid().ToString("N"));
+            Directory.CreateDirectory(folder);
+            try
+            {
+                using (Device device = new Device())
+                {
+                    for (int i = 0; i < 101; i++)
+                        File.WriteAllText(Path.Combine(folder, "n" + i + ".txt"), "note");
+                    device.Run("<xml command=\"updatenoteshash\" />");
+                    XmlDocument doc = new XmlDocument();
+                    doc.Load(Path.Combine(Device.Temp, "nhash.xml"));
+                    Assert.Equal(101, doc.SelectNodes("/xml/item[contains(@name, '" + Path.GetFileName(folder) + "')]").Count);
+                }
+            }
+            finally
+            {
+                Directory.Delete(folder, true);
             }
         }
     }
