@@ -20,7 +20,7 @@ namespace EmailModule
         private Dictionary<string, FileIndexer> indexers;
         private Dictionary<string, string> searchStrings;
         private Control invoker;
-        private Thread thread;
+        private Dictionary<string, Thread> threads;
         
 
         public FileSearcher(Control invoker)
@@ -29,6 +29,7 @@ namespace EmailModule
             indexers = new Dictionary<string, FileIndexer>();
             searchStrings = new Dictionary<string, string>();
             searchResults = new Dictionary<string, HashSet<string>>();
+            threads = new Dictionary<string, Thread>();
         }
 
         /// <summary>
@@ -55,12 +56,14 @@ namespace EmailModule
                         searchStrings[directory] = search;
                     }
 
-                    // Only one search thread runs at a time. While one searches, this call only
-                    // records the search string, which that thread then runs.
-                    if ( thread == null || !thread.IsAlive )
+                    // Only one search thread runs a folder at a time. While one searches it, this call
+                    // only records the folder's search string, which that thread then runs.
+                    Thread thread;
+                    if ( !threads.TryGetValue(directory, out thread) || !thread.IsAlive )
                     {
                         thread = new Thread(DoFindText);
                         thread.IsBackground = true;
+                        threads[directory] = thread;
                         thread.Start(directory);
                     }
                 }
@@ -96,7 +99,7 @@ namespace EmailModule
                 {
                     changed = search != searchStrings[(string)directory];  // a query made meanwhile is run too
                     if (!changed)
-                        thread = null;  // a query made from now on starts a new search
+                        threads.Remove((string)directory);  // a query made from now on starts a new search
                 }
             } while (changed);
             this.FireSearchResultsChanged();

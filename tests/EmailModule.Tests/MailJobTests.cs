@@ -257,6 +257,15 @@ namespace EmailModule.Tests
             Button(modulePage, "Delete").PerformClick();
             Assert.DoesNotContain(subject, Subjects(app.MailDataInbox));
             Assert.Contains(subject, Subjects(app.MailDataTrash));
+            // searched in the trash while the inbox's search still runs: the trash is searched too
+            searcher = new FileSearcher(module);
+            searcher.FindText(app.MailDataInbox, token);
+            searcher.FindText(app.MailDataTrash, token);
+            end = DateTime.Now + Wait;
+            while (searcher.GetSearchResults(app.MailDataTrash) == null && DateTime.Now < end)
+                Thread.Sleep(10);
+            Assert.NotNull(searcher.GetSearchResults(app.MailDataTrash));
+            Assert.Single(searcher.GetSearchResults(app.MailDataTrash));
 
             tree.FocusedNode = tree.FindNodeByFieldValue("FolderID", app.SpecialFolderKeys["trash"]);
             Focus(list, subject);
