@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.Drawing;
 using System.IO;
 using System.Linq;
@@ -7,6 +8,7 @@ using System.Windows.Forms;
 using DevExpress.XtraBars;
 using DevExpress.XtraGrid.Views.Grid;
 using DevExpress.XtraReports.UI;
+using Rebex.Mail;
 using Xunit;
 
 namespace EmailModule.Tests
@@ -62,6 +64,16 @@ namespace EmailModule.Tests
             Assert.True(rows[0].Bottom <= rows[1].Top, "Subject over To");
             rows = Captions(copied, "To:", "CC:", "Subject:");
             Assert.True(rows[0].Bottom <= rows[1].Top && rows[1].Bottom <= rows[2].Top, "CC not between To and Subject");
+
+            // one report over both, the second with an attachment: only its attachments get the caption
+            XtraReport report = PrintAsText(copied);
+            MailMessage attached = ((List<MailMessage>)report.DataSource)[0];
+            string file = Path.GetTempFileName();
+            attached.Attachments.Add(new Attachment(file));
+            File.Delete(file);
+            report.DataSource = new List<MailMessage> { ((List<MailMessage>)PrintAsText(plain).DataSource)[0], attached };
+            var pages = (List<RenderPage>)typeof(XtraReport).GetProperty("Pages", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(report);
+            Assert.Single(pages.SelectMany(p => p.Items), i => i.Text == "Attachments");
         }
 
         /// <summary>Where the preview of the received mail of that subject, printed as text, shows these captions.</summary>

@@ -499,11 +499,11 @@ namespace EmailModule.Reports
         private void xrLabelAttCaption_BeforePrint(object sender, PrintEventArgs e)
         {
             AttachmentCollection atts = (AttachmentCollection)GetCurrentColumnValue("Attachments");
-            // The caption is blanked together with the list, so an attachment-free message shows
-            // neither.
+            // The caption is left out for this message only, as the list is blanked, so an
+            // attachment-free message shows neither.
             if (atts.Count < 1)
             {
-                ((XRLabel)sender).Text = string.Empty;
+                e.Cancel = true;
             }
         }
     }
