@@ -34,6 +34,8 @@ namespace PimeroService
         private System.Timers.Timer backupTimer;
         private System.Timers.Timer ipcRecoverTimer;
         private DateTime lastBackup;
+        // held while a timed backup runs, so a tick that comes before it ends starts no second one
+        private readonly object backupRunning = new object();
         private ServerConfig sconfig;
         private LocalConfig lconfig;
 
@@ -431,6 +433,8 @@ namespace PimeroService
 
         private void backupTimer_Elapsed(object sender, ElapsedEventArgs e)
         {
+            if (!System.Threading.Monitor.TryEnter(backupRunning))
+                return;
             try
             {
                 if (lastBackup + TimeSpan.FromMinutes(sconfig.BackupInterval) <= DateTime.Now && sconfig.DoBackups)
@@ -445,6 +449,10 @@ namespace PimeroService
             catch (Exception ex)
             {
                 Tracer.WriteLine(ex.ToString(), Tracer.MessageTypes.Error);
+            }
+            finally
+            {
+                System.Threading.Monitor.Exit(backupRunning);
             }
         }
 
