@@ -138,7 +138,8 @@ namespace WebApps.Tests
             desk.CompanyName = "Desk Ltd";
             desk.Folders.Add(session.GetObjectByKey<ContactFolder>(f.ContactFolder));
             desk.Save();
-            string phoneItem = Item("id", "C1", "fn", "Pia", "ln", "Dial", "comp", "Phone & Co", "p_mob", "+49 170 1234",
+            DateTime birthday = new DateTime(1985, 3, 14);
+            string phoneItem = Item("id", "C1", "fn", "Pia", "ln", "Dial", "birth", Unix(birthday), "comp", "Phone & Co", "p_mob", "+49 170 1234",
                 "e_wor", "pia@phone.example", "note", "met\nat fair",
                 "adr", "adrTyp{==}bus{&&}strt{==}Main St 1{&&}zip{==}12345{&&}city{==}Town{&&}cntr{==}DE");
             string[] folder = { "folderId", f.ContactFolder.ToString(), "version", "3", "firstCharOfLastname", "D" };
@@ -153,6 +154,8 @@ namespace WebApps.Tests
             string piaId = (string)f.Scalar(pia, f.ContactFolder.ToString());
             Assert.NotNull(piaId);
             Assert.Equal("+49 170 1234", f.Scalar("SELECT \"Number\" FROM \"PhoneNumber\" WHERE \"Contact\" = @p0 AND \"PhoneNumberType\" = 7", piaId));
+            string piaBirthday = "SELECT \"Birthday\" FROM \"FolderContactItem\" WHERE OID = @p0";
+            Assert.Equal(birthday, f.Scalar(piaBirthday, piaId));
 
             WebAppFixture.Post(url, Fields("SYNC_CONTACTS_OK", folder.Concat(new[] { "contactCount", "1", "mapping_0", desk.OID + "{==}C2" }).ToArray()));
             Assert.Equal(1, Convert.ToInt32(f.Scalar("SELECT CONFIRMED FROM SYNCRES_CONTACT WHERE LID = @p0 AND RID = 'C2'", desk.OID.ToString())));
@@ -162,6 +165,12 @@ namespace WebApps.Tests
             answer = XDocument.Parse(WebAppFixture.Post(url, Fields("SYNC_CONTACTS", folder.Concat(new[] { "contactCount", "2", "contact_0", phoneItem, "contact_1", deskOnPhone }).ToArray()))).Root;
             Assert.Equal("empty", (string)answer.Element("CONTACT").Element("CONTACT_ACTION"));
             Assert.Empty(answer.Elements("CONTACT_SERVER"));
+
+            // edited on the phone, its birthday too: the database follows
+            string edited = phoneItem.Replace(Unix(birthday), Unix(birthday.AddDays(1))).Replace("fair", "show");
+            answer = XDocument.Parse(WebAppFixture.Post(url, Fields("SYNC_CONTACTS", folder.Concat(new[] { "contactCount", "2", "contact_0", edited, "contact_1", deskOnPhone }).ToArray()))).Root;
+            Assert.Equal("update", (string)answer.Element("CONTACT_SERVER").Element("CONTACT_ACTION_SERVER"));
+            Assert.Equal(birthday.AddDays(1), f.Scalar(piaBirthday, piaId));
         }
         [Fact]
         public void AllDayAppointmentsKeepTheirDaysOnBothSides()

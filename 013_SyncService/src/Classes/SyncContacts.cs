@@ -379,6 +379,7 @@ namespace SyncService.Classes
                         dataRowFolConIt["OID"] = lid;
                         dataRowFolConIt["Firstname"] = row["RFIRSTN"];
                         dataRowFolConIt["Lastname"] = row["RLASTN"];
+                        dataRowFolConIt["Birthday"] = valueConverter.ConvertToLocalFormat(row["RBIRTH"], "DateTime");
                         dataRowFolConIt["CompanyName"] = row["RCOMPANY"];
                         dataRowFolConIt["Department"] = row["RDEPART"];
                         dataRowFolConIt["JobTitle"] = row["RJOB"];
@@ -495,6 +496,7 @@ namespace SyncService.Classes
                         {
                             resultFolConIt[0]["Firstname"] = row["RFIRSTN"];
                             resultFolConIt[0]["Lastname"] = row["RLASTN"];
+                            resultFolConIt[0]["Birthday"] = valueConverter.ConvertToLocalFormat(row["RBIRTH"], "DateTime");
                             resultFolConIt[0]["CompanyName"] = row["RCOMPANY"];
                             resultFolConIt[0]["Department"] = row["RDEPART"];
                             resultFolConIt[0]["JobTitle"] = row["RJOB"];
