@@ -325,8 +325,7 @@ namespace EvvaBex
         /// <summary>
         /// Forwards to the inner server provider and then stamps every table of the group with the
         /// group's NewAnchor as its received anchor. The anchors are written only after the apply
-        /// call returns. Any exception is traced and swallowed, and the method then returns null
-        /// instead of a context.
+        /// call returns. Any exception is traced and thrown on to the agent, so the sync fails.
         /// </summary>
         public override SyncContext ApplyChanges(SyncGroupMetadata groupMetadata, DataSet dataSet, SyncSession syncSession)
         {
@@ -345,6 +344,7 @@ namespace EvvaBex
             catch (Exception ex)
             {
                 BLL.Trace.Tracer.WriteLine(ex.ToString(), BLL.Trace.Tracer.MessageTypes.Exception);
+                throw;
             }
             return null;
         }

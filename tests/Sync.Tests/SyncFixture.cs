@@ -155,6 +155,34 @@ namespace Sync.Tests
             return r;
         }
 
+        /// <summary>
+        /// The error of 018's client provider when it applies a batch whose received anchor it can't store (the group
+        /// names a table with no anchor row), or what it gave instead.
+        /// </summary>
+        public string ApplyError(string table)
+        {
+            var group = new Microsoft.Synchronization.Data.SyncGroupMetadata { NewAnchor = new Microsoft.Synchronization.Data.SyncAnchor(new byte[] { 1 }) };
+            group.TablesMetadata.Add(new Microsoft.Synchronization.Data.SyncTableMetadata(table, Microsoft.Synchronization.Data.SyncDirection.Bidirectional));
+            try
+            {
+                var provider = (Microsoft.Synchronization.Data.ClientSyncProvider)Activator.CreateInstance(
+                    typeof(EvvaBex.Client).Assembly.GetType("EvvaBex.FirebirdClientSyncProvider"), App.GetSfConnectionString());
+                provider.BeginTransaction(null); // as the agent applies a batch
+                try
+                {
+                    return provider.ApplyChanges(group, new System.Data.DataSet(), new Microsoft.Synchronization.Data.SyncSession()) == null ? "no error, and no context" : "applied";
+                }
+                finally
+                {
+                    provider.EndTransaction(false, null);
+                }
+            }
+            catch (Exception ex)
+            {
+                return ex.Message;
+            }
+        }
+
         /// <summary>Shows the setup wizard's sync page, which runs a sync as it is shown.</summary>
         public bool SetupWizardSync()
         {

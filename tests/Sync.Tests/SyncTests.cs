@@ -73,6 +73,8 @@ namespace Sync.Tests
             Assert.Equal(f.Server.Scalar("SELECT COUNT(*) FROM \"Folder\""), f.Client.Scalar("SELECT COUNT(*) FROM \"Folder\""));
             Assert.Equal(f.Server.Scalar("SELECT GUIDMETA FROM METAGUID"), f.Client.Scalar("SELECT SERVERGUID FROM METAGUID"));
             Assert.Contains(f.Server.Partnerships(), p => p.EndsWith(f.Client.ClientId));
+            // an apply that fails reaches the agent as its error, so the sync fails
+            Assert.Equal("SetTableReceivedAnchor() had no effect", f.Client.ApplyError("NoSuchTable"));
         }
 
         [Fact]
