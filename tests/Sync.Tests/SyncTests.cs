@@ -194,8 +194,10 @@ namespace Sync.Tests
             try
             {
                 new SFConvert.SyncAgentGenerator(file, f.Client.DatabasePath, "SYSDBA", "masterkey", true).GenerateFile();
+                new SFConvert.SyncAgentGenerator(file, f.Client.DatabasePath, "SYSDBA", "masterkey", true).GenerateFile(); // a second run
                 string source = System.IO.File.ReadAllText(file);
                 Assert.Contains("class TestSyncAgent : SyncAgent", source);
+                Assert.Equal(source.IndexOf("class TestSyncAgent"), source.LastIndexOf("class TestSyncAgent")); // replaced, not appended to
                 Assert.Contains("public partial class FolderSyncTable : Microsoft.Synchronization.Data.SyncTable", source);
                 Assert.DoesNotContain("METAGUIDSyncTable", source);
             }
