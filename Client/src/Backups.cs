@@ -14,6 +14,8 @@ namespace Client
     {
         readonly Timer timer = new Timer(30 * 1000);
         DateTime lastBackup;
+        // held while a backup runs, so a tick that comes before it ends starts no second one
+        readonly object backupRunning = new object();
 
         public Backups()
         {
@@ -26,12 +28,21 @@ namespace Client
 
         public void BackupWhenDue()
         {
-            LocalConfig config = App.Instance.CurrentLocalConfig;
-            if (lastBackup + TimeSpan.FromMinutes(config.BackupInterval) <= DateTime.Now && config.DoBackups)
+            if (!System.Threading.Monitor.TryEnter(backupRunning))
+                return;
+            try
             {
-                config.BackupCount = App.Instance.CreateFullBackup(config.BackupDir, config.BackupCount, config.BackupGenerations);
-                lastBackup = DateTime.Now;
-                config.Save(Path.Combine(App.Instance.GetLocalSettingsPath(), "localConfig")); // the increased backup count
+                LocalConfig config = App.Instance.CurrentLocalConfig;
+                if (lastBackup + TimeSpan.FromMinutes(config.BackupInterval) <= DateTime.Now && config.DoBackups)
+                {
+                    config.BackupCount = App.Instance.CreateFullBackup(config.BackupDir, config.BackupCount, config.BackupGenerations);
+                    lastBackup = DateTime.Now;
+                    config.Save(Path.Combine(App.Instance.GetLocalSettingsPath(), "localConfig")); // the increased backup count
+                }
+            }
+            finally
+            {
+                System.Threading.Monitor.Exit(backupRunning);
             }
         }
     }
