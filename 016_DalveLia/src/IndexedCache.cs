@@ -278,15 +278,19 @@ namespace DalveLia
                             }
 
 
-                            // if max number of elements is reached
-                            if (dict.Count >= size)
+                            // Keyed by absolute row number, as the notes are.
+                            if (!dict.ContainsKey(row_number + i))
                             {
-                                dict.Remove(queue.Dequeue());
+                                // if max number of elements is reached
+                                if (dict.Count >= size)
+                                {
+                                    dict.Remove(queue.Dequeue());
+                                }
+                                // save id of new element in queue
+                                queue.Enqueue(row_number + i);
+                                dict.Add(row_number + i, listViewTaskObject);
                             }
-                            // save id of new element in queue
-                            queue.Enqueue(i);
-                            dict.Add(i, listViewTaskObject);
-                            // Size is recomputed after every insert as rows plus headers so far,
+                            // Size is recomputed after every item as rows plus headers so far,
                             // which also ends the loop once all are placed.
                             size = dataTable.Rows.Count + countToInsertRows;
                         }

@@ -167,6 +167,19 @@ namespace DalveLia.Tests
             }
             using (FormMain form = Show())
                 Assert.Equal(new[] { "Overdue", "late", "Today", "now", "This week", "soon", "Later", "someday", "Finished", "done" }, Rows(form.listTasks));
+            // 60 more later on, read first (lowest OIDs): a cache asked for row 60 first reads from row 10 on and finds the list's row 60
+            for (int k = 0; k < 60; k++)
+            {
+                FolderTaskItem task = new FolderTaskItem(Session) { Subject = "later " + k.ToString("00"), Deadline = DateTime.Today.AddDays(41 + k), OID = new Guid("00000000-0000-0000-0000-0000000002" + k.ToString("00")) };
+                task.Folders.Add(tasks);
+                task.Save();
+            }
+            using (FormMain form = Show())
+            {
+                string row = Rows(form.listTasks)[60];
+                form.taskCache = new IndexedCache(typeof(FormMain).Assembly.GetType("DalveLia.ListViewTaskObject"));
+                Assert.Equal(row, form.listTasks.Items[60].Text.Trim());
+            }
         }
 
         [Fact]
