@@ -552,9 +552,13 @@ namespace DalveLia
         {
             // Close raises FormClosing first. If the user answers Yes there, the save handler runs
             // and invokes SendSaveInfo(true) before this line invokes false. Edit or New must have
-            // set SendSaveInfo, otherwise Invoke throws.
+            // set SendSaveInfo, otherwise Invoke throws. A save there that failed keeps the form
+            // open with the edits, and the caller is not told.
             Close();
-            SendSaveInfo.Invoke(false);
+            if (IsDisposed)
+            {
+                SendSaveInfo.Invoke(false);
+            }
         }
 
         private void linkLabelSave_LinkClicked(object sender, LinkLabelLinkClickedEventArgs e)
@@ -712,6 +716,8 @@ namespace DalveLia
             catch (Exception ex)
             {
                 Tracer.WriteLine(ex.ToString(), Tracer.MessageTypes.Error);
+                // The save link stays visible: the edits are still unsaved, and the user is told.
+                XtraMessageBox.Show(this, ex.Message, Resources.Strings.AksUnsafedChangesHead, MessageBoxButtons.OK, MessageBoxIcon.Error);
             }
         }
 
@@ -1025,17 +1031,19 @@ namespace DalveLia
             // link when canWrite is false.
             if (HasUnsafedChanges && !alreadySaved && linkLabelSave.Enabled)
             {
-                // The box offers only Yes and No, and the closing is never cancelled, so No closes
-                // without saving.
+                // The box offers only Yes and No, so No closes without saving.
                 DialogResult dr = AskSaveChanges();
                 // Set before saving so that the Close inside the save handler, which raises
-                // FormClosing again, cannot ask a second time. This also holds when the save
-                // throws and leaves the save link visible.
+                // FormClosing again, cannot ask a second time.
                 alreadySaved = true;
                 if (dr == DialogResult.Yes)
                 {
                     // Links[0] is the single link a LinkLabel creates over its whole text.
                     linkLabelSave_LinkClicked(linkLabelSave, new LinkLabelLinkClickedEventArgs(linkLabelSave.Links[0]));
+                    // A save that failed leaves the save link visible: the form stays open with
+                    // the edits, and the next close asks again.
+                    e.Cancel = HasUnsafedChanges;
+                    alreadySaved = !e.Cancel;
                 }
             }
 

@@ -295,6 +295,31 @@ namespace DalveLia.Tests
             Assert.Equal(new DateTime(1990, 5, 17), added.Birthday);
             Assert.True(string.IsNullOrEmpty(added.Firstname));
             Assert.Contains(added.Folders.Cast<Folder>(), f => f.OID == Own<ContactFolder>(FolderTypes.ContactFolder).OID);
+            // a street longer than its column: the save from the close prompt fails, the user is told and the editor stays open
+            using (FormMain form = Show())
+            using (Timer answer = new Timer { Interval = 100 })
+            {
+                FormContactDetails card = form.NewContact();
+                FormContactEdit editor = Application.OpenForms.OfType<FormContactEdit>().Last();
+                All(editor).OfType<TextEdit>().First(t => t.Name == "Street").MaskBox.Text = string.Concat(Enumerable.Repeat("Ash Lane 9, ", 30));
+                System.Collections.Generic.List<string> told = new System.Collections.Generic.List<string>();
+                answer.Tick += delegate
+                {
+                    foreach (Form box in Application.OpenForms.Cast<Form>().Where(f => f.GetType().Name == "MessageBoxForm" && f.Visible).ToArray())
+                    {
+                        told.AddRange(box.GetType().GetFields(BindingFlags.NonPublic | BindingFlags.Instance).Where(f => f.FieldType == typeof(string)).Select(f => (string)f.GetValue(box)));
+                        box.Controls.OfType<Button>().First(b => b.Text == "Yes" || b.Text == "OK").PerformClick();
+                    }
+                };
+                answer.Start();
+                Click(editor, "linkLabelCancel");
+                Assert.Contains(told, t => t != null && t.Contains("truncation"));
+                Assert.True(!editor.IsDisposed && editor.Visible && editor.HasUnsafedChanges);
+                // and the card that owns it is not closed under it
+                Assert.False(card.IsDisposed);
+                editor.Dispose();
+                card.Dispose();
+            }
         }
 
         [Fact]
