@@ -41,21 +41,9 @@ namespace Client.Tests
                 Assert.EndsWith(" " + new FileInfo(Path.ChangeExtension(log, ".fbk")).Length + " bytes written", File.ReadAllText(log).TrimEnd());
                 Assert.Equal(4, LocalConfig.Load(Path.Combine(App.Instance.GetLocalSettingsPath(), "localConfig")).BackupCount);
 
-                // a tick while a backup still copies the data dir (a pipe in it holds the copy, as a large folder
-                // would): the tick starts no backup over it
-                Backups backups = new Backups();
-                string pipe = Path.Combine(App.DataDir, "slow-file");
-                System.Diagnostics.Process.Start("mkfifo", "\"" + pipe.Replace('\\', '/') + "\"").WaitForExit();
-                var first = new System.Threading.Thread(backups.BackupWhenDue) { IsBackground = true };
-                var second = new System.Threading.Thread(backups.BackupWhenDue) { IsBackground = true };
-                first.Start();
-                System.Threading.Thread.Sleep(500);
-                second.Start();
-                bool secondReturned = second.Join(2000);
-                new System.Threading.Thread(() => File.WriteAllText(pipe, "")) { IsBackground = true }.Start(); // the pipe's copy ends
-                first.Join(10000);
-                File.Delete(pipe);
-                Assert.True(secondReturned, "the second tick started a backup while the first one still ran");
+                // a tick while a backup still copies the data dir: the tick starts no backup over it
+                Assert.True(Server.Tests.BackupTicks.SecondReturnsWhileTheFirstCopies(App.DataDir, new Backups().BackupWhenDue),
+                    "the second tick started a backup while the first one still ran");
             }
             finally
             {

@@ -218,20 +218,9 @@ namespace Server.Tests
                 // the interval is over: the service's own timer may have made a backup already, by the default settings
                 // (backups on, in the data dir), 30 s after its start
                 typeof(PimeroService.PimeroService).GetField("lastBackup", BindingFlags.Instance | BindingFlags.NonPublic).SetValue(fx.Service, DateTime.MinValue);
-                // the timer ticks again while the backup still copies the data folder (a pipe in it holds the copy, as a
-                // large folder would): the second tick starts no backup over the first one
-                string pipe = Path.Combine(fx.DataDir, "slow-file");
-                Process.Start("mkfifo", "\"" + pipe.Replace('\\', '/') + "\"").WaitForExit();
-                var first = new System.Threading.Thread(() => fx.Call("backupTimer_Elapsed", null, null)) { IsBackground = true };
-                var second = new System.Threading.Thread(() => fx.Call("backupTimer_Elapsed", null, null)) { IsBackground = true };
-                first.Start();
-                System.Threading.Thread.Sleep(500);
-                second.Start();
-                bool secondReturned = second.Join(2000);
-                new System.Threading.Thread(() => File.WriteAllText(pipe, "")) { IsBackground = true }.Start(); // the pipe's copy ends
-                first.Join(10000);
-                File.Delete(pipe);
-                Assert.True(secondReturned, "the second tick started a backup while the first one still ran");
+                // the timer ticks again while the backup still copies the data folder: the second tick starts no backup over the first one
+                Assert.True(BackupTicks.SecondReturnsWhileTheFirstCopies(fx.DataDir, () => fx.Call("backupTimer_Elapsed", null, null)),
+                    "the second tick started a backup while the first one still ran");
                 // the data folder is copied, and gbak writes the database's backup in the background, logging its end
                 string backup = Path.Combine(backupDir, "Backup_" + count % 2);
                 string[] logs = new string[0];
