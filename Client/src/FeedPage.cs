@@ -31,7 +31,7 @@ namespace Client
             EventHandler<ObserverEventArgs> contacts = delegate {
                 feed.PimeroContacts = new List<FolderContactItem>(App.Instance.GetContactsReadable(App.Instance.GetAppSession())); };
             feed.PimeroContactsNeeded += contacts;
-            feed.d += contacts;
+            feed.GartarelContactsNeeded += contacts;
             Controls.Add(feed);
         }
 

@@ -14,22 +14,22 @@ namespace ActivityFeed.Forms
 {
     /// <summary>
     /// The feed page (UpdateBrowser and the Facebook item and comment HTML), the events for the
-    /// host (d: contacts needed, g: picture, h: birthday, i: contact to open) and the menu and
+    /// host (contacts needed, picture, birthday, contact to open) and the menu and
     /// grid handlers the designer wires.
     /// </summary>
     public partial class ActivityFeedForm
     {
         /// <summary>The host fills PimeroContacts (EventType "GetGartarelContacts").</summary>
-        public event EventHandler<ObserverEventArgs> d;
+        public event EventHandler<ObserverEventArgs> GartarelContactsNeeded;
 
         /// <summary>A picture from the user info popup ("ext_send_image": userid, image).</summary>
-        public event EventHandler<ObserverEventArgs> g;
+        public event EventHandler<ObserverEventArgs> ExtSendImage;
 
         /// <summary>A birthday from the user info popup ("ext_send_birthday": userid, birthday).</summary>
-        public event EventHandler<ObserverEventArgs> h;
+        public event EventHandler<ObserverEventArgs> ExtSendBirthday;
 
         /// <summary>A contact chosen in the list ("ext_send_user": FbUserid, LiUserid, TwUserid).</summary>
-        public event EventHandler<ObserverEventArgs> i;
+        public event EventHandler<ObserverEventArgs> ExtSendUser;
 
         /// <summary>The page last given to the browser.</summary>
         private string browserHtml = "";

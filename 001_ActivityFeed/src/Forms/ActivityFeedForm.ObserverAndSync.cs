@@ -658,16 +658,16 @@ namespace ActivityFeed.Forms
                 }
                 else if (args.EventType.Equals("ext_send_image"))
                 {
-                    if (this.g != null)
+                    if (this.ExtSendImage != null)
                     {
-                        g(this, args);
+                        ExtSendImage(this, args);
                     }
                 }
                 else if (args.EventType.Equals("ext_send_birthday"))
                 {
-                    if (this.h != null)
+                    if (this.ExtSendBirthday != null)
                     {
-                        h(this, args);
+                        ExtSendBirthday(this, args);
                     }
                 }
             }

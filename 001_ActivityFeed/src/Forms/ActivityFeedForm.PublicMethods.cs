@@ -232,10 +232,9 @@ return FindUsersByNameDialog(contact, "tw");
 private string FindUsersByNameDialog(BLL.FolderContactItem contact, string snKey)
 {
 //request für gartarel-Contacte nur abschicken, wenns echt nötig ist .. also hier:
-if (d != null)
+if (GartarelContactsNeeded != null)
 {
-ObserverEventArgs obsointsighteventargs = new ObserverEventArgs("GetGartarelContacts");
-d(this, obsointsighteventargs);
+GartarelContactsNeeded(this, new ObserverEventArgs("GetGartarelContacts"));
 }
 
 List<Account> FilteredContacts = GetFilteredContacts(contact, snKey);
@@ -834,8 +833,8 @@ tbSearch.Tag = false;
 else if (e.Button == MouseButtons.Right)
 {
 #region Del User
-// i is the observer delegate. The event is only raised when one is attached.
-if (i != null)
+// The event is only raised when a handler is attached.
+if (ExtSendUser != null)
 {
 bool userConnected = false;
 Dictionary<string, object> d1 = new Dictionary<string, object>();
@@ -860,7 +859,7 @@ d1.Add("TwUserid", u.Accounts["tw"].UserID);
 
 if (userConnected)
 {
-i(this, new ObserverEventArgs("ext_send_user", d1));
+ExtSendUser(this, new ObserverEventArgs("ext_send_user", d1));
 }
 }
 #endregion
