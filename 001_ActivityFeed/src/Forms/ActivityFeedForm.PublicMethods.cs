@@ -518,22 +518,22 @@ private void tabControl_SelectedPageChanging(object sender, TabPageChangingEvent
 // and Facebook and leaves out Twitter.
 ContactList.Clear();
 bool getFacebook = false, getTwitter = false, getLinkedIn = false;
-if (((TabPageChangedEventArgs)e).Page.Name.Equals("tabFB"))
+if (e.Page.Name.Equals("tabFB"))
 {
 GetContactListWithoutWebRequest("fb");
 getFacebook = true;
 }
-else if (((TabPageChangedEventArgs)e).Page.Name.Equals("tabLI"))
+else if (e.Page.Name.Equals("tabLI"))
 {
 GetContactListWithoutWebRequest("li");
 getLinkedIn = true;
 }
-else if (((TabPageChangedEventArgs)e).Page.Name.Equals("tabTW"))
+else if (e.Page.Name.Equals("tabTW"))
 {
 GetContactListWithoutWebRequest("tw");
 getTwitter = true;
 }
-else if (((TabPageChangedEventArgs)e).Page.Name.Equals("tabALL"))
+else if (e.Page.Name.Equals("tabALL"))
 {
 GetContactListWithoutWebRequest("li");
 GetContactListWithoutWebRequest("fb");

@@ -552,8 +552,7 @@ namespace ActivityFeed.SocialNetworks.Facebook
             FacebookAccount user = GetUserFromContactList(userid);
             // Returns the account's own list, not a copy, so changes by the caller show up in the
             // cache.
-            List<Base.ListItem> returnlist = user.ActivityList;
-            return returnlist;
+            return user.ActivityList;
         }
 
         /// <summary>

@@ -414,8 +414,7 @@ namespace ActivityFeed.SocialNetworks.Facebook.Connection {
       // A null or empty id always targets the signed-in user.
       if (string.IsNullOrEmpty(uniqueId)) uniqueId = "me";
       string uri = string.Format("{0}/{1}/{2}?access_token={3}{4}{5}", baseUri, uniqueId, apiMethod, AccessToken, fields, options);
-      string result = Tools.WebRequestRetriveData(uri);
-      return result;
+      return Tools.WebRequestRetriveData(uri);
     }
 
     internal bool SetStatus(string s) {
@@ -428,12 +427,7 @@ namespace ActivityFeed.SocialNetworks.Facebook.Connection {
       NameValueCollection parameters = new NameValueCollection();
       parameters.Add("message", message);
       // Whatever Publish returns, the result is its bool written as text, "True" or "False".
-      string result;      
-      bool temp = Publish(post_id, GraphPublish.comments, parameters);
-      result = temp.ToString();
-      if (result.Equals(true.ToString()))
-        return result;
-      return result;
+      return Publish(post_id, GraphPublish.comments, parameters).ToString();
     }
 
     internal void AddLike(string post_id) {
