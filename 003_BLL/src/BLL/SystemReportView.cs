@@ -320,8 +320,8 @@ namespace BLL
                             AddRow("Drive format", d.DriveFormat);
                             // Bytes are divided twice by 1024 with integer division, so the result
                             // is truncated. For example, 536870912000 bytes gives 512000 MB.
-                            AddRow("Total space", ((long)(d.TotalSize / 1024 / 1024)).ToString() + " MB");
-                            AddRow("Free space", ((long)(d.AvailableFreeSpace / 1024 / 1024)).ToString() + " MB");
+                            AddRow("Total space", (d.TotalSize / 1024 / 1024).ToString() + " MB");
+                            AddRow("Free space", (d.AvailableFreeSpace / 1024 / 1024).ToString() + " MB");
                         }
                     }
                     catch (Exception exc)
@@ -346,7 +346,7 @@ namespace BLL
                             memSize += Int64.Parse(obj["totalphysicalmemory"].ToString());
                         }
 
-                        AddRow("Total memory", ((long)(memSize / 1024 / 1024)).ToString() + " MB");
+                        AddRow("Total memory", (memSize / 1024 / 1024).ToString() + " MB");
                     }
                     catch (Exception exc)
                     {

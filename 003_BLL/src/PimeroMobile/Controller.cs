@@ -488,7 +488,7 @@ namespace PimeroMobile
                 // Create PimeroAppts from MobileAppts (with device ID = "000")
                 for (int i=0; i<MobileAppts.Count; i++)
                 {
-                    SfhSync.SfhSync.Appointment au = (SfhSync.SfhSync.Appointment)MobileAppts[i];
+                    SfhSync.SfhSync.Appointment au = MobileAppts[i];
                     if (string.IsNullOrEmpty(au.PimeroId))
                     {
                         BLL.FolderApptItem newpmoappt = SyncHelper.CreatePimeroAppt(session, au, Guid.NewGuid(), au.ItemId, device, au.IsRecurring ? 1 : 0, MobileAppts);
@@ -562,7 +562,7 @@ namespace PimeroMobile
                 // Create PimeroAppts from MobileAppts (with device ID = "000")
                 for (int i=0; i<MobileRecAppts.Count; i++)
                 {
-                    SfhSync.SfhSync.Appointment au = (SfhSync.SfhSync.Appointment)MobileRecAppts[i];
+                    SfhSync.SfhSync.Appointment au = MobileRecAppts[i];
                     if (string.IsNullOrEmpty(au.PimeroId))
                     {
                         BLL.FolderApptItem newpmoappt = SyncHelper.CreatePimeroAppt(session, au, Guid.NewGuid(), au.ItemId, device, (int)BLL.PimeroMobile.AppointmentTypeDef.RecurringStart, MobileAppts);
@@ -620,7 +620,7 @@ namespace PimeroMobile
                 // Create PimeroContacts from MobileContacts (with device ID = "000")
                 for (int i=0; i<MobileContacts.Count; i++)
                 {
-                    SfhSync.SfhSync.Contact au = (SfhSync.SfhSync.Contact)MobileContacts[i];
+                    SfhSync.SfhSync.Contact au = MobileContacts[i];
                     if (string.IsNullOrEmpty(au.PimeroId))
                     {
                         BLL.FolderContactItem newpmoContact = SyncHelper.CreatePimeroContact(session, au, Guid.NewGuid(), au.ItemId, device);
@@ -671,7 +671,7 @@ namespace PimeroMobile
                 // Create PimeroTasks from MobileTasks (with device ID = "000")
                 for (int i=0; i<MobileTasks.Count; i++)
                 {
-                    SfhSync.SfhSync.Task au = (SfhSync.SfhSync.Task)MobileTasks[i];
+                    SfhSync.SfhSync.Task au = MobileTasks[i];
                     if (string.IsNullOrEmpty(au.PimeroId))
                     {
                         BLL.FolderTaskItem newpmoTask = SyncHelper.CreatePimeroTask(session, au, Guid.NewGuid(), au.ItemId, device);
@@ -748,7 +748,7 @@ namespace PimeroMobile
                 bool pimeroupdates = false;
                 for (int i=0; i<MobileAppts.Count; i++)
                 {
-                    SfhSync.SfhSync.Appointment au = (SfhSync.SfhSync.Appointment)MobileAppts[i];
+                    SfhSync.SfhSync.Appointment au = MobileAppts[i];
                     if (string.IsNullOrEmpty(au.PimeroId))
                     {
                         BLL.FolderApptItem newpmoappt = SyncHelper.CreatePimeroAppt(session, au, Guid.NewGuid(), au.ItemId, device, au.IsRecurring ? 1 : 0, MobileAppts);
@@ -881,7 +881,7 @@ namespace PimeroMobile
                 bool pimeroupdates2 = false;
                 for (int i=0; i<MobileRecAppts.Count; i++)
                 {
-                    SfhSync.SfhSync.Appointment au = (SfhSync.SfhSync.Appointment)MobileRecAppts[i];
+                    SfhSync.SfhSync.Appointment au = MobileRecAppts[i];
                     if (string.IsNullOrEmpty(au.PimeroId))
                     {
                         BLL.FolderApptItem newpmoappt = SyncHelper.CreatePimeroAppt(session, au, Guid.NewGuid(), au.ItemId, device, (int)BLL.PimeroMobile.AppointmentTypeDef.RecurringStart, MobileRecAppts);
@@ -1029,7 +1029,7 @@ namespace PimeroMobile
                 bool pimeroupdates = false;
                 for (int i=0; i<MobileContacts.Count; i++)
                 {
-                    SfhSync.SfhSync.Contact au = (SfhSync.SfhSync.Contact)MobileContacts[i];
+                    SfhSync.SfhSync.Contact au = MobileContacts[i];
                     if (string.IsNullOrEmpty(au.PimeroId))
                     {
                         BLL.FolderContactItem newpmoContact = SyncHelper.CreatePimeroContact(session, au, Guid.NewGuid(), au.ItemId, device);
@@ -1112,7 +1112,7 @@ namespace PimeroMobile
                 bool pimeroupdates = false;
                 for (int i=0; i<MobileTasks.Count; i++)
                 {
-                    SfhSync.SfhSync.Task au = (SfhSync.SfhSync.Task)MobileTasks[i];
+                    SfhSync.SfhSync.Task au = MobileTasks[i];
                     if (string.IsNullOrEmpty(au.PimeroId))
                     {
                         BLL.FolderTaskItem newpmoTask = SyncHelper.CreatePimeroTask(session, au, Guid.NewGuid(), au.ItemId, device);

@@ -509,7 +509,7 @@ namespace PimeroMobile
                     IEnumerable<Category> query = from c in categories where (c.Name.ToLower() == mCatName.Trim().ToLower() && c.IsAppointmentCategory) select c;
                     if (query.Count<Category>() > 0)
                     {
-                        query.First<Category>().FolderItems.Add((FolderItem)appt);
+                        query.First<Category>().FolderItems.Add(appt);
                         appt.Categories.Add(query.First<Category>());
                     }
                     else
@@ -518,7 +518,7 @@ namespace PimeroMobile
                         newCat.FolderType = FolderTypes.AppointmentFolder;
                         newCat.Name = mCatName.Trim();
                         newCat.Color = System.Drawing.Color.Transparent;
-                        newCat.FolderItems.Add((FolderItem)appt);
+                        newCat.FolderItems.Add(appt);
                         appt.Categories.Add(newCat);
                     }
                 }
@@ -916,7 +916,7 @@ namespace PimeroMobile
                     IEnumerable<Category> query = from c in categories where (c.Name.ToLower() == mCatName.Trim().ToLower() && !c.IsAppointmentCategory) select c;
                     if (query.Count<Category>() > 0)
                     {
-                        query.First<Category>().FolderItems.Add((FolderItem)contact);
+                        query.First<Category>().FolderItems.Add(contact);
                         contact.Categories.Add(query.First<Category>());
                     }
                     else
@@ -925,7 +925,7 @@ namespace PimeroMobile
                         newCat.FolderType = FolderTypes.ContactFolder;
                         newCat.Name = mCatName.Trim();
                         newCat.Color = System.Drawing.Color.Transparent;
-                        newCat.FolderItems.Add((FolderItem)contact);
+                        newCat.FolderItems.Add(contact);
                         contact.Categories.Add(newCat);
                     }
                 }
@@ -1038,7 +1038,7 @@ namespace PimeroMobile
             mTask.Body = task.Description;
             mTask.Priority = ToMobilePriority(task.Priority);
             // The finished flag is sent as the device task status.
-            mTask.Status = (bool)task.Finished;
+            mTask.Status = task.Finished;
             mTask.Subject = task.Subject;
             StringBuilder sb = new StringBuilder();
             foreach (Category cat in task.Categories)
@@ -1141,7 +1141,7 @@ namespace PimeroMobile
                     IEnumerable<Category> query = from c in categories where (c.Name.ToLower() == mCatName.Trim().ToLower() && c.IsAppointmentCategory) select c;
                     if (query.Count<Category>() > 0)
                     {
-                        query.First<Category>().FolderItems.Add((FolderItem)task);
+                        query.First<Category>().FolderItems.Add(task);
                         task.Categories.Add(query.First<Category>());
                     }
                     else
@@ -1150,7 +1150,7 @@ namespace PimeroMobile
                         newCat.FolderType = FolderTypes.AppointmentFolder;
                         newCat.Name = mCatName.Trim();
                         newCat.Color = System.Drawing.Color.Transparent;
-                        newCat.FolderItems.Add((FolderItem)task);
+                        newCat.FolderItems.Add(task);
                         task.Categories.Add(newCat);
                     }
                 }

@@ -214,7 +214,7 @@ namespace BLL.Utilities {
 				using ( RegistryKey pimSvcKey = Registry.LocalMachine.OpenSubKey(gartarel_service_reg_key, true) ) {
 					// 0x10 alone is an own-process service with no desktop interaction. The key
 					// must already exist: a null key throws here and is only traced.
-					pimSvcKey.SetValue("Type", (int)0x10);
+					pimSvcKey.SetValue("Type", 0x10);
 				}				
 			} catch ( Exception ) {
 				Tracer.WriteLine("Could not set Service to NOT interact with desktop.", Tracer.MessageTypes.Error);
@@ -226,7 +226,7 @@ namespace BLL.Utilities {
 				pimSvc_key	= Registry.LocalMachine.OpenSubKey(gartarel_service_reg_key, true);
 				// 0x100 | 0x10 makes the service an own process that may interact with the
 				// desktop. The read-back below compares against its decimal form, 272.
-				pimSvc_key.SetValue("Type", ((int)0x100 | (int)0x10));
+				pimSvc_key.SetValue("Type", 0x100 | 0x10);
 			}
 
 			catch ( Exception ) {
