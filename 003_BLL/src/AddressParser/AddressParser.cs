@@ -833,8 +833,7 @@ namespace AddressParser {
             if (f.Contains(" ")) {
                 space = f.LastIndexOf(" ") + 1;
             }
-            string bb = part.Substring(space).Trim();
-            return bb;
+            return part.Substring(space).Trim();
         }
         /// <summary>
         /// Skips leading letters and punctuation, such as "TEL.:" or "FAX:", then keeps everything

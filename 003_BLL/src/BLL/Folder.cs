@@ -602,8 +602,7 @@ namespace BLL {
                 serializer.Serialize(writer, this);
                 string xml = writer.ToString();
                 // The XML is returned encoded, not as plain text.
-                string xsgz = LowLevelTools.Tools.EncodeTo64(xml);
-                return xsgz;
+                return LowLevelTools.Tools.EncodeTo64(xml);
             } catch (Exception ex) {
                 BLL.Trace.Tracer.WriteLine(ex.ToString(), Trace.Tracer.MessageTypes.Error);
                 // Failures are traced and yield null, so callers must check for null.

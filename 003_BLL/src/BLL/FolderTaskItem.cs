@@ -542,8 +542,7 @@ namespace BLL
                 //compare to status page: reminder text is a DateTime.Ticks != deadline
                 string strTicks = reminder.Substring(1, reminder.Length - 2);
                 long ticksLong = long.Parse(strTicks);
-                DateTime dt201 = new DateTime(ticksLong).ToLocalTime();
-                return dt201;
+                return new DateTime(ticksLong).ToLocalTime();
             }
 
             // Relative reminders need a deadline. The bracket case is handled first, so absolute
@@ -557,8 +556,7 @@ namespace BLL
             if (int.TryParse(reminder, out resultValue))
             {
                 //okay this is the version 2.0 logic
-                DateTime result200 = Deadline.AddMinutes(resultValue);
-                return result200;
+                return Deadline.AddMinutes(resultValue);
             }
             else
             {

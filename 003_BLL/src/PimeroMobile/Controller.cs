@@ -953,29 +953,29 @@ namespace PimeroMobile
                 }
 
                 // 2.c)
-                foreach (SfhSync.SfhSync.DelAppointment dpoo in mobileSyncer.DeletedExceptions)
+                foreach (SfhSync.SfhSync.DelAppointment deletedException in mobileSyncer.DeletedExceptions)
                 {
-                    MobileItem yui = SyncHelper.GetDeviceItem(device, dpoo.ItemId, 3);
-                    if (yui != null)   // Exception exist in Pimero
+                    MobileItem deviceItem = SyncHelper.GetDeviceItem(device, deletedException.ItemId, 3);
+                    if (deviceItem != null)   // Exception exist in Pimero
                     {
-                        BLL.FolderApptItem irt = session.GetObjectByKey<BLL.FolderApptItem>(yui.PimeroId);
-                        if (irt != null)
-                            irt.AppointmentType = 4;
+                        BLL.FolderApptItem changedException = session.GetObjectByKey<BLL.FolderApptItem>(deviceItem.PimeroId);
+                        if (changedException != null)
+                            changedException.AppointmentType = 4;
                     }
                     else              // Exception deleted in Pimero
                     {
-                        BLL.FolderApptItem elttng = session.GetObjectByKey<BLL.FolderApptItem>(new Guid(dpoo.PimeroId));
-                        if (elttng != null)
+                        BLL.FolderApptItem seriesMaster = session.GetObjectByKey<BLL.FolderApptItem>(new Guid(deletedException.PimeroId));
+                        if (seriesMaster != null)
                         {
-                            DevExpress.XtraScheduler.RecurrenceInfo ri  = DevExpress.XtraScheduler.Xml.RecurrenceInfoXmlPersistenceHelper.ObjectFromXml(elttng.RecurPattern, DevExpress.XtraScheduler.DateSavingType.System);
+                            DevExpress.XtraScheduler.RecurrenceInfo ri  = DevExpress.XtraScheduler.Xml.RecurrenceInfoXmlPersistenceHelper.ObjectFromXml(seriesMaster.RecurPattern, DevExpress.XtraScheduler.DateSavingType.System);
                             DevExpress.XtraScheduler.Appointment patt = new DevExpress.XtraScheduler.Appointment(DevExpress.XtraScheduler.AppointmentType.Pattern);
-                            patt.Start = elttng.Start;
-                            patt.End = elttng.End;
+                            patt.Start = seriesMaster.Start;
+                            patt.End = seriesMaster.End;
                             DevExpress.XtraScheduler.OccurrenceCalculator oc = DevExpress.XtraScheduler.OccurrenceCalculator.CreateInstance(ri);
                             // The occurrence is found by the original date combined with the
                             // master's start time, so the index refers to the right instance of
                             // the series.
-                            int rid = oc.FindOccurrenceIndex(SyncHelper.ToDateTime(dpoo.originalDate).Date + patt.Start.TimeOfDay, patt);
+                            int rid = oc.FindOccurrenceIndex(SyncHelper.ToDateTime(deletedException.originalDate).Date + patt.Start.TimeOfDay, patt);
 
                             
                             BLL.FolderApptItem newException = new BLL.FolderApptItem(session);
@@ -983,12 +983,12 @@ namespace PimeroMobile
                             // The exception keeps the master's time of day on the original date.
                             // Example: a master from 09:00 to 10:00 with original date 5 March
                             // gives an exception from 5 March 09:00 to 5 March 10:00.
-                            newException.Start = SyncHelper.ToDateTime(dpoo.originalDate).Date + patt.Start.TimeOfDay;
-                            newException.End = SyncHelper.ToDateTime(dpoo.originalDate).Date + patt.End.TimeOfDay;
-                            newException.RecurPattern = SyncHelper.CreateDevExpressPatternException(elttng.OID, rid);
-                            foreach (BLL.ApptFolder folder in elttng.Folders)
+                            newException.Start = SyncHelper.ToDateTime(deletedException.originalDate).Date + patt.Start.TimeOfDay;
+                            newException.End = SyncHelper.ToDateTime(deletedException.originalDate).Date + patt.End.TimeOfDay;
+                            newException.RecurPattern = SyncHelper.CreateDevExpressPatternException(seriesMaster.OID, rid);
+                            foreach (BLL.ApptFolder folder in seriesMaster.Folders)
                                 folder.Items.Add(newException);
-                            SyncHelper.SetDeviceId(device, dpoo.ItemId, newException);
+                            SyncHelper.SetDeviceId(device, deletedException.ItemId, newException);
                         }
                     }
                 }
