@@ -244,7 +244,7 @@ namespace SFService
 
                 // Handlers are attached last, so they are only registered when every adapter was
                 // created without an exception.
-                base.ApplyChangeFailed += new EventHandler<Microsoft.Synchronization.Data.ApplyChangeFailedEventArgs>(TestServerProvider_ApplyChangeFailed);
+                base.ApplyChangeFailed += new EventHandler<Microsoft.Synchronization.Data.ApplyChangeFailedEventArgs>(FirebirdServerSyncProvider_ApplyChangeFailed);
                 base.ApplyingChanges += new EventHandler<ApplyingChangesEventArgs>(FirebirdServerSyncProvider_ApplyingChanges);
                 base.ChangesSelected += new EventHandler<ChangesSelectedEventArgs>(FirebirdServerSyncProvider_ChangesSelected);
             }
@@ -320,7 +320,7 @@ namespace SFService
         /// timestamps, or a missing side such as a row already deleted on the server, leave the
         /// server data as it is and continue.
         /// </summary>
-        void TestServerProvider_ApplyChangeFailed(object sender, Microsoft.Synchronization.Data.ApplyChangeFailedEventArgs e)
+        void FirebirdServerSyncProvider_ApplyChangeFailed(object sender, Microsoft.Synchronization.Data.ApplyChangeFailedEventArgs e)
         {
             // Only the first row of each conflict table is compared. The comparison depends on
             // OSFLASTMODIFIED being present and non-null on both sides.
