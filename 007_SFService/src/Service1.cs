@@ -123,7 +123,7 @@ namespace SFService
         public bool CheckSyncProtocoll(string userInformation, int protocollNumber)
         {
             string[] info = userInformation.Split(' ');
-            if (44 == protocollNumber)
+            if (BLL.Constants.SyncProtocolVersion == protocollNumber)
             {
                 if (info.Length > 2)
                 {
@@ -139,7 +139,7 @@ namespace SFService
             {
                 if (info.Length > 2)
                 {
-                    BLL.Trace.Tracer.WriteLine("CheckSyncProtocoll failed: " + info[0] + " " + info[1] + "\r\n" + info[2] + " Server: " + 44 + " != Client:" + protocollNumber, BLL.Trace.Tracer.MessageTypes.Error);
+                    BLL.Trace.Tracer.WriteLine("CheckSyncProtocoll failed: " + info[0] + " " + info[1] + "\r\n" + info[2] + " Server: " + BLL.Constants.SyncProtocolVersion + " != Client:" + protocollNumber, BLL.Trace.Tracer.MessageTypes.Error);
                 }
                 else
                 {

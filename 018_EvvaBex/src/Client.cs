@@ -397,7 +397,7 @@ namespace EvvaBex
                         return false;
                     }
 
-                    if (this.wcfClient.CheckSyncProtocoll(loginComputerName,44) == false)
+                    if (this.wcfClient.CheckSyncProtocoll(loginComputerName,Constants.SyncProtocolVersion) == false)
                     {
                         this.ClientState = ClientStates.FailureInvalidVersion;
                         return false;
