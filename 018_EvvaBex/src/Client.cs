@@ -268,16 +268,16 @@ namespace EvvaBex
                 wcfBinding.TransactionProtocol = System.ServiceModel.TransactionProtocol.OleTransactions;
                 wcfBinding.HostNameComparisonMode = System.ServiceModel.HostNameComparisonMode.StrongWildcard;
                 wcfBinding.ListenBacklog = 10;
-                wcfBinding.MaxBufferPoolSize = 2147483647;
-                wcfBinding.MaxBufferSize = 2147483647;
-                wcfBinding.MaxReceivedMessageSize = 2147483647;
+                wcfBinding.MaxBufferPoolSize = int.MaxValue;
+                wcfBinding.MaxBufferSize = int.MaxValue;
+                wcfBinding.MaxReceivedMessageSize = int.MaxValue;
                 wcfBinding.MaxConnections = 500;
 
-                wcfBinding.ReaderQuotas.MaxDepth = 2147483647;
-                wcfBinding.ReaderQuotas.MaxArrayLength = 2147483647;
-                wcfBinding.ReaderQuotas.MaxStringContentLength = 2147483647;
-                wcfBinding.ReaderQuotas.MaxBytesPerRead = 2147483647;
-                wcfBinding.ReaderQuotas.MaxNameTableCharCount = 2147483647;
+                wcfBinding.ReaderQuotas.MaxDepth = int.MaxValue;
+                wcfBinding.ReaderQuotas.MaxArrayLength = int.MaxValue;
+                wcfBinding.ReaderQuotas.MaxStringContentLength = int.MaxValue;
+                wcfBinding.ReaderQuotas.MaxBytesPerRead = int.MaxValue;
+                wcfBinding.ReaderQuotas.MaxNameTableCharCount = int.MaxValue;
                 if (wcfBinding.ReliableSession != null) // null under Mono, which has no reliable sessions
                 {
                 wcfBinding.ReliableSession.Enabled = true;
@@ -332,8 +332,7 @@ namespace EvvaBex
 
         public SynchronizationSummary GetCompleteStats()
         {
-            SynchronizationSummary stats = (SynchronizationSummary)App.Instance.DataLayer.GetSyncStats(false, this.actingUser);
-            return stats;
+            return (SynchronizationSummary)App.Instance.DataLayer.GetSyncStats(false, this.actingUser);
         }
 
 
