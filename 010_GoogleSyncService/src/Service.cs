@@ -216,8 +216,7 @@ namespace GoogleSyncService {
 
 
                     if (result.Tables[0].Rows.Count > 0) {
-                        string xml = result.Tables[0].Rows[0]["XConfigGoogle"] + "";
-                        return xml;
+                        return result.Tables[0].Rows[0]["XConfigGoogle"] + "";
                     } else {
                         throw new Exception(Strings.PIMEROUSER_NOT_EXISTING);
                     }

@@ -389,8 +389,7 @@ namespace PimeroService
                 switch (message)
                 {
                     case MessageTypes.GetPartnershipInfos:
-                        BindingList<PartnershipInfo> plist = Service1.GetPartnershipInfos();
-                        return plist;
+                        return Service1.GetPartnershipInfos();
 
                     case MessageTypes.DeletePartnership:
                         Service1.DeletePartnership(value);

@@ -181,8 +181,7 @@ namespace ServerAdmin
         {
             get
             {
-                BLL.Shared.PartnershipInfo retVal = (this.gridViewDevices.GetRow(this.gridViewDevices.FocusedRowHandle) as BLL.Shared.PartnershipInfo);
-                return retVal;
+                return this.gridViewDevices.GetRow(this.gridViewDevices.FocusedRowHandle) as BLL.Shared.PartnershipInfo;
             }
         }
 
