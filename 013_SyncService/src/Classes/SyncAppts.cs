@@ -152,7 +152,7 @@ namespace SyncService.Classes
 		dtObjectTypes = localDB.GetObjectTypesTable();
 	}
 
-	private void MakeLocalActions(DataTable dtCompare, DataTable dtlSynchronizable, DataTable dtlFolderItem, DataTable dtlFolderRecurItem, DataTable dtlFolderApptItem, DataTable dtlAppt2Folder, XmlNode ruth)
+	private void MakeLocalActions(DataTable dtCompare, DataTable dtlSynchronizable, DataTable dtlFolderItem, DataTable dtlFolderRecurItem, DataTable dtlFolderApptItem, DataTable dtlAppt2Folder, XmlNode replyRoot)
 	{
 		int objectTypeFolderApptItem = (int)(dtObjectTypes.Select("TypeName='BLL.FolderApptItem'")[0]["OID"]);
 
@@ -184,8 +184,8 @@ namespace SyncService.Classes
 			if (strAction != "")
 			{
 				// --- add server task
-		    		XmlElement serverItem = ruth.OwnerDocument.CreateElement("APPT_SERVER");
-				ruth.AppendChild(serverItem);
+		    		XmlElement serverItem = replyRoot.OwnerDocument.CreateElement("APPT_SERVER");
+				replyRoot.AppendChild(serverItem);
 				if (strAction == "new")
 				{
 					// append row in dtLocal
@@ -258,7 +258,7 @@ namespace SyncService.Classes
 						dtSyncRes.Rows.Add(dtRowSyncRes);
 					}
 
-					AppendActionNodes(ruth.OwnerDocument, serverItem, strAction, strRID, null, null, null, null);
+					AppendActionNodes(replyRoot.OwnerDocument, serverItem, strAction, strRID, null, null, null, null);
 				}
 				else if (strAction == "update")
 				{
@@ -303,7 +303,7 @@ namespace SyncService.Classes
 						rowsSyncRes[0]["CONFIRMED"] = 1;
 					}
 
-					AppendActionNodes(ruth.OwnerDocument, serverItem, strAction, strRID, null, null, null, null);
+					AppendActionNodes(replyRoot.OwnerDocument, serverItem, strAction, strRID, null, null, null, null);
 				}
 				else if (strAction == "delete")
 				{
@@ -320,7 +320,7 @@ namespace SyncService.Classes
 					{
 						rowsSyncRes[0].Delete();
 					}
-					AppendActionNodes(ruth.OwnerDocument, serverItem, strAction, strRID, dtRow["LSUBJECT"].ToString(), dtRow["LDESC"].ToString(), valueConverter.ConvertToIOSFormat(dtRow["LSTART"], "UNIX_TIMESTAMP"), valueConverter.ConvertToIOSFormat(dtRow["LEND"], "UNIX_TIMESTAMP"));
+					AppendActionNodes(replyRoot.OwnerDocument, serverItem, strAction, strRID, dtRow["LSUBJECT"].ToString(), dtRow["LDESC"].ToString(), valueConverter.ConvertToIOSFormat(dtRow["LSTART"], "UNIX_TIMESTAMP"), valueConverter.ConvertToIOSFormat(dtRow["LEND"], "UNIX_TIMESTAMP"));
 				}
 			}
 		}
@@ -786,16 +786,15 @@ namespace SyncService.Classes
 	    // 2. Make remote actions
 	    string remoteActionsXML = BuildRemoteActions(dtCompare);
 
-		XmlDocument ruth = new XmlDocument();
-		ruth.LoadXml(remoteActionsXML);
-		XmlNode root = ruth.SelectSingleNode("/IPHONEAPPTSYNC");
+		XmlDocument replyDoc = new XmlDocument();
+		replyDoc.LoadXml(remoteActionsXML);
+		XmlNode root = replyDoc.SelectSingleNode("/IPHONEAPPTSYNC");
 		
 		// 4. Make local changes
 		MakeLocalActions(dtCompare, dtlSynchronizable, dtlFolderItem, dtlFolderRecurItem, dtlFolderApptItem, dtlAppt2Folder, root);
 
 		// 5. Return changes to do remotely
-		string xmlRemote = ruth.OuterXml;
-		return xmlRemote;
+		return replyDoc.OuterXml;
 	}
     }
 }

@@ -251,17 +251,16 @@ namespace SyncService.Classes
             // changes together with its own.
             string remoteActions = BuildRemoteActions(dtCompare);
 
-            XmlDocument ruthDoc = new System.Xml.XmlDocument();
-            ruthDoc.LoadXml(remoteActions);
-            XmlNode ruthRoot = ruthDoc.SelectSingleNode("/IPHONECONTACTSYNC");
+            XmlDocument replyDoc = new System.Xml.XmlDocument();
+            replyDoc.LoadXml(remoteActions);
+            XmlNode replyRoot = replyDoc.SelectSingleNode("/IPHONECONTACTSYNC");
 
             // Local actions add CONTACT_SERVER elements into the same document under
             // /IPHONECONTACTSYNC. The reply therefore holds the instructions for the phone
             // followed by the report of what the server applied.
-            MakeLocalActions( dtCompare, dtlSynchronizable, dtlFolderItem, dtlFolderContactItem, dtlContact2Folder, dtlPhoneNumber, ruthRoot);
+            MakeLocalActions( dtCompare, dtlSynchronizable, dtlFolderItem, dtlFolderContactItem, dtlContact2Folder, dtlPhoneNumber, replyRoot);
 
-            string res = ruthDoc.OuterXml;
-            return res;
+            return replyDoc.OuterXml;
         }
 
         /// <summary>
@@ -306,7 +305,7 @@ namespace SyncService.Classes
         /// example, both hashes differ from HASHVAL) is pushed to the phone as an update and
         /// skipped here, because "update" below also requires LHASH to equal HASHVAL.
         /// </summary>
-        private void MakeLocalActions(System.Data.DataTable dtCompare, DataTable dtlSynchronizable, DataTable dtlFolderItem, DataTable dtlFolderContactItem, DataTable dtlContact2Folder, DataTable  dtlPhoneNumber, System.Xml.XmlNode ruth)
+        private void MakeLocalActions(System.Data.DataTable dtCompare, DataTable dtlSynchronizable, DataTable dtlFolderItem, DataTable dtlFolderContactItem, DataTable dtlContact2Folder, DataTable  dtlPhoneNumber, System.Xml.XmlNode replyRoot)
         {
             // Select(...)[0] throws if no object type with this name exists; both types must be
             // present in the object types table.
@@ -336,8 +335,8 @@ namespace SyncService.Classes
                 if (action != "")
                 {
                     // write a container element for each item
-                    System.Xml.XmlElement serverItem = ruth.OwnerDocument.CreateElement("CONTACT_SERVER");
-                    ruth.AppendChild(serverItem);
+                    System.Xml.XmlElement serverItem = replyRoot.OwnerDocument.CreateElement("CONTACT_SERVER");
+                    replyRoot.AppendChild(serverItem);
 
 
 
@@ -459,7 +458,7 @@ namespace SyncService.Classes
 
 
                         // SERVER
-                        AppendActionNodes(ruth.OwnerDocument, serverItem, action, rid, null, null, null);
+                        AppendActionNodes(replyRoot.OwnerDocument, serverItem, action, rid, null, null, null);
 
 
                     }
@@ -540,7 +539,7 @@ namespace SyncService.Classes
 
 
                         // SERVER
-                        AppendActionNodes(ruth.OwnerDocument, serverItem, action, rid, null, null, null);
+                        AppendActionNodes(replyRoot.OwnerDocument, serverItem, action, rid, null, null, null);
                     }
                     else if (action == "delete")
                     {
@@ -567,7 +566,7 @@ namespace SyncService.Classes
 
 
                         // SERVER
-                        AppendActionNodes(ruth.OwnerDocument, serverItem, action, rid, row["LFIRSTN"].ToString(), row["LLASTN"].ToString(), row["LCOMPANY"].ToString());
+                        AppendActionNodes(replyRoot.OwnerDocument, serverItem, action, rid, row["LFIRSTN"].ToString(), row["LLASTN"].ToString(), row["LCOMPANY"].ToString());
                     }
                 }
             }
