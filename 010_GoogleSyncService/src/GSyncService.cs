@@ -205,13 +205,11 @@ namespace GoogleSyncService
         {
             string version = "5.5";
             string baseConnectionString = "XpoProvider=Firebird;User={0};Password={1};Database={2};DataSource=127.0.0.1;Role=PIMEROROLE;ServerType=0;Charset=UTF8";
-            string a = version.Replace(".", "");
-            string s2 = "";
-            string s3 = String.Format("{0}PIMEROSERVER_{1}.FDB", s2, a);
+            string versionDigits = version.Replace(".", "");
+            string path = "";
+            string dbName = String.Format("{0}PIMEROSERVER_{1}.FDB", path, versionDigits);
            
-            string connectionString = String.Format(baseConnectionString, System.Configuration.ConfigurationManager.AppSettings["RootLogin"], System.Configuration.ConfigurationManager.AppSettings["RootPassword"], s3);
-
-            return connectionString;
+            return String.Format(baseConnectionString, System.Configuration.ConfigurationManager.AppSettings["RootLogin"], System.Configuration.ConfigurationManager.AppSettings["RootPassword"], dbName);
         }
 
         public DataTable GetApptFoldersForUser(string userId)

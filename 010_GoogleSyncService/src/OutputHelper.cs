@@ -25,15 +25,15 @@ namespace GoogleSyncService {
         /// Schreibt eine cool formatierte Meldung im XML Format raus.
         /// </summary>
         /// <param name="p_httpResponse">Die HttpResponse, an welche die Antwort geschickt werden soll.</param>
-        /// <param name="strong">Der Inhalt, welcher angezeigt werden soll.</param>
-        internal static void WriteMessage(HttpResponse p_httpResponse, String strong) {
+        /// <param name="message">Der Inhalt, welcher angezeigt werden soll.</param>
+        internal static void WriteMessage(HttpResponse p_httpResponse, String message) {
             StringWriter output = new StringWriter();
             XmlTextWriter writer = new XmlTextWriter(output);
             
             writer.WriteStartDocument(false);
             writer.WriteStartElement("PIMERO_RESPONSE");
             writer.WriteStartElement("MESSAGE");
-            writer.WriteValue(strong);
+            writer.WriteValue(message);
             writer.WriteEndElement();
             writer.WriteEndElement();
             writer.WriteEndDocument();
