@@ -501,8 +501,7 @@ namespace EmailModule
                 {
                     // GetFocusedRow returns null when no row is focused. A row object that is not
                     // a MailAccount makes the cast throw, which also yields null.
-                    MailAccount account = (MailAccount)this.gridViewAccounts.GetFocusedRow();
-                    return account;
+                    return (MailAccount)this.gridViewAccounts.GetFocusedRow();
                 }
                 catch
                 {

@@ -301,8 +301,7 @@ namespace EmailModule
                 {
                     return Guid.NewGuid().ToString();
                 }
-                string uId = tmp.Substring(pos + 1);
-                return uId;
+                return tmp.Substring(pos + 1);
             }
             return Guid.NewGuid().ToString();
             

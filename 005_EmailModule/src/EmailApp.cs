@@ -997,8 +997,7 @@ namespace EmailModule
             string subFolderPath = acc.ImapDelFolderName.Replace(acc.ImapDelimiter, "\\");            
             parentFolderPath = Path.Combine(parentFolderPath, subFolderPath);
 
-            MailFolder trash = GetMailFolderByPath(parentFolderPath);
-            return trash;
+            return GetMailFolderByPath(parentFolderPath);
         }
     }
 }

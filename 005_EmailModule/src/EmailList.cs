@@ -45,8 +45,7 @@ namespace EmailModule
             {
                 // folderPath is stored relative to MailDataRoot, so moving the root moves every
                 // list with it.
-                string emailPath = Path.Combine(EmailApp.Instance.MailDataRoot, folderPath);
-                return emailPath; 
+                return Path.Combine(EmailApp.Instance.MailDataRoot, folderPath);
             }
         }
 

@@ -346,8 +346,7 @@ namespace EmailModule {
             return result;
         }
         List<MailAccount> getCurrentAccs() {
-            List<MailAccount> all = new List<MailAccount>(EmailApp.Instance.AccountList);
-            return all;
+            return new List<MailAccount>(EmailApp.Instance.AccountList);
         }
         private static bool isInsideFolder(string baseDir, string path) {
             try {

@@ -156,7 +156,7 @@ namespace EmailModule
 
                         Tracer.WriteLine("Inbox aktualisiert", Tracer.MessageTypes.Information);
 
-                        Guid inWXBoxKey = (Guid) EmailApp.Instance.SpecialFolderKeys["inbox"];
+                        Guid inWXBoxKey = EmailApp.Instance.SpecialFolderKeys["inbox"];
                         string pathUnreadInbox = Path.Combine(EmailApp.Instance.MailFolderDict[inWXBoxKey].PathAbsolute, "list.uhs");
                         Utility.serializeIt(EmailApp.Instance.MailFolderDict[inWXBoxKey].UnreadHash, pathUnreadInbox);
 
@@ -378,7 +378,7 @@ namespace EmailModule
         //IN-BOX-Sortierung
         private Email doDownloadInInbox(MailMessage msg, string filename)
         {
-            Guid inBoxKey = (Guid)EmailApp.Instance.SpecialFolderKeys["inbox"];
+            Guid inBoxKey = EmailApp.Instance.SpecialFolderKeys["inbox"];
             string persAdrLine = EmailApp.Instance.MailFolderDict[inBoxKey].PathAbsolute; 
 
             string downFileFullPath = Path.Combine(persAdrLine, filename);
@@ -495,7 +495,7 @@ namespace EmailModule
         //Rules: Mark as read
         private void doMarkReadAction(Email mail)
         {
-            Guid inboxKey = (Guid)EmailApp.Instance.SpecialFolderKeys["inbox"];
+            Guid inboxKey = EmailApp.Instance.SpecialFolderKeys["inbox"];
             if (EmailApp.Instance.MailFolderDict[inboxKey].UnreadHash.Contains(mail.FileName))
             {
                 EmailApp.Instance.MailFolderDict[inboxKey].UnreadHash.Remove(mail.FileName);
@@ -520,7 +520,7 @@ namespace EmailModule
         {
             try
             {
-                Guid inboxKey = (Guid) EmailApp.Instance.SpecialFolderKeys["inbox"];
+                Guid inboxKey = EmailApp.Instance.SpecialFolderKeys["inbox"];
                 MailFolder orgMailDisp = EmailApp.Instance.MailFolderDict[inboxKey];
                 MailFolder destMailDisp = EmailApp.Instance.GetMailFolderByPath(destFolderPath);
                 if (destMailDisp == null)

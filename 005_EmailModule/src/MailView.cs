@@ -327,7 +327,7 @@ namespace EmailModule
         {
 
             mshtml.IHTMLDocument2 htmlDocument = webBrowser1.Document.DomDocument as mshtml.IHTMLDocument2;
-            mshtml.IHTMLSelectionObject selection = htmlDocument.selection as mshtml.IHTMLSelectionObject;
+            mshtml.IHTMLSelectionObject selection = htmlDocument.selection;
             if (selection != null)
             {
                 mshtml.IHTMLTxtRange range = selection.createRange() as mshtml.IHTMLTxtRange;

@@ -281,8 +281,8 @@ namespace EmailModule
 
         private void ShowNewMailForm()
         {
-            // The cast picks the string overload. Null means no predefined receiver.
-            ShowNewMailForm((string)null); 
+            // Null means no predefined receiver.
+            ShowNewMailForm(null); 
         }
 
         private void ShowNewMailForm(bool newMergedMail)

@@ -75,9 +75,7 @@ namespace EmailModule.ContactList
             get
             {
                 // This is null when nothing is selected.
-                EmailAddressList selected = (EmailAddressList)lbLists.SelectedItem;
-            
-                return selected;
+                return (EmailAddressList)lbLists.SelectedItem;
             }
         }
 

@@ -58,11 +58,9 @@ namespace EmailModule.Rules
             {
                 // When the focused row cannot be cast to MailRule, null is returned rather than an
                 // exception.
-                MailRule rule = null;
                 try
                 {
-                    rule = (MailRule)this.gridViewRules.GetFocusedRow();
-                    return rule;
+                    return (MailRule)this.gridViewRules.GetFocusedRow();
                 }
                 catch
                 {
@@ -75,8 +73,7 @@ namespace EmailModule.Rules
         {
             get
             {
-                MailAccount m = (MailAccount)this.comboAccounts.SelectedValue;
-                return m;
+                return (MailAccount)this.comboAccounts.SelectedValue;
             }
         }
 

@@ -666,8 +666,7 @@ namespace EmailModule.Rules
         internal static MailFolder getTargetFolder(MailRuleAction action)
         {
             string folderPath = action.Value.ToString();
-            MailFolder folderTo = EmailApp.Instance.GetMailFolderByPath(folderPath);
-            return folderTo;
+            return EmailApp.Instance.GetMailFolderByPath(folderPath);
         }
 
         #region doFwdAction
