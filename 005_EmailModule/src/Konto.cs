@@ -512,9 +512,9 @@ namespace EmailModule
                     // CreateRange takes a start and a length, so the length is the distance from
                     // the marker start to the current document end. For example, an end of 120 and
                     // a start of 100 give 20.
-                    int jj = all - endStart;
+                    int length = all - endStart;
 
-                    DevExpress.XtraRichEdit.API.Native.DocumentRange range2 = richEditSig.Document.CreateRange(endStart, jj);
+                    DevExpress.XtraRichEdit.API.Native.DocumentRange range2 = richEditSig.Document.CreateRange(endStart, length);
 
                     richEditSig.Document.Delete(range2);
                 }

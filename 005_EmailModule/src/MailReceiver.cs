@@ -156,9 +156,9 @@ namespace EmailModule
 
                         Tracer.WriteLine("Inbox aktualisiert", Tracer.MessageTypes.Information);
 
-                        Guid inWXBoxKey = EmailApp.Instance.SpecialFolderKeys["inbox"];
-                        string pathUnreadInbox = Path.Combine(EmailApp.Instance.MailFolderDict[inWXBoxKey].PathAbsolute, "list.uhs");
-                        Utility.serializeIt(EmailApp.Instance.MailFolderDict[inWXBoxKey].UnreadHash, pathUnreadInbox);
+                        Guid inboxFolderKey = EmailApp.Instance.SpecialFolderKeys["inbox"];
+                        string pathUnreadInbox = Path.Combine(EmailApp.Instance.MailFolderDict[inboxFolderKey].PathAbsolute, "list.uhs");
+                        Utility.serializeIt(EmailApp.Instance.MailFolderDict[inboxFolderKey].UnreadHash, pathUnreadInbox);
 
                         this.logoutPop();
 
@@ -379,12 +379,12 @@ namespace EmailModule
         private Email doDownloadInInbox(MailMessage msg, string filename)
         {
             Guid inBoxKey = EmailApp.Instance.SpecialFolderKeys["inbox"];
-            string persAdrLine = EmailApp.Instance.MailFolderDict[inBoxKey].PathAbsolute; 
+            string inboxPath = EmailApp.Instance.MailFolderDict[inBoxKey].PathAbsolute; 
 
-            string downFileFullPath = Path.Combine(persAdrLine, filename);
+            string downFileFullPath = Path.Combine(inboxPath, filename);
             msg.Save(downFileFullPath);
 
-            EmailApp.Instance.fileSearcher.AddFile(persAdrLine, filename);
+            EmailApp.Instance.fileSearcher.AddFile(inboxPath, filename);
 
             //Aber auch in der Inbox ist der EMail ein UnreadHash und ein Objekt hinzuzufügen
             EmailApp.Instance.MailFolderDict[inBoxKey].UnreadHash.Add(filename);
