@@ -517,9 +517,6 @@ namespace EmailModule
                     //ERster Versuch: einfach ohne Delim
                     try
                     {
-                        // The name is recorded only when this call creates the folder. If
-                        // FolderExists returns true, strReturnDraft stays empty and an empty name
-                        // is stored on the account.
                         if (!imap.FolderExists(name))
                         {
                             imap.CreateFolder(name);
