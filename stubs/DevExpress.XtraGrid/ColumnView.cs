@@ -47,6 +47,11 @@ namespace DevExpress.XtraGrid.Views.Base
         int focusedHandle = GridControl.InvalidRowHandle;
         int focusedListIndex = -1;
         string extraFilter = "";
+        /// <summary>
+        /// GroupCount as the designer sets it: the first that many columns of the SortInfo added
+        /// next are grouped.
+        /// </summary>
+        internal int designGroupCount;
 
         protected ColumnView()
         {

@@ -38,6 +38,7 @@ namespace DevExpress.XtraGrid.Columns
         public bool ShowInCustomizationForm { get; set; }
         public bool AllowIncrementalSearch { get; set; }
         public bool TabStop { get; set; }
+        public DefaultBoolean AllowMerge { get; set; }
     }
 
     public partial class OptionsColumnFilter
@@ -47,6 +48,8 @@ namespace DevExpress.XtraGrid.Columns
         public bool AllowAutoFilter { get; set; }
         public bool ImmediateUpdateAutoFilter { get; set; }
         public DevExpress.XtraGrid.ColumnFilterMode FilterPopupMode { get; set; }
+        public DefaultBoolean ImmediateUpdatePopupDateFilterOnCheck { get; set; }
+        public DefaultBoolean ImmediateUpdatePopupDateFilterOnDateChange { get; set; }
     }
 
     /// <summary>A column's filter: a criteria string such as "[Name] LIKE '%x%'".</summary>
@@ -158,6 +161,9 @@ namespace DevExpress.XtraGrid.Columns
 
         public void ClearFilter() { FilterInfo = ColumnFilterInfo.Empty; }
         public void BestFit() { }
+        /// <summary>Groups the view by this column.</summary>
+        public void Group() { if (GroupIndex < 0) GroupIndex = 0; }
+        public void UnGroup() { GroupIndex = -1; }
         void Changed() { if (view != null) view.OnColumnChanged(this); }
         public override string ToString() { return Caption; }
     }

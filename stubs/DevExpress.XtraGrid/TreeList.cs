@@ -43,6 +43,7 @@ namespace DevExpress.XtraTreeList.Columns
         public bool ReadOnly { get; set; }
         public bool FixedWidth { get; set; }
         public bool ShowInCustomizationForm { get; set; } = true;
+        public bool AllowMoveToCustomizationForm { get; set; } = true;
     }
 
     [DesignTimeVisible(false), ToolboxItem(false)]

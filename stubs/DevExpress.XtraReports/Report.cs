@@ -77,6 +77,8 @@ namespace DevExpress.XtraReports.UI
         public string DisplayName { get; set; }
         public bool RequestParameters { get; set; }
         public string FilterString { get; set; }
+        /// <summary>The designer's grid-drawing switch (design view only).</summary>
+        public bool DrawGrid { get; set; }
         public event DataSourceRowEventHandler DataSourceRowChanged;
         public void BeginInit() { }
         public void EndInit() { }
