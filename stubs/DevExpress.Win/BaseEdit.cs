@@ -515,7 +515,7 @@ namespace DevExpress.XtraEditors
             b.Enabled = eb.Enabled && Enabled;
             b.BackColor = SystemColors.Control;
             b.Width = eb.Width > 0 ? eb.Width : 18;
-            b.Click += delegate { OnButtonControlClick(b, (EditorButton)eb); };
+            b.Click += delegate { OnButtonControlClick(b, eb); };
             if (eb.Arrow.HasValue)
             {
                 ArrowDirection dir = eb.Arrow.Value;

@@ -418,7 +418,7 @@ namespace DevExpress.XtraBars
         {
             if (strip == null)
             {
-                strip = statusBar ? new StatusStrip() : manager != null && manager.MainMenu == this ? (ToolStrip)new MenuStrip() : new ToolStrip();
+                strip = statusBar ? new StatusStrip() : manager != null && manager.MainMenu == this ? new MenuStrip() : new ToolStrip();
                 strip.GripStyle = ToolStripGripStyle.Hidden;
                 strip.Visible = visible;
                 strip.Text = Text;

@@ -85,7 +85,7 @@ namespace DevExpress.XtraReports.UI
             switch (name)
             {
                 case "iif": for (int i = 0; i + 1 < a.Count; i += 2) if (True(a[i])) return a[i + 1]; return a.Count % 2 == 1 ? a[a.Count - 1] : null;
-                case "isnull": return a.Count > 1 ? (a[0] ?? a[1]) : (object)(a.Count == 0 || a[0] == null);
+                case "isnull": return a.Count > 1 ? (a[0] ?? a[1]) : (a.Count == 0 || a[0] == null);
                 case "isnullorempty": return a.Count == 0 || a[0] == null || s(0).Length == 0;
                 case "concat": { string r = ""; for (int i = 0; i < a.Count; i++) r += s(i); return r; }
                 case "substring":

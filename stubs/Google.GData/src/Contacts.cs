@@ -142,7 +142,7 @@ namespace Google.Contacts
 
         public T Update<T>(T entry) where T : Contact
         {
-            return (T)Use(true, account =>
+            return Use(true, account =>
             {
                 Find(account, entry.Id).ReplaceWith(entry.ToXml());
                 return entry;

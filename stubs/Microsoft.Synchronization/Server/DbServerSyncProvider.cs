@@ -240,7 +240,7 @@ namespace Microsoft.Synchronization.Data.Server
             object newAnchor = groupMetadata.NewAnchor == null ? DBNull.Value : groupMetadata.NewAnchor.Value;
             SyncStage stage = state == DataRowState.Deleted ? SyncStage.ApplyingDeletes : state == DataRowState.Added ? SyncStage.ApplyingInserts : SyncStage.ApplyingUpdates;
             IDbCommand command = state == DataRowState.Deleted ? adapter.DeleteCommand : state == DataRowState.Added ? adapter.InsertCommand : adapter.UpdateCommand;
-            foreach (DataRow row in table.Select(null, null, (DataViewRowState)(state == DataRowState.Deleted ? DataViewRowState.Deleted : state == DataRowState.Added ? DataViewRowState.Added : DataViewRowState.ModifiedCurrent)))
+            foreach (DataRow row in table.Select(null, null, state == DataRowState.Deleted ? DataViewRowState.Deleted : state == DataRowState.Added ? DataViewRowState.Added : DataViewRowState.ModifiedCurrent))
             {
                 DataRowVersion version = state == DataRowState.Deleted ? DataRowVersion.Original : DataRowVersion.Current;
                 Func<bool, Func<IDataParameter, object>> bind = force => p =>
