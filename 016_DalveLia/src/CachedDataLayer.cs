@@ -332,8 +332,7 @@ namespace DalveLia
             try
             {
                 //Get data from the data layer.
-                DataTable temp = firebirdDataLayer.GetContactsByRange(start, end);
-                return temp;
+                return firebirdDataLayer.GetContactsByRange(start, end);
 
             }
             catch (Exception e)
@@ -399,8 +398,7 @@ namespace DalveLia
             try
             {
                 //Get data from the data layer.
-                DataTable temp = firebirdDataLayer.GetNotesByRange(start, end);
-                return temp;
+                return firebirdDataLayer.GetNotesByRange(start, end);
 
             }
             catch (Exception e)
@@ -460,8 +458,7 @@ namespace DalveLia
             try
             {
                 //Get filtered data from data layer.
-                DataTable temp = firebirdDataLayer.GetContactsByRangeAndLetter(start, end, letter);
-                return temp;
+                return firebirdDataLayer.GetContactsByRangeAndLetter(start, end, letter);
 
             }
             catch (Exception e)

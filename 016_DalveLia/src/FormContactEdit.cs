@@ -489,7 +489,7 @@ namespace DalveLia
                         heightTempTemp = (float)sourceWidth * ratio;
                         // Convert.ToInt32 rounds to the nearest integer, ties to even, instead of
                         // truncating.
-                        sourceWidth = (Int32)(Convert.ToInt32(heightTempTemp));
+                        sourceWidth = Convert.ToInt32(heightTempTemp);
                         sourceHeight = desiredHeight;
                     }
                     else

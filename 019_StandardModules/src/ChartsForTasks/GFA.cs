@@ -155,7 +155,7 @@ namespace ChartsForTasks
 
             // The available height is split evenly across rowCount rows. SortBars raises rowCount
             // to at least minRowCount.
-            rowHeight = (int)(areaBars.Height/ rowCount);
+            rowHeight = areaBars.Height/ rowCount;
             barHeight = rowHeight-4;
 
             // There are 11 sizes, indexed directly by bar.Prio, so Prio must be 0..10.

@@ -149,8 +149,7 @@ namespace UIControls.Editors
                     if (lookupMessage == null)
                         return base.GetDisplayText(format, editValue);
 
-                    string result = format.GetDisplayText(((FolderItem)lookupMessage).GetCategoriesCSV(", "));
-                    return result;
+                    return format.GetDisplayText(lookupMessage.GetCategoriesCSV(", "));
                 }
             }
 

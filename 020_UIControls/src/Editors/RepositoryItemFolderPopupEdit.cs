@@ -147,8 +147,7 @@ namespace UIControls.Editors
                     if (lookupMessage == null)
                         return base.GetDisplayText(format, editValue);
 
-                    string result = format.GetDisplayText(((FolderItem)lookupMessage).GetFoldersCSV(", "));
-                    return result;
+                    return format.GetDisplayText(lookupMessage.GetFoldersCSV(", "));
                 }
             }
 
@@ -368,10 +367,10 @@ namespace UIControls.Editors
                     if (folder == null)
                         return;
 
-                    SolidBrush brush = new SolidBrush((Color)folder.Color);
+                    SolidBrush brush = new SolidBrush(folder.Color);
                     e.Graphics.FillRectangle(brush, e.Bounds);
                     brush.Dispose();
-                    e.Appearance.BackColor = (Color)folder.Color;
+                    e.Appearance.BackColor = folder.Color;
                 }
             }
             catch (Exception ex) {

@@ -102,21 +102,20 @@ namespace Gartarel.Reports
                     if (f_BitMap_Ratio > f_Ratio)
                     {
                         f_ScleBy = (float)desiredHeight / (float)intBitMapHeight;
-                        f_Width = (float)(intBitMapWidth * f_ScleBy);
+                        f_Width = intBitMapWidth * f_ScleBy;
                         intBitMapWidth = Convert.ToInt32(f_Width);
                         intBitMapHeight = desiredHeight;
                     }
                     else
                     {
                         f_ScleBy = (float)desiredWidth / (float)intBitMapWidth;
-                        f_Height = (float)(intBitMapHeight * f_ScleBy);
+                        f_Height = intBitMapHeight * f_ScleBy;
                         intBitMapHeight = Convert.ToInt32(f_Height);
                         intBitMapWidth = desiredWidth;
                     }
 
                     // The new Bitmap is a resampled copy at the computed size.
-                    Bitmap bitmapNew = new Bitmap(bitmap, intBitMapWidth, intBitMapHeight);
-                    return bitmapNew;
+                    return new Bitmap(bitmap, intBitMapWidth, intBitMapHeight);
                 }
                 else
                 {
