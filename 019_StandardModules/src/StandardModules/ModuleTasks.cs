@@ -775,7 +775,7 @@ namespace StandardModules
             using (NestedUnitOfWork nuow = session.BeginNestedUnitOfWork())
             {
                 BarButtonItem bbi = (BarButtonItem)((BarManager)sender).PressedLink.Item;
-                BLL.Category c = (bbi as BarButtonItem).Tag as BLL.Category;
+                BLL.Category c = bbi.Tag as BLL.Category;
 
                 if (c != null)
                 {
