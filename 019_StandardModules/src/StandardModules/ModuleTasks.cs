@@ -744,18 +744,18 @@ namespace StandardModules
                 foreach (BLL.Category cat in cats)
                 {
                     // check if category is linked to all selected tasks
-                    bool linax = true;
+                    bool linkedToAll = true;
                     foreach (BLL.FolderTaskItem task in SelectedTasks)
                         if (task.Categories.Lookup(cat.OID) == null)
                         {
-                            linax = false;
+                            linkedToAll = false;
                             break;
                         }
 
                     BarButtonItem bbi_cat = new BarButtonItem(ribbonPage.Ribbon.Manager, cat.Name);
                     bbi_cat.Glyph = cat.PictureOrColor;
                     bbi_cat.ButtonStyle = BarButtonStyle.Check;
-                    bbi_cat.Down = linax;
+                    bbi_cat.Down = linkedToAll;
                     bbi_cat.ItemClick += new ItemClickEventHandler(bbi_category_ItemClick);
                     bbi_cat.Tag = cat;
                     // A separator is added only before the first category, when the remove-all
