@@ -208,8 +208,7 @@ namespace DevExpress.Data.Filtering
                 decimal d;
                 string s = (left as string) ?? (string)right;
                 if (decimal.TryParse(s, NumberStyles.Any, CultureInfo.InvariantCulture, out d)) {
-                    int r = Convert.ToDecimal(left is string ? d : left).CompareTo(Convert.ToDecimal(right is string ? d : right));
-                    return r;
+                    return Convert.ToDecimal(left is string ? d : left).CompareTo(Convert.ToDecimal(right is string ? d : right));
                 }
             }
             return string.CompareOrdinal(ToText(left), ToText(right));
