@@ -388,8 +388,8 @@ namespace DAL
                 string cmd = "CREATE ROLE PIMEROROLE";
                 fbcon = new FbConnection(rootConnectionString);
                 fbcon.Open();
-                FbCommand foo = new FbCommand(cmd, fbcon);
-                foo.ExecuteNonQuery();
+                FbCommand createRoleCommand = new FbCommand(cmd, fbcon);
+                createRoleCommand.ExecuteNonQuery();
                 // Firebird 3 lets only the owner create objects unless granted: the role's users
                 // make the schema (XPO) and the sync objects.
                 foreach (string ddl in new string[] { "CREATE TABLE", "ALTER ANY TABLE", "CREATE SEQUENCE", "ALTER ANY SEQUENCE", "CREATE PROCEDURE" })
@@ -484,8 +484,8 @@ namespace DAL
                 string cmd = "GRANT PIMEROROLE TO " + dbUserLogin;
                 FbConnection fbcon = new FbConnection(GetRootConnectionString_UTF8(database));
                 fbcon.Open();
-                FbCommand foo = new FbCommand(cmd, fbcon);
-                foo.ExecuteNonQuery();
+                FbCommand grantRoleCommand = new FbCommand(cmd, fbcon);
+                grantRoleCommand.ExecuteNonQuery();
                 fbcon.Close();
             }
             catch (Exception ex)
@@ -522,8 +522,8 @@ namespace DAL
 
                 // query tables and grant all
                 string cmdRelations = "SELECT  r.rdb$relation_name AS TABLENAME,  r.rdb$system_flag FROM rdb$relations r";
-                FbCommand foo = new FbCommand(cmdRelations, fbcon);
-                FbDataReader grid = foo.ExecuteReader();
+                FbCommand relationsCommand = new FbCommand(cmdRelations, fbcon);
+                FbDataReader grid = relationsCommand.ExecuteReader();
 
                 while (grid.Read())
                 {
@@ -534,16 +534,16 @@ namespace DAL
 
                         {
                             string cmd = string.Format("GRANT ALL ON \"{0}\" TO {1}", str, userOrRole);
-                            FbCommand bar = new FbCommand(cmd, fbcon);
-                            bar.ExecuteNonQuery();
+                            FbCommand grantCommand = new FbCommand(cmd, fbcon);
+                            grantCommand.ExecuteNonQuery();
                         }
                     }
                 }
 
                 // query procedures and grant execute rights
                 cmdRelations = "SELECT  r.rdb$procedure_name AS PROCEDURENAME FROM rdb$procedures r";
-                foo = new FbCommand(cmdRelations, fbcon);
-                grid = foo.ExecuteReader();
+                relationsCommand = new FbCommand(cmdRelations, fbcon);
+                grid = relationsCommand.ExecuteReader();
 
                 while (grid.Read())
                 {
@@ -553,8 +553,8 @@ namespace DAL
                         str = str.Trim();
 
                         string cmd = string.Format("GRANT EXECUTE ON PROCEDURE \"{0}\" TO {1}", str, userOrRole);
-                        FbCommand bar = new FbCommand(cmd, fbcon);
-                        bar.ExecuteNonQuery();
+                        FbCommand grantCommand = new FbCommand(cmd, fbcon);
+                        grantCommand.ExecuteNonQuery();
                     }
                 }
 
@@ -612,8 +612,8 @@ namespace DAL
                     + "LEFT OUTER JOIN RDB$INDEX_SEGMENTS S2 ON (I2.RDB$INDEX_NAME = S2.RDB$INDEX_NAME) "
                     + "WHERE RC.RDB$CONSTRAINT_TYPE = 'FOREIGN KEY' ORDER BY S.RDB$FIELD_POSITION";
 
-                FbCommand foo = new FbCommand(cmdSql, fbcon);
-                FbDataReader grid = foo.ExecuteReader();
+                FbCommand foreignKeysCommand = new FbCommand(cmdSql, fbcon);
+                FbDataReader grid = foreignKeysCommand.ExecuteReader();
 
                 while (grid.Read())
                 {
@@ -639,8 +639,8 @@ namespace DAL
                     foreach (ForeignKeyDescriptor fk in fkeys)
                     { 
                         cmdSql = "ALTER TABLE \"" + fk.table_name + "\" drop CONSTRAINT \"" + fk.constraint_name + "\"";
-                        FbCommand bar = new FbCommand(cmdSql, fbcon);
-                        bar.ExecuteNonQuery();
+                        FbCommand dropConstraintCommand = new FbCommand(cmdSql, fbcon);
+                        dropConstraintCommand.ExecuteNonQuery();
                     }
                 }
 
@@ -679,8 +679,8 @@ namespace DAL
                         errstr = "ALTER TABLE \"" + fk.table_name + "\" ADD CONSTRAINT \"" + fk.constraint_name + 
                             "\" FOREIGN KEY (\"" + fk.field_name + "\") REFERENCES \"" + fk.references_table + 
                             "\"(\"" + fk.references_field + "\")";
-                        FbCommand bar = new FbCommand(errstr, fbcon);
-                        bar.ExecuteNonQuery();
+                        FbCommand addConstraintCommand = new FbCommand(errstr, fbcon);
+                        addConstraintCommand.ExecuteNonQuery();
                         fkcount++;
                     }
                 }
@@ -1097,8 +1097,8 @@ namespace DAL
 				FbConnection fbcon = new FbConnection(GetRootConnectionString_UTF8(userDatabase));
 				fbcon.Open();
 				string cmdRelations = "SELECT  r.rdb$relation_name AS TABLENAME,  r.rdb$system_flag FROM rdb$relations r";
-				FbCommand foo = new FbCommand(cmdRelations, fbcon);
-				FbDataReader grid = foo.ExecuteReader();
+				FbCommand relationsCommand = new FbCommand(cmdRelations, fbcon);
+				FbDataReader grid = relationsCommand.ExecuteReader();
 
 				while (grid.Read())
 				{
@@ -1108,8 +1108,8 @@ namespace DAL
 						str = str.Trim();
 						
 						string cmd = string.Format("DELETE FROM \"{0}\"", str);
-						FbCommand bar = new FbCommand(cmd, fbcon);
-						bar.ExecuteNonQuery();
+						FbCommand deleteCommand = new FbCommand(cmd, fbcon);
+						deleteCommand.ExecuteNonQuery();
 					}
 				}
 
@@ -1137,8 +1137,8 @@ namespace DAL
             string selectCommand = "SELECT \"GUIDMETA\" FROM \"METAGUID\"";
 
             fbcon.Open();
-            FbCommand foo = new FbCommand(selectCommand, fbcon);
-            string result = foo.ExecuteScalar().ToString();
+            FbCommand clientIdCommand = new FbCommand(selectCommand, fbcon);
+            string result = clientIdCommand.ExecuteScalar().ToString();
             fbcon.Close();
 
             return result;
@@ -1160,8 +1160,8 @@ namespace DAL
                 string selectCommand = "SELECT GUIDHASH FROM METAGUID;";
 
                 fbcon.Open();
-                FbCommand foo = new FbCommand(selectCommand, fbcon);
-                iDHash = (int)foo.ExecuteScalar();
+                FbCommand idHashCommand = new FbCommand(selectCommand, fbcon);
+                iDHash = (int)idHashCommand.ExecuteScalar();
                 fbcon.Close();
             }
             catch (Exception ex)
@@ -1199,7 +1199,7 @@ namespace DAL
             if (tablenames == null) FillTablenames();
 
             FbConnection fbcon = null;
-            FbCommand foo = null;
+            FbCommand fbcom = null;
             SynchronizationSummary summary = new SynchronizationSummary();
             DateTime maxdate;
 
@@ -1246,10 +1246,10 @@ namespace DAL
 
                     string selectCommandMax = "SELECT ROWCOUNT FROM MAXCOUNT;";
 
-                    foo = new FbCommand(selectCommand, fbcon);
-                    summary.LastRowCount = (DateTime)foo.ExecuteScalar();
-                    foo = new FbCommand(selectCommandMax, fbcon);
-                    maxdate = (DateTime)foo.ExecuteScalar();
+                    fbcom = new FbCommand(selectCommand, fbcon);
+                    summary.LastRowCount = (DateTime)fbcom.ExecuteScalar();
+                    fbcom = new FbCommand(selectCommandMax, fbcon);
+                    maxdate = (DateTime)fbcom.ExecuteScalar();
 
                     // changed from other hosts
                     string othHostsModifications1 =
@@ -1283,8 +1283,8 @@ namespace DAL
                         ") AND B.\"GCRecord\" IS NULL);";
 
                     // if the req fails, we wont try the other
-                    foo = new FbCommand(othHostsModifications1, fbcon);
-                    FbDataReader drdr = foo.ExecuteReader();
+                    fbcom = new FbCommand(othHostsModifications1, fbcon);
+                    FbDataReader drdr = fbcom.ExecuteReader();
 
                     while (drdr.Read())
                     {
@@ -1298,9 +1298,9 @@ namespace DAL
                         }
                     }
 
-                    foo = new FbCommand(othHostsModifications2, fbcon);
+                    fbcom = new FbCommand(othHostsModifications2, fbcon);
                     drdr.Dispose();
-                    drdr = foo.ExecuteReader();
+                    drdr = fbcom.ExecuteReader();
 
                     while (drdr.Read())
                     {
@@ -1330,9 +1330,9 @@ namespace DAL
                         this.iDHash.ToString() +
                         ") AND B.\"GCRecord\" IS NOT NULL);";
 
-                    foo = new FbCommand(othHostsModifications3, fbcon);
+                    fbcom = new FbCommand(othHostsModifications3, fbcon);
                     drdr.Dispose();
-                    drdr = foo.ExecuteReader();
+                    drdr = fbcom.ExecuteReader();
 
                     while (drdr.Read())
                     {
@@ -1394,9 +1394,9 @@ namespace DAL
                         this.iDHash.ToString() +
                         ") AND B.\"GCRecord\" IS NOT NULL );";
 
-                    foo = new FbCommand(thisHostModifications1, fbcon);
+                    fbcom = new FbCommand(thisHostModifications1, fbcon);
                     drdr.Dispose();
-                    drdr = foo.ExecuteReader();
+                    drdr = fbcom.ExecuteReader();
 
                     while (drdr.Read())
                     {
@@ -1410,9 +1410,9 @@ namespace DAL
                         }
                     }
 
-                    foo = new FbCommand(thisHostModifications2, fbcon);
+                    fbcom = new FbCommand(thisHostModifications2, fbcon);
                     drdr.Dispose();
-                    drdr = foo.ExecuteReader();
+                    drdr = fbcom.ExecuteReader();
 
                     while (drdr.Read())
                     {
@@ -1426,9 +1426,9 @@ namespace DAL
                         }
                     }
 
-                    foo = new FbCommand(thisHostModifications3, fbcon);
+                    fbcom = new FbCommand(thisHostModifications3, fbcon);
                     drdr.Dispose();
-                    drdr = foo.ExecuteReader();
+                    drdr = fbcom.ExecuteReader();
 
                     while (drdr.Read())
                     {
@@ -1445,8 +1445,8 @@ namespace DAL
                     string updCommand = "UPDATE SYNCSTATS SET " + dbname + " = '" + maxdate.ToString(sqlDateTimeFormat, germanDateInfo) + "' WHERE " +
                         "TABLENAME = '" + tablename + "';";
 
-                    foo = new FbCommand(updCommand, fbcon);
-                    foo.ExecuteNonQuery();
+                    fbcom = new FbCommand(updCommand, fbcon);
+                    fbcom.ExecuteNonQuery();
 
                     fbcon.Close();
                 }
@@ -1575,9 +1575,9 @@ namespace DAL
                     "INNER JOIN \"Folder\" ON ( \"FolderContactItemItems_E07C250E\".\"Folders\" = \"Folder\".OID) WHERE (\"SyncronizableItem\".\"GCRecord\" IS NULL AND" +
                     "((\"Folder\".\"IsDefaultFolder\") = 1 OR \"Folder\".\"Owner\" = @owner)) GROUP BY OID)";
 
-                FbCommand foo = new FbCommand(selectCommand, fbcon);
-                foo.Parameters.AddWithValue("@owner", BLL.App.Instance.GetActingUser(BLL.App.Instance.GetAppSession()).OidString);
-                int count = Convert.ToInt32(foo.ExecuteScalar());
+                FbCommand countCommand = new FbCommand(selectCommand, fbcon);
+                countCommand.Parameters.AddWithValue("@owner", BLL.App.Instance.GetActingUser(BLL.App.Instance.GetAppSession()).OidString);
+                int count = Convert.ToInt32(countCommand.ExecuteScalar());
 
                 return count;
             }
@@ -1617,10 +1617,10 @@ namespace DAL
                     "((\"Folder\".\"IsDefaultFolder\") = 1 OR \"Folder\".\"Owner\" = @owner)) " +
                     "AND UPPER(\"FolderContactItem\".\"Lastname\") LIKE @letter) GROUP BY OID,Salutation,Lastname,Firstname,Picture) ";
 
-                FbCommand foo = new FbCommand(selectCommand, fbcon);
-                foo.Parameters.AddWithValue("@owner", BLL.App.Instance.GetActingUser(BLL.App.Instance.GetAppSession()).OidString);
-                foo.Parameters.AddWithValue("@letter", "%" + letter.ToUpper() + "%");
-                int count = Convert.ToInt32(foo.ExecuteScalar());
+                FbCommand countCommand = new FbCommand(selectCommand, fbcon);
+                countCommand.Parameters.AddWithValue("@owner", BLL.App.Instance.GetActingUser(BLL.App.Instance.GetAppSession()).OidString);
+                countCommand.Parameters.AddWithValue("@letter", "%" + letter.ToUpper() + "%");
+                int count = Convert.ToInt32(countCommand.ExecuteScalar());
 
                 return count;
             }
@@ -1735,9 +1735,9 @@ namespace DAL
                     "INNER JOIN \"Folder\" ON ( \"NoteFolderFolders_Fold_801F169E\".\"Folders\" = \"Folder\".OID) WHERE " +
                     "(\"SyncronizableItem\".\"GCRecord\" IS NULL AND ((\"Folder\".\"IsDefaultFolder\") = 1 OR \"Folder\".\"Owner\" = @owner)) GROUP BY OID)";
 
-                FbCommand foo = new FbCommand(selectCommand, fbcon);
-                foo.Parameters.AddWithValue("@owner", BLL.App.Instance.GetActingUser(BLL.App.Instance.GetAppSession()).OidString);
-                int count = Convert.ToInt32(foo.ExecuteScalar());
+                FbCommand countCommand = new FbCommand(selectCommand, fbcon);
+                countCommand.Parameters.AddWithValue("@owner", BLL.App.Instance.GetActingUser(BLL.App.Instance.GetAppSession()).OidString);
+                int count = Convert.ToInt32(countCommand.ExecuteScalar());
 
                 return count;
             }
@@ -1868,22 +1868,22 @@ namespace DAL
             {
                 fbcon = new FbConnection(GetUserConnectionString_UTF8());
                 fbcon.Open();
-                FbCommand foo = new FbCommand("select count(*) from \"XPObjectType\"  where \"XPObjectType\".\"TypeName\" = @typeName", fbcon);
-                foo.Parameters.AddWithValue("@typeName", typeName);
-                int count = Convert.ToInt32(foo.ExecuteScalar());
+                FbCommand fbcom = new FbCommand("select count(*) from \"XPObjectType\"  where \"XPObjectType\".\"TypeName\" = @typeName", fbcon);
+                fbcom.Parameters.AddWithValue("@typeName", typeName);
+                int count = Convert.ToInt32(fbcom.ExecuteScalar());
 
                 if (count > 0)
                 {
                     return; // already set so exit
                 }
 
-                foo = new FbCommand("select max(oid) from \"XPObjectType\"", fbcon);
-                int maxOid = Convert.ToInt32("0" + foo.ExecuteScalar());
+                fbcom = new FbCommand("select max(oid) from \"XPObjectType\"", fbcon);
+                int maxOid = Convert.ToInt32("0" + fbcom.ExecuteScalar());
 
-                foo = new FbCommand("Insert into \"XPObjectType\"(OID, \"TypeName\", \"AssemblyName\") values (" + (maxOid + 1) + ", @typeName, @assemblyName)", fbcon);
-                foo.Parameters.AddWithValue("@typeName", typeName);
-                foo.Parameters.AddWithValue("@assemblyName", assemblyName);
-                foo.ExecuteNonQuery();
+                fbcom = new FbCommand("Insert into \"XPObjectType\"(OID, \"TypeName\", \"AssemblyName\") values (" + (maxOid + 1) + ", @typeName, @assemblyName)", fbcon);
+                fbcom.Parameters.AddWithValue("@typeName", typeName);
+                fbcom.Parameters.AddWithValue("@assemblyName", assemblyName);
+                fbcom.ExecuteNonQuery();
             }
             catch (Exception ex)
             {
@@ -3408,12 +3408,12 @@ namespace DAL
                     "WHERE \"SyncronizableItem\".\"GCRecord\" IS NULL AND \"FolderRecurItem\".\"AppointmentType\" = 1" +
                     " AND (\"Folder\".\"Owner\" is null OR \"Folder\".\"Owner\" = @ownerId)";
 
-                FbDataAdapter foo = new FbDataAdapter(cmd, fbcon);
-                foo.SelectCommand.Parameters.AddWithValue("@ownerId", ownerId);
+                FbDataAdapter dataAdapter = new FbDataAdapter(cmd, fbcon);
+                dataAdapter.SelectCommand.Parameters.AddWithValue("@ownerId", ownerId);
 
-                DataSet bar = new DataSet();
-                foo.Fill(bar);
-                return bar.Tables[0];
+                DataSet dataset = new DataSet();
+                dataAdapter.Fill(dataset);
+                return dataset.Tables[0];
             }
             catch (Exception ex)
             {
@@ -3455,13 +3455,13 @@ namespace DAL
                     "AND (\"Folder\".\"Owner\" is null OR \"Folder\".\"Owner\" = @ownerId)";
 
                 // execute SQL query
-                FbDataAdapter foo = new FbDataAdapter(cmd, fbcon);
-                foo.SelectCommand.Parameters.AddWithValue("@ownerId", ownerId);
-                DataSet bar = new DataSet();
-                foo.Fill(bar);
+                FbDataAdapter dataAdapter = new FbDataAdapter(cmd, fbcon);
+                dataAdapter.SelectCommand.Parameters.AddWithValue("@ownerId", ownerId);
+                DataSet dataset = new DataSet();
+                dataAdapter.Fill(dataset);
                 // filter duplicate entries which are caused by double synced exceptions
                 HashSet<string> seeInstances = new HashSet<string>();
-                foreach (DataRow excRow in bar.Tables[0].Rows)
+                foreach (DataRow excRow in dataset.Tables[0].Rows)
                 {
                     string excId = RecurrenceHelper.FindValueString("Id", null, (string)excRow["RecurPattern"]);
                     int excInstance = RecurrenceHelper.FindValueInt("Index", 0, (string)excRow["RecurPattern"]);
@@ -3477,8 +3477,8 @@ namespace DAL
                         excRow.Delete();
                     }
                 }
-                bar.Tables[0].PrimaryKey = new DataColumn[] { bar.Tables[0].Columns["ID"], bar.Tables[0].Columns["INSTANCE"] };
-                return bar.Tables[0];
+                dataset.Tables[0].PrimaryKey = new DataColumn[] { dataset.Tables[0].Columns["ID"], dataset.Tables[0].Columns["INSTANCE"] };
+                return dataset.Tables[0];
             }
             catch (Exception ex)
             {
@@ -3519,12 +3519,12 @@ namespace DAL
                     " AND \"FolderRecurItem\".\"Start\" <= '" + end.ToString(sqlDateTimeFormat, germanDateInfo) + "') " +
                     "AND \"FolderRecurItem\".\"IsRecurrening\" = 0 AND (\"Folder\".\"Owner\" is null OR \"Folder\".\"Owner\" = @ownerId)";
 
-                FbDataAdapter foo = new FbDataAdapter(cmd, fbcon);
-                foo.SelectCommand.Parameters.AddWithValue("@ownerId", ownerId);
+                FbDataAdapter dataAdapter = new FbDataAdapter(cmd, fbcon);
+                dataAdapter.SelectCommand.Parameters.AddWithValue("@ownerId", ownerId);
 
-                DataSet bar = new DataSet();
-                foo.Fill(bar);
-                return bar.Tables[0];
+                DataSet dataset = new DataSet();
+                dataAdapter.Fill(dataset);
+                return dataset.Tables[0];
             }
             catch (Exception ex)
             {
