@@ -65,7 +65,7 @@ namespace EmailModule.Tests
             rows = Captions(copied, "To:", "CC:", "Subject:");
             Assert.True(rows[0].Bottom <= rows[1].Top && rows[1].Bottom <= rows[2].Top, "CC not between To and Subject");
 
-            // one report over both, the second with an attachment: only its attachments get the caption
+            // one report over both, the second with CC and an attachment: only its CC and attachments get their captions
             XtraReport report = PrintAsText(copied);
             MailMessage attached = ((List<MailMessage>)report.DataSource)[0];
             string file = Path.GetTempFileName();
@@ -73,6 +73,7 @@ namespace EmailModule.Tests
             File.Delete(file);
             report.DataSource = new List<MailMessage> { ((List<MailMessage>)PrintAsText(plain).DataSource)[0], attached };
             var pages = (List<RenderPage>)typeof(XtraReport).GetProperty("Pages", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(report);
+            Assert.Single(pages.SelectMany(p => p.Items), i => i.Text == "CC:");
             Assert.Single(pages.SelectMany(p => p.Items), i => i.Text == "Attachments");
         }
 

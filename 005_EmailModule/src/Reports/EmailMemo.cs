@@ -407,17 +407,12 @@ namespace EmailModule.Reports
 
         private void xrLabelCCCaption_BeforePrint(object sender, System.Drawing.Printing.PrintEventArgs e)
         {
-            // The caption and the value are both CanShrink labels. Clearing both when CC is empty
-            // lets the empty CC line collapse; the unbound caption gets its text back for a
-            // message with CC.
+            // The caption is left out for this message only, as the CanShrink value is cleared,
+            // so the empty CC line collapses and the unbound caption keeps its text for later rows.
             string val = GetCurrentColumnValue("CC").ToString();
             if (val == "")
             {
-                ((XRLabel)sender).Text = string.Empty;
-            }
-            else
-            {
-                ((XRLabel)sender).Text = "CC:";
+                e.Cancel = true;
             }
         }
 
