@@ -346,7 +346,6 @@ namespace EvvaBex
                 BLL.Trace.Tracer.WriteLine(ex.ToString(), BLL.Trace.Tracer.MessageTypes.Exception);
                 throw;
             }
-            return null;
         }
 
         public override void CreateSchema(SyncTable syncTable, SyncSchema syncSchema)
